@@ -1,0 +1,15 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Holds no behaviour of its own.
+/// </summary>
+public class ReprintBtnOnOff : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+}
