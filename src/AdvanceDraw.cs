@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Drarolia.DutchDerby;
 
 /// <summary>
 ///     Handles advance draw selection, creation, clearing, and count display.

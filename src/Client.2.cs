@@ -8,6 +8,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
+using Drarolia.DutchDerby;
 
 
 public partial class Client : MonoBehaviour

@@ -8,6 +8,7 @@ using System.Text;
 using TMPro;
 using System.Linq;
 using UnityEngine.SceneManagement;
+using Drarolia.DutchDerby;
 public partial class Client : MonoBehaviour
 {
     /// <summary>

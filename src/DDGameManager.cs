@@ -9,6 +9,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;
 using static Globals;
+using Drarolia.DutchDerby;
 
 /// <summary>
 /// Game screen controller; the static instance is reassigned in Awake, so only the last loaded

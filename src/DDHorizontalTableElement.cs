@@ -1,6 +1,6 @@
 using UnityEngine;
 using TMPro;
-using static DDTable;
+using static Drarolia.DutchDerby.DDTable;
 
 /// <summary>
 /// One input cell of the horizontal bet table; the GameObject name must be the integer table

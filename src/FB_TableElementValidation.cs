@@ -3,8 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;
 using System.Text.RegularExpressions;
-public enum InputTypes { PositiveIntegers, PositiveIntegersWithoutPreceding0, PositiveIntegersWithZCharacter, UpperCaseChars }
-public enum MoveDirection { None, Right, Down, Left, Up }
 public class FB_TableElementValidation : MonoBehaviour
 {
     public InputTypes inputType;

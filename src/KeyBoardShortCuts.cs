@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using TMPro;
 using Drarolia.Unity.Graphics;
+using Drarolia.DutchDerby;
 
 /// <summary>
 /// Keyboard driver for the PICKTHREE and DOUBLE_DIGIT scenes. Every action branches on the active

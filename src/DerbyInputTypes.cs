@@ -1,0 +1,6 @@
+public enum DerbyInputTypes
+{
+    PositiveIntegers,
+    PositiveIntegersWithoutPreceding0,
+    PositiveIntegersWithZCharacter
+}

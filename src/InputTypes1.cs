@@ -1,0 +1,6 @@
+public enum InputTypes1
+{
+    PositiveIntegers,
+    PositiveIntegersExceptPreceding0,
+    PositiveIntegersWithZCharacter
+}
