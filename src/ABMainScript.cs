@@ -497,9 +497,9 @@ public class ABMainScript : MonoBehaviour
         }
     }
 
-    public void EnableDisableSelctableObjects(bool value)
+    public void EnableDisableSelctableObjects(bool interact)
     {
-        bool checker = value;
+        bool checker = interact;
         for (i = 0; i < betButtonsChilds.Length; i++)
         {
             betButtonsChilds[i].GetComponent<Button>().interactable = checker;

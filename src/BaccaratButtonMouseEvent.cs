@@ -83,7 +83,7 @@ public class BaccaratButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IDe
     {
 		if (eventData.button == PointerEventData.InputButton.Left) {
 			// Clicks are ignored while the table is locked or an auto spin is running or looping.
-			if (!Globals.boolInteractable || AutoSpinControler.thisObj.spin != AutoSpinControler.SPIN.NONE || AutoSpinControler.thisObj.loop) {
+			if (!Globals.boolInteractable || AutoSpinControler.thisObj.spin != 0 || AutoSpinControler.thisObj.loop) {
 				return;
 			}
 			if (BaccaratMainScript.chipSelected <= 0) {
@@ -130,7 +130,7 @@ public class BaccaratButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IDe
 				}
 			}
 		} else if (eventData.button == PointerEventData.InputButton.Right) {
-			if (!Globals.boolInteractable || AutoSpinControler.thisObj.spin != AutoSpinControler.SPIN.NONE || AutoSpinControler.thisObj.loop) {
+			if (!Globals.boolInteractable || AutoSpinControler.thisObj.spin != 0 || AutoSpinControler.thisObj.loop) {
 				return;
 			}
 			if (!BaccaratMainScript.deleteBetFlag) {

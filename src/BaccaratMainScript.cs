@@ -857,7 +857,7 @@ public class BaccaratMainScript : MonoBehaviour
     }
 	public void Play()
 	{
-        if (Globals.totalBet > 0)
+        if (Globals.TotalBet > 0)
         {
             for (int i = 0; i < BetButtonsChilds.Length; i++)
             {
@@ -879,7 +879,7 @@ public class BaccaratMainScript : MonoBehaviour
             if (drtype.Contains("F"))
                 historyButton.interactable = true;
             CreateLastBet();
-            if (Globals.totalBet>0)
+            if (Globals.TotalBet>0)
                 Client.clientObj.Submit_Data(this.gameObject);
             ResetSprites();
 		}

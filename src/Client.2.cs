@@ -853,7 +853,7 @@ public partial class Client : MonoBehaviour
                             }
 
                         }
-                        else if (lttype.Contains('J') || UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "12SORAT")
+                        else if (lttype.Contains('J') || UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SJoker")
                         {
                             ball = Globals.ImageName(Encoding.ASCII.GetString(detllst.slno).Trim());
 

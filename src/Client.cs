@@ -20,7 +20,7 @@ public partial class Client : MonoBehaviour
     public bool Submit_Data(GameObject obj)
     {
         blockresult = false;
-        int player_limit = Globals.UserMoney;
+        int player_limit = (int)Globals.UserMoney;
         // Declare the DataToWrite byte array to hold the data to be sent to the server
         byte[] DataToWrite = new byte[BUFFSIZE1];
         int m, n;
@@ -1174,9 +1174,9 @@ public partial class Client : MonoBehaviour
                     // plus two spaces. For example, index 3 gives "03  ".
                     foreach (KeyValuePair<string, int> kvp in JOKER.JOKER_LIST)
                     {
-                        DrawItem.ndetl++;
                         if (Globals.SetGameSeriesList.Contains(kvp.Key))
                         {
+                            DrawItem.ndetl++;
                             int seriesIndex = Globals.SetGameSeriesList.IndexOf(kvp.Key);
                             string MatchPatern = seriesIndex.ToString("00") + "  ";
                             UJITem.match_pattern = Encoding.ASCII.GetBytes(MatchPatern);
@@ -1193,13 +1193,13 @@ public partial class Client : MonoBehaviour
                         }
                     }
                 }// end of joker
-                else if (lttype.Contains("J") && SceneManager.GetActiveScene().name == "12SORAT")
+                else if (lttype.Contains("J") && SceneManager.GetActiveScene().name == "SJoker")
                 {
                     foreach (KeyValuePair<string, int> kvp in SJokerGameHolder.SJOKER_LIST)
                     {
-                        DrawItem.ndetl++;
                         if (Globals.SetGameSeriesList.Contains(kvp.Key))
                         {
+                            DrawItem.ndetl++;
                             int seriesIndex = Globals.SetGameSeriesList.IndexOf(kvp.Key);
                             string MatchPatern = seriesIndex.ToString("00") + "  ";
                             UJITem.match_pattern = Encoding.ASCII.GetBytes(MatchPatern);

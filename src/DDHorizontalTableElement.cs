@@ -1,5 +1,6 @@
 using UnityEngine;
 using TMPro;
+using Drarolia.DutchDerby;
 using static Drarolia.DutchDerby.DDTable;
 
 /// <summary>

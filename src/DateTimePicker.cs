@@ -528,6 +528,7 @@ public class DateTimePicker : MonoBehaviour
 	}
 	public void Cancel()
 	{
+		datePicker = null;
 
 		m_monthsScrollBar.gameObject.SetActive(false);
 		m_datePickerPanel.enabled = false;
@@ -576,6 +577,8 @@ public class DateTimePicker : MonoBehaviour
 
 		// Set before the event fires so listeners read the new date.
 		Globals.SelectedDateCalendare = date;
+		// A DatePicker that opened the calendar (From_OnClick/To_OnClick) takes the picked date.
+		if (datePicker != null) { datePicker.GetComponent<DatePicker>().SetSelectedDate(date); datePicker = null; }
 		Globals.CalenderOKCliked.Invoke();
 
 		print("TO FROM PRESS COUNT " + Globals.ToorFromdatePress);

@@ -1031,7 +1031,7 @@ public class DoubleMainSCript : MonoBehaviour
             WheelWinimg.SetActive(true);
 
 
-            if (Globals.totalWin > 0)
+            if (Globals.TotalWin > 0)
             {
                 WinPopup.SetActive(true);
                 DoubleChanceSound.objDoubleChanceSound.YouWinSound();
@@ -1240,7 +1240,7 @@ public class DoubleMainSCript : MonoBehaviour
         Globals.DrawTimeArray = null;
         Globals.DrawResultList.Clear();
         Globals.listHistory.Clear();
-        Globals.valDoubleJP = Globals.valdoubleTimer = 0;
+        Globals.valDoubleJP = Globals.valDoubleJPTimer = Globals.valDoubleJPSpin = 0;
         float temp = TotalBet = Globals.TotalWin = 0;
         Globals.CurrentGameNumber = -1;
         Globals.doublebetCount = 0;

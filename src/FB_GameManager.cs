@@ -23,6 +23,11 @@ public class FB_GameManager : MonoBehaviour
     public byte[] AllToggles = new byte[10];
 
     public static FB_GameManager obj_fb_gamemanager = null;
+    /// <summary>
+    /// 0 while the slide-in keypad is down: the first bet field selected raises it (FB_Pos_TableFeild)
+    /// and DGmoving.Down sets it back to 0.
+    /// </summary>
+    public static int keypadcount;
 
     /// <summary>
     /// Stakes indexed [series 0-9, cell 0-99]. The cell index matches the position in
@@ -933,7 +938,7 @@ public class FB_GameManager : MonoBehaviour
             if (customizeGame.OK())
             {
                 Globals.BetPlacedTime = Globals.GetServerTime().ToString("hh:mm:ss tt");
-                if (Client.clientObj.Submit_Data())
+                if (Client.clientObj.Submit_Data(gameObject))
                 {
                     customizeGame.ClearIP();
                     customizeGame.DictionryClear();
@@ -949,7 +954,7 @@ public class FB_GameManager : MonoBehaviour
         else
         {
             Globals.BetPlacedTime = Globals.GetServerTime().ToString("hh:mm:ss tt");
-            if (Client.clientObj.Submit_Data())
+            if (Client.clientObj.Submit_Data(gameObject))
             {
                 ResetData();
             }

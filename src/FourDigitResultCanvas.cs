@@ -25,6 +25,10 @@ public class FourDigitResultCanvas : MonoBehaviour
     public Canvas M_ResultCanvas;
     public Text m_DateText;
     public static FourDigitResultCanvas M_Obj;
+    /// <summary>
+    /// Set by ResultSheet1 before ResultOpen, as on FB_GenerateResultList; nothing reads it.
+    /// </summary>
+    public float Timer;
     DateTime PriviousdrawListdate;
     bool samelist;
     public Toggle _firstToggle;

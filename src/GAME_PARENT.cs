@@ -62,11 +62,13 @@ public abstract class GAME_PARENT : MonoBehaviour
     [SerializeField] protected Button ReprintBtn = null;
     [SerializeField] protected Button CloseReprintBtn = null;
     [SerializeField] protected Button BalenceHideUnhideBtn = null;
+    [SerializeField] protected Button InfoBtn = null;
     //Game objects and input fileds
     [SerializeField] protected TMP_InputField BarcodeInputFiled = null;
     [SerializeField] GameObject Reportpopup = null;
     [SerializeField] GameObject ReprintPanel = null;
     [SerializeField] GameObject CancelTicketPopup = null;
+    [SerializeField] GameObject InfoPanel = null;
     //events
     public static Action<char, TMP_InputField, int> ADD_INPUT;
     public static Action TABLE_CALCULATIONS;
@@ -81,6 +83,10 @@ public abstract class GAME_PARENT : MonoBehaviour
     private int total;
     protected bool drawoverindicate;
     protected string drtype;
+    /// <summary>
+    /// Sum of the chip bets of games that keep them outside the input fields (UpDown).
+    /// </summary>
+    protected double ALLTOTAL;
     private int count;
    
     /// <summary>
@@ -117,7 +123,7 @@ public abstract class GAME_PARENT : MonoBehaviour
     /// <summary>
     /// for timer and Key shortcuts
     /// </summary>
-    private void FixedUpdate()
+    protected void FixedUpdate()
     {
         //timer and date    
         ServerDateTime.text = Globals.GetServerTime().ToString("MM/dd/yyyy hh:mm:ss tt");
@@ -492,6 +498,7 @@ public abstract class GAME_PARENT : MonoBehaviour
         // CLEAR_IP is invoked without a null check, so at least one handler must be subscribed
         // before any clear.
         CLEAR_IP.Invoke();
+        OtherDAtaReste();
         Total = 0;
         FirstIPBlinked();
         BarcodeInputFiled.text = "";
@@ -666,6 +673,32 @@ public abstract class GAME_PARENT : MonoBehaviour
         input.text = "";
     }
 
+    /// <summary>
+    /// Game-specific reset, run by every clear.
+    /// </summary>
+    public virtual void OtherDAtaReste() { }
+    /// <summary>
+    /// Game-specific draw animation for a result number.
+    /// </summary>
+    public virtual void PlayAnimtion(int result) { }
+    /// <summary>
+    /// Game-specific: brings the draw table into view.
+    /// </summary>
+    public virtual void GetPanelDown() { }
+    /// <summary>
+    /// Shows the game's information panel.
+    /// </summary>
+    public void OpenInfo()
+    {
+        InfoPanel.SetActive(true);
+    }
+    /// <summary>
+    /// Closes whatever canvas or popup is open, e.g. before a draw animation.
+    /// </summary>
+    public void CanvasClose()
+    {
+        CloseOpenPanels();
+    }
     /// <summary>
     /// Closing open Canvas and panels on gameswitches
     /// </summary>

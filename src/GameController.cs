@@ -159,7 +159,7 @@ public class GameController : MonoBehaviour
     [SerializeField] public int AmtCount_Toggle;
     string m_Scene;
     #region "ONABLE and ONDISABLE"
-    void OnEnable()
+    protected void OnEnable()
     {
         Globals.ACTION_SHOW_RESULT += Show3DigitReult;
         Globals.GetLuckyPick += SetLuckyPick;
@@ -171,7 +171,7 @@ public class GameController : MonoBehaviour
 
 
     }
-    void OnDisable()
+    protected void OnDisable()
     {
         Globals.ACTION_SHOW_RESULT -= Show3DigitReult;
         Globals.GetLuckyPick -= SetLuckyPick;

@@ -25,8 +25,8 @@ public class GameWiseReport : MonoBehaviour
     public Button printButton;
     
     StringBuilder printstringdata;
-    [SerializeField] LotteryDatePicker R_fromDate;
-    [SerializeField] LotteryDatePicker R_toDate;
+    [SerializeField] DatePicker R_fromDate;
+    [SerializeField] DatePicker R_toDate;
 
     /// <summary>
     /// Style up the Script before capturing of the First Frame. 

@@ -27,7 +27,7 @@ public class InfoPanelSwtiching : MonoBehaviour
 
     public GameObject Report;
 
-    [SerializeField] private LotteryDatePicker toDate;
+    [SerializeField] private DatePicker toDate;
 
     public Text RFromDate;
     public Text RTodate;
@@ -44,8 +44,8 @@ public class InfoPanelSwtiching : MonoBehaviour
     public Button ResultSubmitButton;
     public Button ReportSubmitButton;
 
-    [SerializeField] private LotteryDatePicker R_fromDate;
-    [SerializeField] private LotteryDatePicker R_toDate;
+    [SerializeField] private DatePicker R_fromDate;
+    [SerializeField] private DatePicker R_toDate;
 
 
     private void Awake()

@@ -19,7 +19,17 @@ public class JOKER : GAME_PARENT
     [SerializeField] Sprite[] CardImages;
 
 
-    JOKER instance;
+    public static JOKER instance;
+    /// <summary>
+    /// Chip value for chip bet boxes (J_BetButtons), set by J_ChipContainer.
+    /// </summary>
+    public int ChipSelect;
+    /// <summary>
+    /// BetNumberclear empties the chip bet boxes and is raised with every clear. J_BetButtons raises
+    /// JokerCalucaltltions after a box changed; here it reruns the table total, since the bet list
+    /// (SetBetList) is read from the card fields, not from chip boxes.
+    /// </summary>
+    public static Action BetNumberclear, JokerCalucaltltions;
     private void Awake()
     {
         instance = this;
@@ -38,6 +48,8 @@ public class JOKER : GAME_PARENT
     {
         Globals.SHOW_RESULT += ShowReult;
         CUSTOM_CALL += CustomCall;
+        CLEAR_IP += ClearChipBoxes;
+        JokerCalucaltltions += TableTotal;
         base.OnEnable();
     }
 
@@ -45,7 +57,9 @@ public class JOKER : GAME_PARENT
     {
         Globals.SHOW_RESULT -= ShowReult;
         CUSTOM_CALL -= CustomCall;
-        base.OnEnable();
+        CLEAR_IP -= ClearChipBoxes;
+        JokerCalucaltltions -= TableTotal;
+        base.OnDisable();
     }
 
     private void Start()
@@ -54,6 +68,15 @@ public class JOKER : GAME_PARENT
         print("gameStart");
         
         
+    }
+
+    void ClearChipBoxes()
+    {
+        BetNumberclear?.Invoke();
+    }
+    void TableTotal()
+    {
+        TABLE_CALCULATIONS?.Invoke();
     }
 
     public override void SwitchToGame()

@@ -414,7 +414,7 @@ public class KenoMainScript : MonoBehaviour
 		{
 			// Balance must be strictly greater than ten times the current total bet; an equal
 			// balance is refused.
-			if(Globals.UserMoney> Globals.totalBet*10)  {
+			if(Globals.UserMoney> Globals.TotalBet*10)  {
 					if (counterCart < 10)
 					{
 							otherButtonAudio.Play();

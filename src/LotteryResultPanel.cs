@@ -27,7 +27,7 @@ public class LotteryResultPanel : MonoBehaviour
     [SerializeField]
     Button OKbtn, CalenderOpenBtn;
     [SerializeField]
-    LotteryDatePicker toDate;
+    DatePicker toDate;
     [SerializeField]
     Button resultSectionCloseBtn;
     [SerializeField]

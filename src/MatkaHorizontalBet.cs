@@ -101,7 +101,7 @@ public class MatkaHorizontalBet : MonoBehaviour, IPointerDownHandler
                             Index = buttonID + GetStartIndex(MatkaMainScript.playScheme)
                         },
                         operation = Operation.Horizontal,
-                        scheme = Globals.isMobile? MatkaMainScript.playScheme : PlayScheme.JODI
+                        scheme = Globals.isMobile? MatkaMainScript.playScheme : PlayScheme.Else
                     });
 
                     MatkaMainScript.mainScript.undoButton.interactable = true;

@@ -392,7 +392,7 @@ public class MatkaMainScript : MonoBehaviour {
                 if (a == index || a == ans)
                 {
                     checkWin = true;
-                    if (Globals.totalWin > 0)
+                    if (Globals.TotalWin > 0)
                     {
                         GetComponents<AudioSource>()[1].PlayOneShot(win);
                     }

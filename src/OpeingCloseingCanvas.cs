@@ -100,7 +100,7 @@ public class OpeingCloseingCanvas : MonoBehaviour
             _ltype = Globals.GetOpeingCloseindDATA[i].lt_type;
             res = Globals.GetOpeingCloseindDATA[i].resno.ToCharArray();
 
-            iscancel = Globals.GetOpeingCloseindDATA[i].is_cancel;
+            iscancel = Globals.GetOpeingCloseindDATA[i].is_cancel[0];
 
             list.transform.GetChild(0).GetChild(0).GetComponent<TMP_Text>().text = Globals.GetOpeingCloseindDATA[i].srv_trno.ToString();
             // Cancelled rows get no click handler, so their bets can never be opened.

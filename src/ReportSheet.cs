@@ -71,8 +71,8 @@ public class ReportSheet : MonoBehaviour
     // For Loged Files
 
     public Canvas DatePickerCanvas;
-    [SerializeField] LotteryDatePicker R_fromDate;
-    [SerializeField] LotteryDatePicker R_toDate;
+    [SerializeField] DatePicker R_fromDate;
+    [SerializeField] DatePicker R_toDate;
 
     /// <summary>
     /// Style up the Script before capturing of the First Frame.

@@ -34,8 +34,8 @@ public class ResultSheet1 : MonoBehaviour
         else
         {
             transform.GetChild(3).GetChild(1).gameObject.SetActive(true);
-            FB_4DigitGenerateList.FB_M_Obj.Timer = 2;
-            FB_4DigitGenerateList.FB_M_Obj.ResultOpen();
+            FourDigitResultCanvas.M_Obj.Timer = 2;
+            FourDigitResultCanvas.M_Obj.ResultOpen();
         }
         //date Text Assigning 
         transform.GetChild(1).GetChild(0).GetComponent<TMP_Text>().text = "RESULT SHEET OF " + gameObject.transform.GetChild(2).GetChild(1).GetChild(0).GetComponent<TMP_Text>().text;
@@ -78,7 +78,7 @@ public class ResultSheet1 : MonoBehaviour
         else
         {
             // For the four-digit list the rows are removed by that list's own method.
-            FB_4DigitGenerateList.FB_M_Obj.DeletChilds();
+            FourDigitResultCanvas.M_Obj.DeletChilds();
         }
     }
     #endregion

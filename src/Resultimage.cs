@@ -92,7 +92,7 @@ public class Resultimage : MonoBehaviour {
     }
     public void DisableSlotOriginal()
     {
-        Debug.Log("disable" + Globals.totalWin.ToString() + Globals.TotalWin.ToString());
+        Debug.Log("disable" + Globals.TotalWin.ToString() + Globals.TotalWin.ToString());
         slot1.transform.GetComponent<Image>().color = new Color(0, 0, 0, 0);
         slot2.transform.GetComponent<Image>().color = new Color(0, 0, 0, 0);
         slot3.transform.GetComponent<Image>().color = new Color(0, 0, 0, 0);
@@ -126,7 +126,7 @@ public class Resultimage : MonoBehaviour {
             MatkaMainScript.mainScript.text5[i].text = (((i % 10) + MatkaMainScript.mainScript.num2) % 10).ToString();
             MatkaMainScript.mainScript.text6[i].text = (((i % 10) + MatkaMainScript.mainScript.num3) % 10).ToString();
         }
-        Debug.Log("disable" + Globals.totalWin.ToString() + Globals.TotalWin.ToString());
+        Debug.Log("disable" + Globals.TotalWin.ToString() + Globals.TotalWin.ToString());
 
         // Staggered durations make the reels stop one after another, the last at 3 seconds.
         MatkaMainScript.mainScript.slot4Anim.PlaySlotAnimation(2f);
@@ -153,7 +153,7 @@ public class Resultimage : MonoBehaviour {
 
         IEnumerator WaitForWinImageAnim()
         {
-            if (Globals.totalWin > 0)
+            if (Globals.TotalWin > 0)
             {
                 // With a win, the win image starts four seconds in and runs about three more
                 // before the result animation; without a win only three seconds pass.
@@ -171,7 +171,7 @@ public class Resultimage : MonoBehaviour {
         }
         IEnumerator ReverseWinImage()
         {
-            if (Globals.totalWin > 0)
+            if (Globals.TotalWin > 0)
             {
                 // The second AudioSource on the main object is used; the component order matters.
                 MatkaMainScript.mainScript.GetComponents<AudioSource>()[1].PlayOneShot(MatkaMainScript.mainScript.win1);

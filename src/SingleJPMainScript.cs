@@ -1432,26 +1432,16 @@ public class SingleJPMainScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Updates the win total and, when a triple result exists, marks the winning single button. The
-    /// last digit of the result picks it: 472 gives button 2.
+    /// Updates the win total and marks the single button of the drawn digit (valST, set for timer
+    /// and spin draws alike).
     /// </summary>
     public void ShoWin()
     {
         totalWinText.text = Globals.ConvertToDisplayMoney(Globals.TotalWin);
 
-        if (Globals.valTripleSpin != 0 || Globals.valTripleTimer != 0)
+        winno = GetWinningNumber();
+        if (winno >= 0)
         {
-
-            winno = -1;
-
-            if (drtype.Contains("F"))
-            {
-                winno = Globals.valTripleTimer;
-            }
-            else if (drtype.Contains("O"))
-            {
-                winno = Globals.valTripleSpin;
-            }
 
             int one = winno % 1000;
             int two = winno % 100;

@@ -1338,11 +1338,11 @@ public class TrippleJPMainScript : MonoBehaviour {
 
             if (btName == info)
             {
-                StartCoroutine(ToggleValueChanged(InfoWindowPrefab.GetComponent<TrippleJPInfoScript>().toggleGameRules));
+                StartCoroutine(ToggleValueChanged(InfoWindowPrefab.GetComponent<InfoScript>().toggleGameRules));
             }
             else if (btName == history)
             {
-                StartCoroutine(ToggleValueChanged(InfoWindowPrefab.GetComponent<TrippleJPInfoScript>().toggleHistory));
+                StartCoroutine(ToggleValueChanged(InfoWindowPrefab.GetComponent<InfoScript>().toggleHistory));
             }
         }
     }

@@ -69,7 +69,6 @@ public class UpDownGameHolder : GAME_PARENT
     {
         InfoBtn.gameObject.SetActive(false);
         ObjUpDown = this;
-        base.Awake();
     }
     /// <summary>
     /// Hides the base Update so this game does no per-frame work there.

@@ -53,7 +53,7 @@ public class WinImageAnimScript : MonoBehaviour
         m_winimageObj.transform.GetChild(30).GetChild(0).GetComponent<Text>().enabled = true;
 
         // Triple jackpot scenes use the shared money format; the single and double scenes use
-        // Globals.totalWin with two decimals. In any other scene Amount keeps its previous value.
+        // Globals.TotalWin with two decimals. In any other scene Amount keeps its previous value.
         if (SceneManager.GetActiveScene().name == "TripleJackpot" || SceneManager.GetActiveScene().name == "TripleJPMobile")
         {
             
@@ -63,12 +63,12 @@ public class WinImageAnimScript : MonoBehaviour
         }
         if (SceneManager.GetActiveScene().name == "SingleTargetJP")
         {
-            Amount = string.Format("{0:0.00}", Globals.totalWin);
+            Amount = string.Format("{0:0.00}", Globals.TotalWin);
             Debug.Log(SceneManager.GetActiveScene().name + "SSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSS");
         }
         if (SceneManager.GetActiveScene().name == "DOUBLEJP")
         {
-            Amount = string.Format("{0:0.00}", Globals.totalWin);
+            Amount = string.Format("{0:0.00}", Globals.TotalWin);
             Debug.Log(SceneManager.GetActiveScene().name + "SSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSSS");
         }
 

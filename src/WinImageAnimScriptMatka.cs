@@ -27,7 +27,7 @@ public class WinImageAnimScriptMatka : MonoBehaviour
         {
             m_starimage.transform.GetChild(i).GetComponent<Image>().enabled = true;
         }
-        string Amount = string.Format("{0:0.00}", Globals.totalWin);
+        string Amount = string.Format("{0:0.00}", Globals.TotalWin);
         m_starimage.transform.GetChild(32).GetChild(0).GetComponent<Text>().text = Amount;
         m_StarBool = true;
         UpdateControl = true;

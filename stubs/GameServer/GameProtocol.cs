@@ -15,8 +15,8 @@ namespace GameServer
     {
         public const ushort LOGIN = 1, PASSWD = 2, LEVEL = 3, BROWSER = 4, REPRINT = 14, NULLREQ = 15, SALE = 128, CANCEL = 167,
             CLAIM = 177, MESSAGE = 186, RESULT = 200;
-        // codes of the protocol beside State's ERR_ codes (Client.get_sale_error knows them all)
-        public const int ERR_LOGIN = -12, ERR_LEVEL = -13, ERR_REQUEST = -15;
+        // status codes of the protocol beside State's ERR_ codes, which are the client's too (Client.get_sale_error)
+        public const int ERR_LOGIN = -11, ERR_LEVEL = -13, ERR_REQUEST = -15;
         /// <summary>Status of a draw in the cancel reply that is drawn already (the client's "cannot cancel").</summary>
         const double CANCEL_DRAWN = -3;
         const int MaxFrame = 60000;

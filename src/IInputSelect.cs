@@ -1,0 +1,7 @@
+/// <summary>
+/// An input field script whose OnSelectIP handles its field being selected.
+/// </summary>
+public interface IInputSelect
+{
+    void OnSelectIP();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// An input field script whose OnvalidateIP handles its field's value changes.
+/// </summary>
+public interface IInputValidate
+{
+    void OnvalidateIP();
+}
