@@ -293,7 +293,7 @@ public class DDGameManager : MonoBehaviour
 
                 req_time = ((KRDB.srvtran_Details_[i]).req_time);
 
-                ctime = Client.clientObj.FromUnixTime(req_time);
+                ctime = Client.clientObj.FromUnixTime(req_time).ToString();
             }
         }
 

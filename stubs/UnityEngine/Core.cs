@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-
     public class Object
     {
         [NonSerialized] internal bool destroyed;
@@ -49,12 +48,9 @@ namespace UnityEngine
             if (!Gone(go)) go.transform.root.gameObject.dontDestroy = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static T FindObjectOfType<T>(bool includeInactive) where T : Object => (T)FindObjects(typeof(T), includeInactive).FirstOrDefault();
-        public static Object FindObjectOfType(Type type) => FindObjects(type, false).FirstOrDefault();
+        /// <summary>Objects of active game objects, in hierarchy order.</summary>
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjects(typeof(T), false).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjects(typeof(T), false).Cast<T>().ToArray();
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => FindObjects(typeof(T), includeInactive).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => FindObjects(type, false).ToArray();
         internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive)
         {
             foreach (var go in Engine.AllInOrder())
