@@ -140,8 +140,8 @@ public class KenoMainScript : MonoBehaviour
 		eventSystem = EventSystem.current;
 		BetEvent = true;
 		cartList = new List<MyCart>();
-		// Filled by name below: the objects must be named "BetButtonsButton1" to
-		// "BetButtonsButton80", or the slot stays null and later loops over betButtons fail.
+		// Filled by path below: "BetButtons/Button1" to "BetButtons/Button80" (BetButtonScript reads
+		// the number from the name), or the slot stays null and later loops over betButtons fail.
 		betButtons = new GameObject[80]; // for keno only
 		resultingBalls = new GameObject[20];
 		balls = Resources.LoadAll<Sprite>("Keno/Balls");
@@ -159,13 +159,13 @@ public class KenoMainScript : MonoBehaviour
 
 		for (var i = 0; i < 80; i++)
 		{
-			betButtons[i] = GameObject.Find("BetButtonsButton" + (i + 1));
+			betButtons[i] = GameObject.Find("BetButtons/Button" + (i + 1));
 		}
 
 		for (var i = 0; i < 20; i++)
 		{
 			// Result balls are named from 0, unlike bet buttons which are named from 1.
-			resultingBalls[i] = GameObject.Find("ResultBallsResultingBall" + i);
+			resultingBalls[i] = GameObject.Find("ResultBalls/ResultingBall" + i);
 		}
 		playButton.onClick.AddListener(() => { Play(); });
 

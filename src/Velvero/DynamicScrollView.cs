@@ -16,6 +16,11 @@ namespace Velvero
         private readonly List<GameObject> items = new List<GameObject>();
         private int _totalItemCount;
 
+        private void Awake()
+        {
+            itemPrototype.SetActive(false);
+        }
+
         /// <summary>
         /// Setting the count adds or removes item views to match, then redraws every item.
         /// </summary>
@@ -25,7 +30,6 @@ namespace Velvero
             set
             {
                 _totalItemCount = value < 0 ? 0 : value;
-                itemPrototype.SetActive(false);
                 while (items.Count < _totalItemCount)
                 {
                     GameObject item = Instantiate(itemPrototype);

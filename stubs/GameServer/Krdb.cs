@@ -142,10 +142,10 @@ namespace GameServer
                         foreach (var l in g.Levels) for (int i = 0; i < 7; i++) { w.Str(l.Min[i].PadLeft(7), 7); w.Str(l.Max[i].PadLeft(7), 7); }
                         break;
                     }
-                    case 7: // GET_SALE: the outlet's stake per number on pending roulette draws: n × (number[4] amount[7])
+                    case 7: // GET_SALE: the outlet's stake per board code (RouletteManager's) on pending roulette draws: n × (code[4] amount[7])
                     {
                         var g = st.Game(Code(2, 5));
-                        var m = g == null || g.LtType != 'R' ? new Dictionary<int, int>() : st.SaleByNumber(user.Outlet, g.Code, Date(7));
+                        var m = g == null || g.LtType != 'R' ? new Dictionary<int, int>() : st.SaleByCode(user.Outlet, g.Code, Date(7));
                         w.I16(m.Count);
                         foreach (var kv in m.OrderBy(x => x.Key)) { w.Str(kv.Key.ToString().PadLeft(4), 4); w.Str(kv.Value.ToString().PadLeft(7), 7); }
                         break;

@@ -544,8 +544,9 @@ namespace GameServer
             }
         }
 
-        /// <summary>The outlet's stake per number on today's draws of a roulette game (GET_SALE), bets split evenly over their numbers.</summary>
-        public Dictionary<int, int> SaleByNumber(ushort outlet, string code, DateTime date)
+        /// <summary>The outlet's stake per board code on today's pending draws of a roulette game (GET_SALE): each bet counts
+        /// whole on the code of the numbers it covers (RouletteCode); bets that form no board spot are left out.</summary>
+        public Dictionary<int, int> SaleByCode(ushort outlet, string code, DateTime date)
         {
             code = code.TrimEnd(' ', '\0');
             lock (Lock)
@@ -553,10 +554,40 @@ namespace GameServer
                 var m = new Dictionary<int, int>();
                 foreach (var t in Tickets.Where(x => x.Outlet == outlet && !x.Cancelled))
                     foreach (var d in t.Draws.Where(d => d.LtCode == code && d.Date == date.Date && FindResult(code, d.Date, d.DrTime) == null))
-                        foreach (var b in d.Bets) foreach (var n in b.Numbers)
-                            if (int.TryParse(n, out var k)) m[k] = (m.TryGetValue(k, out var v) ? v : 0) + b.Qty / Math.Max(1, b.Numbers.Length);
+                        foreach (var b in d.Bets)
+                        {
+                            int k = RouletteCode(b.Numbers.Select(n => int.TryParse(n, out var v) ? v : -1));
+                            if (k >= 0) m[k] = (m.TryGetValue(k, out var q) ? q : 0) + b.Qty;
+                        }
                 return m;
             }
+        }
+
+        /// <summary>The client's roulette board code of a set of numbers (37 = "00"), or -1: straight ups 0-37, splits,
+        /// streets and trios, corners, the five line, six lines, then dozens, rows, snake, halves, colours, odd, even (0-164).</summary>
+        public static int RouletteCode(IEnumerable<int> nums) => RouletteCodes.TryGetValue(string.Join("-", nums.OrderBy(n => n)), out var c) ? c : -1;
+
+        static readonly Dictionary<string, int> RouletteCodes = MakeRouletteCodes();
+        static Dictionary<string, int> MakeRouletteCodes()
+        {
+            var sets = new List<IEnumerable<int>>();
+            var one = Enumerable.Range(1, 36).ToList();
+            int[] red = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36 };
+            sets.AddRange(Enumerable.Range(0, 38).Select(n => new[] { n }));
+            sets.AddRange(one.Where(n => n % 3 != 0).Select(n => new[] { n, n + 1 }));
+            sets.AddRange(one.Where(n => n <= 33).Select(n => new[] { n, n + 3 }));
+            sets.AddRange(new[] { new[] { 0, 1 }, new[] { 0, 2 }, new[] { 0, 3 }, new[] { 0, 37 }, new[] { 37, 2 }, new[] { 37, 3 } });
+            sets.AddRange(one.Where(n => n % 3 == 1).Select(n => new[] { n, n + 1, n + 2 }));
+            sets.AddRange(new[] { new[] { 0, 1, 2 }, new[] { 0, 2, 3 }, new[] { 0, 37, 2 }, new[] { 37, 2, 3 } });
+            sets.AddRange(one.Where(n => n <= 32 && n % 3 != 0).Select(n => new[] { n, n + 1, n + 3, n + 4 }));
+            sets.Add(new[] { 0, 1, 2, 3 }); sets.Add(new[] { 0, 37, 1, 2, 3 });
+            sets.AddRange(one.Where(n => n <= 31 && n % 3 == 1).Select(n => Enumerable.Range(n, 6)));
+            sets.AddRange(new Func<int, bool>[] { n => n <= 12, n => n > 12 && n <= 24, n => n > 24, n => n % 3 == 0, n => n % 3 == 2, n => n % 3 == 1,
+                n => new[] { 1, 5, 9, 12, 14, 16, 19, 23, 27, 30, 32, 34 }.Contains(n), n => n <= 18, n => n > 18, n => red.Contains(n),
+                n => !red.Contains(n), n => n % 2 == 1, n => n % 2 == 0 }.Select(f => one.Where(f)));
+            var codes = new Dictionary<string, int>();
+            foreach (var s in sets) codes.Add(string.Join("-", s.OrderBy(n => n)), codes.Count);
+            return codes;
         }
     }
 }

@@ -150,7 +150,9 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetTrigger(string name) => triggers.Add(name);
+        public void SetTrigger(string name) { triggers.Add(name); onTrigger?.Invoke(name); }
+        /// <summary>Host side: stands in for the clips' animation events (the scene table sets it); called per trigger.</summary>
+        public Action<string> onTrigger;
     }
     public sealed class Animation : Behaviour { }
 

@@ -37,6 +37,14 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Unity's Mono runtime has the DOS and Windows code pages (DotNetZip reads entry names as IBM437);
+    /// .NET has them once registered, done here when the engine is first used.</summary>
+    static class CodePages
+    {
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register() => Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+    }
+
     public enum RuntimePlatform { WindowsPlayer = 2, Android = 11, LinuxPlayer = 13 }
 
     public static class Application

@@ -1,0 +1,260 @@
+// The roulette scene ("Roulette", European; MenuScript loads it for RouletteTable/Timer/Spin): the level selector, then the
+// table (RouletteMainScript on CanvasTableUI with its bet spots), the controls (CanvasMain), the result and history panels
+// (TopLeftCamera, TopRightCamera, History) and the wheel (CameraScript, BallAnimScript, start triggers, pockets with
+// StopBall). Bet spots are named by the numbers they cover joined by '-' and tagged with their kind, as ButtonMouseEvent
+// parses them. WheelPhysics stands in for the physics engine that lets the wheel and ball touch the triggers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    /// <summary>The European table's bet spots: (name, tag), 157 of them (Globals.NumberOfButtons = the game's combination).</summary>
+    public static List<(string Name, string Tag)> RouletteSpots()
+    {
+        var s = new List<(string, string)>();
+        void Add(string tag, IEnumerable<int> nums) => s.Add((string.Join("-", nums), tag));
+        var one = Enumerable.Range(1, 36).ToList();
+        for (int n = 0; n <= 36; n++) Add("Straight-up", new[] { n });
+        foreach (var n in one.Where(n => n % 3 != 0)) Add("Split", new[] { n, n + 1 });
+        foreach (var n in one.Where(n => n <= 33)) Add("Split", new[] { n, n + 3 });
+        foreach (var n in new[] { 1, 2, 3 }) Add("Split", new[] { 0, n });
+        foreach (var n in one.Where(n => n % 3 == 1)) Add("Street", new[] { n, n + 1, n + 2 });
+        Add("Street", new[] { 0, 1, 2 }); Add("Street", new[] { 0, 2, 3 });
+        foreach (var n in one.Where(n => n <= 32 && n % 3 != 0)) Add("Corner", new[] { n, n + 1, n + 3, n + 4 });
+        Add("Corner", new[] { 0, 1, 2, 3 });
+        foreach (var n in one.Where(n => n <= 31 && n % 3 == 1)) Add("Six line", Enumerable.Range(n, 6));
+        int[] red = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36 };
+        foreach (var f in new Func<int, bool>[] { n => n <= 12, n => n > 12 && n <= 24, n => n > 24, n => n % 3 == 0, n => n % 3 == 2, n => n % 3 == 1 })
+            Add("Dozen", one.Where(f));
+        foreach (var f in new Func<int, bool>[] { n => n <= 18, n => n > 18, n => red.Contains(n), n => !red.Contains(n), n => n % 2 == 1, n => n % 2 == 0 })
+            Add("Outer", one.Where(f));
+        return s;
+    }
+
+    /// <summary>Tier groups: a number with its two neighbours each side on the wheel, then the four fixed groups
+    /// (last four children, as ButtonMouseEvent expects).</summary>
+    static IEnumerable<string> RouletteTiers()
+    {
+        int[] wheel = { 0, 32, 15, 19, 4, 21, 2, 25, 17, 34, 6, 27, 13, 36, 11, 30, 8, 23, 10, 5, 24, 16, 33, 1, 20, 14, 31, 9, 22, 18, 29, 7, 28, 12, 35, 3, 26 };
+        for (int i = 0; i < 37; i++) yield return string.Join("-", Enumerable.Range(i - 2, 5).Select(k => wheel[(k + 37) % 37]));
+        yield return "5-8-10-11-13-16-23-24-27-30-33-36";
+        yield return "6-9-14-17-17-20-31-34-1";
+        yield return "0-2-3-4-7-12-15-18-21-19-22-25-26-28-29-32-35";
+        yield return "0-3-12-15-32-35-26";
+    }
+
+    static void Roulette()
+    {
+        Add<UnityEngine.EventSystems.EventSystem>("EventSystem");
+        var canvases = new List<GameObject>();
+
+        // ---- the table: bet spots, tiers, chip containers, hover images, trophies
+        var table = Go("CanvasTableUI", false); canvases.Add(table);
+        Add<Text>("CanvasTableUI/TestingText");
+        Add<Text>("CanvasTableUI/ToolTip");
+        var coinPrefabs = new[] { "1", "2", "5", "10", "50", "100", "500", "1000", "2000", "5000" }.Select(v =>
+        {
+            var c = Prefab("Coin" + v);
+            Host.Add<RectTransform>(c);
+            Add<Image>("Prefabs/Coin" + v + "/ChipImage");
+            Add<Text>("Prefabs/Coin" + v + "/Amount");
+            Go("Prefabs/Coin" + v + "/Overlay", false);
+            return c;
+        }).ToArray();
+        foreach (var (name, tag) in RouletteSpots())
+        {
+            var b = Go("CanvasTableUI/BetButtons/" + name); b.tag = tag;
+            Host.Add<Image>(b); Host.Add<AudioSource>(b); Host.Add<ButtonMouseEvent>(b);
+        }
+        foreach (var name in RouletteTiers())
+        {
+            var b = Go("CanvasTableUI/TiersButtons/" + name); b.tag = "TiersGroup";
+            Host.Add<Button>(b); Host.Add<AudioSource>(b); Host.Add<ButtonMouseEvent>(b);
+        }
+        Go("CanvasTableUI/CoinInstancesContainer");
+        Go("CanvasTableUI/WinCoinInstancesContainer");
+        Go("CanvasTableUI/SwapObject");
+        Add<Button>("CanvasTableUI/TierImage");
+        foreach (var k in new[] { "a", "b", "c" }) Go("CanvasTableUI/TierImage/" + k);
+        Go("CanvasTableUI/TierImageDesktop/Image");
+        for (int n = 0; n <= 36; n++)
+        {
+            Add<Image>("CanvasTableUI/MouseOver/ButtonMouseOver" + n);
+            Add<Image>("CanvasTableUI/MouseOver/" + n + "T");
+            Go("CanvasTableUI/Trophies/Trophy" + n);
+        }
+
+        // ---- controls, chips and the level / history windows
+        var main = Go("CanvasMain", false); canvases.Add(main);
+        Host.Add<Canvas>(main);
+        var rm = Add<RouletteMainScript>("CanvasTableUI");
+        rm.BetButtons = Host.Find("CanvasTableUI/BetButtons");
+        rm.m_betsTierschild = Host.Find("CanvasTableUI/TiersButtons");
+        rm.CoinInstancesContainer = Host.Find("CanvasTableUI/CoinInstancesContainer");
+        rm.WinCoinInstancesContainer = Host.Find("CanvasTableUI/WinCoinInstancesContainer");
+        rm.m_swapObject = Host.Find("CanvasTableUI/SwapObject");
+        rm.m_TierImage = Host.Find("CanvasTableUI/TierImage");
+        rm.m_ShowToolTipText = Host.Find("CanvasTableUI/ToolTip").GetComponent<Text>();
+        rm.chipPrefabs = coinPrefabs;
+        rm.m_imageMasks = new[] { Go("CanvasMain/ImageMask", false) };
+        rm.objPlay = Add<Button>("CanvasMain/Play").gameObject;
+        rm.m_reset = Add<Button>("CanvasMain/Reset");
+        rm.m_undo = Add<Button>("CanvasMain/Undo");
+        rm.m_doubleUp = Add<Button>("CanvasMain/DoubleUp");
+        rm.m_lastbeButtont = Add<Button>("CanvasMain/LastBet");
+        rm.m_autoButton = Add<Button>("CanvasMain/Auto");
+        rm.deleteBetToggle = Add<Toggle>("CanvasMain/DeleteBet");
+        rm.autoInputField = Add<InputField>("CanvasMain/AutoCount");
+        rm.balanceText = Add<Text>("CanvasMain/Balance");
+        rm.totalBettext = Add<Text>("CanvasMain/TotalBet");
+        rm.winamouttext = Add<Text>("CanvasMain/Win");
+        rm.m_Chippanel = Go("CanvasMain/ChipPanel");
+        On(rm.objPlay.GetComponent<Button>(), rm.Play);
+        On(rm.m_reset, rm.Reset);
+        On(rm.m_undo, rm.Undone);
+        On(rm.m_doubleUp, rm.DoubleUp);
+        On(rm.m_lastbeButtont, rm.LastBet);
+
+        var chipPanel = Add<ChipScript>("CanvasMain/ChipPanel");
+        chipPanel.chipContainer = Go("CanvasMain/ChipPanel/ChipContainer").transform;
+        Add<AudioSource>("CanvasMain/ChipPanel/ChipContainer");
+        chipPanel.chips = new[] { "1", "5", "10", "25", "50", "100", "500", "1000", "5000", "10000" }.Select(v =>
+        {
+            var c = Prefab(v);
+            Add<Text>("Prefabs/" + v + "/Label");
+            Host.Add<ChipClickScript>(c);
+            return Host.Add<Button>(c);
+        }).ToArray();
+
+        var auto = Add<AutoSpinControler>("CanvasMain/AutoSpin");
+        auto.window = Go("CanvasMain/AutoSpin/Window", false); auto.count = rm.autoInputField;
+        On(rm.m_autoButton, () => auto.window.SetActive(true));
+        Add<Button>("CanvasMain/Info");
+        var history = Add<History>("CanvasMain/HistoryButton");
+        Host.Add<Button>(history.gameObject);
+        On(history.GetComponent<Button>(), history.OpenHistory);
+        history.recordesOn1Page = 10;
+        var box = history.objHistory = Go("HistoryBox", false);
+        history.M_timerHisBack = Go("HistoryBox/Back/TimerHeading"); history.m_spinHisBack = Go("HistoryBox/Back/SpinHeading");
+        Add<Text>("HistoryBox/Back/HeadingPanel/Text"); Add<Text>("HistoryBox/Back/HeadingPanelRC/Text");
+        On(Add<Button>("HistoryBox/Close"), history.CloseButtonClick);
+        foreach (var row in new[] { "HistoryElement", "HistoryElementRC" })
+        {
+            var p = "HistoryBox/Back/Panel/PanelHistoryList/" + row;
+            Go(p, false);
+            foreach (var f in new[] { "OpeningBalance", "ClosingBalance", "BalanceChange", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "Rollingommision" })
+                if (f != "Rollingommision" || row.EndsWith("RC")) Add<Text>(p + "/" + f + "/Text");
+            Add<HistoryDetailScript>(p + "/TotalBet"); Add<HistoryDetailScript>(p + "/TotalWin");
+            Add<Image>(p + "/Result/Image");
+        }
+
+        var selector = Go("RouletteLevelSelector");
+        Go("RouletteLevelSelector/Back");
+        Add<Image>("RouletteLevelSelector/Header");
+        Add<Text>("RouletteLevelSelector/RLSBalance");
+        for (int i = 1; i <= 5; i++)
+            foreach (var k in new[] { "InnerMin", "InnerMax", "OuterMin", "OuterMax" }) Add<Text>("RouletteLevelSelector/Limits/" + k + i + "/Text");
+        var rls = Host.Add<RouletteLevelSelector>(selector);
+        rls.arrSprite = new Sprite[3];
+        rls.m_mobilerouleteObj = null;
+        var levels = new Action[] { rls.PlayLevel1, rls.PlayLevel2, rls.PlayLevel3, rls.PlayLevel4, rls.PlayLevel5 };
+        for (int i = 0; i < 5; i++) On(Add<Button>("RouletteLevelSelector/Level" + (i + 1)), levels[i]);
+
+        // ---- result panels: top left (countdown, result, statistics, history rows), top right (result list)
+        var tl = Go("TopLeftCamera", false); canvases.Add(tl);
+        Host.Add<AudioSource>(tl);
+        Go("TopLeftCamera/RemainingTimeClock"); Add<Image>("TopLeftCamera/BetStatusImage"); Add<Image>("TopLeftCamera/Clocker");
+        Add<Image>("TopLeftCamera/ResultBG/ResultColor"); Add<Text>("TopLeftCamera/ResultBG/ResultTextValue");
+        foreach (var k in new[] { "In12", "In18", "InEO", "InRB", "OccurRed", "OccurBlack", "OccurOdd", "OccurEven" }) Add<Text>("TopLeftCamera/" + k);
+        for (int i = 1; i <= 5; i++) { Add<Text>("TopLeftCamera/Hot" + i + "/Text"); Add<Image>("TopLeftCamera/Hot" + i); Add<Text>("TopLeftCamera/Cold" + i + "/Text"); Add<Image>("TopLeftCamera/Cold" + i); }
+        var top = Host.Add<TopLeftCamera>(tl);
+        top.objServerTime = Add<Text>("TopLeftCamera/ServerTime").gameObject;
+        top.objRemainingTime = Add<Text>("TopLeftCamera/RemainingTime").gameObject;
+        top.objRouletteMainScript = rm;
+        top.m_historyBox = box;
+        top.m_canvasTableObjects = new GameObject[0]; top.m_rouletteScreenObects = new GameObject[0];
+        On(Add<Button>("TopLeftCamera/Exit"), top.BackToMenu);
+        top.exitGameButton = Host.Find("TopLeftCamera/Exit").GetComponent<Button>();
+
+        var tr = Go("TopRightCamera", false); canvases.Add(tr);
+        Go("TopRightCamera/ResultList/Heading"); Go("TopRightCamera/Scrollbar");
+        var trc = Host.Add<TopRightCamera>(tr);
+        trc.objPrefabElement = Prefab("ResultRow");
+        Host.Add<Image>(trc.objPrefabElement);
+        Add<Image>("Prefabs/ResultRow/Number"); Add<Text>("Prefabs/ResultRow/Number/Text");
+        foreach (var k in new[] { "EO", "Half", "Dozen", "Column" }) Add<Text>("Prefabs/ResultRow/" + k);
+
+        // ---- the wheel: cameras, start triggers, pockets (number trigger + StopBall), the ball
+        var wheel = Go("Wheel", false); canvases.Add(wheel);
+        Host.Add<Animator>(Go("Wheel/TopMiddleCamera")); Host.Add<Camera>(Host.Find("Wheel/TopMiddleCamera"));
+        var zoom = Add<RouletteZoomScript>("Wheel/Zoom");
+        Host.Add<Image>(zoom.UiImageMask); Host.Add<Image>(zoom.AutoFrame); Host.Add<Image>(zoom.Auto); Host.Add<Image>(zoom.History);
+        foreach (var g in new[] { zoom.Point, zoom.WinPoints, zoom.BetsPoints }) { Host.Add<Text>(Go(Path(g) + "/a")); Host.Add<Text>(Go(Path(g) + "/b")); }
+        var ball = Go("Wheel/ball_animation");
+        Host.Add<Animator>(ball);
+        Host.Add<MeshCollider>(Go("Wheel/ball_animation/Ball", false));
+        var anim = Host.Add<BallAnimScript>(ball);
+        Host.Add<AudioSource>(ball);
+        anim.animSoundClip = new AudioClip[20];
+        anim.NumberTriggers = new BoxCollider[37];
+        for (int n = 0; n <= 36; n++)
+        {
+            var pocket = Go("Wheel/inner_wheel2/Pocket" + n);
+            Go("Wheel/inner_wheel2/Pocket" + n + "/Number" + n);
+            anim.NumberTriggers[n] = Host.Add<BoxCollider>(pocket);
+            anim.NumberTriggers[n].enabled = false;
+            Host.Add<StopBall>(pocket).objCanvasMain = main;
+        }
+        for (int i = 1; i <= 8; i++)
+        {
+            Host.Add<BoxCollider>(Go("Wheel/StartTriggers" + i));
+            Add<StartTriggerScript>("Wheel/StartTriggers" + i + "/" + i);
+        }
+        Add<CameraScript>("Wheel/Cameras");
+        Add<WheelPhysics>("Wheel/Physics");
+
+        rls.m_canvas = canvases.ToArray();
+    }
+
+    static string Path(GameObject g)
+    {
+        var p = g.name;
+        for (var t = g.transform.parent; t != null; t = t.parent) p = t.gameObject.name + "/" + p;
+        return p;
+    }
+}
+
+/// <summary>
+/// Stands in for the physics engine of the wheel: while a draw is animated, every enabled pocket (number trigger) passes
+/// the start triggers whose collider is on; once the ball is out, it rolls through every pocket for a second and a half.
+/// The scripts' own OnTriggerEnter decide which touch counts.
+/// </summary>
+public class WheelPhysics : MonoBehaviour
+{
+    float ballOut = -1;
+
+    void Update()
+    {
+        var wheel = BallAnimScript.thisObj;
+        if (wheel == null || !Globals.boolAnimRunnig) { ballOut = -1; return; }
+        foreach (var s in transform.parent.GetComponentsInChildren<StartTriggerScript>())
+        {
+            var c = s.transform.parent.GetComponent<BoxCollider>();
+            if (c == null || !c.enabled) continue;
+            foreach (var n in wheel.NumberTriggers.Where(n => n.enabled)) if (s.gameObject.activeInHierarchy) Touch(s, n);
+        }
+        var ball = wheel.transform.GetChild(0);
+        if (!ball.gameObject.activeSelf) { ballOut = -1; return; }
+        if (ballOut < 0) ballOut = Time.time;
+        if (Time.time - ballOut < 1.5f) return;
+        foreach (var p in transform.parent.GetComponentsInChildren<StopBall>()) if (ball.gameObject.activeSelf) Touch(p, ball.GetComponent<Collider>());
+    }
+
+    static void Touch(MonoBehaviour m, Collider other) =>
+        m.GetType().GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(m, new object[] { other });
+}

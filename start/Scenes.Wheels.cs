@@ -1,0 +1,149 @@
+// Scenes of the digit-wheel games: SingleJP ("SingleTargetJP").
+// Each: a level selector whose play buttons open the game canvas (m_canvas), the game's main script with its bet
+// buttons, chips, wheel, result list, history window, advance draw and auto spin objects.
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    /// <summary>n children named prefix+i (0..n-1) under path, each with a Text.</summary>
+    static void Kids(string path, int n, string prefix = "c")
+    {
+        for (int i = 0; i < n; i++) Add<Text>(path + "/" + prefix + i);
+    }
+
+    /// <summary>The level selector: Min1..5/Max1..5, LSBalance, five play buttons (wired to PlayLevel1..5).</summary>
+    static T Levels<T>(string root, GameObject game) where T : MonoBehaviour
+    {
+        Add<Image>(root + "/Panel/Icon");
+        Add<Text>(root + "/LSBalance");
+        for (int i = 1; i <= 5; i++) { Add<Text>(root + "/Min" + i + "/Text"); Add<Text>(root + "/Max" + i + "/Text"); }
+        var plays = new Button[5];
+        for (int i = 0; i < 5; i++) plays[i] = Add<Button>(root + "/Play" + (i + 1));
+        var sel = Add<T>(root);
+        for (int i = 0; i < 5; i++) { var m = typeof(T).GetMethod("PlayLevel" + (i + 1)); On(plays[i], () => m.Invoke(sel, null)); }
+        Set(sel, "m_plays", plays);
+        Set(sel, "m_canvas", new[] { game });
+        Set(sel, "arrSprite", new[] { Sprite.Create(null, default, default), Sprite.Create(null, default, default), Sprite.Create(null, default, default) });
+        return sel;
+    }
+
+    /// <summary>The shared pieces every wheel game finds: advance draw, auto spin, testing text, result list.</summary>
+    static void WheelCommon(string game)
+    {
+        Add<EventSystem>("EventSystem");
+        Add<Text>("TestingText");
+        Go("NumberAdanceDrawShowToMainScreen(Called ByGam.find)");
+        Add<AdvanceDraw>(game + "/AdvanceDraw");
+        Add<AutoSpinControler>(game + "/AutoSpin");
+        Add<Text>(game + "/ResultList/Header");
+    }
+
+    /// <summary>A history row: the named cells LoadHistory fills, with history-detail scripts on TotalBet/TotalWin.</summary>
+    static GameObject HistoryRow(string path)
+    {
+        foreach (var c in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "BalanceChange", "Rolling" })
+            Add<Text>(path + "/" + c + "/Text");
+        Add<Text>(path + "/TotalBet/Text");
+        Add<Text>(path + "/TotalWin/Text");
+        Add<Text>(path + "/Result/Result Panel/Text");
+        return Go(path);
+    }
+
+    static Sprite[] Sprites(int n)
+    {
+        var s = new Sprite[n];
+        for (int i = 0; i < n; i++) s[i] = Sprite.Create(null, default, default);
+        return s;
+    }
+
+    /// <summary>Runs the steps of an animation clip's events, each after its delay, on the given script.</summary>
+    static void Clip(MonoBehaviour on, params (float delay, Action step)[] steps)
+    {
+        IEnumerator Run()
+        {
+            foreach (var (delay, step) in steps) { yield return new WaitForSeconds(delay); step(); }
+        }
+        on.StartCoroutine(Run());
+    }
+
+    // ---- SingleJP ("SingleTargetJP", lt_type O)
+
+    static void SingleTargetJP()
+    {
+        const string g = "CanvasGame";
+        var game = Go(g, false);
+        WheelCommon(g);
+
+        // bet buttons "0".."9": ButtonImage (BetValue, DelOverlay, Overlay, ClearButton), remove mark, -, bet label
+        var buttons = new GameObject[10];
+        for (int i = 0; i < 10; i++)
+        {
+            string b = g + "/Bets/" + i;
+            Add<Text>(b + "/ButtonImage/BetValue");
+            Go(b + "/ButtonImage/DelOverlay"); Go(b + "/ButtonImage/Overlay");
+            Go(b + "/Remove"); Go(b + "/Glow");
+            Add<Text>(b + "/Bet/BetValue");
+            Kids(b + "/m_win", 4);
+            Add<Text>(b + "/m_singleTimerimg/Text");
+            Add<Button>(b); Add<AudioSource>(b);
+            buttons[i] = Go(b);
+            buttons[i].tag = "SingleBetButton";
+            Add<SingleJPBetButtons>(b);
+        }
+        string[] chips = { "Toggle00", "Toggle0", "Toggle1", "Toggle2", "Toggle3", "Toggle4", "Toggle5", "Toggle6", "Toggle7" };
+        foreach (var c in chips) { Add<Toggle>(g + "/Chips/" + c); Add<AudioSource>(g + "/Chips/" + c); Add<SingleJPChipsScript>(g + "/Chips/" + c); }
+
+        // result list row prefab: time, multiplier, digit
+        Kids("Prefabs/SJPResultElement", 3); Add<Image>("Prefabs/SJPResultElement/c2");
+
+        Add<Image>(g + "/Main/CircleCountDown/Back"); Add<Image>(g + "/Main/CircleCountDown/Fill");
+        Add<AudioSource>(g + "/Main");
+        Add<Text>(g + "/Main/objServerTime"); Add<Text>(g + "/Main/objServerDate"); Add<Button>(g + "/Main/objPlay");
+        var main = Add<SingleJPMainScript>(g + "/Main");
+        main.singleBetButtons = buttons;
+        main.objPrefabElement = Prefab("SJPResultElement");
+        main.countdownColors = new[] { Color.red, Color.yellow, Color.white };
+        main.resultColors = new[] { Color.white };
+        main.m_toglesDesktop = main.m_toglesMobile = main.triplePaneToggles = new Toggle[0];
+        for (int i = 0; i < 3; i++) main.m_winresetPos[i] = Go(g + "/WinReset" + i);
+        On(main.objPlay.GetComponent<Button>(), main.Play);
+        On(main.clearButton, main.ClearBets);
+        On(main.m_doubleUpButton, main.DoubleBet);
+        On(main.homeButton, main.ExitToMenu);
+        On(main.m_oddBut, () => main.PlaceBetOddOrEven("Odd"));
+        On(main.m_evenButt, () => main.PlaceBetOddOrEven("Even"));
+        main.m_removeToggle.onValueChanged.AddListener(_ => main.RemoveBet());
+
+        // wheel: its clip's events show the result and the win, then reset
+        Go(g + "/Wheel/Spindle"); Add<AudioSource>(g + "/Wheel/Spindle");
+        Add<Animator>(g + "/Wheel");
+        var wheel = Add<SingleJPRotateWheelScript>(g + "/Wheel");
+        wheel.mainScriptGameobject = main.gameObject;
+        wheel.Spindel = Go(g + "/Wheel/Spindle");
+        wheel.wheelText = new[] { Add<Text>(g + "/Wheel/N0"), Add<Text>(g + "/Wheel/N1"), Add<Text>(g + "/Wheel/N2") };
+        wheel.sphereMaterial = new Material[10];
+        for (int i = 0; i < 10; i++) wheel.sphereMaterial[i] = new Material((Shader)null);
+        wheel.m_wheelSPrites = Sprites(10);
+        wheel.GetComponent<Animator>().onTrigger = t =>
+        {
+            if (t == "Play") Clip(wheel, (2f, wheel.showResult), (1f, wheel.showWin), (2f, wheel.ResetAnim));
+        };
+        Add<SingleJPResultanimScript>(g + "/ResultAnim");
+
+        // history window (History picks the game's loader by lt_type)
+        var hist = Go(g + "/HistoryWindow", false);
+        HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement").SetActive(false);
+        HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC").SetActive(false);
+        Add<Text>(g + "/HistoryWindow/TotalTotalBet"); Add<Text>(g + "/HistoryWindow/TotalTotalWin");
+        var history = Add<History>(g + "/History");
+        history.objHistory = hist; history.recordesOn1Page = 10;
+        On(main.history, history.OpenHistory);
+
+        Levels<SingleJpLevelSelector>("LevelSelector", game);
+    }
+}
