@@ -87,7 +87,7 @@ public static partial class Scenes
             Add<Text>(b + "/ButtonImage/BetValue");
             Go(b + "/ButtonImage/DelOverlay"); Go(b + "/ButtonImage/Overlay");
             Go(b + "/Remove"); Go(b + "/Glow");
-            Add<Text>(b + "/Bet/BetValue");
+            Add<Image>(b + "/Bet"); Add<Text>(b + "/Bet/BetValue");
             Kids(b + "/m_win", 4);
             Add<Text>(b + "/m_singleTimerimg/Text");
             Add<Button>(b); Add<AudioSource>(b);
@@ -140,6 +140,7 @@ public static partial class Scenes
         HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement").SetActive(false);
         HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC").SetActive(false);
         Add<Text>(g + "/HistoryWindow/TotalTotalBet"); Add<Text>(g + "/HistoryWindow/TotalTotalWin");
+        Add<Text>(g + "/History/M_timerHisBack/Title"); Add<Text>(g + "/History/m_spinHisBack/Title");
         var history = Add<History>(g + "/History");
         history.objHistory = hist; history.recordesOn1Page = 10;
         On(main.history, history.OpenHistory);
