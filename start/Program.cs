@@ -75,6 +75,11 @@ public static class Program
     static GameObject Find(string path)
     {
         var go = Host.Find(path) ?? GameObject.Find(path);
+        // The lobby renames its game buttons to the blank-padded lt_code ("KO1  "), which a command line can't end with.
+        var parent = go == null && path.Contains('/') ? Host.Find(path.Substring(0, path.LastIndexOf('/'))) : null;
+        if (parent != null)
+            foreach (Transform t in parent.transform)
+                if (t.name.TrimEnd(' ', '\0') == path.Substring(path.LastIndexOf('/') + 1)) { go = t.gameObject; break; }
         if (go == null) throw new ArgumentException("no object " + path);
         return go;
     }

@@ -18,7 +18,8 @@ public class CardTablesTests
         SceneManager.LoadScene(Globals.m_gameName[Globals.m_gameIndex]);
         Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/" + menu) != null));
         Assert.True(Host.Click(Host.Find("Lobby/PanelList/" + menu)));
-        Assert.True(Host.Click(Host.Find("Lobby/GamesMain/" + button)));
+        // the button is named by the game's lt_code, space padded to 6
+        Assert.True(Host.Click(Host.Find("Lobby/GamesMain/" + button.PadRight(6))));
         Assert.True(Session.Until(() => Host.Find("LevelSelector/Level1") != null));
         Host.Click(Host.Find("LevelSelector/Level1"));
         Host.Frame();
