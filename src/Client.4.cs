@@ -898,10 +898,9 @@ public partial class Client : MonoBehaviour
                             {
                                 Globals.valTrippleJPTimer = jackpotCount;
                                 print(Globals.valTrippleJPTimer.ToString() + " njack");
-                                // Right-aligned to width 2: a count of 2 becomes " 2". Array.Copy
-                                // copies prize_no.Length bytes, so the text must be at least that
-                                // long.
-                                string prizeText = string.Format("{0, 2}", Globals.valTrippleJPTimer.ToString());
+                                // Right-aligned to the 4 bytes of prize_no: a count of 2 becomes
+                                // "   2", as Array.Copy copies prize_no.Length bytes.
+                                string prizeText = string.Format("{0, 4}", Globals.valTrippleJPTimer.ToString());
                                 Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                                 print("s=" + prizeText + "=");
                                 Globals.RestartBroadcastReseiver(true);
@@ -913,7 +912,7 @@ public partial class Client : MonoBehaviour
                         else
                         {
                             boolresultset = true;
-                            string prizeText = string.Format("{0, 2}", jackpotCount.ToString());
+                            string prizeText = string.Format("{0, 4}", jackpotCount.ToString());
                             Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                         }
                     }
@@ -924,7 +923,7 @@ public partial class Client : MonoBehaviour
                         // which ends up in the outer empty catch.
                         Globals.valTrippleJP = int.Parse(id.ResultArray[0]);
                         Globals.valTrippleJPSpin = jackpotCount;
-                        string prizeText = string.Format("{0, 2}", Globals.valTrippleJPSpin.ToString());
+                        string prizeText = string.Format("{0, 4}", Globals.valTrippleJPSpin.ToString());
                         Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                         print("s=" + prizeText + "=");
                         Globals.RestartBroadcastReseiver(true);
@@ -1012,7 +1011,7 @@ public partial class Client : MonoBehaviour
                             {
                                 Globals.valDoubleJPTimer = jackpotCount;
                                 print(Globals.valDoubleJPTimer.ToString() + " njack");
-                                string prizeText = string.Format("{0, 2}", Globals.valDoubleJPTimer.ToString());
+                                string prizeText = string.Format("{0, 4}", Globals.valDoubleJPTimer.ToString());
                                 Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                                 print("s=" + prizeText + "=");
                                 Globals.RestartBroadcastReseiver(true);
@@ -1023,7 +1022,7 @@ public partial class Client : MonoBehaviour
                         else
                         {
                             boolresultset = true;
-                            string prizeText = string.Format("{0, 2}", jackpotCount.ToString());
+                            string prizeText = string.Format("{0, 4}", jackpotCount.ToString());
                             Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                             Debug.Log("MMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMMM");
                         }
@@ -1033,7 +1032,7 @@ public partial class Client : MonoBehaviour
                         print(Globals.valDoubleJP.ToString() + "single target Result");
                         Globals.valDoubleJP = int.Parse(id.ResultArray[0]);
                         Globals.valDoubleJPSpin = jackpotCount;
-                        string prizeText = string.Format("{0, 2}", Globals.valDoubleJPSpin.ToString());
+                        string prizeText = string.Format("{0, 4}", Globals.valDoubleJPSpin.ToString());
                         Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                         print("s=" + prizeText + "=");
                         Globals.RestartBroadcastReseiver(true);
@@ -1290,7 +1289,7 @@ public partial class Client : MonoBehaviour
                             {
                                 Globals.valST = int.Parse(resultChars[0].ToString());
                                 Globals.valJackpotTimer = jackpotCount;
-                                string prizeText = string.Format("{0, 2}", Globals.valJackpotTimer.ToString());
+                                string prizeText = string.Format("{0, 4}", Globals.valJackpotTimer.ToString());
                                 Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                                 Globals.RestartBroadcastReseiver(true);
                                 SingleJPRotateWheelScript.objRatatewheescript.play();
@@ -1299,7 +1298,7 @@ public partial class Client : MonoBehaviour
                         else
                         {
                             boolresultset = true;
-                            string prizeText = string.Format("{0, 2}", jackpotCount.ToString());
+                            string prizeText = string.Format("{0, 4}", jackpotCount.ToString());
                             Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                         }
                     }
@@ -1308,7 +1307,7 @@ public partial class Client : MonoBehaviour
                         print(Globals.valST.ToString() + "single target Result");
                         Globals.valST = int.Parse(resultChars[0].ToString());
                         Globals.valJackpotSpin = jackpotCount;
-                        string prizeText = string.Format("{0, 2}", Globals.valJackpotSpin.ToString());
+                        string prizeText = string.Format("{0, 4}", Globals.valJackpotSpin.ToString());
                         print("s=" + prizeText + "=");
                         Array.Copy(Encoding.ASCII.GetBytes(prizeText), dr_results_detl.prize_no, dr_results_detl.prize_no.Length);
                         Globals.RestartBroadcastReseiver(true);

@@ -119,6 +119,7 @@ public class FB_GamewiseReportInistate : MonoBehaviour
             }
 
             KRDB.gamewiseSalereport = KRDB.objKrdb.LoadGamewiseSaleReport(Globals.machine, d1, d2);
+            printstringdata = new StringBuilder("         GwinP" + "--" + ("        " + Globals.UserName) + "--");
             printingMethod();
         }
         else
@@ -182,24 +183,23 @@ public class FB_GamewiseReportInistate : MonoBehaviour
                 // Only the first space-separated word of the game name is shown.
                 var Name = (new String(ints.lt_name)).Split(' ');
 
-                // The names are swapped: Claims holds sale and Sales holds claim, so the Played
-                // column and total show sale and the Win column shows claim.
-                Claims = ints.sale;
-                Sales = ints.claim;
+                Sales = ints.sale;
+                Claims = ints.claim;
                 Gmargin = ints.sale - ints.claim;
                 // Example: sale 500, purches 420 gives a margin of 80.
                 Purches = ints.sale - ints.purches;
 
                 obj1.transform.GetChild(0).GetChild(0).GetComponent<TMP_Text>().text = (Name[0]).ToString();
-                obj1.transform.GetChild(1).GetChild(0).GetComponent<TMP_Text>().text = Claims.ToString();
-                obj1.transform.GetChild(2).GetChild(0).GetComponent<TMP_Text>().text = Sales.ToString();
+                obj1.transform.GetChild(1).GetChild(0).GetComponent<TMP_Text>().text = Sales.ToString();
+                obj1.transform.GetChild(2).GetChild(0).GetComponent<TMP_Text>().text = Claims.ToString();
                 obj1.transform.GetChild(3).GetChild(0).GetComponent<TMP_Text>().text = Gmargin.ToString();
                 // Cut to the first four characters, so 12345 shows as 1234 and -12.5 as -12.; this
                 // is plain truncation, not rounding.
                 obj1.transform.GetChild(4).GetChild(0).GetComponent<TMP_Text>().text = Purches.ToString().Length > 4 ? Purches.ToString().Substring(0, 4) : Purches.ToString();
 
-                total += Claims;
-                totalClaimed += Sales;
+                total += Sales;
+                totalClaimed += Claims;
+                printstringdata.Append(currentdate_sl_no.ToString("dd/MM/yyyy") + " " + Name[0] + "--" + "Play Pts.".PadRight(11) + ":" + Sales.ToString().PadLeft(10) + "--" + "Win Pts.".PadRight(11) + ":" + Claims.ToString().PadLeft(10) + "--");
                 totalDifference += Gmargin;
                 TMargin += Purches;
                 Debug.Log("Name = " + new string(ints.lt_name) + " claim =  " + ints.claim + "  purches =" + ints.purches + " sale = " + ints.sale + " Margine =" + Purches);
@@ -271,8 +271,8 @@ public class FB_GamewiseReportInistate : MonoBehaviour
     }
     public void printReport()
     {
-        // printstringdata is never assigned in this class, so it is still null here.
-        CallPrintExe("", printstringdata);
+        // Printed as the day-wise report is (ReportSheet.printReport); the local CallPrintExe copies a Ticket file first.
+        Client.clientObj.CallPrintExe("1", printstringdata, true);
     }
 
     private uint GetN_Sec()

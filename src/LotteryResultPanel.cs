@@ -189,7 +189,7 @@ public class LotteryResultPanel : MonoBehaviour
               count =  dyanamicListCount;
                 // Each row joins ten consecutive results, e.g. entries 10 to 19 form the second
                 // draw, so the list is read in groups of ten.
-                for (; count < (10 + dyanamicListCount); count++)
+                for (; count < (10 + dyanamicListCount) && count < Globals.FourDigitDrawResultListDayWise[ints[j]].FourDigitDrawResultList.Count; count++)
                 {
 
                     var res = Encoding.ASCII.GetString(Globals.FourDigitDrawResultListDayWise[ints[j]].FourDigitDrawResultList[count].slno);
@@ -231,7 +231,7 @@ public class LotteryResultPanel : MonoBehaviour
             StringBuilder stringBuilder = new StringBuilder();
             var Dr_time = Encoding.ASCII.GetString(Globals.FourDigitDrawResultListDayWise[activeToggleIndex].FourDigitDrawResultList[dyanamicListCount].draw_time).Substring(0, 4).Insert(2, ":");
              count = dyanamicListCount;
-            for (; count < (10 + dyanamicListCount); count++)
+            for (; count < (10 + dyanamicListCount) && count < Globals.FourDigitDrawResultListDayWise[activeToggleIndex].FourDigitDrawResultList.Count; count++)
             {
 
                 var res = Encoding.ASCII.GetString(Globals.FourDigitDrawResultListDayWise[activeToggleIndex].FourDigitDrawResultList[count].slno);

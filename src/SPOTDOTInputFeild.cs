@@ -61,7 +61,7 @@ public class SPOTDOTInputFeild : MonoBehaviour
      
         if (_InputField.text != "")
         {
-            _InputField.image.sprite = SDoubleGameHolder._objSDouble.Family1 ? Globals.FamilyBetHiglightImgae : Globals.BetonImage;
+            _InputField.image.sprite = SPOTDOTManger._objDotManger.Family1 ? Globals.FamilyBetHiglightImgae : Globals.BetonImage;
         }
         else
         {
@@ -74,7 +74,7 @@ public class SPOTDOTInputFeild : MonoBehaviour
 
         if (_InputField.text != "")
         {
-            _InputField.image.sprite = SDoubleGameHolder._objSDouble.Family1 ? Globals.FamilyBetHiglightImgae : Globals.BetonImage;
+            _InputField.image.sprite = SPOTDOTManger._objDotManger.Family1 ? Globals.FamilyBetHiglightImgae : Globals.BetonImage;
         }
         else
         {

@@ -56,6 +56,12 @@ public static partial class Scenes
         Add<EventSystem>("EventSystem");
         var layout = Go("Layout", false);
         var holder = Go("Layout/ScriptHolder");
+        for (int i = 0; i < 8; i++) Add<Text>("Layout/ScriptHolder/Pay/T" + i); // child 0: the payout labels (InitPatValues)
+        Add<Text>("Layout/ScriptHolder/objServerTime");
+        foreach (var who in new[] { "player", "banker" })
+            for (int c = 1; c <= 3; c++)
+                for (int k = 1; k <= 2; k++) Add<Image>("Layout/ScriptHolder/" + who + "Card" + c + "Tranform" + k);
+        Add<Image>("Layout/ScriptHolder/animatingCardTranform");
         Host.Add<AudioSource>(holder);
         Host.Add<AudioSource>(holder);
         // spots: the tag gives the kind, the name the pair rank (PlayerDouble1..13, BankerDouble1..13)
@@ -75,6 +81,8 @@ public static partial class Scenes
 
         var main = Host.Add<BaccaratMainScript>(holder);
         main.BetButtons = Host.Find("Layout/BetButtons");
+        main.objPlay = Add<Button>("Layout/Play").gameObject; // the spin table's play button: inspector-wired to Play
+        On(main.objPlay.GetComponent<Button>(), main.Play);
         main.objResultPanel = results;
         main.objResultElement = element;
         main.chipPrefabs = TableChips("BaccaratChip");
@@ -97,6 +105,7 @@ public static partial class Scenes
         var selector = Go("LevelSelector");
         Go("LevelSelector/Back");
         Add<Image>("LevelSelector/Image");
+        Add<Text>("LevelSelector/objBalance");
         Levels("LevelSelector", new System.Action[] { () => Level<BaccaratLevelSelector>(1), () => Level<BaccaratLevelSelector>(2),
             () => Level<BaccaratLevelSelector>(3), () => Level<BaccaratLevelSelector>(4), () => Level<BaccaratLevelSelector>(5) });
         var scheme = Add<BaccaratPlaySchemeScript>("LevelSelector/PlayScheme");

@@ -83,7 +83,9 @@ public static partial class Scenes
         for (int i = 1; i <= 10; i++) drop.options.Add(new Dropdown.OptionData(i.ToString()));
         drop.value = 4; drop.captionText.text = "5";
         Add<InputField>("Keno/quantityInputield").text = "1";
+        var play = Add<Button>("Keno/objPlay/playButton"); // the play button shows for spin games and demo users only
         var main = Add<KenoMainScript>("Keno");
+        main.playButton = play;
         main.objResult = Prefab("KenoResult"); main.objResultElement = Prefab("KenoResultElement");
         Add<KenoCountDownScript>("Keno");
 

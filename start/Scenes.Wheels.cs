@@ -37,19 +37,19 @@ public static partial class Scenes
     {
         Add<EventSystem>("EventSystem");
         Add<Text>("TestingText");
-        Go("NumberAdanceDrawShowToMainScreen(Called ByGam.find)");
+        Add<Image>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)"); Add<Text>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)/Count");
         Add<AdvanceDraw>(game + "/AdvanceDraw");
         Add<AutoSpinControler>(game + "/AutoSpin");
         Add<Text>(game + "/ResultList/Header");
     }
 
     /// <summary>A history row: the named cells LoadHistory fills, with history-detail scripts on TotalBet/TotalWin.</summary>
-    static GameObject HistoryRow(string path)
+    static GameObject HistoryRow<TDetail>(string path) where TDetail : Component
     {
         foreach (var c in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "BalanceChange", "Rolling" })
             Add<Text>(path + "/" + c + "/Text");
-        Add<Text>(path + "/TotalBet/Text");
-        Add<Text>(path + "/TotalWin/Text");
+        Add<Text>(path + "/TotalBet/Text"); Add<TDetail>(path + "/TotalBet");
+        Add<Text>(path + "/TotalWin/Text"); Add<TDetail>(path + "/TotalWin");
         Add<Text>(path + "/Result/Result Panel/Text");
         return Go(path);
     }
@@ -137,14 +137,16 @@ public static partial class Scenes
 
         // history window (History picks the game's loader by lt_type)
         var hist = Go(g + "/HistoryWindow", false);
-        HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement").SetActive(false);
-        HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC").SetActive(false);
+        Go(g + "/HistoryWindow/Back/HeadingPanel"); Go(g + "/HistoryWindow/Back/HeadingPanelRC");
+        HistoryRow<SingleJPHistoryDetailScript>(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement").SetActive(false);
+        HistoryRow<SingleJPHistoryDetailScript>(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC").SetActive(false);
         Add<Text>(g + "/HistoryWindow/TotalTotalBet"); Add<Text>(g + "/HistoryWindow/TotalTotalWin");
         Add<Text>(g + "/History/M_timerHisBack/Title"); Add<Text>(g + "/History/m_spinHisBack/Title");
         var history = Add<History>(g + "/History");
         history.objHistory = hist; history.recordesOn1Page = 10;
         On(main.history, history.OpenHistory);
 
+        (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewiseReportCanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
         Levels<SingleJpLevelSelector>("LevelSelector", game);
     }
 }

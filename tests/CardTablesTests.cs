@@ -25,11 +25,32 @@ public class CardTablesTests
         Host.Frame();
     }
 
+    static GameObject Chip(string row, string value) => Host.Find(row).transform.Cast<Transform>().First(t => t.name.StartsWith(value + "(")).gameObject;
+
     [Fact]
     public void BaccaratBetsGoOutAsOneSaleAndTheDrawPaysThem()
     {
         Open("Baccarat", "TO1");
         var main = BaccaratMainScript.mainScript;
-        Assert.NotNull(main);
+        Host.Click(Chip("Layout/ChipRow/chipContainer", "50"));
+        Assert.Equal(50, BaccaratMainScript.chipSelected);
+        Host.Click(Host.Find("Layout/BetButtons/Player"));
+        Host.Click(Host.Find("Layout/BetButtons/Player"));
+        Host.Click(Host.Find("Layout/BetButtons/Player"));
+        Assert.Equal("Your Upper Limit is 100", Session.Message());
+        Host.Click(Chip("Layout/ChipRow/chipContainer", "10"));
+        Host.Click(Host.Find("Layout/BetButtons/BankerDouble5"));
+        Host.Click(Host.Find("Layout/BetButtons/Tie"));
+        Host.Click(main.undoButton.gameObject);
+        Assert.Equal(110, Globals.TotalBet);
+        int tickets = Session.Server.State.Tickets.Count;
+        double balance = Globals.UserMoney;
+        Host.Click(main.objPlay);
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 5));
+        var sale = Session.Server.State.Tickets.Last();
+        Assert.Equal("TO1", sale.Draws[0].LtCode);
+        Assert.Equal(new[] { ("000 ", 100), ("316 ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.Equal(110, sale.Amount);
+        Assert.True(Session.Until(() => Globals.UserMoney == balance - 110, 3));
     }
 }

@@ -133,7 +133,7 @@ namespace GameServer
         public static State Load(string path)
         {
             var s = new State();
-            s.Rules['K'] = KenoRule; s.Rules['X'] = ScratchRule;
+            s.Rules['K'] = KenoRule; s.Rules['X'] = ScratchRule; s.Rules['J'] = SeriesRule; s.Rules['F'] = FourDigitRule;
             foreach (var raw in File.ReadAllLines(path))
             {
                 var line = raw.Trim();
@@ -240,7 +240,8 @@ namespace GameServer
         // ---------------------------------------------------------------- sale, reprint, cancel
         /// <summary>
         /// Checks the game, the draw times (still ahead and undrawn; a blank time takes the next draw) and the balance,
-        /// then stores the ticket, debits the user and returns the srv_trno (> 0) or an ERR_ code. Amount = sum qty * max_rate.
+        /// then stores the ticket, debits the user and returns the srv_trno (> 0) or an ERR_ code. Amount = sum qty * max_rate
+        /// (lt_type F: max_rate / 100, the 4D screens' price of one qty).
         /// </summary>
         public int Sale(User u, Ticket t)
         {
@@ -263,7 +264,7 @@ namespace GameServer
                     if (g.LtType == 'X') // the server picks the scratch number ("  $$$$$$" in the request)
                         foreach (var b in d.Bets.Where(b => b.Fno.Trim().Length == 0 || b.Fno.Contains('$')))
                         { var no = Rng.Next(0, 1000000).ToString("D6"); b.Fno = "  " + no; b.Numbers = new[] { no }; }
-                    d.Amount = d.Bets.Sum(b => b.Qty * g.MaxRate);
+                    d.Amount = d.Bets.Sum(b => b.Qty * (g.LtType == 'F' ? g.MaxRate / 100 : g.MaxRate));
                     total += d.Amount;
                 }
                 if (total <= 0) return ERR_NOBET;
@@ -368,6 +369,10 @@ namespace GameServer
             return hits == 0 ? 0 : PayFor(g, b.Numbers.Length, hits);
         }
 
+        /// <summary>4-digit: a bet names the number within its series (the last three digits, "307 " on 3039 = 3307).</summary>
+        public static double FourDigitRule(Game g, Bet b, DrawResult r) =>
+            r.Numbers.Length > 0 && int.TryParse(r.Numbers[^1].Trim(), out var n) && b.Numbers.Any(x => Same(x, (n % 1000).ToString())) ? PayFor(g, 1, null) : 0;
+
         /// <summary>Scratch: the best prize tier whose winning tail ends the ticket's scratch number (Fno).</summary>
         public static double ScratchRule(Game g, Bet b, DrawResult r)
         {
@@ -383,6 +388,21 @@ namespace GameServer
             var d = g.Payout.FirstOrDefault(p => Is(p.NRes, nres) && (nprizes == null || Is(p.NPrizes, nprizes.Value)));
             if (d == null && nprizes != null) return 0;
             return (d ?? g.Payout.FirstOrDefault())?.WinAmt ?? 0;
+        }
+
+        /// <summary>Series combinations in the client's order (KRDB.BuildPossibleCombination): "SJ", "SQ", ...</summary>
+        public static List<string> Combos(Game g)
+        {
+            var c = new List<string> { "" };
+            foreach (var (_, chars) in g.Series) c = c.SelectMany(x => chars.Select(ch => x + ch)).ToList();
+            return c;
+        }
+
+        /// <summary>Joker: the bet's pattern is the index of its card in the series combinations; the result is the card.</summary>
+        public static double SeriesRule(Game g, Bet b, DrawResult r)
+        {
+            var c = Combos(g);
+            return r.Numbers.Length > 0 && int.TryParse(b.Pattern.Trim(), out var i) && i < c.Count && c[i] == r.Numbers[^1].Trim() ? PayFor(g, 1, null) : 0;
         }
 
         public static bool Same(string a, string b)
@@ -420,6 +440,8 @@ namespace GameServer
                 var deck = Enumerable.Range(0, 52).OrderBy(_ => Rng.Next()).Take(g.ResCount);
                 nums.AddRange(deck.Select(c => g.ResPrefix.PadRight(1).Substring(0, 1) + "CDHS"[c / 13] + "123456789TJQK"[c % 13] + " "));
             }
+            else if (g.ResKind == "series") // one card of the series combinations (level 1 char + level 2 char ...)
+                nums.Add(Combos(g)[Rng.Next(Combos(g).Count)].PadRight(4));
             else
                 while (nums.Count < g.ResCount)
                 {

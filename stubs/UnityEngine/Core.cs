@@ -126,7 +126,13 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) { foreach (var c in comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
-        public Component GetComponent(string type) { foreach (var c in comps) if (c.GetType().Name == type && !c.destroyed) return c; return null; }
+        /// <summary>By type name; a component whose base type has that name counts (a RectTransform is a "Transform").</summary>
+        public Component GetComponent(string type)
+        {
+            foreach (var c in comps)
+                for (var t = c.GetType(); t != null && !c.destroyed; t = t.BaseType) if (t.Name == type) return c;
+            return null;
+        }
         public T[] GetComponents<T>() => comps.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)InChildren(typeof(T), includeInactive).FirstOrDefault();

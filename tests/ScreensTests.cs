@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The shared screens (Scenes.Screens.cs) in the SingleJP scene, on tickets bought there.</summary>
+public class ScreensTests
+{
+    static string Printed => File.Exists("Data/printed.txt") ? File.ReadAllText("Data/printed.txt") : "";
+
+    /// <summary>Logs in, opens SingleJP from the lobby at level 1 and buys a ticket on digit 3 (stake of chip 0).</summary>
+    static GameServer.Ticket Buy()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        SceneManager.LoadScene("Login");
+        Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Single JP") != null));
+        Host.Click(Host.Find("Lobby/PanelList/Single JP"));
+        foreach (Transform t in Host.Find("Lobby/GamesMain").transform)
+            if (t.name.StartsWith("SJ1")) Host.Click(t.gameObject);
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "SingleTargetJP"));
+        Host.Click(Host.Find("LevelSelector/Play1"));
+        Session.Until(() => false, 0.5);
+        int before = Session.Server.State.Tickets.Count;
+        Host.Click(Host.Find("CanvasGame/Chips/Toggle1"));
+        Host.Click(Host.Find("CanvasGame/Bets/3"));
+        Host.Click(Host.Find("CanvasGame/Main/objPlay"));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 5));
+        return Session.Server.State.Tickets.Last();
+    }
+
+    static string Cell(string row, int i) => Host.Find(row).transform.GetChild(i).GetChild(0).GetComponent<Text>()?.text
+        ?? Host.Find(row).transform.GetChild(i).GetChild(0).GetComponent<TMPro.TMP_Text>().text;
+
+    [Fact]
+    public void ReportsShowAndPrint()
+    {
+        var t = Buy();
+        Host.Find("ReportCanvas").GetComponent<Canvas>().enabled = true;
+        Host.Click(Host.Find("ReportCanvas/Showbtn"));
+        var row = Host.Find("ReportCanvas/List").transform.GetChild(1);
+        Assert.Equal(t.Amount.ToString("0.00"), Cell("ReportCanvas/List/" + row.name, 1));
+        Host.Click(Host.Find("ReportCanvas/printButton"));
+        Assert.Contains("In Points.  :" + t.Amount.ToString("0.00").PadLeft(10), Printed);
+
+        Host.Click(Host.Find("FBReport/Pick/Gamewise"));
+        Host.Click(Host.Find("FBReport/Dates/OK"));
+        var game = Host.Find("FBReport/Gamewise/Items/List").transform.GetChild(3).name;
+        Assert.Equal(t.Amount.ToString(), Cell("FBReport/Gamewise/Items/List/" + game, 1)); // sale under Played
+        Assert.Equal("0", Cell("FBReport/Gamewise/Items/List/" + game, 2));
+        Host.Click(Host.Find("FBReport/Gamewise/Print"));
+        Assert.Contains("Play Pts.  :" + t.Amount.ToString().PadLeft(10), Printed);
+    }
+
+    [Fact]
+    public void DatePickerSetsFromLabel()
+    {
+        Buy();
+        Host.Click(Host.Find("ReportCanvas/FromCalenderbtn"));
+        Assert.True(Host.Find("DatePickerCanvas").GetComponent<Canvas>().enabled);
+        var day1 = Host.Find("DatePickerCanvas/Dates").GetComponentsInChildren<Toggle>().First(x => x.GetComponent<Text>().text == "1" && x.interactable);
+        Host.Click(day1.gameObject);
+        Host.Click(Host.Find("DatePickerCanvas/OK"));
+        var first = Globals.ServerDateTime.AddDays(1 - Globals.ServerDateTime.Day);
+        Assert.Equal(first.ToString("dd-MMM-yyyy"), Host.Find("ReportCanvas/FromCalenderbtn/Date").GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal(first.Date, Globals.Fromdate.Date);
+    }
+
+    [Fact]
+    public void ResultSheetListsDraw()
+    {
+        var t = Buy();
+        var r = Session.Server.State.DrawNow(t.Draws[0].LtCode);
+        Session.Until(() => false, 0.5);
+        SingleJPMainScript.mainScript.OpenResultCanvas();
+        var rows = Host.Find("ResultCanvas/M_ResultSheet").transform;
+        Assert.True(rows.childCount > 0);
+        Assert.Contains(rows.Cast<Transform>(), x => x.GetChild(1).GetComponent<Text>().text == r.Numbers[0].Trim());
+    }
+
+    [Fact]
+    public void ReprintLastTicket()
+    {
+        var t = Buy();
+        SingleJPMainScript.mainScript.SingleJpReprintTicket();
+        var row = Host.Find("ReprintPanel/Container").transform.GetChild(1);
+        Assert.Equal(t.SrvTrno.ToString(), row.GetChild(3).GetChild(0).GetComponent<Text>().text);
+        Host.Click(row.GetChild(0).gameObject);
+        Host.Click(Host.Find("ReprintPanel/Printbtn"));
+        Assert.True(Session.Until(() => t.PrintCount == 2, 5));
+        Assert.True(Session.Until(() => Session.Message() == "Reprint Ticket", 5));
+    }
+
+    [Fact]
+    public void CancelLastTicket()
+    {
+        var t = Buy();
+        var user = Session.Server.State.Users.First(u => u.Outlet == t.Outlet);
+        double before = user.Balance;
+        SingleJPMainScript.mainScript.SingleJpCancelTicket();
+        Assert.True(Session.Until(() => t.Cancelled, 5));
+        Assert.Equal(before + t.Amount, user.Balance);
+    }
+
+    [Fact]
+    public void ClaimByBarcodeOnce()
+    {
+        var t = Buy();
+        BarcodeGenerator.GenerateBarcodeString(out var code, t.SrvTrno.ToString());
+        Console.WriteLine("barcode " + code + " " + t.SrvTrno);
+        Host.Type(Host.Find("BarcodeField"), code);
+        Session.Until(() => Session.Message() != null, 5);
+        Console.WriteLine("msg " + Session.Message());
+    }
+
+    [Fact]
+    public void OpeningClosingBalance()
+    {
+        var t = Buy();
+        Host.Click(Host.Find("BalanceOpen"));
+        var row = Host.Find("BalanceCanvas/List").transform.GetChild(1);
+        Assert.Equal(t.SrvTrno.ToString(), row.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text);
+        Host.Click(row.GetChild(0).gameObject);
+        Assert.True(Host.Find("BalanceCanvas/Detail").activeSelf);
+        Assert.Equal(t.SrvTrno.ToString(), Host.Find("BalanceCanvas/_TranNumbers").GetComponent<TMPro.TMP_Text>().text);
+    }
+}

@@ -1,0 +1,66 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The digit wheels: SingleJP (O), Single Target (B), Triple (C), TrippleJP (P), DoubleJP (E).</summary>
+public class WheelsTests
+{
+    /// <summary>Logs in, opens the menu's tab (MenuScript adds tabs for SJ1/DJ1/TJ1) and picks level 1.</summary>
+    static void Tab(string menu, string scene)
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        var tab = GameObject.Find("CanvasServer(Clone)").transform.Find("TabBar/HorizontalLine/" + menu).gameObject;
+        if (!tab.activeSelf) GameSwtichOnTab.OnOffTabs(true);
+        Assert.True(Host.Click(tab));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == scene));
+        Host.Frame();
+        Host.Click(Host.Find("LevelSelector/Play1"));
+        Host.Frame();
+    }
+
+    static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
+    static void Click(string path) => Assert.True(Host.Click(Host.Find(path)), path);
+
+    [Fact]
+    public void SingleJPSellsEveryDigitAndTheTimerDrawPaysOne()
+    {
+        Tab("Single JP", "SingleTargetJP");
+        const string g = "CanvasGame/";
+        Click(g + "Chips/Toggle5");
+        Click(g + "Bets/5");
+        Click(g + "Bets/5");
+        Assert.Equal("You Reached to 100", Session.Message());
+        Click(g + "Main/undoButton");
+        Assert.Equal(0, Globals.TotalBet);
+        Click(g + "Chips/Toggle2");
+        for (int i = 0; i < 10; i++) Click(g + "Bets/" + i);
+        Click(g + "Bets/7");
+        Click(g + "Main/undoButton");
+        Assert.Equal(100, Globals.TotalBet);
+        int tickets = Session.Server.State.Tickets.Count;
+        double balance = Globals.UserMoney;
+        Click(g + "Main/objPlay");
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 5));
+        var sale = Session.Server.State.Tickets.Last();
+        Assert.Equal("SJ1", sale.Draws[0].LtCode);
+        Assert.Equal(Globals.timeLastDraw.ToString("HHmmss"), sale.Draws[0].DrTime);
+        Assert.Equal(Enumerable.Range(0, 10).Select(i => (i + "   ", 10)), sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.Equal(100, sale.Amount);
+        Assert.True(Session.Until(() => Globals.UserMoney == balance - 100, 3));
+        Assert.Contains("SINGLE JACKPOT TIMER", Printed);
+
+        var result = Session.Server.State.DrawNow("SJ1");
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
+        Assert.Equal(int.Parse(result.Numbers[0]), Globals.valST);
+        Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
+        Globals.boolInteractable = true;
+        Click(g + "Main/history");
+        Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find(g + "HistoryWindow")));
+    }
+}
