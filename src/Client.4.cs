@@ -1592,7 +1592,9 @@ public partial class Client : MonoBehaviour
                 if (boolresultset)
                 {
                     print("Joker Result call");
-                    Globals.ACTION_SHOW_RESULT();
+                    // SJoker (GameController) listens on ACTION_SHOW_RESULT, 16JOKER (GAME_PARENT) on SHOW_RESULT.
+                    Globals.ACTION_SHOW_RESULT?.Invoke();
+                    Globals.SHOW_RESULT?.Invoke(true);
                 }
 
 

@@ -404,8 +404,8 @@ public class RouletteMainScript : MonoBehaviour
                 {
                     // Rebuilds the button name from a saved row by joining its numbers with '-'
                     // and skipping the -1 padding. For example, the row {5, 8, -1, ...} gives
-                    // "5-8", which is looked up first as "BetButtons5-8" and then as
-                    // "TiersButtons5-8".
+                    // "5-8", which is looked up first as "BetButtons/5-8" and then as
+                    // "TiersButtons/5-8".
                     string s = "";
                     for (int j = 0; j < Globals.objLastBet.nballs.GetLength(1); j++)
                     {
@@ -418,10 +418,10 @@ public class RouletteMainScript : MonoBehaviour
                             }
                         }
                     }
-                    GameObject objBet = GameObject.Find("BetButtons" + s);
+                    GameObject objBet = GameObject.Find("BetButtons/" + s);
                     if (objBet == null)
                     {
-                        objBet = GameObject.Find("TiersButtons" + s);
+                        objBet = GameObject.Find("TiersButtons/" + s);
                     }
                     if (objBet != null)
                     {
@@ -476,10 +476,10 @@ public class RouletteMainScript : MonoBehaviour
                                 }
                             }
                             bool isBetButton = true;
-                            GameObject objBet = GameObject.Find("BetButtons" + s);
+                            GameObject objBet = GameObject.Find("BetButtons/" + s);
                             if (objBet == null)
                             {
-                                objBet = GameObject.Find("TiersButtons" + s);
+                                objBet = GameObject.Find("TiersButtons/" + s);
                                 isBetButton = false;
                             }
                             if (objBet != null)
@@ -1118,10 +1118,10 @@ public class RouletteMainScript : MonoBehaviour
                                 }
                             }
                         }
-                        GameObject objBet = GameObject.Find("BetButtons" + s);
+                        GameObject objBet = GameObject.Find("BetButtons/" + s);
                         if (objBet == null)
                         {
-                            objBet = GameObject.Find("TiersButtons" + s);
+                            objBet = GameObject.Find("TiersButtons/" + s);
                         }
                         recordedBetButton = objBet.GetComponent<ButtonMouseEvent>();
                         // The popped entry carries no button, so its value is the marker that
@@ -1330,10 +1330,10 @@ public class RouletteMainScript : MonoBehaviour
                         }
                     }
                 }
-                GameObject objBet = GameObject.Find("BetButtons" + s);
+                GameObject objBet = GameObject.Find("BetButtons/" + s);
                 if (objBet == null)
                 {
-                    objBet = GameObject.Find("TiersButtons" + s);
+                    objBet = GameObject.Find("TiersButtons/" + s);
                 }
                 if (objBet != null)
                 {
@@ -1407,10 +1407,10 @@ public class RouletteMainScript : MonoBehaviour
                             }
                         }
                         bool isBetButton = true;
-                        GameObject objBet = GameObject.Find("BetButtons" + s);
+                        GameObject objBet = GameObject.Find("BetButtons/" + s);
                         if (objBet == null)
                         {
-                            objBet = GameObject.Find("TiersButtons" + s);
+                            objBet = GameObject.Find("TiersButtons/" + s);
                             isBetButton = false;
                         }
                         if (objBet != null)

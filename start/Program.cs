@@ -52,7 +52,7 @@ public static class Program
 
     static void Run(string line)
     {
-        var p = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        var p = line.TrimStart().TrimEnd('\r', '\n').Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         if (p.Length == 0 || p[0].StartsWith("#")) return;
         string rest = p.Length > 1 ? p[1] : "";
         try

@@ -112,10 +112,138 @@ public static partial class Scenes
         }
         Add<Text>("KenoHistory/Back/Panel/TotalTotalBet/Text"); Add<Text>("KenoHistory/Back/Panel/TotalTotalWin/Text");
         Add<Button>("KenoHistory/Back/Close");
+        Go("KenoHistory/Back/HeadingPanel"); Go("KenoHistory/Back/HeadingPanelRC");
         Host.Find("KenoHistory").SetActive(false);
         var history = Add<History>("Keno/History");
         history.objHistory = Host.Find("KenoHistory"); history.recordesOn1Page = 10;
         On(main.historyButton, history.OpenHistory);
         On(Host.Find("KenoHistory/Back/Close").GetComponent<Button>(), history.CloseButtonClick);
+    }
+
+    // ---- Scratch (lt_type X): price toggles, sub-scheme toggles, one scratch card, prize table, history
+
+    static void Scratch()
+    {
+        Add<EventSystem>("EventSystem");
+        const string g = "Scratch";
+        // templates: each is child 0 of its parent (DestroyChilds keeps it) and inactive
+        Add<Toggle>(g + "/Rates/RateToggle", false);
+        Add<Toggle>(g + "/SubSchemes/SubSchemeToggle", false);
+        Add<Text>(g + "/SubSchemes/SubSchemeToggle/MRPText"); Add<Image>(g + "/SubSchemes/SubSchemeToggle/Background");
+        Go(g + "/Cards/Card", false);
+        Add<Image>(g + "/Cards/Card/Scratch/objectTobePainted").sprite = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), default);
+        var card = Add<Scratch>(g + "/Cards/Card/Scratch");
+        card.texture = new Texture2D(8, 8); card.scratchedTexture = new Texture2D(8, 8); card.brushSize = 2;
+        Add<Text>(g + "/Prizes/Prize/Win/Text"); Add<Image>(g + "/Prizes/Prize/Reels/Reel"); Add<Text>(g + "/Prizes/Prize/Reels/Reel/No/Text");
+        Host.Find(g + "/Prizes/Prize").SetActive(false);
+
+        var cells = new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange", "Name", "Result" };
+        Host.Add<ScratchResultScript>(CasinoHistoryRow("Prefabs/ScratchHistoryElement", cells));
+        Host.Add<ScratchResultScript>(CasinoHistoryRow("Prefabs/ScratchHistoryElementRC", cells));
+        Go(g + "/HistoryWindow/Back/Panel/PanelHistoryList");
+        Add<Text>(g + "/HistoryWindow/Back/Panel/TotalTotalBet/Text"); Add<Text>(g + "/HistoryWindow/Back/Panel/TotalTotalWin/Text");
+        Go(g + "/HistoryWindow/Back/HeadingPanel"); Go(g + "/HistoryWindow/Back/HeadingPanelRC");
+        Host.Find(g + "/HistoryWindow").SetActive(false);
+
+        var main = Add<ScratchMainScript>(g);
+        main.rateTogglePrefab = Host.Find(g + "/Rates/RateToggle");
+        main.subSchemeTogglePrefab = Host.Find(g + "/SubSchemes/SubSchemeToggle");
+        main.betButtonPrefab = Host.Find(g + "/Cards/Card");
+        main.resultPrefab = Host.Find(g + "/Prizes/Prize");
+        main.historyElement = Host.Find("Prefabs/ScratchHistoryElement"); main.historyElementRC = Host.Find("Prefabs/ScratchHistoryElementRC");
+        main.historyElementParent = Host.Find(g + "/HistoryWindow/Back/Panel/PanelHistoryList");
+        main.rateToggles = new List<Toggle>(); main.lotteryToggles = new List<Toggle>();
+        main.lotterySprites = new Sprite[8];
+        for (int i = 0; i < 8; i++) main.lotterySprites[i] = Sprite.Create(null, default, default);
+        var history = Add<History>(g + "/History");
+        history.objHistory = Host.Find(g + "/HistoryWindow"); history.recordesOn1Page = 10;
+        On(main.historyButton, history.OpenHistory);
+        Add<AutoSpinControler>("AutoSpin"); // after the game: its Start reads ScratchMainScript.mainScript, set in the game's Start
+    }
+
+    // ---- Matka (lt_type M): level selector, 230 bet cells, chips, slots, result list, history
+
+    static void Matka()
+    {
+        Add<EventSystem>("EventSystem");
+        Add<AudioSource>("ButtonSound"); Add<ButtonsoundScript>("ButtonSound");
+        Add<Text>("TestingText");
+        Add<Image>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)"); Add<Text>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)/Text");
+        const string g = "MatkaGame";
+        var game = Go(g, false);
+
+        // chips: prefabs named by value (MatkaChipClickScript reads the value from the name)
+        var values = new[] { 1, 2, 5, 10, 20, 30, 40, 50, 75, 100 };
+        var chips = new Toggle[10];
+        for (int i = 0; i < 10; i++) { chips[i] = Add<Toggle>("Prefabs/MatkaChips/" + values[i]); Add<MatkaChipClickScript>("Prefabs/MatkaChips/" + values[i]); }
+        Add<ToggleGroup>(g + "/Chips/chipContainer");
+        var chipScript = Add<MatkaChipScript>(g + "/Chips");
+        chipScript.chips = chips;
+        Set(Add<MatkaPlaySchemeScript>(g + "/PlaySchemePanel"), "chips", chips);
+
+        // the cells: Akda 0-9, single panna 10-129, double panna 130-219, triple 220-229 (the tag picks the limits)
+        for (int i = 0; i < 230; i++)
+        {
+            var cell = Add<Button>(g + "/Cells/Cell" + i);
+            cell.gameObject.tag = i < 10 ? "Metro_Akda" : i < 130 ? "Metro_SP" : i < 220 ? "Metro_DP" : "Metro_Triple";
+            Add<MatkaBetButtonScript>(g + "/Cells/Cell" + i);
+        }
+        Add<Image>("Prefabs/MatkaBet"); Add<Text>("Prefabs/MatkaBet/Text"); Add<DoTweenAnimation>("Prefabs/MatkaBet");
+        Add<Text>(g + "/ResultList/Header");
+        foreach (var c in new[] { "Time", "Sum", "Panna" }) Add<Text>("Prefabs/MatkaResult/" + c);
+        var slots = new DoTweenAnimation[6];
+        for (int i = 0; i < 6; i++) { CasinoTexts(g + "/Slots/Slot" + (i + 1), 10); slots[i] = Add<DoTweenAnimation>(g + "/Slots/Slot" + (i + 1)); }
+        Add<AdvanceDraw>(g + "/AdvanceDraw");
+
+        Add<AudioSource>(g); Add<AudioSource>(g);
+        var main = Add<MatkaMainScript>(g);
+        main.buttonParent = Host.Find(g + "/Cells").transform;
+        main.betPrefab = Host.Find("Prefabs/MatkaBet");
+        main.objPrefabElement = Host.Find("Prefabs/MatkaResult");
+        main.slot1Anim = slots[0]; main.slot2Anim = slots[1]; main.slot3Anim = slots[2];
+        main.slot4Anim = slots[3]; main.slot5Anim = slots[4]; main.slot6Anim = slots[5];
+        var countdown = Add<MatkaCoundownScript>(g + "/Countdown");
+        countdown.enabled = false; // NameButtons turns it on
+        main.countdown = countdown;
+        Add<Text>(g + "/objServerTime");
+        main.objServerTime = Host.Find(g + "/objServerTime");
+
+        // the result clips: the slots spin (Resultimage), then the result bar and the win (OnAnimationEnd)
+        var ri = Add<Resultimage>(g + "/ResultImage");
+        foreach (var slot in new[] { "slot1Element", "slot2Element", "slot3Element", "Duplicateslot1", "Duplicateslot2", "Duplicateslot3" })
+            for (int i = 0; i < 40; i++) { Add<Text>(g + "/ResultImage/" + slot + "/E" + i + "/Text"); Add<AudioSource>(g + "/ResultImage/" + slot + "/E" + i); }
+        foreach (var slot in new[] { "slot1", "slot2", "slot3" }) Add<Image>(g + "/ResultImage/" + slot);
+        main.m_resultanim.onParameter = (name, value) =>
+        {
+            if (name != "ResultAnim") return;
+            if ((int)value == 1) CasinoClip(ri, (0.5f, ri.DisableSlotOriginal), (0.5f, ri.DotweenPLAY));
+            else if ((int)value == 2) CasinoClip(ri, (0.5f, () => ri.SendMessage("EnableSlotOriginal")), (0.5f, main.OnAnimationEnd));
+        };
+
+        // history canvas (History uses MatkaMainScript's canvases and rows for M)
+        foreach (var r in new[] { "HistoryElement", "HistoryElementRC" })
+        {
+            var e = CasinoHistoryRow("Prefabs/Matka" + r, "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange", "Result");
+            Host.Add<MatkaHistoryDetailScript>(e.transform.Find("TotalBet").gameObject);
+            Host.Add<MatkaHistoryDetailScript>(e.transform.Find("TotalWin").gameObject);
+        }
+        main.historyElement = Host.Find("Prefabs/MatkaHistoryElement"); main.historyElementRC = Host.Find("Prefabs/MatkaHistoryElementRC");
+        Add<Text>(g + "/HistoryCanvas/TotalTotalBet/Text"); Add<Text>(g + "/HistoryCanvas/TotalTotalWin/Text");
+        main.historyElementParent = Go(g + "/HistoryCanvas/List");
+        var history = Add<History>(g + "/History");
+        history.objHistory = Go(g + "/HistoryCanvas"); history.recordesOn1Page = 10;
+        On(main.historyButton, history.OpenHistory);
+        Add<AutoSpinControler>("AutoSpin"); // after the game: its Start reads MatkaMainScript.mainScript, set in the game's Start
+
+        // level selector: child 0 / child 0 shows the draw type, Min1..5/Max1..5 the limits; Play1..5 pick the level
+        Add<Image>("LevelSelector/Panel/Icon");
+        Add<Text>("LevelSelector/LSBalance");
+        for (int i = 1; i <= 5; i++) { Add<Text>("LevelSelector/Min" + i + "/Text"); Add<Text>("LevelSelector/Max" + i + "/Text"); }
+        var plays = new Button[5];
+        for (int i = 0; i < 5; i++) plays[i] = Add<Button>("LevelSelector/Play" + (i + 1));
+        var sel = Add<MatkaLevelSelector>("LevelSelector");
+        On(plays[0], sel.PlayLevel1); On(plays[1], sel.PlayLevel2); On(plays[2], sel.PlayLevel3); On(plays[3], sel.PlayLevel4); On(plays[4], sel.PlayLevel5);
+        sel.m_canvas = new[] { game };
+        sel.arrSprite = new[] { Sprite.Create(null, default, default), Sprite.Create(null, default, default), Sprite.Create(null, default, default) };
     }
 }

@@ -149,9 +149,18 @@ public static partial class Scenes
             Go(p, false);
             foreach (var f in new[] { "OpeningBalance", "ClosingBalance", "BalanceChange", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "Rollingommision" })
                 if (f != "Rollingommision" || row.EndsWith("RC")) Add<Text>(p + "/" + f + "/Text");
-            Add<HistoryDetailScript>(p + "/TotalBet"); Add<HistoryDetailScript>(p + "/TotalWin");
+            foreach (var f in new[] { "TotalBet", "TotalWin" })
+            {
+                var d = Add<HistoryDetailScript>(p + "/" + f);
+                d.boolWinTrans = f == "TotalWin"; d.objHistoryPopUp = Prefab("HistoryDetail"); d.objHistoryPopUpElement = Prefab("HistoryDetailRow");
+            }
             Add<Image>(p + "/Result/Image");
         }
+
+        // the bet detail popup: child 0 holds the row list at 1/0 and the heading texts at 3
+        foreach (var k in new[] { "Back/Close", "Back/List/Content", "Back/Title" }) Go("Prefabs/HistoryDetail/" + k);
+        for (int i = 0; i < 3; i++) Add<Text>("Prefabs/HistoryDetail/Back/Heading/Text" + i);
+        Add<Text>("Prefabs/HistoryDetailRow/Numbers/Text"); Add<Text>("Prefabs/HistoryDetailRow/Amounts/Text");
 
         var selector = Go("RouletteLevelSelector");
         Go("RouletteLevelSelector/Back");
@@ -193,8 +202,11 @@ public static partial class Scenes
         var wheel = Go("Wheel", false); canvases.Add(wheel);
         Host.Add<Animator>(Go("Wheel/TopMiddleCamera")); Host.Add<Camera>(Host.Find("Wheel/TopMiddleCamera"));
         var zoom = Add<RouletteZoomScript>("Wheel/Zoom");
-        Host.Add<Image>(zoom.UiImageMask); Host.Add<Image>(zoom.AutoFrame); Host.Add<Image>(zoom.Auto); Host.Add<Image>(zoom.History);
-        foreach (var g in new[] { zoom.Point, zoom.WinPoints, zoom.BetsPoints }) { Host.Add<Text>(Go(Path(g) + "/a")); Host.Add<Text>(Go(Path(g) + "/b")); }
+        foreach (var g in new[] { zoom.UiImageMask, zoom.AutoFrame, zoom.Auto, zoom.History, zoom.Point, zoom.WinPoints, zoom.BetsPoints, zoom.MinMaxTable })
+            Host.Add<Image>(g);
+        foreach (var g in new[] { zoom.Point, zoom.WinPoints, zoom.BetsPoints, zoom.MinMaxTable })
+            for (int i = 0; i < (g == zoom.MinMaxTable ? 4 : 2); i++) Host.Add<Text>(Go(Path(g) + "/Text" + i));
+        Host.Add<Text>(zoom.TranId);
         var ball = Go("Wheel/ball_animation");
         Host.Add<Animator>(ball);
         Host.Add<MeshCollider>(Go("Wheel/ball_animation/Ball", false));

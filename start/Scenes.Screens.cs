@@ -65,8 +65,8 @@ public static partial class Scenes
         var pickerCanvas = DatePickerScreen();
         ResultScreen(); // the calendar's OK raises Globals.CalenderOKCliked, which the result sheet subscribes to
 
-        // day-wise: rows of 5 cells (date, in, margin, out, net) under List (child 0 is the header)
-        if (Host.Find("Prefabs/DayRow") == null) LabelCells<Text>("Prefabs/DayRow", 5);
+        // day-wise: rows of 5 Text cells (date, in, margin, out, net) under List (child 0 is the header)
+        if (Host.Find("Prefabs/DayRow") == null) for (int i = 0; i < 5; i++) Add<Text>("Prefabs/DayRow/c" + i);
         Go("ReportCanvas/List/Header");
         Add<Button>("ReportCanvas/FromCalenderbtn"); Add<Button>("ReportCanvas/ToCalenderbtn");
         var dFrom = Add<TextMeshProUGUI>("ReportCanvas/FromCalenderbtn/Date");
@@ -92,7 +92,7 @@ public static partial class Scenes
         if (Host.Find("Prefabs/GameRow") == null)
         {
             Add<Image>("Prefabs/GameDateRow"); Add<Text>("Prefabs/GameDateRow/Text");
-            LabelCells<Text>("Prefabs/GameRow", 5);
+            for (int i = 0; i < 5; i++) Add<Text>("Prefabs/GameRow/c" + i);
         }
         Go("GamewiseCanvas/List/Header"); Go("GamewiseCanvas/List/Header2");
         Add<Button>("GamewiseCanvas/FromCalenderbtn"); Add<Button>("GamewiseCanvas/ToCalenderbtn");

@@ -1,4 +1,4 @@
-// Scenes of the digit-wheel games: SingleJP ("SingleTargetJP").
+// Scenes of the digit-wheel games: SingleJP ("SingleTargetJP"), Single Target ("SingleTarget").
 // Each: a level selector whose play buttons open the game canvas (m_canvas), the game's main script with its bet
 // buttons, chips, wheel, result list, history window, advance draw and auto spin objects.
 using System;
@@ -32,14 +32,14 @@ public static partial class Scenes
         return sel;
     }
 
-    /// <summary>The shared pieces every wheel game finds: advance draw, auto spin, testing text, result list.</summary>
+    /// <summary>The shared pieces every wheel game finds: advance draw, testing text, result list (the auto spin
+    /// object comes after the main script, whose Start it reads).</summary>
     static void WheelCommon(string game)
     {
         Add<EventSystem>("EventSystem");
         Add<Text>("TestingText");
         Add<Image>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)"); Add<Text>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)/Count");
         Add<AdvanceDraw>(game + "/AdvanceDraw");
-        Add<AutoSpinControler>(game + "/AutoSpin");
         Add<Text>(game + "/ResultList/Header");
     }
 
@@ -105,6 +105,7 @@ public static partial class Scenes
         Add<AudioSource>(g + "/Main");
         Add<Text>(g + "/Main/objServerTime"); Add<Text>(g + "/Main/objServerDate"); Add<Button>(g + "/Main/objPlay");
         var main = Add<SingleJPMainScript>(g + "/Main");
+        Add<AutoSpinControler>(g + "/AutoSpin");
         main.singleBetButtons = buttons;
         main.objPrefabElement = Prefab("SJPResultElement");
         main.countdownColors = new[] { Color.red, Color.yellow, Color.white };
@@ -148,5 +149,71 @@ public static partial class Scenes
 
         (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewiseReportCanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
         Levels<SingleJpLevelSelector>("LevelSelector", game);
+    }
+
+    // ---- Single Target ("SingleTarget", lt_type B), from the MenuScript lobby
+
+    static void SingleTarget()
+    {
+        const string g = "CanvasGame";
+        var game = Go(g, false);
+        WheelCommon(g);
+
+        var buttons = new GameObject[10];
+        for (int i = 0; i < 10; i++)
+        {
+            string b = g + "/Bets/" + i;
+            Add<Text>(b + "/ButtonImage/BetValue");
+            Go(b + "/ButtonImage/DelOverlay"); Go(b + "/ButtonImage/Overlay");
+            Go(b + "/Remove"); Go(b + "/Glow");
+            Add<Image>(b + "/Bet"); Add<Text>(b + "/Bet/BetValue");
+            Kids(b + "/m_win", 4);
+            Add<Text>(b + "/m_singleTimerimg/Text");
+            Add<Button>(b); Add<AudioSource>(b);
+            buttons[i] = Go(b);
+            buttons[i].tag = "SingleBetButton";
+            Add<STBetButtons>(b);
+        }
+        foreach (var c in new[] { "Toggle00", "Toggle0", "Toggle1", "Toggle2", "Toggle3", "Toggle4", "Toggle5", "Toggle6", "Toggle7" })
+        { Add<Toggle>(g + "/Chips/" + c); Add<AudioSource>(g + "/Chips/" + c); Add<STChipsScript>(g + "/Chips/" + c); }
+
+        Kids("Prefabs/STResultElement", 3); Add<Image>("Prefabs/STResultElement/c2");
+
+        Add<AudioSource>(g + "/Main");
+        Add<Text>(g + "/Main/objServerTime"); Add<Text>(g + "/Main/objServerDate"); Add<Button>(g + "/Main/objPlay");
+        var main = Add<STMainScript>(g + "/Main");
+        Add<AutoSpinControler>(g + "/AutoSpin");
+        main.singleBetButtons = buttons;
+        main.objPrefabElement = Prefab("STResultElement");
+        main.resultColors = new[] { Color.white };
+        main.m_toglesDesktop = main.m_toglesMobile = main.triplePaneToggles = new Toggle[0];
+        for (int i = 0; i < 3; i++) main.m_winresetPos[i] = Go(g + "/WinReset" + i);
+        On(main.objPlay.GetComponent<Button>(), main.Play);
+        On(main.clearButton, main.ClearBets);
+        On(main.m_doubleUpButton, main.DoubleBet);
+        On(main.homeButton, main.ExitToMenu);
+        main.m_removeToggle.onValueChanged.AddListener(_ => main.RemoveBet());
+
+        Add<Animator>(g + "/Wheel");
+        var wheel = Add<STRotateWheelScript>(g + "/Wheel");
+        wheel.mainScriptGameobject = main.gameObject;
+        wheel.wheelText = new[] { Add<Text>(g + "/Wheel/N0"), Add<Text>(g + "/Wheel/N1"), Add<Text>(g + "/Wheel/N2") };
+        wheel.GetComponent<Animator>().onTrigger = t =>
+        {
+            if (t == "Play") Clip(wheel, (3f, wheel.showWin), (2f, wheel.ResetAnim));
+        };
+        Add<STResultanimScript>(g + "/ResultAnim");
+
+        var hist = Go(g + "/HistoryWindow", false);
+        Go(g + "/HistoryWindow/Back/HeadingPanel"); Go(g + "/HistoryWindow/Back/HeadingPanelRC");
+        HistoryRow<STHistoryDetailScript>(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement").SetActive(false);
+        HistoryRow<STHistoryDetailScript>(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC").SetActive(false);
+        Add<Text>(g + "/HistoryWindow/TotalTotalBet"); Add<Text>(g + "/HistoryWindow/TotalTotalWin");
+        Add<Text>(g + "/History/M_timerHisBack/Title"); Add<Text>(g + "/History/m_spinHisBack/Title");
+        var history = Add<History>(g + "/History");
+        history.objHistory = hist; history.recordesOn1Page = 10;
+        On(main.history, history.OpenHistory);
+
+        Levels<STLevelselector>("LevelSelector", game);
     }
 }

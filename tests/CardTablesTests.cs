@@ -25,7 +25,13 @@ public class CardTablesTests
         Host.Frame();
     }
 
-    static GameObject Chip(string row, string value) => Host.Find(row).transform.Cast<Transform>().First(t => t.name.StartsWith(value + "(")).gameObject;
+    /// <summary>A chip of the chip row (built by a coroutine after the level is chosen).</summary>
+    static GameObject Chip(string row, string value)
+    {
+        GameObject Get() => Host.Find(row).transform.Cast<Transform>().FirstOrDefault(t => t.name.StartsWith(value + "("))?.gameObject;
+        Assert.True(Session.Until(() => Get() != null, 3));
+        return Get();
+    }
 
     [Fact]
     public void BaccaratBetsGoOutAsOneSaleAndTheDrawPaysThem()

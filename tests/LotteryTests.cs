@@ -20,6 +20,12 @@ public class LotteryTests
         Host.Frame(); Host.Frame();
     }
 
+    /// <summary>LotteryArray (internal): the stake of every number 0000-9999.</summary>
+    static int[] Stakes() => (int[])typeof(LOTTERY_GAMEHANDLER).GetField("LotteryArray",
+        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(TableLottery.instance);
+
+    static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
+
     static GameServer.Ticket Sold(int before) => Session.Until(() => Session.Server.State.Tickets.Count > before, 5)
         ? Session.Server.State.Tickets.Last() : null;
 
@@ -43,8 +49,8 @@ public class LotteryTests
             t.Draws.SelectMany(d => d.Bets.Select(b => (d.LtCode, b.Pattern, b.Qty))));
         Assert.All(t.Draws, d => Assert.Equal(t.Draws[0].DrTime, d.DrTime));
         Assert.Equal(balance - 14 * 10, user.Balance);
-        Assert.Contains("005  *  10", File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")));
-        Assert.Equal(0, TableLottery.instance.LotteryArray.Sum());
+        Assert.True(Session.Until(() => Printed.Contains("005  *  10"), 5));
+        Assert.Equal(0, Stakes().Sum());
 
         var r = Session.Server.State.DrawNow("2029");
         Assert.True(Session.Until(() => TableLottery.instance.Results.Any(x => x.activeSelf
@@ -57,13 +63,13 @@ public class LotteryTests
         OpenHeat();
         var table = TableLottery.instance;
         Host.Type(Host.Find("Game/Rows/2"), "3");
-        Assert.Equal(Enumerable.Range(20, 10), Enumerable.Range(0, 100).Where(i => table.LotteryArray[i] == 3));
+        Assert.Equal(Enumerable.Range(20, 10), Enumerable.Range(0, 100).Where(i => Stakes()[i] == 3));
         Host.Click(Host.Find("Game/ClearBtn"));
-        Assert.Equal(0, table.LotteryArray.Sum());
+        Assert.Equal(0, Stakes().Sum());
 
         table.FamilyToggle.isOn = true;
         Host.Type(Host.Find("Game/Table/12"), "1");
-        Assert.Equal(new[] { 12, 17, 21, 26, 62, 67, 71, 76 }, Enumerable.Range(0, 100).Where(i => table.LotteryArray[i] == 1));
+        Assert.Equal(new[] { 12, 17, 21, 26, 62, 67, 71, 76 }, Enumerable.Range(0, 100).Where(i => Stakes()[i] == 1));
         table.FamilyToggle.isOn = false;
         Host.Click(Host.Find("Game/ClearBtn"));
 
@@ -71,7 +77,7 @@ public class LotteryTests
         Host.Type(Host.Find("LuckyPick/Panel/Box/Count"), "5");
         Host.Type(Host.Find("LuckyPick/Panel/Box/Amount"), "2");
         Host.Click(Host.Find("LuckyPick/Panel/Box/OK"));
-        Assert.Equal(5, table.LotteryArray.Count(q => q == 2));
+        Assert.Equal(5, Stakes().Count(q => q == 2));
 
         Host.Type(Host.Find("Game/Cols/0"), "999");
         Host.Click(Host.Find("Game/PlayBtn"));

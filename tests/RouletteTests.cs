@@ -1,15 +1,15 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Roulette (lt_type R): reached from the lobby, bets in, the sale packet, the board codes the bets rest on.</summary>
 public class RouletteTests
 {
-    /// <summary>Logs in, goes back to the lobby scene (as a game's exit does), opens a roulette button of the menu.</summary>
+    /// <summary>Logs in, goes back to the lobby scene (as a game's exit does) and opens a roulette button of the menu.</summary>
     static void Open(string menu, string button, string scene)
     {
         Session.Start();
@@ -27,21 +27,113 @@ public class RouletteTests
         Session.Until(() => false, 0.2);
     }
 
-    static GameObject Spot(string name) => Host.Find("CanvasTableUI/BetButtons/" + name);
+    static void Click(string path) => Assert.True(Host.Click(Host.Find(path)));
+    static void Bet(string spot) => Click("CanvasTableUI/BetButtons/" + spot);
+    static void Chip(string value) => Click("CanvasMain/ChipPanel/ChipContainer/" + value + "(Clone)");
+    static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
+
+    /// <summary>A seed whose first draw 0..36 is n, so the stand-in server's next roulette result is known.</summary>
+    static int SeedFor(int n) => Enumerable.Range(0, 10000).First(s => new System.Random(s).Next(0, 37) == n);
 
     [Fact]
     public void TableBetsAreSoldDrawnAndListed()
     {
-        Debug.unityLogger.logEnabled = true;
         Open("Roulette", "RT1", "Roulette");
+        var state = Session.Server.State;
         Assert.Equal(157, RouletteMainScript.m_roulMainScript.BetButtonsChilds.Length);
-        Assert.True(Host.Click(Spot("17")));
-        Assert.True(Host.Click(Spot("1-2-4-5")));
-        Console.WriteLine("msg " + Session.Message() + " total " + Globals.TotalBet);
-        Assert.True(Host.Click(Host.Find("CanvasMain/Play")));
-        Session.Until(() => false, 1);
-        Console.WriteLine("msg " + Session.Message() + " tickets " + Session.Server.State.Tickets.Count);
-        Session.Until(() => false, 15);
-        Console.WriteLine(Host.Describe(Host.Find("TopLeftCamera")));
+        Assert.Equal(157, Globals.NumberOfButtons);
+
+        Click("CanvasMain/Play");
+        Assert.Equal(" Please Place Bet ", Session.Message());
+        Chip("100");
+        Bet("17"); Bet("17");
+        Assert.Equal("Your Upper Limt is 100", Session.Message());
+        Click("CanvasMain/Undo");
+        Assert.Equal(0, Globals.TotalBet);
+        Chip("10");
+        Bet("17"); Bet("1-2-4-5"); Bet("1-2-4-5");
+        Assert.Equal(30, Globals.TotalBet);
+        Click("CanvasMain/Reset");
+        Assert.Equal(0, Globals.TotalBet);
+        Bet("17"); Chip("5"); Bet("1-2-4-5");
+        Assert.Equal(15, Globals.TotalBet);
+
+        double balance = state.Login("outlet1", "1234").Balance;
+        int tickets = state.Tickets.Count;
+        state.Rng = new System.Random(SeedFor(17));
+        Click("CanvasMain/Play");
+        Assert.True(Session.Until(() => state.Tickets.Count == tickets + 1, 3));
+        var t = state.Tickets.Last();
+        Assert.Equal("RT1", t.Draws.Single().LtCode);
+        Assert.Equal(balance - 15, state.Login("outlet1", "1234").Balance);
+        // sale packet: per spot {u8 nballs, i32 qty} and nballs × no1[4] ("07  "), in the order of BetButtons
+        Assert.Equal(2, t.Draws[0].Bets.Count);
+        Assert.Equal(new byte[] { 1, 10, 0, 0, 0, (byte)'1', (byte)'7', (byte)' ', (byte)' ' }, t.Draws[0].Bets[0].Raw);
+        Assert.Equal(new byte[] { 4, 5, 0, 0, 0 }, t.Draws[0].Bets[1].Raw.Take(5));
+        Assert.Equal("01  02  04  05  ", System.Text.Encoding.ASCII.GetString(t.Draws[0].Bets[1].Raw, 5, 16));
+        Assert.Contains(t.SrvTrno.ToString(), Printed);
+
+        // the stand-in draws a table sale 2 s after it; the ball stops on 17, the result panel shows it and the win
+        Assert.True(Session.Until(() => TopLeftCamera.FinalResult == 17, 20));
+        Assert.Equal("17", Host.Find("TopLeftCamera/ResultBG/ResultTextValue").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(360, state.Winning(t));
+        Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0, 20));
+        // history: the ticket's row has the draw's result; its bet detail shows the winning spot with stake : payout
+        Click("CanvasMain/HistoryButton");
+        var list = Host.Find("HistoryBox/Back/Panel/PanelHistoryList").transform;
+        var row = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
+            .Single(r => r.gameObject.activeSelf && r.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == t.SrvTrno.ToString());
+        Assert.Equal("17", Globals.listHistory.Single(h => h.trans_id == t.SrvTrno.ToString()).result);
+        row.Find("TotalWin").GetComponent<HistoryDetailScript>().OpenHistoryDetails();
+        var detail = GameObject.Find("HistoryDetail(Clone)").GetComponentsInChildren<UnityEngine.UI.Text>().Select(x => x.text).ToList();
+        Assert.Contains("17", detail);
+        Assert.Contains("10 : 360", detail);
+
+        // last bet lays the played spots again, double doubles them
+        Click("HistoryBox/Close");
+        Click("CanvasMain/LastBet");
+        Assert.Equal(15, Globals.TotalBet);
+        Click("CanvasMain/DoubleUp");
+        Assert.Equal(30, Globals.TotalBet);
+        Assert.Equal(20, Host.Find("CanvasTableUI/BetButtons/17").GetComponent<ButtonMouseEvent>().CurrentBet);
+    }
+
+    [Fact]
+    public void BoardCodesOfClientAndServerAgree()
+    {
+        // every European spot of the scene and the American extras code the same on both sides, each to its own code
+        var spots = Scenes.RouletteSpots().Select(s => s.Name.Split('-').Select(int.Parse).ToArray())
+            .Concat(new[] { new[] { 37 }, new[] { 0, 37 }, new[] { 37, 2 }, new[] { 37, 3 }, new[] { 0, 37, 2 }, new[] { 37, 2, 3 }, new[] { 0, 37, 1, 2, 3 } }).ToList();
+        var codes = spots.Select(n => RouletteManager.roulette_index(n.Length, n)).ToList();
+        Assert.Equal(codes, spots.Select(n => GameServer.State.RouletteCode(n)));
+        Assert.Equal(164, codes.Distinct().Count());
+        Assert.Equal(-1, RouletteManager.roulette_index(2, new[] { 1, 5 }));
+        Assert.Equal(RouletteManager.roulette_index(4, new[] { 5, 4, 2, 1 }), RouletteManager.roulette_index(4, new[] { 1, 2, 4, 5 }));
+    }
+
+    [Fact]
+    public void SaleListCarriesStakePerBoardCode()
+    {
+        // GET_SALE: the record server's list reaches RouletteManager.RouletteBets by board code, where ButtonMouseEvent
+        // adds it to a spot's stake before the upper limit check
+        Open("Roulette", "RT1", "Roulette");
+        var state = Session.Server.State;
+        var g = state.Game("RT1");
+        var u = state.Login("outlet1", "1234");
+        var t = new GameServer.Ticket();
+        t.Draws.Add(new GameServer.DrawPart { LtCode = "RT1", Bets = {
+            new GameServer.Bet { Numbers = new[] { "5", "8" }, Qty = 40 }, new GameServer.Bet { Numbers = new[] { "8", "5" }, Qty = 30 } } });
+        state.SpinDelay = TimeSpan.FromMinutes(5);
+        try
+        {
+            Assert.True(state.Sale(u, t) > 0);
+            KRDB.objKrdb.Get_Sale();
+            int code = RouletteManager.roulette_index(2, new[] { 5, 8 });
+            Assert.Equal(70, RouletteManager.RouletteBets[code]);
+            Chip("50");
+            Bet("5-8");
+            Assert.Equal("Your Upper Limt is 100", Session.Message());
+        }
+        finally { state.SpinDelay = TimeSpan.FromSeconds(2); t.Cancelled = true; u.Balance += t.Amount; }
     }
 }

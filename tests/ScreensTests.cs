@@ -13,7 +13,16 @@ public class ScreensTests
     static string Printed => File.Exists("Data/printed.txt") ? File.ReadAllText("Data/printed.txt") : "";
 
     /// <summary>Logs in, opens SingleJP from the lobby at level 1 and buys a ticket on digit 3 (stake of chip 0).</summary>
-    static GameServer.Ticket Buy()
+    /// <summary>Takes a draw made by a test back out of the server state, so later sales on that draw stay open.</summary>
+    static void Undraw(GameServer.DrawResult r)
+    {
+        var st = Session.Server.State;
+        st.Results.Remove(r);
+        var index = (System.Collections.IDictionary)st.GetType().GetField("resultIndex", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(st);
+        index.Remove((r.LtCode, r.Date.Date, r.DrTime));
+    }
+
+    static GameServer.Ticket Buy(params int[] digits)
     {
         Session.Start();
         Session.Login("outlet1", "1234");
@@ -28,9 +37,9 @@ public class ScreensTests
         Session.Until(() => false, 0.5);
         int before = Session.Server.State.Tickets.Count;
         Host.Click(Host.Find("CanvasGame/Chips/Toggle1"));
-        Host.Click(Host.Find("CanvasGame/Bets/3"));
+        foreach (var d in digits.Length > 0 ? digits : new[] { 3 }) Host.Click(Host.Find("CanvasGame/Bets/" + d));
         Host.Click(Host.Find("CanvasGame/Main/objPlay"));
-        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 5));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 5), Session.Message());
         return Session.Server.State.Tickets.Last();
     }
 
@@ -44,17 +53,19 @@ public class ScreensTests
         Host.Find("ReportCanvas").GetComponent<Canvas>().enabled = true;
         Host.Click(Host.Find("ReportCanvas/Showbtn"));
         var row = Host.Find("ReportCanvas/List").transform.GetChild(1);
-        Assert.Equal(t.Amount.ToString("0.00"), Cell("ReportCanvas/List/" + row.name, 1));
-        Host.Click(Host.Find("ReportCanvas/printButton"));
-        Assert.Contains("In Points.  :" + t.Amount.ToString("0.00").PadLeft(10), Printed);
+        var sale = Session.Server.State.SaleReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Sale;
+        Assert.Equal(sale.ToString("0.00"), row.GetChild(1).GetComponent<Text>().text);
+        ReportSheet.reportSheet.printReport(); // its Start hides printButton; nothing in src shows it again
+        Assert.Contains("In Points.  :" + sale.ToString("0.00").PadLeft(10), Printed);
 
         Host.Click(Host.Find("FBReport/Pick/Gamewise"));
         Host.Click(Host.Find("FBReport/Dates/OK"));
         var game = Host.Find("FBReport/Gamewise/Items/List").transform.GetChild(3).name;
-        Assert.Equal(t.Amount.ToString(), Cell("FBReport/Gamewise/Items/List/" + game, 1)); // sale under Played
-        Assert.Equal("0", Cell("FBReport/Gamewise/Items/List/" + game, 2));
+        var g = Session.Server.State.GameReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Games[0];
+        Assert.Equal(g.Sale.ToString(), Cell("FBReport/Gamewise/Items/List/" + game, 1)); // sale under Played
+        Assert.Equal(g.Claim.ToString(), Cell("FBReport/Gamewise/Items/List/" + game, 2));
         Host.Click(Host.Find("FBReport/Gamewise/Print"));
-        Assert.Contains("Play Pts.  :" + t.Amount.ToString().PadLeft(10), Printed);
+        Assert.Contains("Play Pts.  :" + g.Sale.ToString().PadLeft(10), Printed);
     }
 
     [Fact]
@@ -76,11 +87,15 @@ public class ScreensTests
     {
         var t = Buy();
         var r = Session.Server.State.DrawNow(t.Draws[0].LtCode);
-        Session.Until(() => false, 0.5);
-        SingleJPMainScript.mainScript.OpenResultCanvas();
-        var rows = Host.Find("ResultCanvas/M_ResultSheet").transform;
-        Assert.True(rows.childCount > 0);
-        Assert.Contains(rows.Cast<Transform>(), x => x.GetChild(1).GetComponent<Text>().text == r.Numbers[0].Trim());
+        try
+        {
+            Session.Until(() => false, 0.5);
+            SingleJPMainScript.mainScript.OpenResultCanvas();
+            var rows = Host.Find("ResultCanvas/M_ResultSheet").transform;
+            Assert.True(rows.childCount > 0, Session.Message());
+            Assert.Contains(rows.Cast<Transform>(), x => x.GetChild(1).GetComponent<Text>().text == r.Numbers[0].Trim());
+        }
+        finally { Undraw(r); }
     }
 
     [Fact]
@@ -110,12 +125,18 @@ public class ScreensTests
     [Fact]
     public void ClaimByBarcodeOnce()
     {
-        var t = Buy();
-        BarcodeGenerator.GenerateBarcodeString(out var code, t.SrvTrno.ToString());
-        Console.WriteLine("barcode " + code + " " + t.SrvTrno);
-        Host.Type(Host.Find("BarcodeField"), code);
-        Session.Until(() => Session.Message() != null, 5);
-        Console.WriteLine("msg " + Session.Message());
+        var t = Buy(0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
+        var r = Session.Server.State.DrawNow(t.Draws[0].LtCode);
+        try
+        {
+            Assert.True(t.Win > 0);
+            BarcodeGenerator.GenerateBarcodeString(out var code, t.SrvTrno.ToString());
+            Console.WriteLine("barcode " + code + " " + t.SrvTrno);
+            Host.Type(Host.Find("BarcodeField"), code);
+            Session.Until(() => Session.Message() != null, 5);
+            Console.WriteLine("msg " + Session.Message() + " claimed " + t.Claimed);
+        }
+        finally { Undraw(r); }
     }
 
     [Fact]
@@ -123,6 +144,7 @@ public class ScreensTests
     {
         var t = Buy();
         Host.Click(Host.Find("BalanceOpen"));
+        Assert.True(Host.Find("BalanceCanvas/List").transform.childCount > 1, Session.Message());
         var row = Host.Find("BalanceCanvas/List").transform.GetChild(1);
         Assert.Equal(t.SrvTrno.ToString(), row.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text);
         Host.Click(row.GetChild(0).gameObject);

@@ -49,4 +49,31 @@ public class SkillGamesTests
         Assert.True(Session.Until(() => Host.Find("Canvas/Results/r0/No").GetComponent<TMP_Text>().text
             == GameController.Table_IPArrayChar[int.Parse(no)] + no, 5));
     }
+
+    [Fact]
+    public void JokerCardsGoOutByTheirSeriesIndexAndTheDrawPays()
+    {
+        OpenTab("SKILL CARD", "16JOKER");
+        var user = Session.Server.State.Login("outlet1", "1234");
+        int sold = Session.Server.State.Tickets.Count;
+        Host.Type(Host.Find("Canvas/Cards/SA"), "10");
+        Host.Type(Host.Find("Canvas/Suits/H"), "2");
+        // a suit field spreads over its four cards, adding the suit field at the card's rank position (H is the 2nd)
+        Assert.Equal(new[] { "SA 10", "HJ 2", "HQ 4", "HK 2", "HA 2" }, Enumerable.Range(0, 16).Select(i => Host.Find("Canvas/Cards").transform.GetChild(i))
+            .Where(c => c.GetComponent<TMP_InputField>().text != "").Select(c => c.name + " " + c.GetComponent<TMP_InputField>().text));
+        Assert.Equal(20, Globals.TotalBet);
+        double balance = user.Balance;
+        Host.Click(Host.Find("Canvas/Game/BuyBtn"));
+        var t = Sold(sold);
+        Assert.NotNull(t);
+        var d = Assert.Single(t.Draws);
+        Assert.Equal("J1", d.LtCode);
+        // index in the series combinations S,H,D,C x J,Q,K,A: SA = 3, HJ = 4 ... HA = 7
+        Assert.Equal(new[] { ("03  ", 10), ("04  ", 2), ("05  ", 4), ("06  ", 2), ("07  ", 2) }, d.Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.Equal(balance - 200, user.Balance);
+
+        var r = Session.Server.State.DrawNow("J1");
+        Assert.True(Session.Until(() => Host.Find("Canvas/Results/r0/Rank").GetComponent<TMP_Text>().text == r.Numbers[0][1].ToString(), 5));
+        Assert.Equal(GameServer.State.Combos(Session.Server.State.Game("J1")).IndexOf(r.Numbers[0].Trim()) is 3 or (>= 4 and <= 7), t.Draws[0].Win > 0);
+    }
 }

@@ -24,6 +24,23 @@ public class WheelsTests
         Host.Frame();
     }
 
+    /// <summary>Logs in, returns to the lobby scene as a game's exit does, clicks the menu's panel entry and its
+    /// button (named by lt_code) and picks level 1.</summary>
+    static void Lobby(string menu, string button)
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        SceneManager.LoadScene(Globals.m_gameName[Globals.m_gameIndex]);
+        Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/" + menu) != null));
+        Assert.True(Host.Click(Host.Find("Lobby/PanelList/" + menu)));
+        Assert.True(Host.Click(Host.Find("Lobby/GamesMain/" + button.PadRight(6))));
+        Assert.True(Session.Until(() => Host.Find("LevelSelector/Play1") != null));
+        Host.Frame();
+        Host.Click(Host.Find("LevelSelector/Play1"));
+        Host.Frame();
+    }
+
     static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
     static void Click(string path) => Assert.True(Host.Click(Host.Find(path)), path);
 
@@ -62,5 +79,38 @@ public class WheelsTests
         Globals.boolInteractable = true;
         Click(g + "Main/history");
         Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find(g + "HistoryWindow")));
+    }
+
+    [Fact]
+    public void SingleTargetSpinSellsAndTheSpinShowsItsDigit()
+    {
+        Lobby("Single Target", "ST2");
+        const string g = "CanvasGame/";
+        Click(g + "Chips/Toggle2");
+        Click(g + "Bets/4");
+        Click(g + "Chips/Toggle7");
+        Click(g + "Bets/9");
+        Click(g + "Bets/9");
+        Assert.Equal("You Reached to 100", Session.Message());
+        Click(g + "Main/clearButton");
+        Assert.Equal(0, Globals.TotalBet);
+        Click(g + "Main/m_lastBetButton");
+        Click(g + "Chips/Toggle2");
+        Click(g + "Bets/4");
+        Click(g + "Bets/9");
+        Click(g + "Bets/9");
+        Click(g + "Main/undoButton");
+        Assert.Equal(20, Globals.TotalBet);
+        int tickets = Session.Server.State.Tickets.Count;
+        Click(g + "Main/objPlay");
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 5));
+        var sale = Session.Server.State.Tickets.Last();
+        Assert.Equal("ST2", sale.Draws[0].LtCode);
+        Assert.Equal(new[] { ("4   ", 10), ("9   ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.Equal(20, sale.Amount);
+        Assert.True(Session.Until(() => Session.Server.State.Results.Any(r => r.LtCode == "ST2"), 5));
+        var result = Session.Server.State.Results.Last(r => r.LtCode == "ST2");
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
+        Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
     }
 }

@@ -148,11 +148,13 @@ namespace UnityEngine
         public float speed { get; set; } = 1;
         public void Play(string stateName) => state = stateName;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public void SetInteger(string name, int value) => parameters[name] = value;
+        public void SetInteger(string name, int value) { parameters[name] = value; onParameter?.Invoke(name, value); }
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetTrigger(string name) { triggers.Add(name); onTrigger?.Invoke(name); }
         /// <summary>Host side: stands in for the clips' animation events (the scene table sets it); called per trigger.</summary>
         public Action<string> onTrigger;
+        /// <summary>Host side, as onTrigger: called per SetInteger (name, value).</summary>
+        public Action<string, object> onParameter;
     }
     public sealed class Animation : Behaviour { }
 
