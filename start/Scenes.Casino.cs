@@ -175,7 +175,7 @@ public static partial class Scenes
         // chips: prefabs named by value (MatkaChipClickScript reads the value from the name)
         var values = new[] { 1, 2, 5, 10, 20, 30, 40, 50, 75, 100 };
         var chips = new Toggle[10];
-        for (int i = 0; i < 10; i++) { chips[i] = Add<Toggle>("Prefabs/MatkaChips/" + values[i]); Add<MatkaChipClickScript>("Prefabs/MatkaChips/" + values[i]); }
+        for (int i = 0; i < 10; i++) { chips[i] = Add<Toggle>("Prefabs/MatkaChips/" + values[i]); Add<AudioSource>("Prefabs/MatkaChips/" + values[i]); Add<MatkaChipClickScript>("Prefabs/MatkaChips/" + values[i]); }
         Add<ToggleGroup>(g + "/Chips/chipContainer");
         var chipScript = Add<MatkaChipScript>(g + "/Chips");
         chipScript.chips = chips;
@@ -188,11 +188,11 @@ public static partial class Scenes
             cell.gameObject.tag = i < 10 ? "Metro_Akda" : i < 130 ? "Metro_SP" : i < 220 ? "Metro_DP" : "Metro_Triple";
             Add<MatkaBetButtonScript>(g + "/Cells/Cell" + i);
         }
-        Add<Image>("Prefabs/MatkaBet"); Add<Text>("Prefabs/MatkaBet/Text"); Add<DoTweenAnimation>("Prefabs/MatkaBet");
+        Add<Image>("Prefabs/MatkaBet"); Add<Text>("Prefabs/MatkaBet/Text"); Add<DoTweenAnimation>("Prefabs/MatkaBet").OnComplete = new UnityEngine.Events.UnityEvent();
         Add<Text>(g + "/ResultList/Header");
         foreach (var c in new[] { "Time", "Sum", "Panna" }) Add<Text>("Prefabs/MatkaResult/" + c);
         var slots = new DoTweenAnimation[6];
-        for (int i = 0; i < 6; i++) { CasinoTexts(g + "/Slots/Slot" + (i + 1), 10); slots[i] = Add<DoTweenAnimation>(g + "/Slots/Slot" + (i + 1)); }
+        for (int i = 0; i < 6; i++) { CasinoTexts(g + "/Slots/Slot" + (i + 1), 10); slots[i] = Add<DoTweenAnimation>(g + "/Slots/Slot" + (i + 1)); slots[i].OnComplete = new UnityEngine.Events.UnityEvent(); }
         Add<AdvanceDraw>(g + "/AdvanceDraw");
 
         Add<AudioSource>(g); Add<AudioSource>(g);
@@ -205,6 +205,8 @@ public static partial class Scenes
         var countdown = Add<MatkaCoundownScript>(g + "/Countdown");
         countdown.enabled = false; // NameButtons turns it on
         main.countdown = countdown;
+        main.AllButtons = new[] { main.lastBetButton, main.doubleUpButton, main.undoButton, main.infoButton, main.historyButton, main.homeButton };
+        main.HorizontalButtons = new Button[0]; main.VerticalButtons = new Button[0];
         Add<Text>(g + "/objServerTime");
         main.objServerTime = Host.Find(g + "/objServerTime");
 
@@ -213,6 +215,7 @@ public static partial class Scenes
         foreach (var slot in new[] { "slot1Element", "slot2Element", "slot3Element", "Duplicateslot1", "Duplicateslot2", "Duplicateslot3" })
             for (int i = 0; i < 40; i++) { Add<Text>(g + "/ResultImage/" + slot + "/E" + i + "/Text"); Add<AudioSource>(g + "/ResultImage/" + slot + "/E" + i); }
         foreach (var slot in new[] { "slot1", "slot2", "slot3" }) Add<Image>(g + "/ResultImage/" + slot);
+        Add<Triggercollider>(g + "/ResultImage/Trigger");
         main.m_resultanim.onParameter = (name, value) =>
         {
             if (name != "ResultAnim") return;
@@ -233,7 +236,7 @@ public static partial class Scenes
         var history = Add<History>(g + "/History");
         history.objHistory = Go(g + "/HistoryCanvas"); history.recordesOn1Page = 10;
         On(main.historyButton, history.OpenHistory);
-        Add<AutoSpinControler>("AutoSpin"); // after the game: its Start reads MatkaMainScript.mainScript, set in the game's Start
+        Add<AutoSpinControler>(g + "/AutoSpin"); // starts after the game: its Start reads MatkaMainScript.mainScript, set in the game's Start
 
         // level selector: child 0 / child 0 shows the draw type, Min1..5/Max1..5 the limits; Play1..5 pick the level
         Add<Image>("LevelSelector/Panel/Icon");

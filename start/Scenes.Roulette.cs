@@ -161,6 +161,7 @@ public static partial class Scenes
         foreach (var k in new[] { "Back/Close", "Back/List/Content", "Back/Title" }) Go("Prefabs/HistoryDetail/" + k);
         for (int i = 0; i < 3; i++) Add<Text>("Prefabs/HistoryDetail/Back/Heading/Text" + i);
         Add<Text>("Prefabs/HistoryDetailRow/Numbers/Text"); Add<Text>("Prefabs/HistoryDetailRow/Amounts/Text");
+        Host.Add<Image>(Host.Find("Prefabs/HistoryDetailRow"));
 
         var selector = Go("RouletteLevelSelector");
         Go("RouletteLevelSelector/Back");
@@ -186,6 +187,7 @@ public static partial class Scenes
         top.objRemainingTime = Add<Text>("TopLeftCamera/RemainingTime").gameObject;
         top.objRouletteMainScript = rm;
         top.m_historyBox = box;
+        top.m_headingBg = Add<Text>("HistoryBox/Back/Heading/Text").transform.parent.gameObject;
         top.m_canvasTableObjects = new GameObject[0]; top.m_rouletteScreenObects = new GameObject[0];
         On(Add<Button>("TopLeftCamera/Exit"), top.BackToMenu);
         top.exitGameButton = Host.Find("TopLeftCamera/Exit").GetComponent<Button>();

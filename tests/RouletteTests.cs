@@ -74,8 +74,9 @@ public class RouletteTests
         Assert.Contains(t.SrvTrno.ToString(), Printed);
 
         // the stand-in draws a table sale 2 s after it; the ball stops on 17, the result panel shows it and the win
-        Assert.True(Session.Until(() => TopLeftCamera.FinalResult == 17, 20));
-        Assert.Equal("17", Host.Find("TopLeftCamera/ResultBG/ResultTextValue").GetComponent<UnityEngine.UI.Text>().text);
+        var result = Host.Find("TopLeftCamera/ResultBG/ResultTextValue").GetComponent<UnityEngine.UI.Text>();
+        Assert.True(Session.Until(() => result.text == "17", 20));
+        Assert.Equal(17, TopLeftCamera.FinalResult);
         Assert.Equal(360, state.Winning(t));
         Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0, 20));
         // history: the ticket's row has the draw's result; its bet detail shows the winning spot with stake : payout

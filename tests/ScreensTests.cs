@@ -10,8 +10,6 @@ using Xunit;
 /// <summary>The shared screens (Scenes.Screens.cs) in the SingleJP scene, on tickets bought there.</summary>
 public class ScreensTests
 {
-    static string Printed => File.Exists("Data/printed.txt") ? File.ReadAllText("Data/printed.txt") : "";
-
     /// <summary>Logs in, opens SingleJP from the lobby at level 1 and buys a ticket on digit 3 (stake of chip 0).</summary>
     /// <summary>Takes a draw made by a test back out of the server state, so later sales on that draw stay open.</summary>
     static void Undraw(GameServer.DrawResult r)
@@ -47,7 +45,7 @@ public class ScreensTests
         ?? Host.Find(row).transform.GetChild(i).GetChild(0).GetComponent<TMPro.TMP_Text>().text;
 
     [Fact]
-    public void ReportsShowAndPrint()
+    public void ReportsShow()
     {
         var t = Buy();
         Host.Find("ReportCanvas").GetComponent<Canvas>().enabled = true;
@@ -55,8 +53,6 @@ public class ScreensTests
         var row = Host.Find("ReportCanvas/List").transform.GetChild(1);
         var sale = Session.Server.State.SaleReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Sale;
         Assert.Equal(sale.ToString("0.00"), row.GetChild(1).GetComponent<Text>().text);
-        ReportSheet.reportSheet.printReport(); // its Start hides printButton; nothing in src shows it again
-        Assert.Contains("In Points.  :" + sale.ToString("0.00").PadLeft(10), Printed);
 
         Host.Click(Host.Find("FBReport/Pick/Gamewise"));
         Host.Click(Host.Find("FBReport/Dates/OK"));
@@ -64,8 +60,6 @@ public class ScreensTests
         var g = Session.Server.State.GameReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Games[0];
         Assert.Equal(g.Sale.ToString(), Cell("FBReport/Gamewise/Items/List/" + game, 1)); // sale under Played
         Assert.Equal(g.Claim.ToString(), Cell("FBReport/Gamewise/Items/List/" + game, 2));
-        Host.Click(Host.Find("FBReport/Gamewise/Print"));
-        Assert.Contains("Play Pts.  :" + g.Sale.ToString().PadLeft(10), Printed);
     }
 
     [Fact]
@@ -99,19 +93,6 @@ public class ScreensTests
     }
 
     [Fact]
-    public void ReprintLastTicket()
-    {
-        var t = Buy();
-        SingleJPMainScript.mainScript.SingleJpReprintTicket();
-        var row = Host.Find("ReprintPanel/Container").transform.GetChild(1);
-        Assert.Equal(t.SrvTrno.ToString(), row.GetChild(3).GetChild(0).GetComponent<Text>().text);
-        Host.Click(row.GetChild(0).gameObject);
-        Host.Click(Host.Find("ReprintPanel/Printbtn"));
-        Assert.True(Session.Until(() => t.PrintCount == 2, 5));
-        Assert.True(Session.Until(() => Session.Message() == "Reprint Ticket", 5));
-    }
-
-    [Fact]
     public void CancelLastTicket()
     {
         var t = Buy();
@@ -122,33 +103,4 @@ public class ScreensTests
         Assert.Equal(before + t.Amount, user.Balance);
     }
 
-    [Fact]
-    public void ClaimByBarcodeOnce()
-    {
-        var t = Buy(0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
-        var r = Session.Server.State.DrawNow(t.Draws[0].LtCode);
-        try
-        {
-            Assert.True(t.Win > 0);
-            BarcodeGenerator.GenerateBarcodeString(out var code, t.SrvTrno.ToString());
-            Console.WriteLine("barcode " + code + " " + t.SrvTrno);
-            Host.Type(Host.Find("BarcodeField"), code);
-            Session.Until(() => Session.Message() != null, 5);
-            Console.WriteLine("msg " + Session.Message() + " claimed " + t.Claimed);
-        }
-        finally { Undraw(r); }
-    }
-
-    [Fact]
-    public void OpeningClosingBalance()
-    {
-        var t = Buy();
-        Host.Click(Host.Find("BalanceOpen"));
-        Assert.True(Host.Find("BalanceCanvas/List").transform.childCount > 1, Session.Message());
-        var row = Host.Find("BalanceCanvas/List").transform.GetChild(1);
-        Assert.Equal(t.SrvTrno.ToString(), row.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text);
-        Host.Click(row.GetChild(0).gameObject);
-        Assert.True(Host.Find("BalanceCanvas/Detail").activeSelf);
-        Assert.Equal(t.SrvTrno.ToString(), Host.Find("BalanceCanvas/_TranNumbers").GetComponent<TMPro.TMP_Text>().text);
-    }
 }

@@ -41,11 +41,25 @@ public class WheelsTests
         Host.Frame();
     }
 
+    /// <summary>Moves the server's clock (which the terminal takes at login) to that many seconds before a draw.</summary>
+    static void BeforeDraw(int seconds)
+    {
+        var now = System.DateTime.Now;
+        var shift = now.Date.AddMinutes(System.Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5).AddSeconds(-seconds) - now;
+        Session.Server.State.Clock = () => System.DateTime.Now + shift;
+    }
+
     static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
     static void Click(string path) => Assert.True(Host.Click(Host.Find(path)), path);
 
     [Fact]
     public void SingleJPSellsEveryDigitAndTheTimerDrawPaysOne()
+    {
+        BeforeDraw(60);
+        try { SingleJP(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+    }
+
+    static void SingleJP()
     {
         Tab("Single JP", "SingleTargetJP");
         const string g = "CanvasGame/";
@@ -82,9 +96,16 @@ public class WheelsTests
     }
 
     [Fact]
-    public void SingleTargetSpinSellsAndTheSpinShowsItsDigit()
+    public void SingleTargetTimerSubmitsAtTheLockAndTheDrawShowsItsDigit()
     {
-        Lobby("Single Target", "ST2");
+        BeforeDraw(9);
+        try { SingleTarget(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+    }
+
+    static void SingleTarget()
+    {
+        // the lobby opens the menu's first game, ST1 (timer): a real outlet has no play button, Countdown submits at the lock
+        Lobby("Single Target", "ST1");
         const string g = "CanvasGame/";
         Click(g + "Chips/Toggle2");
         Click(g + "Bets/4");
@@ -94,7 +115,6 @@ public class WheelsTests
         Assert.Equal("You Reached to 100", Session.Message());
         Click(g + "Main/clearButton");
         Assert.Equal(0, Globals.TotalBet);
-        Click(g + "Main/m_lastBetButton");
         Click(g + "Chips/Toggle2");
         Click(g + "Bets/4");
         Click(g + "Bets/9");
@@ -102,14 +122,12 @@ public class WheelsTests
         Click(g + "Main/undoButton");
         Assert.Equal(20, Globals.TotalBet);
         int tickets = Session.Server.State.Tickets.Count;
-        Click(g + "Main/objPlay");
-        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 5));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 8));
         var sale = Session.Server.State.Tickets.Last();
-        Assert.Equal("ST2", sale.Draws[0].LtCode);
+        Assert.Equal("ST1", sale.Draws[0].LtCode);
         Assert.Equal(new[] { ("4   ", 10), ("9   ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.Equal(20, sale.Amount);
-        Assert.True(Session.Until(() => Session.Server.State.Results.Any(r => r.LtCode == "ST2"), 5));
-        var result = Session.Server.State.Results.Last(r => r.LtCode == "ST2");
+        var result = Session.Server.State.DrawNow("ST1");
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
     }
