@@ -1,4 +1,4 @@
-// Scenes of the digit-wheel games: SingleJP ("SingleTargetJP"), Single Target ("SingleTarget").
+// Scenes of the digit-wheel games: SingleJP ("SingleTargetJP"), Single Target ("SingleTarget"), TrippleJP ("TripleJackpot").
 // Each: a level selector whose play buttons open the game canvas (m_canvas), the game's main script with its bet
 // buttons, chips, wheel, result list, history window, advance draw and auto spin objects.
 using System;
@@ -215,5 +215,103 @@ public static partial class Scenes
         On(main.history, history.OpenHistory);
 
         Levels<STLevelselector>("LevelSelector", game);
+    }
+
+    /// <summary>A triple-panel bet button named by its number: ButtonImage (BetValue, ButtonLabel, overlays, ClearButton),
+    /// remove mark, glow, the bet label (Image, ButtonLabel, BetValue), Win (4 children), Text and its input field.</summary>
+    static GameObject PanelButton(string b, string tag, string input)
+    {
+        Add<Text>(b + "/ButtonImage/BetValue"); Add<Text>(b + "/ButtonImage/ButtonLabel");
+        Go(b + "/ButtonImage/DelOverlay"); Go(b + "/ButtonImage/Overlay"); Add<Button>(b + "/ButtonImage/ClearButton");
+        Go(b + "/Remove"); Go(b + "/Glow");
+        Add<Image>(b + "/Bet"); Add<Text>(b + "/Bet/ButtonLabel"); Add<Text>(b + "/Bet/BetValue");
+        Kids(b + "/Win", 4);
+        Add<Text>(b + "/Text");
+        Add<InputField>(b + "/" + input, false);
+        Add<Button>(b); Add<AudioSource>(b);
+        var go = Go(b);
+        go.tag = tag;
+        return go;
+    }
+
+    /// <summary>The result list row of the triple wheels: three groups of digit cells, then the time and multiplier.</summary>
+    static GameObject TripleResultElement(string name)
+    {
+        string e = "Prefabs/" + name;
+        for (int i = 0; i < 3; i++) Kids(e + "/G" + i + "/Row", 3 - i);
+        Kids(e, 3, "t");
+        return Prefab(name);
+    }
+
+    /// <summary>The info window (InfoScript): history, payout and rules panes; History runs the game's loader.</summary>
+    static History InfoWindow(string path, string rowType)
+    {
+        var info = Go(path, false);
+        Add<Text>(path + "/HistoryWindow/Back/Text"); Go(path + "/HistoryWindow/Back/HeadingPanel"); Go(path + "/HistoryWindow/Back/HeadingPanelRC");
+        Go(path + "/HistoryWindow/Panel/PanelHistoryList"); Go(path + "/HistoryWindow/Panel/PanelHistoryListMob");
+        Go(path + "/HistoryWindow/Scrollbar");
+        foreach (var bg in new[] { "HistoryElementBG", "HistoryElementRCBG", "HistoryElementMobBG", "HistoryElementRCMobBG" }) Go(path + "/HistoryWindow/" + bg);
+        var infoScript = Add<InfoScript>(path);
+        infoScript.ObjHistory = Host.Find(path + "/HistoryWindow");
+        infoScript.m_navigateButtons = new Button[0];
+        Add<Text>(path + "/History/M_timerHisBack/Title"); Add<Text>(path + "/History/m_spinHisBack/Title");
+        var history = Add<History>(path + "/History");
+        history.objHistory = Host.Find(path + "/HistoryWindow"); history.recordesOn1Page = 10;
+        return history;
+    }
+
+    // ---- TrippleJP ("TripleJackpot", lt_type P), a tab
+
+    static void TripleJackpot()
+    {
+        const string g = "CanvasGame";
+        var game = Go(g, false);
+        WheelCommon(g);
+
+        var singles = new GameObject[10];
+        for (int i = 0; i < 10; i++) { singles[i] = PanelButton(g + "/Single/" + i, "SingleBetButton", "InputFieldSingle"); Add<TrippleJPSingleBetButtonScript>(g + "/Single/" + i); }
+        for (int i = 0; i < 100; i++) { PanelButton(g + "/Double/" + i, "DoubleBetButton", "InputFieldDouble"); Add<TrippleJPDoubleBetButtonsScript>(g + "/Double/" + i); }
+        for (int i = 0; i < 100; i++) { PanelButton(g + "/Triple/" + i, "TrippleBetButton", "InputFieldTriple"); Add<TrippleJPBetButtonScript>(g + "/Triple/" + i); }
+        foreach (var c in new[] { "Toggle00", "Toggle0", "Toggle1", "Toggle2", "Toggle3", "Toggle4", "Toggle5", "Toggle6", "Toggle7" })
+        { Add<Toggle>(g + "/Chips/" + c); Add<AudioSource>(g + "/Chips/" + c); Add<TrippleJPChipsToggleScript>(g + "/Chips/" + c); }
+        var panes = new Toggle[10];
+        for (int i = 0; i < 10; i++) { panes[i] = Add<Toggle>(g + "/Panes/Toggle" + i); Add<TrippleJPPaneSelectedScript>(g + "/Panes/Toggle" + i); }
+
+        Add<AudioSource>(g + "/Main"); Add<Canvas>(g + "/Main");
+        Add<Text>(g + "/Main/objServerTime"); Add<Button>(g + "/Main/objPlay");
+        var main = Add<TrippleJPMainScript>(g + "/Main");
+        Add<AutoSpinControler>(g + "/AutoSpin");
+        main.singleBetButtons = singles;
+        main.objPrefabElement = TripleResultElement("TJPResultElement");
+        main.resultColors = new[] { Color.red, Color.green, Color.blue };
+        main.m_toglesDesktop = main.m_toglesMobile = main.triplePaneToggles = panes;
+        On(main.objPlay.GetComponent<Button>(), main.Play);
+        On(main.clearButton, main.ClearBets);
+        On(main.m_doubleUpButton, main.DoubleBet);
+        On(main.m_exitButton, main.ExitToMenu);
+        main.m_removeToggle.onValueChanged.AddListener(_ => main.RemoveBet());
+        Add<Canvas>(g + "/Main/historyCanvas");
+        var history = InfoWindow("InfoWindowNew", "HistoryElement");
+        main.InfoWindowPrefab = Host.Find("InfoWindowNew");
+        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/TJPHistoryElement");
+
+        var wheel = Add<TrippleJPWheelRotationScript>(g + "/Wheel");
+        Set(main, "wheelRotationScript", wheel);
+        wheel.wheel1Text = new Text[10]; wheel.wheel2Text = new Text[10]; wheel.wheel3Text = new Text[10];
+        for (int i = 0; i < 10; i++)
+        {
+            wheel.wheel1Text[i] = Add<Text>(g + "/Wheel/wheel1/" + i); wheel.wheel2Text[i] = Add<Text>(g + "/Wheel/wheel2/" + i); wheel.wheel3Text[i] = Add<Text>(g + "/Wheel/wheel3/" + i);
+        }
+        wheel.resultText = new[] { Add<Text>(g + "/Wheel/Result/R0"), Add<Text>(g + "/Wheel/Result/R1"), Add<Text>(g + "/Wheel/Result/R2") };
+        wheel.sphreMaterial = new Material[100];
+        for (int i = 0; i < wheel.sphreMaterial.Length; i++) wheel.sphreMaterial[i] = new Material((Shader)null);
+        Add<TripleJPResultAnimScript>(g + "/Wheel/ResultAnimator");
+        wheel.ResultAnimator = Add<Animator>(g + "/Wheel/ResultAnimator");
+        wheel.WheelAnimator.onTrigger = t =>
+        {
+            if (t == "Play") Clip(wheel, (3f, () => wheel.StartCoroutine(wheel.ShowResult())));
+        };
+
+        var levels = Add<TrippleLevelSelector>(g + "/../LevelSelector");
     }
 }
