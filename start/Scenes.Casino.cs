@@ -232,7 +232,8 @@ public static partial class Scenes
         }
         main.historyElement = Host.Find("Prefabs/MatkaHistoryElement"); main.historyElementRC = Host.Find("Prefabs/MatkaHistoryElementRC");
         Add<Text>(g + "/HistoryCanvas/TotalTotalBet/Text"); Add<Text>(g + "/HistoryCanvas/TotalTotalWin/Text");
-        main.historyElementParent = Go(g + "/HistoryCanvas/List");
+        main.historyElementParent = Go(g + "/HistoryCanvas/Back/Panel/PanelHistoryList");
+        Go(g + "/HistoryCanvas/Back/HeadingPanel"); Go(g + "/HistoryCanvas/Back/HeadingPanelRC");
         var history = Add<History>(g + "/History");
         history.objHistory = Go(g + "/HistoryCanvas"); history.recordesOn1Page = 10;
         On(main.historyButton, history.OpenHistory);
@@ -248,5 +249,74 @@ public static partial class Scenes
         On(plays[0], sel.PlayLevel1); On(plays[1], sel.PlayLevel2); On(plays[2], sel.PlayLevel3); On(plays[3], sel.PlayLevel4); On(plays[4], sel.PlayLevel5);
         sel.m_canvas = new[] { game };
         sel.arrSprite = new[] { Sprite.Create(null, default, default), Sprite.Create(null, default, default), Sprite.Create(null, default, default) };
+    }
+
+    // ---- Derby (lt_type D): 1st/2nd/3rd horse toggles, cart table, result list, history; the race is the scene "Level"
+
+    static void Derby()
+    {
+        Add<EventSystem>("EventSystem");
+        const string g = "Derby";
+        Toggle[] Horses(string place)
+        {
+            var t = new Toggle[10];
+            for (int i = 0; i < 10; i++) t[i] = Add<Toggle>(g + "/FirstUI/" + place + "/H" + (i + 1));
+            var group = Add<ToggleGroup>(g + "/FirstUI/" + place);
+            group.allowSwitchOff = true;
+            foreach (var x in t) x.group = group;
+            return t;
+        }
+        var first = Horses("First"); var second = Horses("Second"); var third = Horses("Third");
+
+        // cart table and its row prefab
+        var row = Prefab("DerbyRow");
+        var rs = Host.Add<DerbyRowScript>(row);
+        rs.jerseyContainers = new[] { Add<Image>("Prefabs/DerbyRow/J0"), Add<Image>("Prefabs/DerbyRow/J1"), Add<Image>("Prefabs/DerbyRow/J2") };
+        Host.Add<ScrollRect>(Go(g + "/Cart/Table"));
+        Set(Add<DerbyTableScript>(g + "/Cart/Table"), "tableRow", row);
+        // result list row: three jersey images
+        for (int i = 0; i < 3; i++) Add<Image>("Prefabs/DerbyResult/J" + i);
+        Go(g + "/Results/Title"); Go(g + "/Results/Header");
+
+        foreach (var r in new[] { "HistoryElement", "HistoryElementRC" })
+            CasinoHistoryRow("Prefabs/Derby" + r, "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange", "Result");
+        Go("DerbyHistory/Back/Panel/PanelHistoryList"); Go("DerbyHistory/Back/HeadingPanel"); Go("DerbyHistory/Back/HeadingPanelRC");
+        Add<Text>("DerbyHistory/Back/Panel/TotalTotalBet/Text"); Add<Text>("DerbyHistory/Back/Panel/TotalTotalWin/Text");
+        Host.Find("DerbyHistory").SetActive(false);
+
+        Add<AudioSource>(g);
+        Add<Text>(g + "/objServerTime");
+        Add<Button>(g + "/objPlay");
+        Add<InputField>(g + "/quantityInputField").text = "1";
+        var main = Add<DerbyMainScript>(g);
+        Add<DerbyCountDownScript>(g);
+        main.firstToggles = first; main.secondToggles = second; main.thirdToggles = third;
+        main.firstToggleGroup = first[0].group; main.secondToggleGroup = second[0].group; main.thirdToggleGroup = third[0].group;
+        main.firstUI = Host.Find(g + "/FirstUI");
+        main.m_resultElement = Host.Find("Prefabs/DerbyResult"); main.m_objectResultPanel = Host.Find(g + "/Results");
+        main.objElement = Host.Find("Prefabs/DerbyHistoryElement"); main.m_objElmentRc = Host.Find("Prefabs/DerbyHistoryElementRC");
+        main.winners = new[] { Add<Image>(g + "/Winners/W0"), Add<Image>(g + "/Winners/W1"), Add<Image>(g + "/Winners/W2") };
+        main.SchemeValueTexts = CasinoTexts(g + "/schemeWindow/Values", 10);
+        main.m_saveCartList = new List<DerbyMyCart>();
+        // inspector-wired buttons of the first screen
+        On(Add<Button>(g + "/FirstUI/AddToCart"), main.AddToCart);
+        On(Add<Button>(g + "/FirstUI/LuckyPick"), main.LPButtonClick);
+        On(Add<Button>(g + "/FirstUI/Clear"), main.ClearAll);
+        On(main.objPlay.GetComponent<Button>(), main.Play);
+        On(main.NextButton.AddComponent<Button>(), main.NextButtonClick);
+        On(main.BoxButton.AddComponent<Button>(), main.BoxButtonClick);
+
+        // play-mode grids (next / box): starts after the game (its Start reads DerbyMainScript.mainScript)
+        var mode = Add<DerbyPlayModeScript>(g + "/PlayModeGroup");
+        foreach (var f in typeof(DerbyPlayModeScript).GetFields())
+            if (f.FieldType == typeof(InputField[])) f.SetValue(mode, new InputField[0]);
+        mode.sequenceToggles = new Toggle[0]; mode.luckyPickButtons = new Button[0];
+        main.playModeGroup = mode.gameObject;
+        mode.gameObject.SetActive(false);
+
+        var history = Add<History>(g + "/History");
+        history.objHistory = Host.Find("DerbyHistory"); history.recordesOn1Page = 10;
+        main.objHistory = history.objHistory;
+        On(Add<Button>(g + "/FirstUI/History"), history.OpenHistory);
     }
 }

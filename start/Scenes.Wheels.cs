@@ -16,12 +16,14 @@ public static partial class Scenes
         for (int i = 0; i < n; i++) Add<Text>(path + "/" + prefix + i);
     }
 
-    /// <summary>The level selector: Min1..5/Max1..5, LSBalance, five play buttons (wired to PlayLevel1..5).</summary>
+    /// <summary>The level selector: its icon images (child 0's child, child 1), the balance (LSBalance, RLSBalance), the
+    /// limits of five levels (Min1/Max1.., Single/Double/TrippleMin1..) and five play buttons (wired to PlayLevel1..5).</summary>
     static T Levels<T>(string root, GameObject game) where T : MonoBehaviour
     {
-        Add<Image>(root + "/Panel/Icon");
-        Add<Text>(root + "/LSBalance");
-        for (int i = 1; i <= 5; i++) { Add<Text>(root + "/Min" + i + "/Text"); Add<Text>(root + "/Max" + i + "/Text"); }
+        Add<Image>(root + "/Panel/Icon"); Add<Image>(root + "/Icon");
+        Add<Text>(root + "/LSBalance"); Add<Text>(root + "/RLSBalance");
+        foreach (var p in new[] { "", "Single", "Double", "Tripple" })
+            for (int i = 1; i <= 5; i++) { Add<Text>(root + "/" + p + "Min" + i + "/Text"); Add<Text>(root + "/" + p + "Max" + i + "/Text"); }
         var plays = new Button[5];
         for (int i = 0; i < 5; i++) plays[i] = Add<Button>(root + "/Play" + (i + 1));
         var sel = Add<T>(root);
@@ -46,7 +48,7 @@ public static partial class Scenes
     /// <summary>A history row: the named cells LoadHistory fills, with history-detail scripts on TotalBet/TotalWin.</summary>
     static GameObject HistoryRow<TDetail>(string path) where TDetail : Component
     {
-        foreach (var c in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "BalanceChange", "Rolling" })
+        foreach (var c in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "BalanceChange", "balanceChange", "Rolling" })
             Add<Text>(path + "/" + c + "/Text");
         Add<Text>(path + "/TotalBet/Text"); Add<TDetail>(path + "/TotalBet");
         Add<Text>(path + "/TotalWin/Text"); Add<TDetail>(path + "/TotalWin");
@@ -239,12 +241,12 @@ public static partial class Scenes
     {
         string e = "Prefabs/" + name;
         for (int i = 0; i < 3; i++) Kids(e + "/G" + i + "/Row", 3 - i);
-        Kids(e, 3, "t");
+        Add<Text>(e + "/T/Row/Time"); Add<Text>(e + "/X");
         return Prefab(name);
     }
 
     /// <summary>The info window (InfoScript): history, payout and rules panes; History runs the game's loader.</summary>
-    static History InfoWindow(string path, string rowType)
+    static History InfoWindow(string path, string historyPath)
     {
         var info = Go(path, false);
         Add<Text>(path + "/HistoryWindow/Back/Text"); Go(path + "/HistoryWindow/Back/HeadingPanel"); Go(path + "/HistoryWindow/Back/HeadingPanelRC");
@@ -254,8 +256,8 @@ public static partial class Scenes
         var infoScript = Add<InfoScript>(path);
         infoScript.ObjHistory = Host.Find(path + "/HistoryWindow");
         infoScript.m_navigateButtons = new Button[0];
-        Add<Text>(path + "/History/M_timerHisBack/Title"); Add<Text>(path + "/History/m_spinHisBack/Title");
-        var history = Add<History>(path + "/History");
+        Add<Text>(historyPath + "/M_timerHisBack/Title"); Add<Text>(historyPath + "/m_spinHisBack/Title");
+        var history = Add<History>(historyPath);
         history.objHistory = Host.Find(path + "/HistoryWindow"); history.recordesOn1Page = 10;
         return history;
     }
@@ -268,10 +270,12 @@ public static partial class Scenes
         var game = Go(g, false);
         WheelCommon(g);
 
+        // the buttons' scripts come after the main script, whose Start makes the array they register in
+        Go(g + "/Main");
         var singles = new GameObject[10];
-        for (int i = 0; i < 10; i++) { singles[i] = PanelButton(g + "/Single/" + i, "SingleBetButton", "InputFieldSingle"); Add<TrippleJPSingleBetButtonScript>(g + "/Single/" + i); }
-        for (int i = 0; i < 100; i++) { PanelButton(g + "/Double/" + i, "DoubleBetButton", "InputFieldDouble"); Add<TrippleJPDoubleBetButtonsScript>(g + "/Double/" + i); }
-        for (int i = 0; i < 100; i++) { PanelButton(g + "/Triple/" + i, "TrippleBetButton", "InputFieldTriple"); Add<TrippleJPBetButtonScript>(g + "/Triple/" + i); }
+        for (int i = 0; i < 10; i++) singles[i] = PanelButton(g + "/Single/" + i, "SingleBetButton", "InputFieldSingle");
+        for (int i = 0; i < 100; i++) PanelButton(g + "/Double/" + i, "DoubleBetButton", "InputFieldDouble");
+        for (int i = 0; i < 100; i++) PanelButton(g + "/Triple/" + i, "TrippleBetButton", "InputFieldTriple");
         foreach (var c in new[] { "Toggle00", "Toggle0", "Toggle1", "Toggle2", "Toggle3", "Toggle4", "Toggle5", "Toggle6", "Toggle7" })
         { Add<Toggle>(g + "/Chips/" + c); Add<AudioSource>(g + "/Chips/" + c); Add<TrippleJPChipsToggleScript>(g + "/Chips/" + c); }
         var panes = new Toggle[10];
@@ -281,6 +285,8 @@ public static partial class Scenes
         Add<Text>(g + "/Main/objServerTime"); Add<Button>(g + "/Main/objPlay");
         var main = Add<TrippleJPMainScript>(g + "/Main");
         Add<AutoSpinControler>(g + "/AutoSpin");
+        for (int i = 0; i < 10; i++) Add<TrippleJPSingleBetButtonScript>(g + "/Single/" + i);
+        for (int i = 0; i < 100; i++) { Add<TrippleJPDoubleBetButtonsScript>(g + "/Double/" + i); Add<TrippleJPBetButtonScript>(g + "/Triple/" + i); }
         main.singleBetButtons = singles;
         main.objPrefabElement = TripleResultElement("TJPResultElement");
         main.resultColors = new[] { Color.red, Color.green, Color.blue };
@@ -291,7 +297,8 @@ public static partial class Scenes
         On(main.m_exitButton, main.ExitToMenu);
         main.m_removeToggle.onValueChanged.AddListener(_ => main.RemoveBet());
         Add<Canvas>(g + "/Main/historyCanvas");
-        var history = InfoWindow("InfoWindowNew", "HistoryElement");
+        var history = InfoWindow("InfoWindowNew", g + "/History");
+        Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
         main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/TJPHistoryElement");
 
@@ -312,6 +319,6 @@ public static partial class Scenes
             if (t == "Play") Clip(wheel, (3f, () => wheel.StartCoroutine(wheel.ShowResult())));
         };
 
-        var levels = Add<TrippleLevelSelector>(g + "/../LevelSelector");
+        Levels<TrippleLevelSelector>("LevelSelector", game);
     }
 }

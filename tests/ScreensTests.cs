@@ -33,6 +33,9 @@ public class ScreensTests
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "SingleTargetJP"));
         Host.Click(Host.Find("LevelSelector/Play1"));
         Session.Until(() => false, 0.5);
+        // a draw another test made early (State.DrawNow) closes that draw for sale: take the pending ones back out
+        var st = Session.Server.State;
+        foreach (var r in st.Results.Where(x => x.Date + GameServer.State.TimeOf(x.DrTime) > st.Now).ToList()) Undraw(r);
         int before = Session.Server.State.Tickets.Count;
         Host.Click(Host.Find("CanvasGame/Chips/Toggle1"));
         foreach (var d in digits.Length > 0 ? digits : new[] { 3 }) Host.Click(Host.Find("CanvasGame/Bets/" + d));
@@ -55,6 +58,7 @@ public class ScreensTests
         Assert.Equal(sale.ToString("0.00"), row.GetChild(1).GetComponent<Text>().text);
 
         Host.Click(Host.Find("FBReport/Pick/Gamewise"));
+        Host.Frame(); // the date popup's DatePicker.Start puts today in From/To
         Host.Click(Host.Find("FBReport/Dates/OK"));
         var game = Host.Find("FBReport/Gamewise/Items/List").transform.GetChild(3).name;
         var g = Session.Server.State.GameReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Games[0];

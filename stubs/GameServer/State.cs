@@ -134,6 +134,7 @@ namespace GameServer
         {
             var s = new State();
             s.Rules['K'] = KenoRule; s.Rules['X'] = ScratchRule; s.Rules['J'] = SeriesRule; s.Rules['F'] = FourDigitRule;
+            s.Rules['T'] = CardGames.BaccaratRule; s.Rules['N'] = CardGames.AndarBaharRule; s.Rules['I'] = CardGames.ThreeDiceRule;
             foreach (var raw in File.ReadAllLines(path))
             {
                 var line = raw.Trim();
@@ -435,6 +436,8 @@ namespace GameServer
             if (g.LtType == 'X') // scratch: one winning tail per prize tier, nres digits long
                 foreach (var p in g.Payout)
                     nums.Add(string.Concat(Enumerable.Range(0, int.TryParse(p.NRes, out var n) ? n : 2).Select(_ => (char)('0' + Rng.Next(10)))));
+            else if (g.LtType == 'T' || g.LtType == 'N') // baccarat / andar bahar deals (CardGames)
+                nums.AddRange(g.LtType == 'T' ? CardGames.Baccarat(Rng) : CardGames.AndarBahar(Rng));
             else if (g.ResKind == "cards")
             {
                 var deck = Enumerable.Range(0, 52).OrderBy(_ => Rng.Next()).Take(g.ResCount);
