@@ -445,7 +445,7 @@ public class BaccaratMainScript : MonoBehaviour
                         if (Globals.objLastBet.nbet[i] != 0)
                         {
                             string a_series = Globals.objLastBet.series[i];
-                            GameObject temp = GameObject.Find("BetButtons" + a_series);
+                            GameObject temp = GameObject.Find("BetButtons/" + a_series);
                             if (temp != null)
                             {
                                 recordedBetButton = temp.GetComponent<BaccaratButtonMouseEvent>();
@@ -472,7 +472,7 @@ public class BaccaratMainScript : MonoBehaviour
                                 if (Globals.objLastBet.nbet[i] != 0)
                                 {
                                     string a_series = Globals.objLastBet.series[i];
-                                    GameObject temp = GameObject.Find("BetButtons" + a_series);
+                                    GameObject temp = GameObject.Find("BetButtons/" + a_series);
                                     if (temp != null)
                                     {
                                         recordedBetButton = temp.GetComponent<BaccaratButtonMouseEvent>();
@@ -1104,7 +1104,7 @@ public class BaccaratMainScript : MonoBehaviour
                     if (Globals.objLastBet.nbet[i] != 0)
                     {
                         tem = Globals.objLastBet.series[i];
-                        recordedBetButton = GameObject.Find("BetButtons" + tem).GetComponent<BaccaratButtonMouseEvent>();
+                        recordedBetButton = GameObject.Find("BetButtons/" + tem).GetComponent<BaccaratButtonMouseEvent>();
                         recordedChipValue = recordedBetButton.CurrentBet / totalbetAmountUndo;
                         if (recordedBetButton != null && recordedChipValue != 0)
                         {
@@ -1201,7 +1201,7 @@ public class BaccaratMainScript : MonoBehaviour
                             break;
                         }
                     }
-                    GameObject temp = GameObject.Find("BetButtons" + tem);
+                    GameObject temp = GameObject.Find("BetButtons/" + tem);
                     if (temp != null)
                     {
                         recordedBetButton = temp.GetComponent<BaccaratButtonMouseEvent>();
@@ -1226,7 +1226,7 @@ public class BaccaratMainScript : MonoBehaviour
                         if (Globals.objLastBet.nbet[i] != 0)
                         {
                             string tem = Globals.objLastBet.series[i];
-                            GameObject temp = GameObject.Find("BetButtons" + tem);
+                            GameObject temp = GameObject.Find("BetButtons/" + tem);
                             if (temp != null)
                             {
                                 recordedBetButton = temp.GetComponent<BaccaratButtonMouseEvent>();

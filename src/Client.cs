@@ -724,6 +724,20 @@ public partial class Client : MonoBehaviour
                 }// end keno
                 else if (lttype.Contains("4") && SceneManager.GetActiveScene().name == "PICKTHREE")// Pick_3 game
                 {
+                    // One record of the open game per draw: the '4' loop passes once per PIC3LIST game, but
+                    // these tables hold every number 000-999 of this game (series = hundreds digit).
+                    if (LoopCount > 0) continue;
+                    DrawItem.lt_code = Globals.GameList[Globals.CurrentGameNumber].lt_code;
+                    sh.ndetl++;
+                    DrawItem.dr_time = drtype[0] != 'F' ? Enumerable.Repeat((byte)' ', 6).ToArray() : Globals.SelectedAdvanceDraw.Count > 0 ? Encoding.ASCII.GetBytes(Globals.SelectedAdvanceDraw[all_draw_count].Replace(":", "")) : dr_time;
+                    DrawItem.ndetl = 0;
+                    w1 = cc; // sales_details 1 item starts
+                    tmp = StructureToByteArray(DrawItem);
+                    for (n = 0; n < tmp.Length; n++)
+                    {
+                        DataToWrite[cc] = tmp[n];
+                        cc++;
+                    }
                     for (m = 0; m < FB_GameManager.STRAIGHT_TABLE.GetLength(0); m++)// curr game series loop STR BET ENTRY loop
                     {
                         for (n = 0; n < FB_GameManager.STRAIGHT_TABLE.GetLength(1); n++)

@@ -146,6 +146,7 @@ public class GameWiseReport : MonoBehaviour
             // The load uses the picker dates, while the order and span checks above use the
             // Globals dates.
             KRDB.gamewiseSalereport = KRDB.objKrdb.LoadGamewiseSaleReport(Globals.machine, R_fromDate.Date, R_toDate.Date);
+            printstringdata = new StringBuilder("Agent code :" + Globals.UserName + "--");
             printingMethod();
 
         }
@@ -236,6 +237,7 @@ public class GameWiseReport : MonoBehaviour
                     winningpoints = winningpoints + Claim;
                     totaldefference = totaldefference + Purchase;
                     totalwining = totalwining + MargintotalData;
+                    printstringdata.Append(tmpdate.ToString("dd/MM/yyyy") + " " + new string(childorder.lt_name).TrimEnd('\0', ' ') + "--" + "In Points.".PadRight(11) + ":" + sale.ToString("0.00").PadLeft(10) + "--" + "Out Points.".PadRight(11) + ":" + Claim.ToString("0.00").PadLeft(10) + "--");
                     Debug.Log("Name = " + new string(childorder.lt_name) + " claim =  " + childorder.claim.ToString() + "  purches =" + childorder.purches.ToString() + " sale = " + childorder.sale.ToString() + " Margine =" + MargintotalData.ToString());
                     // The total labels are rewritten after every game row, so they show running
                     // sums and hold the grand totals once the last row is done.
@@ -311,7 +313,8 @@ public class GameWiseReport : MonoBehaviour
     /// </summary>
     public void printReport()
     {
-        CallPrintExe("", printstringdata);
+        // Printed as the day-wise report is (ReportSheet.printReport); the local CallPrintExe copies a Ticket file first.
+        Client.clientObj.CallPrintExe("1", printstringdata, true);
     }
 
     private uint GetN_Sec()

@@ -101,6 +101,24 @@ public static partial class Scenes
         Host.Add<ToggleGroup>(chips.chipContainer.gameObject);
         var auto = Add<AutoSpinControler>("Layout/Auto");
         auto.window.SetActive(false);
+        // history: the History window (objHistory) and its row prefab (LoadHistory: fields with Image + Text, child 8 the cards)
+        var history = Add<History>("Layout/HistoryButton");
+        main.historyButton = Host.Add<Button>(history.gameObject);
+        On(main.historyButton, history.OpenHistory);
+        history.recordesOn1Page = 10;
+        main.objHistory = history.objHistory = Go("HistoryBox", false);
+        history.M_timerHisBack = Go("HistoryBox/Back/TimerHeading"); history.m_spinHisBack = Go("HistoryBox/Back/SpinHeading");
+        Go("HistoryBox/Back/HeadingPanel"); Go("HistoryBox/Back/HeadingPanelRC");
+        Go("HistoryBox/Back/Panel/PanelHistoryList");
+        Add<Text>("HistoryBox/Back/Panel/TotalTotalBet/Text"); Add<Text>("HistoryBox/Back/Panel/TotalTotalWin/Text");
+        On(Add<Button>("HistoryBox/Close"), history.CloseButtonClick);
+        main.objElement = main.m_objElementRc = CardHistoryRow<BaccaratHistoryDetailScript>("BaccaratHistoryElement");
+        foreach (var side in new[] { "Player", "Banker" })
+        {
+            var area = "Prefabs/BaccaratHistoryElement/Result/Cards/" + side;
+            for (int k = 1; k <= 3; k++) Add<Image>(area + "/" + side + " " + k);
+            Add<Text>(area + "/" + side.ToUpper() + "Text");
+        }
 
         var selector = Go("LevelSelector");
         Go("LevelSelector/Back");
@@ -115,6 +133,119 @@ public static partial class Scenes
         level.arrSprite = new Sprite[3];
         level.canvasArray = new[] { layout };
         On(Add<Button>("LevelSelector/Back/Home"), level.BackToMenu);
+    }
+
+    /// <summary>A history row prefab: eight fields (Image, Text child) in LoadHistory's child order, child 8 the result;
+    /// TotalBet and TotalWin open the bet detail.</summary>
+    static GameObject CardHistoryRow<T>(string prefab) where T : Component
+    {
+        var row = Prefab(prefab);
+        foreach (var f in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange" })
+        {
+            Add<Image>("Prefabs/" + prefab + "/" + f);
+            Add<Text>("Prefabs/" + prefab + "/" + f + "/Text");
+        }
+        Go("Prefabs/" + prefab + "/Result");
+        Host.Add<T>(Host.Find("Prefabs/" + prefab + "/TotalBet"));
+        Host.Add<T>(Host.Find("Prefabs/" + prefab + "/TotalWin"));
+        return row;
+    }
+
+    // ---- Three Dice
+
+    /// <summary>Three Dice spots in Submit_Data's order: name, tag, value (the code is kind × 216 + value, see
+    /// GameServer.CardGames.ThreeDiceRule; the names are what CheckWin reads).</summary>
+    public static System.Collections.Generic.List<(string Name, string Tag, int Value)> DiceSpots()
+    {
+        var l = new System.Collections.Generic.List<(string, string, int)>();
+        for (int f = 1; f <= 6; f++) l.Add((f + "-" + f + "-" + f, "ParTrio", f - 1));
+        l.Add(("123456", "AnyTrio", 432));
+        foreach (var (n, v) in new[] { ("SMALL", 648), ("BIG", 864), ("ODD", 1080), ("EVEN", 1296) }) l.Add((n, "SMEO", v));
+        for (int f = 1; f <= 6; f++) l.Add((f + "-" + f, "ParDouble", f - 1));
+        for (int a = 1; a <= 6; a++) for (int b = a + 1; b <= 6; b++) l.Add((a + "-" + b, "AnyDouble", (a - 1) * 6 + b - 1));
+        for (int t = 4; t <= 17; t++) l.Add((t.ToString(), "Total", t));
+        var faces = new[] { "ONE", "TWO", "THREE", "FOUR", "FIVE", "SIX" };
+        for (int f = 0; f < 6; f++) l.Add((faces[f], "AnyOne", f));
+        return l;
+    }
+
+    static void ThreeDice()
+    {
+        Add<EventSystem>("EventSystem");
+        var canvas = Go("Canvas", false);
+        var holder = Go("Canvas/ScriptHolder");
+        Host.Add<AudioSource>(holder);
+        foreach (var (name, tag, value) in DiceSpots())
+        {
+            var spot = Spot<ThreeDiceButtonMouseEvent>("Canvas/BetButtons/" + name, tag);
+            spot.value = value;
+        }
+        Go("Canvas/CoinInstancesContainer");
+        var results = Go("Canvas/ResultPanel");
+        Go("Canvas/ResultPanel/Header");
+        var element = Prefab("DiceResultElement");
+        for (int k = 0; k < 3; k++) Add<Image>("Prefabs/DiceResultElement/Dice" + k);
+        Add<Text>("Prefabs/DiceResultElement/Total");
+        var info = Add<CloseScript>("Canvas/Information");
+        Add<Text>("Canvas/ScriptHolder/objServerTime");
+        var chips = Add<ThreeDiceChipScript>("Canvas/ChipRow"); // starts before the main script, which fills it
+        chips.chips = Chips<ThreeDiceChipClickScript>("DiceChips");
+        Host.Add<ToggleGroup>(chips.chipContainer.gameObject);
+
+        var main = Host.Add<ThreeDiceMainScript>(holder);
+        main.betButtons = Host.Find("Canvas/BetButtons");
+        main.objPlay = Go("Canvas/Play");
+        main.spinButton = Host.Add<Button>(main.objPlay);
+        main.objResultPanel = results;
+        main.objResultElement = element;
+        main.m_cnsInformation = info.gameObject;
+        main.chipPrefabs = TableChips("DiceChip");
+        main.dice = new[] { Add<MeshRenderer>("Canvas/Dice/Die0"), Add<MeshRenderer>("Canvas/Dice/Die1"), Add<MeshRenderer>("Canvas/Dice/Die2") };
+        main.dieMaterials = new Material[18];
+        main.resultSprites = new Sprite[18];
+        main.m_toggleChips = new Toggle[0];
+        main.m_toggleSelectedChips = new Toggle[0];
+        // the dice clip's events settle the bets, add the result row and move the chips
+        main.diceAnimator = Host.Add<Animator>(holder);
+        main.diceAnimator.onTrigger = t =>
+        {
+            if (t == "Throw") CasinoClip(main, (1f, main.CheckWin), (0.1f, main.ResultBar), (0.1f, () => main.StartCoroutine("Move")));
+        };
+        Host.Add<TDCountDownScript>(holder);
+        Add<AutoSpinControler>("Canvas/Auto").window.SetActive(false);
+
+        var history = Add<History>("Canvas/HistoryButton");
+        main.historyButton = Host.Add<Button>(history.gameObject);
+        On(main.historyButton, history.OpenHistory);
+        history.recordesOn1Page = 10;
+        history.objHistory = Go("HistoryWindow", false);
+        history.M_timerHisBack = Go("HistoryWindow/Back/TimerHeading"); history.m_spinHisBack = Go("HistoryWindow/Back/SpinHeading");
+        Go("HistoryWindow/Back/HeadingPanel"); Go("HistoryWindow/Back/HeadingPanelRC");
+        Add<Text>("HistoryWindow/Back/Panel/TotalTotalBet/Text"); Add<Text>("HistoryWindow/Back/Panel/TotalTotalWin/Text");
+        On(Add<Button>("HistoryWindow/Close"), history.CloseButtonClick);
+        foreach (var row in new[] { "HistoryElement", "HistoryElementRC" })
+        {
+            var p = "HistoryWindow/Back/Panel/PanelHistoryList/" + row;
+            Go(p, false);
+            foreach (var f in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange" })
+                Add<Text>(p + "/" + f + "/Text");
+            for (int k = 1; k <= 3; k++) Add<Image>(p + "/Result/Result Panel/Dice " + k);
+            Add<Text>(p + "/Result/Result Panel/Text");
+            Host.Add<DiceHistoryDetailScript>(Host.Find(p + "/TotalBet")); Host.Add<DiceHistoryDetailScript>(Host.Find(p + "/TotalWin"));
+        }
+
+        Add<AudioSource>("ButtonSound"); Add<ButtonsoundScript>("ButtonSound"); // the level buttons' click sound
+        // level selector: child 0/0 the header image, Min1..5 / Max1..5, LSBalance, the play scheme panel
+        var selector = Go("LevelSelector");
+        Add<Image>("LevelSelector/Back/Header");
+        Add<Text>("LevelSelector/LSBalance");
+        Levels("LevelSelector", new System.Action[] { () => Level<TDLevelSelector>(1), () => Level<TDLevelSelector>(2),
+            () => Level<TDLevelSelector>(3), () => Level<TDLevelSelector>(4), () => Level<TDLevelSelector>(5) });
+        var scheme = Add<TDPlaySchemeScript>("PlaySchemePanel"); // found by name after the selector hides itself
+        scheme.chips = Chips<TDPlaySchemeChipClickScript>("DiceSchemeChips");
+        var level = Host.Add<TDLevelSelector>(selector);
+        level.arrSprite = new Sprite[3];
+        level.m_canvas = new[] { canvas };
     }
 
     static void Level<T>(int n) where T : Component

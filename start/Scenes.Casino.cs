@@ -319,4 +319,35 @@ public static partial class Scenes
         main.objHistory = history.objHistory;
         On(Add<Button>(g + "/FirstUI/History"), history.OpenHistory);
     }
+
+    // ---- Level: the Derby race (ten horses on a lane, the gate, the standings board, the cameras, the replay recorder)
+
+    static void Level()
+    {
+        Add<SoundManager>("SoundManager");
+        for (int i = 0; i < 4; i++) Go("Lane/P" + i).transform.position = new Vector3(0, 0, 100 * (i + 1));
+        var gates = new GameObject[10];
+        for (int i = 0; i < 10; i++) gates[i] = Go("Gate/Small" + i);
+        Add<GateScript>("Gate").smallGates = gates;
+        var horses = new GameObject[10];
+        var jerseys = new Image[10];
+        var places = new RectTransform[10];
+        for (int i = 0; i < 10; i++)
+        {
+            horses[i] = Go("Horses/Horse Jockey " + (i + 1));
+            Host.Add<Animator>(horses[i]); Host.Add<PathFollowingPosition>(horses[i]);
+            jerseys[i] = Add<Image>("Board/Jersey" + i);
+            places[i] = (RectTransform)Go("Board/Place" + i).transform;
+        }
+        var board = Add<PositionManagerScript>("Board");
+        board.horses = horses; board.arrHorsePosition = (GameObject[])horses.Clone(); board.jerseyImages = jerseys; board.positions = places;
+        var replay = Add<ReplayScript>("Replay");
+        replay.targets = Array.ConvertAll(horses, h => h.transform);
+        Add<RecordingTrigger>("Horses/FinishTrigger").ReplayObj = replay;
+        Add<Animator>("CameraRig/CamAnim"); Add<MainCameraAnimation>("CameraRig/CamAnim");
+        var rig = Add<CameraFollower>("CameraRig");
+        rig.gate = Host.Find("Gate"); rig.camAnim = Host.Find("CameraRig/CamAnim"); rig.lane = Host.Find("Lane").transform;
+        Add<Camera>("MainCamera"); Add<Follow>("MainCamera").target = horses[0].transform;
+        Add<Look>("MainCamera").transf = horses[0].transform;
+    }
 }

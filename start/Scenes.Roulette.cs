@@ -207,7 +207,7 @@ public static partial class Scenes
         foreach (var g in new[] { zoom.UiImageMask, zoom.AutoFrame, zoom.Auto, zoom.History, zoom.Point, zoom.WinPoints, zoom.BetsPoints, zoom.MinMaxTable })
             Host.Add<Image>(g);
         foreach (var g in new[] { zoom.Point, zoom.WinPoints, zoom.BetsPoints, zoom.MinMaxTable })
-            for (int i = 0; i < (g == zoom.MinMaxTable ? 4 : 2); i++) Host.Add<Text>(Go(Path(g) + "/Text" + i));
+            for (int i = 0; i < (g == zoom.MinMaxTable ? 4 : 2); i++) Host.Add<Text>(Go(RoulettePath(g) + "/Text" + i));
         Host.Add<Text>(zoom.TranId);
         var ball = Go("Wheel/ball_animation");
         Host.Add<Animator>(ball);
@@ -235,7 +235,7 @@ public static partial class Scenes
         rls.m_canvas = canvases.ToArray();
     }
 
-    static string Path(GameObject g)
+    static string RoulettePath(GameObject g)
     {
         var p = g.name;
         for (var t = g.transform.parent; t != null; t = t.parent) p = t.gameObject.name + "/" + p;

@@ -1,4 +1,5 @@
-// Scenes of the digit-wheel games: SingleJP ("SingleTargetJP"), Single Target ("SingleTarget"), TrippleJP ("TripleJackpot").
+// Scenes of the digit-wheel games: SingleJP ("SingleTargetJP"), Single Target ("SingleTarget"), TrippleJP ("TripleJackpot"),
+// DoubleJP ("DOUBLEJP").
 // Each: a level selector whose play buttons open the game canvas (m_canvas), the game's main script with its bet
 // buttons, chips, wheel, result list, history window, advance draw and auto spin objects.
 using System;
@@ -320,5 +321,72 @@ public static partial class Scenes
         };
 
         Levels<TrippleLevelSelector>("LevelSelector", game);
+    }
+
+    // ---- DoubleJP ("DOUBLEJP", lt_type E), a tab; its main script carries the level choice (PlayLevel1)
+
+    static void DOUBLEJP()
+    {
+        const string g = "CanvasGame";
+        WheelCommon(g);
+        foreach (var n in new[] { "+", "-", "ZoomOn", "ZoomOff" }) Add<Button>(g + "/Zoom/" + n);
+        Go(g + "/Main");
+        // bet buttons: the number text, BetInsterImage (BetValue, BetNumber), WinImage; the main script's Awake names them
+        void Buttons(string container, int n, string tag)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                string b = g + "/" + container + "/b" + i;
+                Add<Text>(b + "/Number"); Add<Image>(b + "/BetInsterImage"); Add<Text>(b + "/BetInsterImage/BetValue"); Add<Text>(b + "/BetInsterImage/BetNumber");
+                Add<Image>(b + "/WinImage"); Kids(b + "/WinImage", 4);
+                Add<Button>(b); Add<AudioSource>(b);
+                Go(b).tag = tag;
+            }
+        }
+        Buttons("Double", 100, "DoubleIn"); Buttons("Fsingle", 10, "FsingleIn"); Buttons("Ssingle", 10, "SsingleIn");
+        foreach (var c in new[] { "Chip1", "Chip5", "Chip10", "Chip20", "Chip50", "Chip100", "Chip500", "Chip1k", "Chip5k" })
+        { Add<Toggle>(g + "/Chips/" + c); Add<AudioSource>(g + "/Chips/" + c); Add<DoubleJPChipsToggleScript>(g + "/Chips/" + c); }
+        Add<AudioSource>(g + "/Sound"); Add<DoubleChanceSound>(g + "/Sound");
+        Add<Animator>(g + "/Table"); Add<NumberTableZoom>(g + "/Table");
+
+        Kids("Prefabs/DJPResultElement", 5);
+        Add<Text>(g + "/Main/WheelWinimg/Icon"); Add<Text>(g + "/Main/WheelWinimg/N0"); Add<Text>(g + "/Main/WheelWinimg/N1");
+        foreach (var b in new[] { "objPlay", "doubleUpButton", "lastBetButton", "hisotryButton", "Exitbutton", "undobutton", "clearButton" }) Add<Button>(g + "/Main/" + b);
+        Add<Canvas>(g + "/Main"); Add<AudioSource>(g + "/Main"); Add<Text>(g + "/Main/objCountdownTimer/Text");
+        var main = Add<DoubleMainSCript>(g + "/Main");
+        main.DoubleNumberContainer = Go(g + "/Double"); main.FsingleNumberContainer = Go(g + "/Fsingle"); main.SsingleNumberContainer = Go(g + "/Ssingle");
+        main.objresultlistParent = Go(g + "/ResultList");
+        main.ObjResult = Prefab("DJPResultElement");
+        Kids("Prefabs/DJPHistoryElement", 9);
+        Add<DoubleHistoryDetailScript>("Prefabs/DJPHistoryElement/c4"); Add<DoubleHistoryDetailScript>("Prefabs/DJPHistoryElement/c5");
+        main.Prefab = Prefab("DJPHistoryElement");
+        Add<AutoSpinControler>(g + "/AutoSpin");
+        for (int i = 0; i < 100; i++) Add<DoubleJPBetbuttonScript>(g + "/Double/b" + i);
+        for (int i = 0; i < 10; i++) { Add<DoubleJPFsingleBetbuttonScript>(g + "/Fsingle/b" + i); Add<DoubleJPSsingleBetbuttonScript>(g + "/Ssingle/b" + i); }
+        On(main.objPlay.GetComponent<Button>(), main.Play);
+        On(main.clearButton.GetComponent<Button>(), main.ClearBets);
+        On(main.undobutton.GetComponent<Button>(), main.Undone);
+        On(main.doubleUpButton.GetComponent<Button>(), main.DoubleBet);
+        On(main.lastBetButton.GetComponent<Button>(), main.OnClickLastBet);
+        On(main.hisotryButton.GetComponent<Button>(), main.hisotry);
+        On(main.Exitbutton.GetComponent<Button>(), main.ExitToMenu);
+        On(Add<Button>(g + "/Main/Level1"), main.PlayLevel1);
+
+        Add<AudioSource>(g + "/Wheel");
+        var wheel = Add<DoubleJPWheelRotationScript>(g + "/Wheel");
+        main.wheelRotationScript = wheel;
+        wheel.wheel1Text = new Text[10]; wheel.wheel2Text = new Text[10];
+        for (int i = 0; i < 10; i++) { wheel.wheel1Text[i] = Add<Text>(g + "/Wheel/wheel1/" + i); wheel.wheel2Text[i] = Add<Text>(g + "/Wheel/wheel2/" + i); }
+        wheel.resultText = new[] { Add<Text>(g + "/Wheel/Result/R0"), Add<Text>(g + "/Wheel/Result/R1") };
+        wheel.sphreMaterial = new Material[100];
+        for (int i = 0; i < wheel.sphreMaterial.Length; i++) wheel.sphreMaterial[i] = new Material((Shader)null);
+        wheel.WheelAnimator.onTrigger = t =>
+        {
+            if (t == "Play") Clip(wheel, (3f, wheel.WheelStop));
+        };
+
+        var click = Add<DoubleHistoryClick>(g + "/HistoryClick");
+        click.recordesOn1Page = 10;
+        click.HistoryParent = main.Parent;
     }
 }

@@ -15,15 +15,20 @@ public class CardTablesTests
         Session.Start();
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Globals.DrawResultList.Clear(); // as the game's exit does
         SceneManager.LoadScene(Globals.m_gameName[Globals.m_gameIndex]);
         Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/" + menu) != null));
         Assert.True(Host.Click(Host.Find("Lobby/PanelList/" + menu)));
         // the button is named by the game's lt_code, space padded to 6
         Assert.True(Host.Click(Host.Find("Lobby/GamesMain/" + button.PadRight(6))));
         Assert.True(Session.Until(() => Host.Find("LevelSelector/Level1") != null));
+        Host.Frame();
         Host.Click(Host.Find("LevelSelector/Level1"));
         Host.Frame();
     }
+
+    static string Printed => System.IO.File.Exists(System.IO.Path.Combine(Application.dataPath, "printed.txt"))
+        ? System.IO.File.ReadAllText(System.IO.Path.Combine(Application.dataPath, "printed.txt")) : "";
 
     /// <summary>A chip of the chip row (built by a coroutine after the level is chosen).</summary>
     static GameObject Chip(string row, string value)
@@ -58,5 +63,123 @@ public class CardTablesTests
         Assert.Equal(new[] { ("000 ", 100), ("316 ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.Equal(110, sale.Amount);
         Assert.True(Session.Until(() => Globals.UserMoney == balance - 110, 3));
+        Assert.Contains(sale.SrvTrno.ToString(), Printed);
+
+        // the stand-in draws a spin sale 2 s after it: the cards are dealt, the totals and the winner shown, the result bar
+        // and the history row get the draw, the server pays by the baccarat rules
+        var state = Session.Server.State;
+        Assert.True(Session.Until(() => state.FindResult("TO1", sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
+        var r = state.FindResult("TO1", sale.Draws[0].Date, sale.Draws[0].DrTime);
+        var (p, b) = GameServer.CardGames.Totals(r.Numbers);
+        Assert.True(Session.Until(() => main.objWinner.activeSelf, 10));
+        Assert.Equal((p.ToString(), b.ToString()), (main.playerTotalText.text, main.bankerTotalText.text));
+        Assert.Equal(r.Numbers[0].Substring(0, 1), Globals.winnerBaccarat);
+        Assert.Equal(r.Numbers[0][0], Globals.BaccaratResultList.Last().ResultArray[0][0]);
+        double win = state.Winning(sale);
+        // Player 100 pays 2 on a player win and is returned on a tie; BankerDouble5 10 pays 11 on a banker pair of fives
+        char w = r.Numbers[0][0];
+        Assert.Equal((w == 'P' ? 200 : w == 'T' ? 100 : 0) + (r.Numbers[1][2] == '5' && r.Numbers[3][2] == '5' ? 110 : 0), win);
+        Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0, 20));
+        var row = Globals.listHistory.Single(h => h.trans_id == sale.SrvTrno.ToString());
+        Assert.Equal(r.Numbers[0].Substring(0, 1), row.result);
+        Assert.Equal(win.ToString(), row.total_win);
+        Host.Click(main.historyButton.gameObject);
+        var list = Host.Find("HistoryBox/Back/Panel/PanelHistoryList").transform;
+        var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
+            .Single(x => x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
+        Assert.Equal("P    " + p, shown.Find("Result/Cards/Player/PLAYERText").GetComponent<UnityEngine.UI.Text>().text);
+        Host.Click(Host.Find("HistoryBox/Close"));
+
+        // last bet lays the played spots again; doubling them would pass Player's upper limit (100 at level 1)
+        Host.Click(main.lastBetButton.gameObject);
+        Assert.Equal(110, Globals.TotalBet);
+        Assert.Equal(10, Host.Find("Layout/BetButtons/BankerDouble5").GetComponent<BaccaratButtonMouseEvent>().CurrentBet);
+        Host.Click(main.m_doubleUp.gameObject);
+        Assert.Equal("You reached Your UpperLimit in  Player", Session.Message());
+        Assert.Equal(110, Globals.TotalBet);
+    }
+
+    [Fact]
+    public void ThreeDiceBetsGoOutAsOneSaleAndTheDrawPaysThem()
+    {
+        Open("Three Dice", "IO1");
+        var main = ThreeDiceMainScript.mainScript;
+        var state = Session.Server.State;
+        void Spot(string name) => Assert.True(Host.Click(Host.Find("Canvas/BetButtons/" + name)));
+        Assert.Equal(52, main.betButtonsChilds.Length);
+        Host.Click(Chip("Canvas/ChipRow/chipContainer", "100"));
+        Spot("SMALL"); Spot("SMALL");
+        Assert.Equal(" Your upper Limit is 100", Session.Message());
+        Host.Click(main.undoButton.gameObject);
+        Assert.Equal(0, Globals.TotalBet);
+        Host.Click(Chip("Canvas/ChipRow/chipContainer", "10"));
+        Spot("SMALL"); Spot("9"); Spot("2-2"); Spot("ONE");
+        Host.Click(main.undoButton.gameObject);
+        Assert.Equal(30, Globals.TotalBet);
+
+        // the dice come out 2-2-5: small (sum 9) pays 1, the double of twos 10, total 9 pays 6
+        state.Rng = new System.Random(Enumerable.Range(0, 100000).First(x => { var r = new System.Random(x); return r.Next(1, 7) == 2 && r.Next(1, 7) == 2 && r.Next(1, 7) == 5; }));
+        int tickets = state.Tickets.Count;
+        double balance = Globals.UserMoney;
+        Host.Click(main.objPlay);
+        Assert.True(Session.Until(() => state.Tickets.Count > tickets, 5));
+        var sale = state.Tickets.Last();
+        Assert.Equal("IO1", sale.Draws[0].LtCode);
+        Assert.Equal(new[] { ("0648", 10), ("1513", 10), ("1953", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.True(Session.Until(() => Globals.UserMoney == balance - 30, 3));
+        Assert.Contains(sale.SrvTrno.ToString(), Printed);
+        Assert.True(Session.Until(() => state.FindResult("IO1", sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
+        Assert.Equal("0225", state.FindResult("IO1", sale.Draws[0].Date, sale.Draws[0].DrTime).Numbers[0]);
+        Assert.Equal(170, state.Winning(sale));
+        var bar = main.objResultPanel.transform;
+        Assert.True(Session.Until(() => bar.childCount > 1 && bar.GetChild(1).GetChild(3).GetComponent<UnityEngine.UI.Text>().text == "9", 10));
+        Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0 && main.lastBetButton.interactable, 20));
+        var row = Globals.listHistory.Single(h => h.trans_id == sale.SrvTrno.ToString());
+        Assert.Equal(("225", "170"), (row.result, row.total_win));
+        Host.Click(main.historyButton.gameObject);
+        var list = Host.Find("HistoryWindow/Back/Panel/PanelHistoryList").transform;
+        var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
+            .Single(x => x.gameObject.activeSelf && x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
+        Assert.Equal("9", shown.Find("Result/Result Panel/Text").GetComponent<UnityEngine.UI.Text>().text);
+        Host.Click(Host.Find("HistoryWindow/Close"));
+
+        // last bet lays the played spots again, double doubles them
+        Host.Click(main.lastBetButton.gameObject);
+        Assert.Equal(30, Globals.TotalBet);
+        Host.Click(main.m_doubleUp.gameObject);
+        Assert.Equal(60, Globals.TotalBet);
+        Assert.Equal(20, Host.Find("Canvas/BetButtons/9").GetComponent<ThreeDiceButtonMouseEvent>().currentBet);
+    }
+
+    [Fact]
+    public void DealsAndCodesFollowTheTableRules()
+    {
+        var rng = new System.Random(7);
+        var state = GameServer.State.Load(System.IO.Path.Combine(System.AppContext.BaseDirectory, "data.txt"));
+        var (t, n, i) = (state.Game("TO1"), state.Game("NO1"), state.Game("IO1"));
+        GameServer.DrawResult R(GameServer.Game game, params string[] nums) => new GameServer.DrawResult { LtCode = game.Code, LtType = game.LtType, Numbers = nums };
+        double Pay(GameServer.Game game, string code, GameServer.DrawResult r) => state.Rate(game, new GameServer.Bet { Pattern = code.PadRight(4) }, r);
+        for (int k = 0; k < 200; k++)
+        {
+            // baccarat: the lead is the higher total (T on equal ones), a natural 8/9 draws no third card
+            var c = GameServer.CardGames.Baccarat(rng);
+            var (p, b) = GameServer.CardGames.Totals(c);
+            Assert.All(c, x => Assert.True(x == "    " || x[0] == (p > b ? 'P' : b > p ? 'B' : 'T')));
+            var two = GameServer.CardGames.Totals(new[] { c[0], c[1], c[2], c[3], "    ", "    " });
+            if (two.Player >= 8 || two.Banker >= 8) Assert.Equal(new[] { "    ", "    " }, c.Skip(4));
+            // andar bahar: the deal stops on the joker's rank; odd slots go to Bahar (lead B), even ones to Andar
+            var a = GameServer.CardGames.AndarBahar(rng);
+            Assert.Equal(a[0][2], a[^1][2]);
+            Assert.Equal(a.Length % 2 == 0 ? 'B' : 'A', a[0][0]);
+        }
+        // baccarat: player 4 + 5 = 9 against the banker's pair of fives (0): Player 000 pays, banker pair of fives 316 (312 + 4)
+        var bac = R(t, "PS4 ", "PH5 ", "PD5 ", "PC5 ", "    ", "    ");
+        Assert.Equal((2.0, 0.0, 11.0, 0.0), (Pay(t, "000", bac), Pay(t, "052", bac), Pay(t, "316", bac), Pay(t, "315", bac)));
+        // andar bahar: joker H7, Bahar gets S7 on its first card: 052 pays the first-card rate, suit H (119), red (121)
+        var ab = R(n, "BH7 ", "BS7 ");
+        Assert.Equal((1.0, 0.0, 12.0, 4.0, 2.0, 0.0), (Pay(n, "052", ab), Pay(n, "000", ab), Pay(n, "110", ab), Pay(n, "119", ab), Pay(n, "121", ab), Pay(n, "123", ab)));
+        // three dice 2-2-5: total 9 (1944 + 9), double of twos (1512 + 1), faces 2 and 5 (1728 + 1*6 + 4), two on two dice (2160 + 1)
+        var dice = R(i, "0225");
+        Assert.Equal((6.0, 10.0, 5.0, 2.0, 0.0, 1.0), (Pay(i, "1953", dice), Pay(i, "1513", dice), Pay(i, "1738", dice), Pay(i, "2161", dice), Pay(i, "0432", dice), Pay(i, "0648", dice)));
     }
 }

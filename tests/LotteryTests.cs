@@ -83,4 +83,91 @@ public class LotteryTests
         Host.Click(Host.Find("Game/PlayBtn"));
         Assert.Equal("Low Balance Bet Not Placed ...!", Session.Message());
     }
+
+    // ---- the 4-digit grid screens (GameManager4D): "Skill11 4D" opens FOUR_DIGIT_S3, whose screen buttons (tag =
+    // GameSwtichOnTab._sceneinfo index) open FOUR_DIGIT (1) and FOUR_DIGIT_Screen3 (2)
+
+    static GameManager4D Open4D(int screen, string scene)
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        GameSwtichOnTab.OnOffTabs(true);
+        Assert.True(Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 4D")));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "FOUR_DIGIT_S3" && TableLottery.instance != null));
+        Host.Frame();
+        Assert.True(Host.Click(Host.Find("Game/Screens/" + screen + "/SceneChange")));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == scene && GameManager4D.objgameManager4D != null));
+        Host.Frame(); Host.Frame();
+        return GameManager4D.objgameManager4D;
+    }
+
+    static string Text(string path) => Host.Find(path).GetComponent<TMP_Text>().text;
+
+    [Fact]
+    public void FourDigitStakesOfTwoSeriesGoOutAsOneSaleAndTheDrawAndHistoryShow()
+    {
+        var gm = Open4D(1, "FOUR_DIGIT");
+        var user = Session.Server.State.Login("outlet1", "1234");
+        double balance = user.Balance;
+        int sold = Session.Server.State.Tickets.Count;
+        Host.Click(Host.Find("Game/Buy"));
+        Assert.Equal("Place Bet First Then Submit", Session.Message());
+
+        Host.Type(Host.Find("Game/Table/5"), "2");
+        Host.Click(Host.Find("Game/Blocks/3"));
+        Host.Type(Host.Find("Game/Table/7"), "4");
+        Assert.Equal("0307", Text("Game/Table/7/Number"));
+        Host.Click(Host.Find("Game/Series/2"));
+        Host.Type(Host.Find("Game/Table/1"), "1");
+        Assert.Equal("2001", Text("Game/Table/1/Number"));
+        Assert.Equal(("7", "70"), (Text("Game/TotalQty"), Text("Game/TotalAmount")));
+        Host.Click(Host.Find("Game/Buy"));
+        var t = Sold(sold);
+        Assert.NotNull(t);
+        Assert.Equal(new[] { ("0009", "005 ", 2), ("0009", "307 ", 4), ("2029", "001 ", 1) },
+            t.Draws.SelectMany(d => d.Bets.Select(b => (d.LtCode, b.Pattern, b.Qty))));
+        Assert.All(t.Draws, d => Assert.Equal(t.Draws[0].DrTime, d.DrTime));
+        Assert.Equal(balance - 70, user.Balance);
+        Assert.True(Session.Until(() => Printed.Contains("307  *   4"), 5));
+        Assert.Equal(0, gm.TableArray.Cast<int>().Sum());
+
+        var r = Session.Server.State.DrawNow("2029");
+        Assert.True(Session.Until(() => gm.Result.Any(x => x.activeSelf && x.transform.GetChild(0).GetComponent<TMP_Text>().text == r.Numbers[0]), 5));
+        Host.Click(Host.Find("Game/Result"));
+        Assert.True(Host.Find("ResultCanvas").GetComponent<Canvas>().enabled);
+        Assert.Contains(Host.Find("ResultCanvas/List/Content").GetComponentsInChildren<TMP_Text>(), x => x.text == r.Numbers[0]);
+    }
+
+    [Fact]
+    public void FourDigitScreen3RowsColumnsFamilyAndLuckyPickFillTheGridAndAStakeOverTheBalanceIsRefused()
+    {
+        var gm = Open4D(2, "FOUR_DIGIT_Screen3");
+        int[] Row0() => Enumerable.Range(0, 100).Select(i => gm.TableArray[0, i]).ToArray();
+        Host.Type(Host.Find("Game/Rows/3"), "5");
+        Host.Type(Host.Find("Game/Cols/7"), "1");
+        Assert.Equal(Enumerable.Range(0, 100).Select(i => (i / 10 == 3 ? 5 : 0) + (i % 10 == 7 ? 1 : 0)), Row0());
+        Host.Click(Host.Find("Game/Clear"));
+        Assert.Equal(0, Row0().Sum());
+
+        Host.Click(Host.Find("Game/Family/0"));
+        Host.Type(Host.Find("Game/Table/27"), "2");
+        Assert.Equal(new[] { 22, 27, 72, 77 }, Enumerable.Range(0, 100).Where(i => Row0()[i] == 2));
+        Host.Click(Host.Find("Game/LuckyPick"));
+        Assert.Equal("Please Close Family Toggle First ..! ", Session.Message());
+        Host.Click(Host.Find("Game/Family/0"));
+        Host.Click(Host.Find("Game/Clear"));
+        Host.Click(Host.Find("Game/LuckyPick"));
+        Host.Type(Host.Find("LuckyPick/Panel/Box/Count"), "4");
+        Host.Type(Host.Find("LuckyPick/Panel/Box/Amount"), "2");
+        Host.Click(Host.Find("LuckyPick/Panel/Box/OK"));
+        Assert.Equal(4, Row0().Count(q => q == 2));
+
+        Host.Type(Host.Find("Game/Rows/0"), "999");
+        Host.Click(Host.Find("Game/Buy"));
+        Assert.Equal("Low Balance", Session.Message());
+
+        var r = Session.Server.State.DrawNow("0009");
+        Assert.True(Session.Until(() => gm.Result.Any(x => x.activeSelf && x.transform.GetChild(0).GetComponent<TMP_Text>().text == r.Numbers[0]), 5));
+    }
 }

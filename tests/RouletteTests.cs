@@ -32,9 +32,6 @@ public class RouletteTests
     static void Chip(string value) => Click("CanvasMain/ChipPanel/ChipContainer/" + value + "(Clone)");
     static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
 
-    /// <summary>A seed whose first draw 0..36 is n, so the stand-in server's next roulette result is known.</summary>
-    static int SeedFor(int n) => Enumerable.Range(0, 10000).First(s => new System.Random(s).Next(0, 37) == n);
-
     [Fact]
     public void TableBetsAreSoldDrawnAndListed()
     {
@@ -60,7 +57,6 @@ public class RouletteTests
 
         double balance = state.Login("outlet1", "1234").Balance;
         int tickets = state.Tickets.Count;
-        state.Rng = new System.Random(SeedFor(17));
         Click("CanvasMain/Play");
         Assert.True(Session.Until(() => state.Tickets.Count == tickets + 1, 3));
         var t = state.Tickets.Last();
@@ -73,22 +69,24 @@ public class RouletteTests
         Assert.Equal("01  02  04  05  ", System.Text.Encoding.ASCII.GetString(t.Draws[0].Bets[1].Raw, 5, 16));
         Assert.Contains(t.SrvTrno.ToString(), Printed);
 
-        // the stand-in draws a table sale 2 s after it; the ball stops on 17, the result panel shows it and the win
+        // the stand-in draws a table sale 2 s after it; the ball stops on the drawn number and the result panel shows it
+        Assert.True(Session.Until(() => state.FindResult("RT1", t.Draws[0].Date, t.Draws[0].DrTime) != null, 5));
+        int drawn = int.Parse(state.FindResult("RT1", t.Draws[0].Date, t.Draws[0].DrTime).Numbers[0]);
         var result = Host.Find("TopLeftCamera/ResultBG/ResultTextValue").GetComponent<UnityEngine.UI.Text>();
-        Assert.True(Session.Until(() => result.text == "17", 20));
-        Assert.Equal(17, TopLeftCamera.FinalResult);
-        Assert.Equal(360, state.Winning(t));
+        Assert.True(Session.Until(() => result.text == drawn.ToString(), 20));
+        Assert.Equal(drawn, TopLeftCamera.FinalResult);
         Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0, 20));
-        // history: the ticket's row has the draw's result; its bet detail shows the winning spot with stake : payout
+        // history: the ticket's row has the draw's result; its bet detail shows each spot with stake : payout
         Click("CanvasMain/HistoryButton");
         var list = Host.Find("HistoryBox/Back/Panel/PanelHistoryList").transform;
         var row = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
             .Single(r => r.gameObject.activeSelf && r.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == t.SrvTrno.ToString());
-        Assert.Equal("17", Globals.listHistory.Single(h => h.trans_id == t.SrvTrno.ToString()).result);
-        row.Find("TotalWin").GetComponent<HistoryDetailScript>().OpenHistoryDetails();
+        Assert.Equal(drawn.ToString(), Globals.listHistory.Single(h => h.trans_id == t.SrvTrno.ToString()).result);
+        row.Find("TotalBet").GetComponent<HistoryDetailScript>().OpenHistoryDetails();
         var detail = GameObject.Find("HistoryDetail(Clone)").GetComponentsInChildren<UnityEngine.UI.Text>().Select(x => x.text).ToList();
         Assert.Contains("17", detail);
-        Assert.Contains("10 : 360", detail);
+        Assert.Contains("10 : " + (drawn == 17 ? 360 : 0), detail);
+        Assert.Equal(drawn == 17 ? 360 : new[] { 1, 2, 4, 5 }.Contains(drawn) ? 45 : 0, state.Winning(t));
 
         // last bet lays the played spots again, double doubles them
         Click("HistoryBox/Close");

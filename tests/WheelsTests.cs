@@ -131,4 +131,115 @@ public class WheelsTests
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
     }
+
+    [Fact]
+    public void TrippleJPSellsSingleDoubleAndTripleAndTheDrawShowsIt()
+    {
+        BeforeDraw(60);
+        try { TrippleJP(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+    }
+
+    static void TrippleJP()
+    {
+        Tab("Triple JP", "TripleJackpot");
+        const string g = "CanvasGame/";
+        Click(g + "Chips/Toggle5");
+        Click(g + "Single/3");
+        Click(g + "Single/3");
+        Assert.Equal("You Reached to 100", Session.Message());
+        Click(g + "Main/undoButton");
+        Click(g + "Chips/Toggle2");
+        Click(g + "Single/3");
+        Click(g + "Double/45");
+        Click(g + "Double/45");
+        Click(g + "Triple/67");
+        Click(g + "Main/undoButton");
+        Click(g + "Main/undoButton");
+        Click(g + "Triple/67");
+        Assert.Equal(30, Globals.TotalBet);
+        int tickets = Session.Server.State.Tickets.Count;
+        Click(g + "Main/objPlay");
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 5));
+        var sale = Session.Server.State.Tickets.Last();
+        Assert.Equal("TJ1", sale.Draws[0].LtCode);
+        var bets = sale.Draws[0].Bets;
+        // single "2" + two random digits + digit, double "1" + a random digit + two digits, triple "0" + three digits
+        Assert.Equal(3, bets.Count);
+        Assert.Matches("^2[1-9][0-9]3$", bets[0].Pattern);
+        Assert.Matches("^1[0-9]45$", bets[1].Pattern);
+        Assert.Equal("0067", bets[2].Pattern);
+        Assert.All(bets, b => Assert.Equal(10, b.Qty));
+        Assert.Equal(30, sale.Amount);
+        Assert.Contains("TRIPLE JACKPOT TIMER", Printed);
+
+        var result = Session.Server.State.DrawNow("TJ1");
+        int n = int.Parse(result.Numbers[0]);
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
+        Assert.Equal(n / 100 + "" + n / 10 % 10, Host.Find(g + "Wheel/Result/R0").GetComponent<Text>().text + Host.Find(g + "Wheel/Result/R1").GetComponent<Text>().text);
+        Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
+        Click(g + "Main/history");
+        Session.Until(() => false, 0.3);
+        Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find("InfoWindowNew")));
+    }
+
+    [Fact]
+    public void DoubleJPSellsDoubleAndBothSinglesAndTheDrawShowsIt()
+    {
+        BeforeDraw(60);
+        try { DoubleJP(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+    }
+
+    static void DoubleJP()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        var tab = GameObject.Find("CanvasServer(Clone)").transform.Find("TabBar/HorizontalLine/Double JP").gameObject;
+        Assert.True(Host.Click(tab));
+        Assert.True(Session.Until(() => System.Text.Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_code).Trim() == "DJ1"
+            && DoubleMainSCript.objDoubleMainSCript != null && Host.Find("CanvasGame/Main/Level1") != null));
+        Host.Frame();
+        const string g = "CanvasGame/";
+        Click(g + "Main/Level1");
+        Click(g + "Chips/Chip100");
+        Click(g + "Double/45");
+        Click(g + "Double/45");
+        Assert.Equal("You Reached to 100", Session.Message());
+        Click(g + "Main/undobutton");
+        Click(g + "Chips/Chip10");
+        Click(g + "Double/45");
+        Click(g + "Fsingle/3");
+        Click(g + "Ssingle/7");
+        Assert.Equal(30, Globals.TotalBet);
+        int tickets = Session.Server.State.Tickets.Count;
+        Click(g + "Main/objPlay");
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 5));
+        var sale = Session.Server.State.Tickets.Last();
+        Assert.Equal("DJ1", sale.Draws[0].LtCode);
+        var bets = sale.Draws[0].Bets;
+        // double "0" + dd, first single "1" + d + a random digit, second single "2" + a random digit + d
+        Assert.Equal("045 ", bets[0].Pattern);
+        Assert.Matches("^13[0-9] $", bets[1].Pattern);
+        Assert.Matches("^2[0-9]7 $", bets[2].Pattern);
+        Assert.All(bets, b => Assert.Equal(10, b.Qty));
+        Assert.Equal(30, sale.Amount);
+        Assert.Contains("DOUBLE JACKPOT TIMER", Printed);
+
+        var result = Session.Server.State.DrawNow("DJ1");
+        Assert.True(Session.Until(() => DoubleMainSCript.boolAnimover && Host.Describe(Host.Find(g + "ResultList")).Contains("\"" + result.Numbers[0].Substring(1, 2) + "\""), 8));
+        Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
+        Click(g + "Main/hisotryButton");
+        Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find(g + "Main/Parent")));
+    }
+
+    [Fact]
+    public void TheServerPaysTheKindDigitPatternsTheWheelsSend()
+    {
+        var s = Session.Server.State;
+        GameServer.Bet Bet(string p) => new GameServer.Bet { Pattern = p, Numbers = new[] { p.Trim() }, Qty = 1 };
+        var triple = new GameServer.DrawResult { Numbers = new[] { "0472" } };
+        Assert.Equal(new double[] { 9, 90, 900, 0 }, new[] { "2312", "1572", "0472", "0471" }.Select(p => s.Rate(s.Game("TJ1"), Bet(p), triple)));
+        var dbl = new GameServer.DrawResult { Numbers = new[] { "045 " } };
+        Assert.Equal(new double[] { 90, 9, 9, 0 }, new[] { "045 ", "148 ", "215 ", "054 " }.Select(p => s.Rate(s.Game("DJ1"), Bet(p), dbl)));
+    }
 }

@@ -213,11 +213,12 @@ namespace GameServer
                         break;
                     }
                     case 16: // GET_LAST_SALE: u32 machine, b_date (not set by the client; ignored), i16 count -> srvtran_details (20 B)
-                    {
+                    {   // newest first; index counts down from count - 1 (ReprintLastFive starts its first row at REPRINT_COUNT - 1)
                         int n = q.Length >= 12 ? BitConverter.ToInt16(q, 10) : 0;
-                        var ts = st.LastSales(user.Outlet, n > 0 ? n : 5).Where(t => !t.Cancelled).ToList();
+                        if (n <= 0) n = 5;
+                        var ts = st.LastSales(user.Outlet, n).Where(t => !t.Cancelled).ToList();
                         w.I16(ts.Count);
-                        for (int i = 0; i < ts.Count; i++) { w.U32((uint)ts[i].SrvTrno); w.I32(Epoch(ts[i].SaleTime)); w.F64(ts[i].Amount); w.I16(i); w.I16(0); }
+                        for (int i = 0; i < ts.Count; i++) { w.U32((uint)ts[i].SrvTrno); w.I32(Epoch(ts[i].SaleTime)); w.F64(ts[i].Amount); w.I16(n - 1 - i); w.I16(0); }
                         break;
                     }
                     case 19: // GET_OPENCLOSE: b_date @2, lt_type @6, menu code[6] @7 -> n × krdb_custTranByte (136 B)
@@ -236,13 +237,14 @@ namespace GameServer
                         break;
                     }
                     case 20: // GET_PLAYDTLS: u32 srv_trno -> n × lsbdetl2Byte (36 B)
-                    {
+                    {   // the screens read the bet's number from slno; a bet sent with a blank slno (SingleJP: the digit in
+                        // match_pattern) gets its pattern there
                         int no = BitConverter.ToInt32(q, 2);
                         var rows = st.PlayDetails(no);
                         w.I16(rows.Count);
                         foreach (var (sno, part, b) in rows)
                         {
-                            w.U32((uint)no); w.I16(sno); w.Str(b.Pattern, 4); w.Str(b.Slno, 4); w.Str(b.Fno, 8);
+                            w.U32((uint)no); w.I16(sno); w.Str(b.Pattern, 4); w.Str(b.Slno.Trim().Length > 0 ? b.Slno : b.Pattern, 4); w.Str(b.Fno, 8);
                             w.Str(string.Join(" ", b.Numbers), 8); w.Str(b.Qty.ToString().PadLeft(6), 6);
                         }
                         break;

@@ -121,7 +121,7 @@ namespace GameServer
         public readonly List<DrawResult> Results = new List<DrawResult>();
         public Func<DateTime> Clock = () => DateTime.Now;
         public Random Rng = new Random();
-        public int NextTrno = 100001;
+        public int NextTrno = 100000001; // 9 digits: the barcode (2 more characters) is the 11 that BarcodeScanning claims at
         /// <summary>Raised (outside the lock) for each new result; the game protocol broadcasts it.</summary>
         public event Action<DrawResult> Drawn;
 
@@ -133,8 +133,9 @@ namespace GameServer
         public static State Load(string path)
         {
             var s = new State();
-            s.Rules['K'] = KenoRule; s.Rules['X'] = ScratchRule; s.Rules['J'] = SeriesRule; s.Rules['F'] = FourDigitRule;
+            s.Rules['K'] = KenoRule; s.Rules['X'] = ScratchRule; s.Rules['J'] = SeriesRule; s.Rules['F'] = FourDigitRule; s.Rules['4'] = Pick3Rule;
             s.Rules['T'] = CardGames.BaccaratRule; s.Rules['N'] = CardGames.AndarBaharRule; s.Rules['I'] = CardGames.ThreeDiceRule;
+            s.Rules['C'] = s.Rules['P'] = WheelGames.TripleRule; s.Rules['E'] = WheelGames.DoubleChanceRule;
             foreach (var raw in File.ReadAllLines(path))
             {
                 var line = raw.Trim();
@@ -399,6 +400,28 @@ namespace GameServer
             return c;
         }
 
+        /// <summary>Pick-3: the pattern is a kind digit and three digits (pairs carry a filler digit where the pair has none):
+        /// 0 straight (exact, nres 1), 1 box (same digits in any order, nres 2), 2 front pair "2ddx", 3 back pair "3xdd",
+        /// 4 split pair "4dxd" (nres 3); the result is the last three digits.</summary>
+        public static double Pick3Rule(Game g, Bet b, DrawResult r)
+        {
+            var p = b.Pattern.Trim();
+            var n = r.Numbers.Length > 0 ? r.Numbers[^1].Trim() : "";
+            if (p.Length != 4 || n.Length < 3) return 0;
+            n = n.Substring(n.Length - 3);
+            string d = p.Substring(1);
+            bool hit = p[0] switch
+            {
+                '0' => d == n,
+                '1' => string.Concat(d.OrderBy(c => c)) == string.Concat(n.OrderBy(c => c)),
+                '2' => d.Substring(0, 2) == n.Substring(0, 2),
+                '3' => d.Substring(1) == n.Substring(1),
+                '4' => d[0] == n[0] && d[2] == n[2],
+                _ => false,
+            };
+            return hit ? PayFor(g, p[0] == '0' ? 1 : p[0] == '1' ? 2 : 3, null) : 0;
+        }
+
         /// <summary>Joker: the bet's pattern is the index of its card in the series combinations; the result is the card.</summary>
         public static double SeriesRule(Game g, Bet b, DrawResult r)
         {
@@ -448,9 +471,10 @@ namespace GameServer
             else
                 while (nums.Count < g.ResCount)
                 {
-                    // num: a value ResMin..ResMax; digits: Math.Abs(ResWidth) - prefix digits, each ResMin..ResMax
+                    // num: a value ResMin..ResMax; digits: Math.Abs(ResWidth) - prefix digits, each ResMin..ResMax (ResWidth < 0:
+                    // space padded to 4 on the right)
                     var v = g.ResKind == "digits"
-                        ? g.ResPrefix + string.Concat(Enumerable.Range(0, Math.Abs(g.ResWidth) - g.ResPrefix.Length).Select(_ => (char)('0' + Rng.Next(g.ResMin, g.ResMax + 1))))
+                        ? (g.ResPrefix + string.Concat(Enumerable.Range(0, Math.Abs(g.ResWidth) - g.ResPrefix.Length).Select(_ => (char)('0' + Rng.Next(g.ResMin, g.ResMax + 1))))).PadRight(g.ResWidth < 0 ? 4 : 0)
                         : g.ResPrefix + Fit(Rng.Next(g.ResMin, g.ResMax + 1).ToString()).Substring(g.ResPrefix.Length);
                     if (!g.ResDistinct || !nums.Contains(v)) nums.Add(v);
                 }
@@ -540,6 +564,9 @@ namespace GameServer
             lock (Lock)
             {
                 var menu = Menus.FirstOrDefault(m => m.Code == menuCode.TrimEnd(' ', '\0'));
+                // the casino lobby (MenuScript) never asks the menu code, so a game opened there sends the last tab's:
+                // a menu without a game of the lt_type asked narrows nothing
+                if (menu != null && ltType != 0 && !menu.Games.Any(c => Game(c)?.LtType == ltType)) menu = null;
                 var rows = new List<OpenCloseRow>(); double close = 0;
                 foreach (var t in Tickets.Where(x => x.Outlet == outlet && x.SaleTime.Date == date.Date))
                     foreach (var d in t.Draws)

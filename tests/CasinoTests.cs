@@ -1,0 +1,195 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Keno, Scratch, Derby (lobby) and Matka (tab): bets in, the sale as the server stores it, the draw; rules the
+/// bet coding rests on.</summary>
+public class CasinoTests
+{
+    static void Click(string path) => Assert.True(Host.Click(Host.Find(path)), path);
+    static GameServer.Ticket LastTicket() => Session.Server.State.Tickets.Last();
+    static double Balance() => Session.Server.State.Login("outlet1", "1234").Balance;
+    static string Printed() { var f = Path.Combine(AppContext.BaseDirectory, "Data", "printed.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; }
+
+    /// <summary>Logs in, goes back to the lobby scene (as a game's exit does), opens the menu and its game button.</summary>
+    static void OpenFromLobby(string menu, string button, string scene)
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        SceneManager.LoadScene("Login");
+        Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/" + menu) != null));
+        Click("Lobby/PanelList/" + menu);
+        // the lobby renames each game button to its blank-padded lt_code
+        Assert.True(Host.Click(Host.Find("Lobby/GamesMain").transform.Cast<Transform>().First(t => t.name.TrimEnd() == button).gameObject));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == scene));
+        Host.Frame();
+    }
+
+    /// <summary>Buys now (what the countdown does 5 s before a timer draw) and waits for the stored ticket.</summary>
+    static GameServer.Ticket Buy(Action play)
+    {
+        int before = Session.Server.State.Tickets.Count;
+        play();
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 3));
+        return LastTicket();
+    }
+
+    [Fact]
+    public void KenoPicksLuckyPickBuyDrawHistoryLastBetAndDouble()
+    {
+        OpenFromLobby("Keno", "KO1", "Keno");
+        Click("Keno/addToCartButton");
+        Assert.Equal("Please select a NUMBER!", Session.Message());
+        Click("Main/BetButtons/Button5"); Click("Main/BetButtons/Button17");
+        Host.Type(Host.Find("Keno/quantityInputield"), "2");
+        Click("Keno/addToCartButton");
+        Click("Keno/lPButton");
+        var lucky = KenoMainScript.Bet.Select(b => (b + 1).ToString("00")).OrderBy(x => x).ToArray();
+        Host.Type(Host.Find("Keno/quantityInputield"), "1");
+        Click("Keno/addToCartButton");
+        Assert.Equal(3, KenoMainScript.PlayCount);
+
+        double balance = Balance();
+        var t = Buy(KenoMainScript.mainScript.Play);
+        var d = Assert.Single(t.Draws);
+        Assert.Equal("KF1", d.LtCode.Trim()); // the lobby plays GameList[0] of the menu
+        Assert.Equal(2, d.Bets[0].Qty); Assert.Equal(new[] { "05", "17" }, d.Bets[0].Numbers);
+        Assert.Equal(1, d.Bets[1].Qty); Assert.Equal(lucky, d.Bets[1].Numbers.OrderBy(x => x).ToArray());
+        Assert.Equal(balance - 3, Balance());
+        Assert.True(Session.Until(() => Printed().Contains("G.ID: " + t.SrvTrno + "\n"), 3));
+
+        var r = Session.Server.State.DrawNow("KF1");
+        Assert.True(Session.Until(() => KenoMainScript.isKenoUIInteractable && KenoMainScript.PlayCount == 0, 10));
+        Assert.Equal(r.Numbers.Select(int.Parse), KenoMainScript.resulingBallNumbers);
+        var h = Globals.listHistory.Single(x => x.trans_id.Trim() == t.SrvTrno.ToString());
+        Assert.Equal(r.Numbers.Select(int.Parse), h.resultArray);
+        Assert.Equal(Session.Server.State.Winning(t).ToString(), h.total_win);
+        Click("Keno/historyButton");
+        Assert.NotNull(Host.Find("KenoHistory/Back/Panel/PanelHistoryList/HistoryElement(Clone)"));
+
+        Click("Keno/m_lastBet");
+        Click("Keno/m_doubleUp");
+        Assert.Equal(new[] { 4, 2 }, KenoMainScript.cartList.Select(c => c.myQuantity));
+    }
+
+    [Fact]
+    public void MatkaTabLevelChipsUndoBuyAndTheSlotsResult()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Session.Until(() => false, 0.5); // the first tab's load settles
+        var tab = GameObject.Find("CanvasServer(Clone)").transform.Find("TabBar/HorizontalLine/Matka").gameObject;
+        if (!tab.activeInHierarchy) GameSwtichOnTab.OnOffTabs(true); // the first tab's game does this on Start
+        Assert.True(Host.Click(tab));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Matka"));
+        Host.Frame();
+        Click("LevelSelector/Play1");
+        Host.Frame(); Host.Frame();
+        var chips = Host.Find("MatkaGame/Chips/chipContainer").transform;
+        Assert.True(Host.Click(chips.Cast<Transform>().First(c => c.name == "5(Clone)").gameObject));
+        Host.Find("MatkaGame/deleteToggle").GetComponent<Toggle>().isOn = true;
+        Click("MatkaGame/Cells/Cell3");
+        Assert.Equal("Nothing to delete", Session.Message());
+        Host.Find("MatkaGame/deleteToggle").GetComponent<Toggle>().isOn = false;
+        Click("MatkaGame/Cells/Cell3"); Click("MatkaGame/Cells/Cell3");   // Akda "4"
+        Click("MatkaGame/Cells/Cell15"); Click("MatkaGame/Cells/Cell15"); // single panna "123"
+        Click("MatkaGame/undoButton");
+        Assert.Equal(15, MatkaMainScript.TotalBet);
+
+        double balance = Balance();
+        var t = Buy(MatkaMainScript.mainScript.SpinButtonOnclickHandler);
+        var d = Assert.Single(t.Draws);
+        Assert.Equal("M", d.LtCode.Trim());
+        Assert.Equal(new[] { (10, "3400"), (5, "2123") }, d.Bets.Select(b => (b.Qty, b.Numbers.Single())));
+        Assert.Equal(balance - 15, Balance());
+
+        var r = Session.Server.State.DrawNow("M");
+        int panna = int.Parse(r.Numbers[0].Substring(1, 3));
+        Assert.True(Session.Until(() => MatkaMainScript.mainScript.resultDigitSumText.text == (MatkaMainScript.GetSumOfDigits(panna) % 10).ToString()
+            && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
+        Assert.Contains(Globals.listHistory, x => x.trans_id.Trim() == t.SrvTrno.ToString());
+    }
+
+    [Fact]
+    public void ScratchBuysOneCardTheServerNumbersAndTheDrawFillsThePrizeTable()
+    {
+        OpenFromLobby("Scratch", "X1", "Scratch");
+        double balance = Balance();
+        var t = Buy(() => Click("Scratch/buyButton"));
+        var b = Assert.Single(Assert.Single(t.Draws).Bets);
+        Assert.Equal(1, b.Qty);
+        Assert.True(Session.Until(() => ScratchMainScript.scratchNumberText.text != ""));
+        Assert.Equal(b.Fno.Trim(), Host.Find("Scratch/Cards/Card(Clone)/Scratch/resultText").GetComponent<Text>().text);
+        Assert.Equal(balance - 10, Balance());
+        Assert.False(ScratchMainScript.mainScript.buyButton.interactable);
+
+        var r = Session.Server.State.DrawNow("X1");
+        Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t.SrvTrno.ToString() && x.play_draw.Replace(":", "") == r.DrTime)));
+        // the prize table: one row per payout tier of the server, with its win amount
+        var wins = Host.Find("Scratch/Prizes").transform.Cast<Transform>().Where(x => x.gameObject.activeSelf).Select(x => x.Find("Win/Text").GetComponent<Text>().text);
+        Assert.Equal(Session.Server.State.Game("X1").Payout.Select(p => p.WinAmt.ToString()).OrderBy(x => x), wins.OrderBy(x => x));
+    }
+
+    [Fact]
+    public void DerbyPairAndLuckyPickBuyThenTheRaceSceneRuns()
+    {
+        OpenFromLobby("Derby", "DO1", "Derby");
+        Click("Derby/FirstUI/AddToCart");
+        Assert.Equal("Place your Bets Please!", Session.Message());
+        Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/Second/H5");
+        Click("Derby/FirstUI/AddToCart");
+        Host.Frame();
+        Click("Derby/FirstUI/LuckyPick");
+        Click("Derby/FirstUI/AddToCart");
+        Host.Frame();
+        Assert.Equal("Front Pair", DerbyMainScript.cartList[0].myplayOption);
+
+        var t = Buy(DerbyMainScript.mainScript.Play);
+        var d = Assert.Single(t.Draws);
+        Assert.Equal("DF1", d.LtCode.Trim());
+        Assert.StartsWith("224", d.Bets[0].Numbers.Single()); // "2" front pair, horses 3 and 5 as 2 and 4, a filler digit
+        Assert.Equal(DerbyMainScript.cartList.Count, d.Bets.Count);
+
+        Session.Server.State.DrawNow("DF1");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Level"));
+        Host.Run(4);
+        Assert.NotNull(GameObject.Find("Horse Jockey 1").GetComponent<PathFollowingPosition>());
+    }
+
+    [Fact]
+    public void KenoSameNumbersAgainRaiseTheirRowAndMatkaCellsStopAtTheLevelMaximum()
+    {
+        OpenFromLobby("Keno", "KO1", "Keno");
+        for (int i = 0; i < 2; i++)
+        {
+            Click("Main/BetButtons/Button7"); Click("Main/BetButtons/Button70");
+            Click("Keno/addToCartButton");
+        }
+        var row = Assert.Single(KenoMainScript.cartList);
+        Assert.Equal(2, row.myQuantity);
+        Assert.Equal(new[] { 6, 69 }, row.myBets);
+
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Session.Until(() => false, 0.5);
+        GameSwtichOnTab.OnOffTabs(true);
+        Assert.True(Host.Click(GameObject.Find("CanvasServer(Clone)").transform.Find("TabBar/HorizontalLine/Matka").gameObject));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Matka"));
+        Host.Frame();
+        Click("LevelSelector/Play1"); // level 1: 1..100 a cell
+        Host.Frame(); Host.Frame();
+        Assert.True(Host.Click(Host.Find("MatkaGame/Chips/chipContainer").transform.Cast<Transform>().First(c => c.name == "100(Clone)").gameObject));
+        Click("MatkaGame/Cells/Cell0");
+        Click("MatkaGame/Cells/Cell0");
+        Assert.Equal("Upper limit is : 100 in Metro_Akda", Session.Message());
+        Assert.Equal(100, MatkaMainScript.TotalBet);
+    }
+}
