@@ -1093,7 +1093,7 @@ public class ABMainScript : MonoBehaviour
                 cartList.Add(cart);
                 Globals.TotalBet += cart.betamt;
             }
-            foreach (ABCart cart in cartList)
+            foreach (ABCart cart in cartList.ToArray()) // InstantiateOnTable replaces the entries (AddToCart)
             {
                 // Setting instance to null comes before InstantiateOnTable, so the chip drawing
                 // for this spot is rebuilt from currentBet.

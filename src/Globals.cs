@@ -1053,14 +1053,16 @@ public partial class Globals
         return list;
     }
 
-    // count different cells of the 100-cell grid picked at random.
+    // count different cells of the open grid picked at random: a GameController game's own table (SPOT DOT has 10
+    // cells), else the 100-cell grid.
     public static List<int> LuckyPick(int count, int amount)
     {
         System.Random random = new System.Random();
         List<int> cells = new List<int>();
-        while (cells.Count < count && cells.Count < 100)
+        int size = GameController._objController != null ? GameController._objController.TableInputFeild.Length : 100;
+        while (cells.Count < count && cells.Count < size)
         {
-            int cell = random.Next(0, 100);
+            int cell = random.Next(0, size);
             if (!cells.Contains(cell))
                 cells.Add(cell);
         }

@@ -173,6 +173,7 @@ public static partial class Scenes
     {
         Add<EventSystem>("EventSystem");
         var canvas = Go("Canvas", false);
+        Go("Canvas/ChipRow"); // ahead of the script holder: the chip script starts before the main script, which fills it
         var holder = Go("Canvas/ScriptHolder");
         Host.Add<AudioSource>(holder);
         foreach (var (name, tag, value) in DiceSpots())
@@ -188,7 +189,7 @@ public static partial class Scenes
         Add<Text>("Prefabs/DiceResultElement/Total");
         var info = Add<CloseScript>("Canvas/Information");
         Add<Text>("Canvas/ScriptHolder/objServerTime");
-        var chips = Add<ThreeDiceChipScript>("Canvas/ChipRow"); // starts before the main script, which fills it
+        var chips = Add<ThreeDiceChipScript>("Canvas/ChipRow");
         chips.chips = Chips<ThreeDiceChipClickScript>("DiceChips");
         Host.Add<ToggleGroup>(chips.chipContainer.gameObject);
 
@@ -244,6 +245,103 @@ public static partial class Scenes
         var scheme = Add<TDPlaySchemeScript>("PlaySchemePanel"); // found by name after the selector hides itself
         scheme.chips = Chips<TDPlaySchemeChipClickScript>("DiceSchemeChips");
         var level = Host.Add<TDLevelSelector>(selector);
+        level.arrSprite = new Sprite[3];
+        level.m_canvas = new[] { canvas };
+    }
+
+    // ---- Andar Bahar
+
+    /// <summary>Andar Bahar spots in Submit_Data's order: name, tag, value (the codes of GameServer.CardGames.AndarBaharRule;
+    /// single cards take their value from the name; the names are what CheckWin reads).</summary>
+    public static System.Collections.Generic.List<(string Name, string Tag, int Value)> AndarBaharSpots()
+    {
+        var l = new System.Collections.Generic.List<(string, string, int)> { ("Andar", "AndarBahar", 0), ("Bahar", "AndarBahar", 52) };
+        foreach (var n in new[] { "Ace", "2", "3", "4", "5", "6", "7", "8", "9", "10", "Jack", "Queen", "King" }) l.Add((n, "Single", 0));
+        foreach (var (n, v) in new[] { ("club", 117), ("diamond", 118), ("Heart", 119), ("spade", 120) }) l.Add((n, "ThirteenGroup", v));
+        l.Add(("Red", "TwentySixGroup", 121)); l.Add(("Black", "TwentySixGroup", 122));
+        l.Add(("A to 6", "SixGroup", 123)); l.Add(("8 to k", "SixGroup", 124));
+        return l;
+    }
+
+    static void AndarBahar()
+    {
+        Add<EventSystem>("EventSystem");
+        var canvas = Go("Canvas", false);
+        Host.Add<Canvas>(canvas); Host.Add<RectTransform>(canvas); // CheckWin scales by Canvas's rect
+        Go("Canvas/ChipRow"); // ahead of the script holder: the chip script starts before the main script, which fills it
+        var holder = Go("Canvas/ScriptHolder");
+        Host.Add<AudioSource>(holder); Host.Add<AudioSource>(holder);
+        Add<Text>("Canvas/ScriptHolder/objServerTime");
+        foreach (var (name, tag, value) in AndarBaharSpots())
+            Spot<ABMouseEventScript>("Canvas/BetButtons/" + name, tag).value = value;
+        var results = Go("Canvas/ResultPanel");
+        Host.Add<RectTransform>(results);
+        Go("Canvas/ResultPanel/Header");
+        var element = Prefab("ABResultElement"); // child 0 the card (side label below it), child 1 the latest marker
+        Add<Image>("Prefabs/ABResultElement/Card"); Add<Image>("Prefabs/ABResultElement/Card/Side"); Add<Text>("Prefabs/ABResultElement/Card/Side/Text");
+        Add<Image>("Prefabs/ABResultElement/Stand/Image");
+        Add<Image>("Canvas/Winner/Image");
+        var chips = Add<ABChipScript>("Canvas/ChipRow");
+        chips.chips = Chips<ABChipClickScript>("ABChips");
+        Host.Add<ToggleGroup>(chips.chipContainer.gameObject);
+
+        var main = Host.Add<ABMainScript>(holder);
+        main.canvasmain = canvas.GetComponent<Canvas>();
+        main.betButtons = Host.Find("Canvas/BetButtons");
+        main.objPlay = Go("Canvas/Play");
+        main.spinButton = Host.Add<Button>(main.objPlay);
+        On(main.spinButton, main.OnClickSpinHandler); // inspector-wired
+        On(main.undoButton, main.Undone);
+        main.objResultPanel = results;
+        main.objResultElement = element;
+        main.objWinner = Host.Find("Canvas/Winner");
+        main.chips = TableChips("ABChip");
+        main.winnerSprite = new Sprite[2];
+        main.m_toggleChips = new Toggle[0];
+        main.m_toggleSelectedChips = new Toggle[0];
+        Host.Add<ABCountDownScript>(holder);
+        Add<AutoSpinControler>("Canvas/Auto").window.SetActive(false);
+
+        // the card table: the deck, the moving card and the joker / andar / bahar places (UI rects)
+        var cam = Go("Main Camera");
+        Host.Add<AudioSource>(cam); Host.Add<AudioSource>(cam);
+        var deal = Host.Add<ABCardSwapscript>(cam);
+        foreach (var t in new[] { deal.FixCard, deal.swapCard, deal.winCardTemp, deal.andarCardtemp, deal.baharCardTemp })
+            Host.Add<RectTransform>(t.gameObject);
+        Host.Add<Image>(deal.swapCard.gameObject);
+
+        var history = Add<History>("Canvas/HistoryButton");
+        main.historyButton = Host.Add<Button>(history.gameObject);
+        On(main.historyButton, history.OpenHistory);
+        history.recordesOn1Page = 10;
+        history.objHistory = Go("HistoryWindow", false);
+        history.M_timerHisBack = Go("HistoryWindow/Back/TimerHeading"); history.m_spinHisBack = Go("HistoryWindow/Back/SpinHeading");
+        Go("HistoryWindow/Back/HeadingPanel"); Go("HistoryWindow/Back/HeadingPanelRC");
+        Add<Text>("HistoryWindow/Back/Panel/TotalTotalBet/Text"); Add<Text>("HistoryWindow/Back/Panel/TotalTotalWin/Text");
+        On(Add<Button>("HistoryWindow/Close"), history.CloseButtonClick);
+        foreach (var row in new[] { "HistoryElement", "HistoryElementRC" })
+        {
+            var p = "HistoryWindow/Back/Panel/PanelHistoryList/" + row;
+            Go(p, false);
+            foreach (var f in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange" })
+            {
+                Add<Image>(p + "/" + f); Add<Text>(p + "/" + f + "/Text");
+            }
+            Add<Image>(p + "/Result/Result panel/Win AB card "); Add<Image>(p + "/Result/Result panel/Win main card");
+            Host.Add<ABHistoryDetailScript>(Host.Find(p + "/TotalBet")); Host.Add<ABHistoryDetailScript>(Host.Find(p + "/TotalWin"));
+        }
+
+        // level selector: child 1 the header image, Min1..5 / Max1..5, RLSBalance; the play scheme panel outside it
+        Add<AudioSource>("ButtonSound"); Add<ButtonsoundScript>("ButtonSound");
+        var selector = Go("LevelSelector");
+        Go("LevelSelector/Back");
+        Add<Image>("LevelSelector/Header");
+        Add<Text>("LevelSelector/RLSBalance");
+        Levels("LevelSelector", new System.Action[] { () => Level<ABLevelSelector>(1), () => Level<ABLevelSelector>(2),
+            () => Level<ABLevelSelector>(3), () => Level<ABLevelSelector>(4), () => Level<ABLevelSelector>(5) });
+        var scheme = Add<ABPlaySchemeScript>("PlaySchemePanel");
+        scheme.chips = Chips<ABPlaySchemeChipClickScript>("ABSchemeChips");
+        var level = Host.Add<ABLevelSelector>(selector);
         level.arrSprite = new Sprite[3];
         level.m_canvas = new[] { canvas };
     }

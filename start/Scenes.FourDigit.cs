@@ -169,5 +169,8 @@ public static partial class Scenes
         history.DatePickerCanvas = Host.Find("DatePickerCanvas").GetComponent<Canvas>();
         On(Add<Button>(r + "/Close"), history.ExitRsultCanvs);
         gm.m_ResultCanvas = canvas;
+        // the blanks Host.Add gave the fields set above
+        foreach (var blank in new[] { r + "/_scrollviewContent", r + "/_rawPrefab", r + "/_firstToggle", r + "/M_ResultCanvas", r + "/DatePickerCanvas", g + "/m_ResultCanvas" })
+            UnityEngine.Object.Destroy(Host.Find(blank));
     }
 }

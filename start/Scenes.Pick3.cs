@@ -19,6 +19,18 @@ public static partial class Scenes
         return f;
     }
 
+    /// <summary>The lucky pick panel (LuckPickPanel on "LuckyPick"): child 0 "Panel" (what the game's button shows), whose
+    /// child 0 holds count, amount, close, OK.</summary>
+    static GameObject LuckyPickScreen()
+    {
+        Add<TMP_InputField>("LuckyPick/Panel/Box/No");
+        Add<TMP_InputField>("LuckyPick/Panel/Box/Amt");
+        Add<Button>("LuckyPick/Panel/Box/Close");
+        Add<Button>("LuckyPick/Panel/Box/OK");
+        Add<LuckPickPanel>("LuckyPick");
+        return Host.Find("LuckyPick/Panel");
+    }
+
     static void PickThree()
     {
         Add<EventSystem>("EventSystem");
@@ -108,12 +120,6 @@ public static partial class Scenes
         On(Add<Button>("Keypad/Delete"), keypad.DeleteSlectedBet);
         On(Add<Button>("Keypad/Down"), moving.Down);
 
-        // lucky pick: child 0 the panel; its child 0 holds count, amount, close, OK
-        LabelledField("LuckyPick/Panel/Box/No");
-        LabelledField("LuckyPick/Panel/Box/Amt");
-        Add<Button>("LuckyPick/Panel/Box/Close");
-        Add<Button>("LuckyPick/Panel/Box/OK");
-        Add<LuckPickPanel>("LuckyPick");
 
         // the manager: family toggles, result row (child 0 number, child 1 time), popups
         var family = new[] { Add<Toggle>("Canvas/Family/1"), Add<Toggle>("Canvas/Family/2") };
@@ -133,7 +139,7 @@ public static partial class Scenes
         gm.m_ResultCanvas = result; gm.m_ReportCanvas = day; gm.m_gamewisecanvas = game; gm.ReprintPanel = reprint;
         Set(gm, "FamilyToggles", family);
         Set(gm, "resultArray", results);
-        Set(gm, "LuckyPickPanel", Host.Find("LuckyPick/Panel"));
+        Set(gm, "LuckyPickPanel", LuckyPickScreen());
         gm.Reportpopup.SetActive(false);
         Get<GameObject>(gm, "CancelTicketPopup").SetActive(false);
         gm.historyCanvas.enabled = false;

@@ -1,8 +1,10 @@
-// The roulette scene ("Roulette", European; MenuScript loads it for RouletteTable/Timer/Spin): the level selector, then the
-// table (RouletteMainScript on CanvasTableUI with its bet spots), the controls (CanvasMain), the result and history panels
-// (TopLeftCamera, TopRightCamera, History) and the wheel (CameraScript, BallAnimScript, start triggers, pockets with
-// StopBall). Bet spots are named by the numbers they cover joined by '-' and tagged with their kind, as ButtonMouseEvent
-// parses them. WheelPhysics stands in for the physics engine that lets the wheel and ball touch the triggers.
+// The roulette scenes ("Roulette", European, which MenuScript loads for RouletteTable/Timer/Spin; "ARoulette", American with
+// 00 = 37, for AmericanRouletteTimer/Spin): the level selector, then the table (RouletteMainScript on CanvasTableUI with its
+// bet spots), the controls (CanvasMain), the result and history panels (TopLeftCamera, TopRightCamera, History) and the
+// wheel. European wheel: CameraScript, BallAnimScript, start triggers, pockets with StopBall; WheelPhysics stands in for the
+// physics engine that lets the wheel and ball touch the triggers. American wheel: CameraScript, BallAnimationScript,
+// StartBallAnimationPosition, StopBallPostion; BallAnimationEvents stands in for the ball clip's animation events. Bet
+// spots are named by the numbers they cover joined by '-' and tagged with their kind, as ButtonMouseEvent parses them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,20 +15,24 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>The European table's bet spots: (name, tag), 157 of them (Globals.NumberOfButtons = the game's combination).</summary>
-    public static List<(string Name, string Tag)> RouletteSpots()
+    /// <summary>The table's bet spots: (name, tag), 157 European, 164 American with the 00 (37) spots (Globals.NumberOfButtons =
+    /// the game's combination).</summary>
+    public static List<(string Name, string Tag)> RouletteSpots(bool american = false)
     {
         var s = new List<(string, string)>();
         void Add(string tag, IEnumerable<int> nums) => s.Add((string.Join("-", nums), tag));
         var one = Enumerable.Range(1, 36).ToList();
-        for (int n = 0; n <= 36; n++) Add("Straight-up", new[] { n });
+        for (int n = 0; n <= (american ? 37 : 36); n++) Add("Straight-up", new[] { n });
         foreach (var n in one.Where(n => n % 3 != 0)) Add("Split", new[] { n, n + 1 });
         foreach (var n in one.Where(n => n <= 33)) Add("Split", new[] { n, n + 3 });
         foreach (var n in new[] { 1, 2, 3 }) Add("Split", new[] { 0, n });
+        if (american) { Add("Split", new[] { 0, 37 }); Add("Split", new[] { 37, 2 }); Add("Split", new[] { 37, 3 }); }
         foreach (var n in one.Where(n => n % 3 == 1)) Add("Street", new[] { n, n + 1, n + 2 });
         Add("Street", new[] { 0, 1, 2 }); Add("Street", new[] { 0, 2, 3 });
+        if (american) { Add("Street", new[] { 0, 37, 2 }); Add("Street", new[] { 37, 2, 3 }); }
         foreach (var n in one.Where(n => n <= 32 && n % 3 != 0)) Add("Corner", new[] { n, n + 1, n + 3, n + 4 });
         Add("Corner", new[] { 0, 1, 2, 3 });
+        if (american) Add("Five line", new[] { 0, 37, 1, 2, 3 });
         foreach (var n in one.Where(n => n <= 31 && n % 3 == 1)) Add("Six line", Enumerable.Range(n, 6));
         int[] red = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36 };
         foreach (var f in new Func<int, bool>[] { n => n <= 12, n => n > 12 && n <= 24, n => n > 24, n => n % 3 == 0, n => n % 3 == 2, n => n % 3 == 1 })
@@ -48,8 +54,12 @@ public static partial class Scenes
         yield return "0-3-12-15-32-35-26";
     }
 
-    static void Roulette()
+    static void Roulette() => RouletteScene(false);
+    static void ARoulette() => RouletteScene(true);
+
+    static void RouletteScene(bool american)
     {
+        int pockets = american ? 38 : 37;
         Add<UnityEngine.EventSystems.EventSystem>("EventSystem");
         var canvases = new List<GameObject>();
 
@@ -57,21 +67,23 @@ public static partial class Scenes
         var table = Go("CanvasTableUI", false); canvases.Add(table);
         Add<Text>("CanvasTableUI/TestingText");
         Add<Text>("CanvasTableUI/ToolTip");
+        bool prefabs = Host.Find("Prefabs/Coin1") == null; // the Prefabs root outlives the scene: made at the first roulette load
         var coinPrefabs = new[] { "1", "2", "5", "10", "50", "100", "500", "1000", "2000", "5000" }.Select(v =>
         {
             var c = Prefab("Coin" + v);
+            if (!prefabs) return c;
             Host.Add<RectTransform>(c);
             Add<Image>("Prefabs/Coin" + v + "/ChipImage");
             Add<Text>("Prefabs/Coin" + v + "/Amount");
             Go("Prefabs/Coin" + v + "/Overlay", false);
             return c;
         }).ToArray();
-        foreach (var (name, tag) in RouletteSpots())
+        foreach (var (name, tag) in RouletteSpots(american))
         {
             var b = Go("CanvasTableUI/BetButtons/" + name); b.tag = tag;
             Host.Add<Image>(b); Host.Add<AudioSource>(b); Host.Add<ButtonMouseEvent>(b);
         }
-        foreach (var name in RouletteTiers())
+        foreach (var name in american ? Enumerable.Empty<string>() : RouletteTiers())
         {
             var b = Go("CanvasTableUI/TiersButtons/" + name); b.tag = "TiersGroup";
             Host.Add<Button>(b); Host.Add<AudioSource>(b); Host.Add<ButtonMouseEvent>(b);
@@ -82,7 +94,8 @@ public static partial class Scenes
         Add<Button>("CanvasTableUI/TierImage");
         foreach (var k in new[] { "a", "b", "c" }) Go("CanvasTableUI/TierImage/" + k);
         Go("CanvasTableUI/TierImageDesktop/Image");
-        for (int n = 0; n <= 36; n++)
+        Go("CanvasTableUI/TiersButtons");
+        for (int n = 0; n < pockets; n++)
         {
             Add<Image>("CanvasTableUI/MouseOver/ButtonMouseOver" + n);
             Add<Image>("CanvasTableUI/MouseOver/" + n + "T");
@@ -126,6 +139,7 @@ public static partial class Scenes
         chipPanel.chips = new[] { "1", "5", "10", "25", "50", "100", "500", "1000", "5000", "10000" }.Select(v =>
         {
             var c = Prefab(v);
+            if (!prefabs) return c.GetComponent<Button>();
             Add<Text>("Prefabs/" + v + "/Label");
             Host.Add<ChipClickScript>(c);
             return Host.Add<Button>(c);
@@ -158,10 +172,13 @@ public static partial class Scenes
         }
 
         // the bet detail popup: child 0 holds the row list at 1/0 and the heading texts at 3
-        foreach (var k in new[] { "Back/Close", "Back/List/Content", "Back/Title" }) Go("Prefabs/HistoryDetail/" + k);
-        for (int i = 0; i < 3; i++) Add<Text>("Prefabs/HistoryDetail/Back/Heading/Text" + i);
-        Add<Text>("Prefabs/HistoryDetailRow/Numbers/Text"); Add<Text>("Prefabs/HistoryDetailRow/Amounts/Text");
-        Host.Add<Image>(Host.Find("Prefabs/HistoryDetailRow"));
+        if (prefabs)
+        {
+            foreach (var k in new[] { "Back/Close", "Back/List/Content", "Back/Title" }) Go("Prefabs/HistoryDetail/" + k);
+            for (int i = 0; i < 3; i++) Add<Text>("Prefabs/HistoryDetail/Back/Heading/Text" + i);
+            Add<Text>("Prefabs/HistoryDetailRow/Numbers/Text"); Add<Text>("Prefabs/HistoryDetailRow/Amounts/Text");
+            Host.Add<Image>(Host.Find("Prefabs/HistoryDetailRow"));
+        }
 
         var selector = Go("RouletteLevelSelector");
         Go("RouletteLevelSelector/Back");
@@ -183,6 +200,7 @@ public static partial class Scenes
         foreach (var k in new[] { "In12", "In18", "InEO", "InRB", "OccurRed", "OccurBlack", "OccurOdd", "OccurEven" }) Add<Text>("TopLeftCamera/" + k);
         for (int i = 1; i <= 5; i++) { Add<Text>("TopLeftCamera/Hot" + i + "/Text"); Add<Image>("TopLeftCamera/Hot" + i); Add<Text>("TopLeftCamera/Cold" + i + "/Text"); Add<Image>("TopLeftCamera/Cold" + i); }
         var top = Host.Add<TopLeftCamera>(tl);
+        top.clip = new AudioClip[pockets];
         top.objServerTime = Add<Text>("TopLeftCamera/ServerTime").gameObject;
         top.objRemainingTime = Add<Text>("TopLeftCamera/RemainingTime").gameObject;
         top.objRouletteMainScript = rm;
@@ -195,10 +213,17 @@ public static partial class Scenes
         var tr = Go("TopRightCamera", false); canvases.Add(tr);
         Go("TopRightCamera/ResultList/Heading"); Go("TopRightCamera/Scrollbar");
         var trc = Host.Add<TopRightCamera>(tr);
-        trc.objPrefabElement = Prefab("ResultRow");
-        Host.Add<Image>(trc.objPrefabElement);
-        Add<Image>("Prefabs/ResultRow/Number"); Add<Text>("Prefabs/ResultRow/Number/Text");
-        foreach (var k in new[] { "EO", "Half", "Dozen", "Column" }) Add<Text>("Prefabs/ResultRow/" + k);
+        // a result row: European, the number's colour image with its text, then four label texts; American, the number text
+        var row = american ? "ResultRowAmerican" : "ResultRow";
+        bool rowPrefab = Host.Find("Prefabs/" + row) == null;
+        trc.objPrefabElement = Prefab(row);
+        if (rowPrefab && american) { Host.Add<Image>(trc.objPrefabElement); Add<Text>("Prefabs/" + row + "/Number"); }
+        else if (rowPrefab)
+        {
+            Host.Add<Image>(trc.objPrefabElement);
+            Add<Image>("Prefabs/ResultRow/Number"); Add<Text>("Prefabs/ResultRow/Number/Text");
+            foreach (var k in new[] { "EO", "Half", "Dozen", "Column" }) Add<Text>("Prefabs/ResultRow/" + k);
+        }
 
         // ---- the wheel: cameras, start triggers, pockets (number trigger + StopBall), the ball
         var wheel = Go("Wheel", false); canvases.Add(wheel);

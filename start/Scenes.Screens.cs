@@ -265,9 +265,15 @@ public static partial class Scenes
         return scroll;
     }
 
+    /// <summary>The keyboard driver "Keys" (KeyBoardShortCuts: F12 barcode, F7 buy, F10 cancel, F3 reprint, F4 report,
+    /// F5 result, F6 advance draw, Esc clear), which acts in PICKTHREE and DOUBLE_DIGIT only.</summary>
+    public static KeyBoardShortCuts ShortcutKeys() => Add<KeyBoardShortCuts>("Keys");
+
     /// <summary>All shared screens at once; the fields a game scene points at them.</summary>
     public static (Canvas result, Canvas day, Canvas game, GameObject reprint) SharedScreens()
     {
+        var scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+        if (scene == "PICKTHREE" || scene == "DOUBLE_DIGIT") ShortcutKeys();
         var (day, game) = ReportScreens();
         LotteryReportScreens();
         var reprint = ReprintScreen();

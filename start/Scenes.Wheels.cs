@@ -1,5 +1,5 @@
 // Scenes of the digit-wheel games: SingleJP ("SingleTargetJP"), Single Target ("SingleTarget"), TrippleJP ("TripleJackpot"),
-// DoubleJP ("DOUBLEJP").
+// DoubleJP ("DOUBLEJP"), Triple ("Triple").
 // Each: a level selector whose play buttons open the game canvas (m_canvas), the game's main script with its bet
 // buttons, chips, wheel, result list, history window, advance draw and auto spin objects.
 using System;
@@ -318,6 +318,70 @@ public static partial class Scenes
         wheel.WheelAnimator.onTrigger = t =>
         {
             if (t == "Play") Clip(wheel, (3f, () => wheel.StartCoroutine(wheel.ShowResult())));
+        };
+
+        Levels<TrippleLevelSelector>("LevelSelector", game);
+    }
+
+    // ---- Triple ("Triple", lt_type C), from the MenuScript lobby; as TrippleJP (a real outlet has no play button on the
+    // timer: Countdown submits at the lock)
+
+    static void Triple()
+    {
+        const string g = "CanvasGame";
+        var game = Go(g, false);
+        WheelCommon(g);
+
+        // the buttons' scripts come after the main script, whose Start makes the array they register in
+        Go(g + "/Main");
+        var singles = new GameObject[10];
+        for (int i = 0; i < 10; i++) singles[i] = PanelButton(g + "/Single/" + i, "SingleBetButton", "InputFieldSingle");
+        for (int i = 0; i < 100; i++) PanelButton(g + "/Double/" + i, "DoubleBetButton", "InputFieldDouble");
+        for (int i = 0; i < 100; i++) PanelButton(g + "/Triple/" + i, "TrippleBetButton", "InputFieldTriple");
+        foreach (var c in new[] { "Toggle00", "Toggle0", "Toggle1", "Toggle2", "Toggle3", "Toggle4", "Toggle5", "Toggle6", "Toggle7" })
+        { Add<Toggle>(g + "/Chips/" + c); Add<AudioSource>(g + "/Chips/" + c); Add<ChipsToggleScript>(g + "/Chips/" + c); }
+        var panes = new Toggle[10];
+        for (int i = 0; i < 10; i++) { panes[i] = Add<Toggle>(g + "/Panes/Toggle" + i); Add<TripplePaneSelectedScript>(g + "/Panes/Toggle" + i); }
+
+        Add<AudioSource>(g + "/Main"); Add<Canvas>(g + "/Main");
+        Add<Text>(g + "/Main/objServerTime"); Add<Button>(g + "/Main/objPlay");
+        var main = Add<TripleMainScript>(g + "/Main");
+        Add<AutoSpinControler>(g + "/AutoSpin");
+        for (int i = 0; i < 10; i++) Add<SingleBetButtonScript>(g + "/Single/" + i);
+        for (int i = 0; i < 100; i++) { Add<DoubleBetButtonsScript>(g + "/Double/" + i); Add<TrippleBetButtonScript>(g + "/Triple/" + i); }
+        main.singleBetButtons = singles;
+        main.objPrefabElement = TripleResultElement("TResultElement");
+        main.resultColors = new[] { Color.red, Color.green, Color.blue };
+        main.m_toglesDesktop = main.m_toglesMobile = main.triplePaneToggles = panes;
+        On(main.objPlay.GetComponent<Button>(), main.Play);
+        On(main.clearButton, main.ClearBets);
+        On(main.m_doubleUpButton, main.DoubleBet);
+        On(main.m_exitButton, main.ExitToMenu);
+        main.m_removeToggle.onValueChanged.AddListener(_ => main.RemoveBet());
+        Add<Canvas>(g + "/Main/historyCanvas");
+        var history = InfoWindow("InfoWindowNew", g + "/History");
+        Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
+        main.InfoWindowPrefab = Host.Find("InfoWindowNew");
+        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/THistoryElement");
+
+        var wheel = Add<WheelRotationScript>(g + "/Wheel");
+        Set(main, "wheelRotationScript", wheel);
+        wheel.wheel1Text = new Text[10]; wheel.wheel2Text = new Text[10]; wheel.wheel3Text = new Text[10];
+        for (int i = 0; i < 10; i++)
+        {
+            wheel.wheel1Text[i] = Add<Text>(g + "/Wheel/wheel1/" + i); wheel.wheel2Text[i] = Add<Text>(g + "/Wheel/wheel2/" + i); wheel.wheel3Text[i] = Add<Text>(g + "/Wheel/wheel3/" + i);
+        }
+        wheel.resultText = new[] { Add<Text>(g + "/Wheel/Result/R0"), Add<Text>(g + "/Wheel/Result/R1"), Add<Text>(g + "/Wheel/Result/R2") };
+        var anim = Add<TripleResultAnimScript>(g + "/Wheel/ResultAnimator");
+        wheel.ResultAnimator = Add<Animator>(g + "/Wheel/ResultAnimator");
+        wheel.WheelAnimator.onTrigger = t =>
+        {
+            if (t == "Play") Clip(wheel, (3f, () => wheel.StartCoroutine(wheel.ShowResult())));
+        };
+        var end = typeof(TripleResultAnimScript).GetMethod("TripleResultAnimEnd", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        wheel.ResultAnimator.onTrigger = t =>
+        {
+            if (t == "Play") Clip(anim, (1f, () => end.Invoke(anim, null)));
         };
 
         Levels<TrippleLevelSelector>("LevelSelector", game);

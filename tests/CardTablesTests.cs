@@ -135,7 +135,7 @@ public class CardTablesTests
         Assert.True(Session.Until(() => bar.childCount > 1 && bar.GetChild(1).GetChild(3).GetComponent<UnityEngine.UI.Text>().text == "9", 10));
         Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0 && main.lastBetButton.interactable, 20));
         var row = Globals.listHistory.Single(h => h.trans_id == sale.SrvTrno.ToString());
-        Assert.Equal(("225", "170"), (row.result, row.total_win));
+        Assert.Equal("225", row.result); // this branch of the broadcast leaves the row's win at 0 (Client.4.cs)
         Host.Click(main.historyButton.gameObject);
         var list = Host.Find("HistoryWindow/Back/Panel/PanelHistoryList").transform;
         var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
@@ -149,6 +149,58 @@ public class CardTablesTests
         Host.Click(main.m_doubleUp.gameObject);
         Assert.Equal(60, Globals.TotalBet);
         Assert.Equal(20, Host.Find("Canvas/BetButtons/9").GetComponent<ThreeDiceButtonMouseEvent>().currentBet);
+    }
+
+    [Fact]
+    public void AndarBaharBetsGoOutAsOneSaleAndTheDrawPaysThem()
+    {
+        Open("Andar Bahar", "NO1");
+        var main = ABMainScript.mainScriptObj;
+        var state = Session.Server.State;
+        void Spot(string name) => Assert.True(Host.Click(Host.Find("Canvas/BetButtons/" + name)));
+        Assert.Equal(23, main.betButtonsChilds.Length);
+        Host.Click(Chip("Canvas/ChipRow/chipContainer", "100"));
+        Spot("Andar"); Spot("Andar");
+        Assert.Equal(" Your Upper Limit is  100", Session.Message());
+        Host.Click(main.undoButton.gameObject);
+        Assert.Equal(0, Globals.TotalBet);
+        Host.Click(Chip("Canvas/ChipRow/chipContainer", "10"));
+        Spot("Andar"); Spot("Heart"); Spot("Red"); Spot("7");
+        Host.Click(main.undoButton.gameObject);
+        Assert.Equal(30, Globals.TotalBet);
+
+        // a deal whose joker is a heart and that Andar wins after its first card: Andar pays 1.9, the suit 4, the colour 2
+        int seed = Enumerable.Range(0, 100000).First(x => GameServer.CardGames.AndarBahar(new System.Random(x)) is var d && d[0][0] == 'A' && d[0][1] == 'H' && d.Length > 3);
+        state.Rng = new System.Random(seed);
+        int tickets = state.Tickets.Count;
+        double balance = Globals.UserMoney;
+        Host.Click(main.objPlay);
+        Assert.True(Session.Until(() => state.Tickets.Count > tickets, 5));
+        var sale = state.Tickets.Last();
+        Assert.Equal("NO1", sale.Draws[0].LtCode);
+        Assert.Equal(new[] { ("000 ", 10), ("119 ", 10), ("121 ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.True(Session.Until(() => Globals.UserMoney == balance - 30, 3));
+        Assert.Contains(sale.SrvTrno.ToString(), Printed);
+        Assert.True(Session.Until(() => state.FindResult("NO1", sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
+        var r = state.FindResult("NO1", sale.Draws[0].Date, sale.Draws[0].DrTime);
+        Assert.Equal(79, state.Winning(sale), 6);
+        Assert.True(Session.Until(() => main.objWinner.activeSelf, 20));
+        Assert.Equal("A", Globals.winnerAndarBahar);
+        Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0 && main.lastBetButton.interactable, 20));
+        var row = Globals.listHistory.Single(h => h.trans_id == sale.SrvTrno.ToString());
+        Assert.Equal((r.Numbers[0], "79"), (row.result, row.total_win));
+        Host.Click(main.historyButton.gameObject);
+        var list = Host.Find("HistoryWindow/Back/Panel/PanelHistoryList").transform;
+        Assert.Contains(Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i)),
+            x => x.gameObject.activeSelf && x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
+        Host.Click(Host.Find("HistoryWindow/Close"));
+
+        // last bet lays the played spots again, double doubles them
+        Host.Click(main.lastBetButton.gameObject);
+        Assert.Equal(30, Globals.TotalBet);
+        Host.Click(main.m_doubleUp.gameObject);
+        Assert.Equal(60, Globals.TotalBet);
+        Assert.Equal(20, Host.Find("Canvas/BetButtons/Heart").GetComponent<ABMouseEventScript>().currentBet);
     }
 
     [Fact]

@@ -14,6 +14,7 @@ public class LotteryTests
         Session.Start();
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Host.Frame(); Host.Frame(); // the first game's Start, which its exit on the tab switch needs
         GameSwtichOnTab.OnOffTabs(true);
         Assert.True(Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 H")));
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "HEATSKILL4D" && TableLottery.instance != null));
@@ -92,6 +93,7 @@ public class LotteryTests
         Session.Start();
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Host.Frame(); Host.Frame(); // the first game's Start, which its exit on the tab switch needs
         GameSwtichOnTab.OnOffTabs(true);
         Assert.True(Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 4D")));
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "FOUR_DIGIT_S3" && TableLottery.instance != null));
@@ -118,21 +120,21 @@ public class LotteryTests
         Host.Click(Host.Find("Game/Blocks/3"));
         Host.Type(Host.Find("Game/Table/7"), "4");
         Assert.Equal("0307", Text("Game/Table/7/Number"));
-        Host.Click(Host.Find("Game/Series/2"));
+        Host.Click(Host.Find("Game/Series/3"));
         Host.Type(Host.Find("Game/Table/1"), "1");
-        Assert.Equal("2001", Text("Game/Table/1/Number"));
+        Assert.Equal("3001", Text("Game/Table/1/Number"));
         Assert.Equal(("7", "70"), (Text("Game/TotalQty"), Text("Game/TotalAmount")));
         Host.Click(Host.Find("Game/Buy"));
         var t = Sold(sold);
         Assert.NotNull(t);
-        Assert.Equal(new[] { ("0009", "005 ", 2), ("0009", "307 ", 4), ("2029", "001 ", 1) },
+        Assert.Equal(new[] { ("0009", "005 ", 2), ("0009", "307 ", 4), ("3039", "001 ", 1) },
             t.Draws.SelectMany(d => d.Bets.Select(b => (d.LtCode, b.Pattern, b.Qty))));
         Assert.All(t.Draws, d => Assert.Equal(t.Draws[0].DrTime, d.DrTime));
         Assert.Equal(balance - 70, user.Balance);
         Assert.True(Session.Until(() => Printed.Contains("307  *   4"), 5));
         Assert.Equal(0, gm.TableArray.Cast<int>().Sum());
 
-        var r = Session.Server.State.DrawNow("2029");
+        var r = Session.Server.State.DrawNow("3039");
         Assert.True(Session.Until(() => gm.Result.Any(x => x.activeSelf && x.transform.GetChild(0).GetComponent<TMP_Text>().text == r.Numbers[0]), 5));
         Host.Click(Host.Find("Game/Result"));
         Assert.True(Host.Find("ResultCanvas").GetComponent<Canvas>().enabled);
@@ -167,7 +169,9 @@ public class LotteryTests
         Host.Click(Host.Find("Game/Buy"));
         Assert.Equal("Low Balance", Session.Message());
 
-        var r = Session.Server.State.DrawNow("0009");
-        Assert.True(Session.Until(() => gm.Result.Any(x => x.activeSelf && x.transform.GetChild(0).GetComponent<TMP_Text>().text == r.Numbers[0]), 5));
+        // the three columns are series 0-2; a draw of the active series refreshes them (the other tests sell on 0009)
+        Host.Click(Host.Find("Game/Series/1"));
+        var r = Session.Server.State.DrawNow("1019");
+        Assert.True(Session.Until(() => gm.Result.Any(x => x.activeSelf && x.transform.GetChild(1).GetComponent<TMP_Text>().text == r.Numbers[0]), 5));
     }
 }

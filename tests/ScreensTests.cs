@@ -10,7 +10,6 @@ using Xunit;
 /// <summary>The shared screens (Scenes.Screens.cs) in the SingleJP scene, on tickets bought there.</summary>
 public class ScreensTests
 {
-    /// <summary>Logs in, opens SingleJP from the lobby at level 1 and buys a ticket on digit 3 (stake of chip 0).</summary>
     /// <summary>Takes a draw made by a test back out of the server state, so later sales on that draw stay open.</summary>
     static void Undraw(GameServer.DrawResult r)
     {
@@ -20,6 +19,7 @@ public class ScreensTests
         index.Remove((r.LtCode, r.Date.Date, r.DrTime));
     }
 
+    /// <summary>Logs in, opens SingleJP from the lobby at level 1 and buys a ticket on the digits (default 3) at chip Toggle1.</summary>
     static GameServer.Ticket Buy(params int[] digits)
     {
         Session.Start();
@@ -43,6 +43,16 @@ public class ScreensTests
         Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 5), Session.Message());
         return Session.Server.State.Tickets.Last();
     }
+
+    /// <summary>What the printer stand-in wrote after `from` characters of its file, once that holds the text (else what
+    /// it holds after a short wait).</summary>
+    static string Printed(string text, int from)
+    {
+        string p = "";
+        Session.Until(() => File.Exists("Data/printed.txt") && (p = File.ReadAllText("Data/printed.txt").Substring(from)).Contains(text), 3);
+        return p;
+    }
+    static int PrintedLength => File.Exists("Data/printed.txt") ? File.ReadAllText("Data/printed.txt").Length : 0;
 
     static string Cell(string row, int i) => Host.Find(row).transform.GetChild(i).GetChild(0).GetComponent<Text>()?.text
         ?? Host.Find(row).transform.GetChild(i).GetChild(0).GetComponent<TMPro.TMP_Text>().text;
@@ -107,4 +117,124 @@ public class ScreensTests
         Assert.Equal(before + t.Amount, user.Balance);
     }
 
+    [Fact]
+    public void ReprintTickedTicket()
+    {
+        int from = PrintedLength;
+        var t = Buy();
+        Printed("G.ID: " + t.SrvTrno + "\n", from);
+        from = PrintedLength;
+        Host.Find("ReprintPanel").SetActive(true); // the game's Reprint button (ReprintPanel) opens it
+        var row = Host.Find("ReprintPanel/Container").transform.GetChild(1);
+        Assert.Equal(t.SrvTrno.ToString(), row.GetChild(2).GetChild(0).GetComponent<Text>().text);
+        Assert.Equal(t.Amount.ToString(), row.GetChild(4).GetChild(0).GetComponent<Text>().text);
+        row.GetChild(0).GetComponent<Toggle>().isOn = true;
+        Host.Click(Host.Find("ReprintPanel/Printbtn"));
+        Assert.Contains("G.ID: " + t.SrvTrno + "\n", Printed("G.ID: " + t.SrvTrno + "\n", from));
+        Assert.Equal(2, t.PrintCount);
+        Assert.False(Host.Find("ReprintPanel").activeSelf);
+    }
+
+    [Fact]
+    public void ClaimByBarcodeOnce()
+    {
+        int from = PrintedLength;
+        var t = Buy(0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
+        var user = Session.Server.State.Users.First(u => u.Outlet == t.Outlet);
+        // the barcode printed on the ticket ("NN" + 11 characters), as a scanner types it into the field
+        var printed = Printed("G.ID: " + t.SrvTrno + "\n", from);
+        var barcode = System.Text.RegularExpressions.Regex.Matches(printed, @"\^(NN\w+)\^").Last().Groups[1].Value;
+        var field = Host.Find("BarcodeField").GetComponent<TMPro.TMP_InputField>();
+        void Scan(string code) { foreach (var ch in code) Host.Type(field.gameObject, field.text + ch); }
+        var r = Session.Server.State.DrawNow(t.Draws[0].LtCode);
+        try
+        {
+            double before = user.Balance, win = Session.Server.State.Winning(t);
+            Assert.True(win > 0);
+            Scan(barcode);
+            Assert.True(Session.Until(() => Session.Message() == "Winning Amount Is " + win, 5), Session.Message());
+            Assert.Equal(before + win, user.Balance);
+            Assert.Equal("", field.text);
+            Scan(barcode);
+            Assert.True(Session.Until(() => Session.Message()?.StartsWith("Ticket Already Redeem Amount  " + win) == true, 5), Session.Message());
+            Assert.Equal(before + win, user.Balance);
+            BarcodeGenerator.GenerateBarcodeString(out var wrong, "999999999");
+            Scan(wrong);
+            Assert.True(Session.Until(() => Session.Message() == "Invalid Ticket !!", 5), Session.Message());
+        }
+        finally { Undraw(r); }
+    }
+
+    [Fact]
+    public void OpeningClosingListsTicketAndBets()
+    {
+        var t = Buy(2, 5);
+        Host.Click(Host.Find("BalanceOpen"));
+        Assert.True(Host.Find("BalanceCanvas").GetComponent<Canvas>().enabled, Session.Message());
+        var row = Host.Find("BalanceCanvas/List").transform.Cast<Transform>().Skip(1)
+            .First(x => x.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text == t.SrvTrno.ToString());
+        Assert.Equal("-" + t.Amount, row.GetChild(5).GetChild(0).GetComponent<TMPro.TMP_Text>().text); // in/out: no win yet
+        Host.Click(row.GetChild(0).gameObject);
+        var bets = Host.Find("BalanceCanvas/Detail/List").transform.Cast<Transform>().Skip(1)
+            .Select(x => x.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text.Trim()).ToList();
+        Assert.Equal(new[] { "2", "5" }, bets);
+    }
+
+    [Fact]
+    public void ReportsPrint()
+    {
+        var t = Buy();
+        int from = PrintedLength;
+        Host.Find("GamewiseCanvas").GetComponent<Canvas>().enabled = true;
+        Host.Click(Host.Find("GamewiseCanvas/Showbtn"));
+        Host.Click(Host.Find("GamewiseCanvas/printButton"));
+        var g = Session.Server.State.GameReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Games[0];
+        var line = "In Points. :" + g.Sale.ToString("0.00").PadLeft(10);
+        Assert.Contains(line, Printed(line, from));
+
+        Host.Click(Host.Find("FBReport/Pick/Daywise"));
+        Host.Frame();
+        Host.Click(Host.Find("FBReport/Dates/OK"));
+        Host.Click(Host.Find("FBReport/Daywise/printButton"));
+        var d = Session.Server.State.SaleReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0];
+        line = "Play Pts.  :" + Globals.get2Decimal(d.Purchase).ToString().PadLeft(10) + "\nWin Pts.   :" + d.Claim.ToString().PadLeft(10);
+        Assert.Contains(line, Printed(line, from));
+    }
+
+    [Fact]
+    public void MarqueeShowsServerMessage()
+    {
+        Buy();
+        var text = Host.Find("Marquee").GetComponent<TMPro.TMP_Text>();
+        Assert.StartsWith("Welcome to the stand-in game server", text.text); // the 186 reply asked at login
+        float x = ((RectTransform)text.transform).anchoredPosition.x;
+        Host.Frame();
+        Assert.True(((RectTransform)text.transform).anchoredPosition.x < x);
+    }
+}
+
+/// <summary>KeyBoardShortCuts in the PICKTHREE scene (Scenes.ShortcutKeys), opened from the tab bar.</summary>
+public class ShortcutKeysTests
+{
+    static void Key(KeyCode k) { Host.Press(k); Host.Frame(); Host.Frame(); }
+
+    [Fact]
+    public void FunctionKeysOpenScreens()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 SPOT 3"));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "PICKTHREE"));
+        Session.Until(() => false, 0.3);
+        var gm = FB_GameManager.obj_fb_gamemanager;
+        Key(KeyCode.F5);
+        Assert.True(gm.m_ResultCanvas.enabled);
+        Key(KeyCode.F4);
+        Assert.True(gm.Reportpopup.activeSelf);
+        Key(KeyCode.F3);
+        Assert.True(gm.ReprintPanel.activeSelf);
+        Key(KeyCode.F12);
+        Assert.Equal(gm.BarcodeInputFiled.gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
+    }
 }

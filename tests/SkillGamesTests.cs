@@ -50,6 +50,85 @@ public class SkillGamesTests
             == GameController.Table_IPArrayChar[int.Parse(no)] + no, 5));
     }
 
+    /// <summary>Draws every digit as its lowest value while it runs (a Pick-3 result "0000").</summary>
+    class LowDigits : System.Random { public override int Next(int min, int max) => min; }
+
+    static void Cell(int i, string v) => Host.Type(Host.Find("Canvas/Table/" + i), v);
+
+    [Fact]
+    public void PickThreeBetsGoOutAsOneRecordOfTheOpenGameAndTheDrawPays()
+    {
+        OpenTab("Skill11 SPOT 3", "PICKTHREE");
+        var user = Session.Server.State.Login("outlet1", "1234");
+        int sold = Session.Server.State.Tickets.Count;
+        // lucky pick: empty fields are refused, then two cells of the page, which Clear empties again
+        Host.Click(Host.Find("Canvas/Game/LuckyPick"));
+        Host.Click(Host.Find("LuckyPick/Panel/Box/OK"));
+        Assert.Equal("Please Fill the InputFields", Session.Message());
+        Host.Type(Host.Find("LuckyPick/Panel/Box/No"), "2");
+        Host.Type(Host.Find("LuckyPick/Panel/Box/Amt"), "3");
+        Host.Click(Host.Find("LuckyPick/Panel/Box/OK"));
+        Assert.Equal(6, Globals.TotalBet);
+        Host.Click(Host.Find("Canvas/Game/Clear"));
+        Assert.Equal(0, Globals.TotalBet);
+
+        // straight 000 and 007 (series 0), 312 (series 3); box 000; front pair 00; the keypad types 4 on 020
+        Cell(0, "5"); Cell(7, "1");
+        Host.Click(Host.Find("Canvas/Series/Single/3")); Cell(12, "4");
+        Host.Click(Host.Find("Canvas/Games/1")); Cell(0, "2");
+        Host.Click(Host.Find("Canvas/Games/2")); Cell(0, "3");
+        Host.Click(Host.Find("Canvas/Games/0"));
+        Host.Click(Host.Find("Canvas/Table/20"));
+        Host.Click(Host.Find("Keypad/4"));
+        Assert.Equal(19, Globals.TotalBet);
+        double balance = user.Balance;
+        Host.Click(Host.Find("Canvas/Game/Buy"));
+        var t = Sold(sold);
+        Assert.NotNull(t);
+        var d = Assert.Single(t.Draws);
+        Assert.Equal("P31", d.LtCode);
+        Assert.Equal(new[] { ("0000", 5), ("0007", 1), ("0020", 4), ("0312", 4), ("1000", 2) }, d.Bets.Take(5).Select(b => (b.Pattern, b.Qty)));
+        Assert.StartsWith("200", d.Bets[5].Pattern); // the pair's third digit is a filler
+        Assert.Equal(3, d.Bets[5].Qty);
+        Assert.Equal(6, d.Bets.Count);
+        Assert.Equal(balance - 190, user.Balance);
+        Assert.Equal(0, Globals.TotalBet);
+
+        var rng = Session.Server.State.Rng;
+        Session.Server.State.Rng = new LowDigits();
+        try
+        {
+            var r = Session.Server.State.DrawNow("P31");
+            Assert.Equal("0000", r.Numbers[0]);
+            Assert.True(Session.Until(() => Host.Find("Canvas/Results/r0/No").GetComponent<TMP_Text>().text == "000", 5));
+            // straight 000 pays 900, box 000 150, the front pair 90 a unit
+            if (r.DrTime == d.DrTime) Assert.Equal(5 * 900 + 2 * 150 + 3 * 90, d.Win);
+        }
+        finally { Session.Server.State.Rng = rng; }
+    }
+
+    [Fact]
+    public void PickThreeRowFillMultiSeriesAndCustomisedEntryWriteTheTables()
+    {
+        OpenTab("Skill11 SPOT 3", "PICKTHREE");
+        // a row field fills its column of the page: cells 3, 13 ... 93
+        Host.Type(Host.Find("Canvas/Rows/Row/3"), "2");
+        Assert.All(Enumerable.Range(0, 10), k => Assert.Equal(2, FB_GameManager.STRAIGHT_TABLE[0, 3 + 10 * k]));
+        // with multi series 1 and 2 on, a cell is staked in both and no longer in the single series
+        Host.Click(Host.Find("Canvas/Series/Multi/1"));
+        Host.Click(Host.Find("Canvas/Series/Multi/2"));
+        Cell(5, "7");
+        Assert.Equal((0, 7, 7), (FB_GameManager.STRAIGHT_TABLE[0, 5], FB_GameManager.STRAIGHT_TABLE[1, 5], FB_GameManager.STRAIGHT_TABLE[2, 5]));
+        // the customised entry clears the grid; at Buy its rows go in: number 307 is series 3, cell 7 (a sale after
+        // the other test's early draw of this game would be refused, so this stops at what Buy sends)
+        Host.Click(Host.Find("Customize/OpenButton"));
+        Assert.Equal(0, FB_GameManager.STRAIGHT_TABLE[0, 3]);
+        Host.Type(Host.Find("Customize/Rows/r0/No"), "307");
+        Host.Type(Host.Find("Customize/Rows/r0/Amt"), "6");
+        Assert.True(Host.Find("Customize").GetComponent<CustomizeGameHolder>().OK());
+        Assert.Equal(6, FB_GameManager.STRAIGHT_TABLE[3, 7]);
+    }
+
     [Fact]
     public void JokerCardsGoOutByTheirSeriesIndexAndTheDrawPays()
     {

@@ -14,7 +14,7 @@ public class WheelsTests
     {
         Session.Start();
         Session.Login("outlet1", "1234");
-        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP" && DoubleMainSCript.FsingleBetbutton != null));
         var tab = GameObject.Find("CanvasServer(Clone)").transform.Find("TabBar/HorizontalLine/" + menu).gameObject;
         if (!tab.activeSelf) GameSwtichOnTab.OnOffTabs(true);
         Assert.True(Host.Click(tab));
@@ -193,12 +193,15 @@ public class WheelsTests
     {
         Session.Start();
         Session.Login("outlet1", "1234");
-        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP" && DoubleMainSCript.FsingleBetbutton != null));
         var tab = GameObject.Find("CanvasServer(Clone)").transform.Find("TabBar/HorizontalLine/Double JP").gameObject;
+        var first = DoubleMainSCript.objDoubleMainSCript;
         Assert.True(Host.Click(tab));
-        Assert.True(Session.Until(() => System.Text.Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_code).Trim() == "DJ1"
-            && DoubleMainSCript.objDoubleMainSCript != null && Host.Find("CanvasGame/Main/Level1") != null));
+        // the tab reloads the same scene for DJ1
+        Assert.True(Session.Until(() => DoubleMainSCript.objDoubleMainSCript != first && DoubleMainSCript.objDoubleMainSCript != null));
         Host.Frame();
+        Host.Frame();
+        Assert.Equal("DJ1", System.Text.Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_code).Trim());
         const string g = "CanvasGame/";
         Click(g + "Main/Level1");
         Click(g + "Chips/Chip100");
@@ -230,6 +233,40 @@ public class WheelsTests
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
         Click(g + "Main/hisotryButton");
         Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find(g + "Main/Parent")));
+    }
+
+    [Fact]
+    public void TripleTimerSubmitsSingleDoubleAndTripleAtTheLockAndTheDrawShowsIt()
+    {
+        BeforeDraw(9);
+        try { Triple(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+    }
+
+    static void Triple()
+    {
+        Lobby("Triple", "CF1");
+        const string g = "CanvasGame/";
+        Click(g + "Chips/Toggle2");
+        Click(g + "Single/8");
+        Click(g + "Double/12");
+        Click(g + "Triple/34");
+        Click(g + "Triple/34");
+        Click(g + "Main/undoButton");
+        Assert.Equal(30, Globals.TotalBet);
+        int tickets = Session.Server.State.Tickets.Count;
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 8));
+        var sale = Session.Server.State.Tickets.Last();
+        Assert.Equal("CF1", sale.Draws[0].LtCode);
+        var bets = sale.Draws[0].Bets;
+        Assert.Equal(3, bets.Count);
+        Assert.Matches("^2[1-9][0-9]8$", bets[0].Pattern);
+        Assert.Matches("^1[0-9]12$", bets[1].Pattern);
+        Assert.Equal("0034", bets[2].Pattern);
+        Assert.Equal(30, sale.Amount);
+        var result = Session.Server.State.DrawNow("CF1");
+        int n = int.Parse(result.Numbers[0]);
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
+        Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
     }
 
     [Fact]

@@ -154,9 +154,11 @@ namespace GameServer
                     {
                         string c = Code(2, 5); var g = st.Game(c); var day = Date(7);
                         var rs = g == null ? new List<DrawResult>() : st.ResultsOf(g.Code, day);
-                        w.I16(rs.Sum(r => r.Numbers.Length)); w.Bytes(q.Skip(2).Take(9).ToArray()); w.Pad(11);
+                        // Andar Bahar: the client keeps one record per draw, the joker card (its lead is the winner)
+                        int Count(DrawResult r) => g.LtType == 'N' ? Math.Min(1, r.Numbers.Length) : r.Numbers.Length;
+                        w.I16(rs.Sum(Count)); w.Bytes(q.Skip(2).Take(9).ToArray()); w.Pad(11);
                         foreach (var r in rs)
-                            for (int i = 0; i < r.Numbers.Length; i++)
+                            for (int i = 0; i < Count(r); i++)
                             {
                                 string num = r.Numbers[i], prize = g.LtType == 'X' && i < g.Payout.Count ? g.Payout[i].PrizeNo : (i + 1).ToString();
                                 w.Str(r.DrTime, 6); w.Str(prize.PadLeft(4), 4); w.Str((i + 1).ToString().PadLeft(4), 4);

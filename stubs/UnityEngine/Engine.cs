@@ -175,6 +175,9 @@ namespace UnityEngine
         }
 
         static List<MonoBehaviour> Live() => AllInOrder().Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<MonoBehaviour>()).Where(m => m.live).ToList();
+        /// <summary>Runs the Start of every live script that has not started (as a frame does before any Update, so before
+        /// the event system's input handling).</summary>
+        internal static void StartPending() => Pass(null);
         static void Pass(string name)
         {
             foreach (var m in Live())

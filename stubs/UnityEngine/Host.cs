@@ -190,9 +190,11 @@ namespace UnityEngine.StandIn
 
         /// <summary>A left click as the input module does it: pointer enter, down (which selects a selectable), up and
         /// click, each to the first object from go upwards that handles it (Button onClick if interactable, Toggle flip,
-        /// EventTrigger entries, scripts' IPointer* handlers). False if nothing took the click.</summary>
+        /// EventTrigger entries, scripts' IPointer* handlers). False if nothing took the click. Pending Starts run first, as
+        /// input reaches a scene only after its scripts have started.</summary>
         public static bool Click(GameObject go)
         {
+            Engine.StartPending();
             if (go == null || !go.activeInHierarchy) { Debug.LogWarning("Click: " + (go == null ? "no object" : go.name + " is inactive")); return false; }
             var es = EventSystem.current;
             var pe = new PointerEventData(es) { button = PointerEventData.InputButton.Left, position = go.transform.position, clickCount = 1 };
@@ -214,6 +216,7 @@ namespace UnityEngine.StandIn
         /// onSubmit). The field stays selected.</summary>
         public static bool Type(GameObject go, string text)
         {
+            Engine.StartPending();
             var f = go != null ? go.GetComponent<TextInputBase>() : null;
             if (f == null || !go.activeInHierarchy) { Debug.LogWarning("Type: " + (go == null ? "no object" : go.name + " has no active input field")); return false; }
             bool replace = !f.isFocused && f.text.Length > 0;
