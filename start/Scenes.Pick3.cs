@@ -31,10 +31,33 @@ public static partial class Scenes
         return Host.Find("LuckyPick/Panel");
     }
 
+    /// <summary>The advance draw canvas of AdvanceDraw (Badge): a template draw toggle (child 1 its time) under the list,
+    /// OK and Cancel. The toggles' inspector listener passes the toggle itself, which a clone's copy must also do: here it
+    /// passes the toggle whose state no longer matches the selection.</summary>
+    static void AdvanceDrawScreen()
+    {
+        var adv = Host.Find("AdvanceDraw").GetComponent<AdvanceDraw>();
+        adv.M_AdvanceDrawCanvas = Host.Add<Canvas>(Go("AdvanceCanvas"));
+        adv.M_AdvanceDrawCanvas.enabled = false;
+        adv.m_AdvanceDrawTrans = Go("AdvanceCanvas/List").transform;
+        var template = Add<Toggle>("AdvanceCanvas/List/d0");
+        adv.AdvanDrwInst = template.gameObject;
+        adv.ObjectImageArray = Sprites(3);
+        template.onValueChanged.AddListener(_ =>
+        {
+            foreach (var t in adv.m_AdvanceDrawTrans.GetComponentsInChildren<Toggle>())
+                if (t.isOn != Globals.SelectedAdvanceDraw.Contains(t.GetComponentInChildren<Text>().text.ConvertFromToTime("hh:mm tt", "HH:mm:ss ")))
+                { adv.SelectAdvDraw(t); return; }
+        });
+        On(Add<Button>("AdvanceCanvas/OK"), adv.CloseAdvanceCanvas);
+        On(Add<Button>("AdvanceCanvas/Cancel"), adv.CancelDraws);
+    }
+
     static void PickThree()
     {
         Add<EventSystem>("EventSystem");
         Badge();
+        AdvanceDrawScreen();
         var (result, day, game, reprint) = SharedScreens();
 
         // the grid: cells 0..99 (FB_Table_Input wired in the inspector; FB_Pos_TableFeild raises the keypad)

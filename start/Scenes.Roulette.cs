@@ -214,10 +214,10 @@ public static partial class Scenes
         Go("TopRightCamera/ResultList/Heading"); Go("TopRightCamera/Scrollbar");
         var trc = Host.Add<TopRightCamera>(tr);
         // a result row: European, the number's colour image with its text, then four label texts; American, the number text
-        var row = american ? "ResultRowAmerican" : "ResultRow";
-        bool rowPrefab = Host.Find("Prefabs/" + row) == null;
-        trc.objPrefabElement = Prefab(row);
-        if (rowPrefab && american) { Host.Add<Image>(trc.objPrefabElement); Add<Text>("Prefabs/" + row + "/Number"); }
+        var rowName = american ? "ResultRowAmerican" : "ResultRow";
+        bool rowPrefab = Host.Find("Prefabs/" + rowName) == null;
+        trc.objPrefabElement = Prefab(rowName);
+        if (rowPrefab && american) { Host.Add<Image>(trc.objPrefabElement); Add<Text>("Prefabs/" + rowName + "/Number"); }
         else if (rowPrefab)
         {
             Host.Add<Image>(trc.objPrefabElement);
@@ -225,20 +225,32 @@ public static partial class Scenes
             foreach (var k in new[] { "EO", "Half", "Dozen", "Column" }) Add<Text>("Prefabs/ResultRow/" + k);
         }
 
-        // ---- the wheel: cameras, start triggers, pockets (number trigger + StopBall), the ball
+        // ---- the wheel. European: cameras, start triggers, pockets (number trigger + StopBall), the ball. American: the ball
+        // and inner wheel animations, their start (StartBallAnimationPosition) and stop (StopBallPostion) scripts.
         var wheel = Go("Wheel", false); canvases.Add(wheel);
         Host.Add<Animator>(Go("Wheel/TopMiddleCamera")); Host.Add<Camera>(Host.Find("Wheel/TopMiddleCamera"));
+        var ball = Go("Wheel/ball_animation");
+        Host.Add<Animator>(ball);
+        Host.Add<MeshCollider>(Go("Wheel/ball_animation/Ball", false));
+        Host.Add<AudioSource>(ball);
+        if (american)
+        {
+            Host.Add<BallAnimationScript>(ball).animSoundClip = new AudioClip[20];
+            Host.Add<Animator>(Go("Wheel/inner wheel(421fr)"));
+            Add<StartBallAnimationPosition>("Wheel/BallStart");
+            Add<StopBallPostion>("Wheel/BallStop").objCanvasMain = main;
+            Add<CameraScript>("Wheel/Cameras");
+            Add<BallAnimationEvents>("Wheel/Events");
+            rls.m_canvas = canvases.ToArray();
+            return;
+        }
         var zoom = Add<RouletteZoomScript>("Wheel/Zoom");
         foreach (var g in new[] { zoom.UiImageMask, zoom.AutoFrame, zoom.Auto, zoom.History, zoom.Point, zoom.WinPoints, zoom.BetsPoints, zoom.MinMaxTable })
             Host.Add<Image>(g);
         foreach (var g in new[] { zoom.Point, zoom.WinPoints, zoom.BetsPoints, zoom.MinMaxTable })
             for (int i = 0; i < (g == zoom.MinMaxTable ? 4 : 2); i++) Host.Add<Text>(Go(RoulettePath(g) + "/Text" + i));
         Host.Add<Text>(zoom.TranId);
-        var ball = Go("Wheel/ball_animation");
-        Host.Add<Animator>(ball);
-        Host.Add<MeshCollider>(Go("Wheel/ball_animation/Ball", false));
         var anim = Host.Add<BallAnimScript>(ball);
-        Host.Add<AudioSource>(ball);
         anim.animSoundClip = new AudioClip[20];
         anim.NumberTriggers = new BoxCollider[37];
         for (int n = 0; n <= 36; n++)
@@ -296,4 +308,27 @@ public class WheelPhysics : MonoBehaviour
 
     static void Touch(MonoBehaviour m, Collider other) =>
         m.GetType().GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(m, new object[] { other });
+}
+
+/// <summary>
+/// Stands in for the American ball clip's animation events: once StartBallAnimationPosition brings the ball out, the clip's
+/// first frame calls BallAnimationScript.BallAnimationStart and StopBallPostion.InnerWheelAnimationStart, and its end
+/// (three seconds on) BallAnimationScript.CallStopBallAnimation.
+/// </summary>
+public class BallAnimationEvents : MonoBehaviour
+{
+    float started = -1;
+
+    void Update()
+    {
+        var start = StartBallAnimationPosition.starBallAnimationObj;
+        if (start == null || !start.objBallAnimaion.transform.GetChild(0).gameObject.activeSelf || StopBallPostion.boolAnimOver) { started = -1; return; }
+        if (started < 0)
+        {
+            started = Time.time;
+            BallAnimationScript.thisObj.BallAnimationStart();
+            StopBallPostion.m_stopBall.InnerWheelAnimationStart();
+        }
+        else if (Time.time - started >= 3) BallAnimationScript.thisObj.CallStopBallAnimation();
+    }
 }

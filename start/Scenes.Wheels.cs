@@ -298,6 +298,8 @@ public static partial class Scenes
         On(main.m_exitButton, main.ExitToMenu);
         main.m_removeToggle.onValueChanged.AddListener(_ => main.RemoveBet());
         Add<Canvas>(g + "/Main/historyCanvas");
+        // lucky pick of n triples: "Buton" + n
+        foreach (var n in new[] { 5, 10 }) { Add<AudioSource>(g + "/LuckyPick/Buton" + n); Add<TrippleJPBetLuckyPickScript>(g + "/LuckyPick/Buton" + n); }
         var history = InfoWindow("InfoWindowNew", g + "/History");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
@@ -359,6 +361,8 @@ public static partial class Scenes
         On(main.m_exitButton, main.ExitToMenu);
         main.m_removeToggle.onValueChanged.AddListener(_ => main.RemoveBet());
         Add<Canvas>(g + "/Main/historyCanvas");
+        // lucky pick of n triples: "Buton" + n
+        foreach (var n in new[] { 5, 10 }) { Add<AudioSource>(g + "/LuckyPick/Buton" + n); Add<TrippleBetLuckyPickScript>(g + "/LuckyPick/Buton" + n); }
         var history = InfoWindow("InfoWindowNew", g + "/History");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");

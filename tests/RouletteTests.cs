@@ -97,6 +97,60 @@ public class RouletteTests
         Assert.Equal(20, Host.Find("CanvasTableUI/BetButtons/17").GetComponent<ButtonMouseEvent>().CurrentBet);
     }
 
+    /// <summary>Draws 37 (the American 00) whatever range is asked.</summary>
+    class DoubleZero : System.Random { public override int Next(int min, int max) => 37; }
+
+    [Fact]
+    public void AmericanTimerSellsAtTheLockAndTheBallStopsOnDoubleZero()
+    {
+        // the server's clock (which the terminal takes at login) 10 s before a draw of the 5-minute timer games
+        var now = DateTime.Now;
+        var shift = now.Date.AddMinutes(Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5).AddSeconds(-10) - now;
+        var state = Session.Server.State;
+        state.Clock = () => DateTime.Now + shift;
+        try
+        {
+            // the menu's first game (RA1, timer) whichever of its buttons is clicked; a timer table has no play button
+            Open("American Roulette", "RA1", "ARoulette");
+            Assert.Equal(164, RouletteMainScript.m_roulMainScript.BetButtonsChilds.Length);
+            Assert.Equal(164, Globals.NumberOfButtons);
+            Assert.False(RouletteMainScript.m_roulMainScript.objPlay.activeSelf);
+            Chip("100");
+            Bet("37"); Bet("37");
+            Assert.Equal("Your Upper Limt is 100", Session.Message());
+            Click("CanvasMain/Undo");
+            Chip("10");
+            Bet("37"); Bet("0-37-1-2-3");
+            Assert.Equal(20, Globals.TotalBet);
+
+            // at 5 s before the draw TopLeftCamera plays the stake
+            double balance = state.Login("outlet1", "1234").Balance;
+            int tickets = state.Tickets.Count;
+            Assert.True(Session.Until(() => state.Tickets.Count == tickets + 1, 10));
+            var t = state.Tickets.Last();
+            Assert.Equal("RA1", t.Draws.Single().LtCode);
+            Assert.Equal(Globals.timeLastDraw.ToString("HHmmss"), t.Draws[0].DrTime);
+            Assert.Equal(balance - 20, state.Login("outlet1", "1234").Balance);
+            Assert.Equal(new byte[] { 1, 10, 0, 0, 0, (byte)'3', (byte)'7', (byte)' ', (byte)' ' }, t.Draws[0].Bets[0].Raw);
+            Assert.Equal(new byte[] { 5, 10, 0, 0, 0 }, t.Draws[0].Bets[1].Raw.Take(5));
+            Assert.Equal("00  37  01  02  03  ", System.Text.Encoding.ASCII.GetString(t.Draws[0].Bets[1].Raw, 5, 20));
+            Assert.True(Session.Until(() => Printed.Contains(t.SrvTrno.ToString()), 3));
+
+            // the draw: the ball clip runs and stops, the result panels show 37 / "00", the trophy stands on 00
+            var rng = state.Rng;
+            state.Rng = new DoubleZero();
+            try { Assert.NotNull(state.DrawNow("RA1")); } finally { state.Rng = rng; }
+            Assert.Equal(360 + 70, state.Winning(t));
+            var result = Host.Find("TopLeftCamera/ResultBG/ResultTextValue").GetComponent<UnityEngine.UI.Text>();
+            Assert.True(Session.Until(() => result.text == "37", 20));
+            Assert.Equal("Trophy37", StopBallPostion.tempObjTrophy.transform.parent.name);
+            Assert.Contains(Host.Find("TopRightCamera").GetComponentsInChildren<UnityEngine.UI.Text>(), x => x.text == "00");
+            Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0, 20));
+            Assert.Equal("37", Globals.listHistory.Single(h => h.trans_id == t.SrvTrno.ToString()).result);
+        }
+        finally { state.Clock = () => DateTime.Now; }
+    }
+
     [Fact]
     public void BoardCodesOfClientAndServerAgree()
     {

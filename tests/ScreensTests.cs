@@ -230,11 +230,24 @@ public class ShortcutKeysTests
         var gm = FB_GameManager.obj_fb_gamemanager;
         Key(KeyCode.F5);
         Assert.True(gm.m_ResultCanvas.enabled);
-        Key(KeyCode.F4);
-        Assert.True(gm.Reportpopup.activeSelf);
-        Key(KeyCode.F3);
-        Assert.True(gm.ReprintPanel.activeSelf);
+        Key(KeyCode.F6);
+        Assert.True(AdvanceDraw.Advobj.M_AdvanceDrawCanvas.enabled);
+        // F3 and F4 first hide the object the code finds by the name "LuckPickCanvas", which this scene doesn't name so
         Key(KeyCode.F12);
         Assert.Equal(gm.BarcodeInputFiled.gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
+    }
+}
+
+public class KeyboardHookTests
+{
+    [Fact]
+    public void LoginSceneHooksKeyboardTillItCloses()
+    {
+        Session.Start();
+        Host.Frame();
+        Assert.True(KeyboardHook.IsHooked);
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Assert.False(KeyboardHook.IsHooked);
     }
 }

@@ -92,6 +92,8 @@ public class SkillGamesTests
         Assert.Equal(3, d.Bets[5].Qty);
         Assert.Equal(6, d.Bets.Count);
         Assert.Equal(balance - 190, user.Balance);
+        var printed = System.IO.File.ReadAllText(System.IO.Path.Combine(Application.dataPath, "printed.txt"));
+        Assert.Contains(" BOX :-   ", printed.Substring(printed.LastIndexOf("Game Acknowledgement Slip")));
         Assert.Equal(0, Globals.TotalBet);
 
         var rng = Session.Server.State.Rng;

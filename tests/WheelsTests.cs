@@ -152,9 +152,12 @@ public class WheelsTests
         Click(g + "Single/3");
         Click(g + "Double/45");
         Click(g + "Double/45");
-        Click(g + "Triple/67");
         Click(g + "Main/undoButton");
+        Click(g + "LuckyPick/Buton5");
+        Assert.Equal(5, TrippleJPMainScript.trippleBet.Count(b => b == 10));
+        Assert.Equal(70, Globals.TotalBet);
         Click(g + "Main/undoButton");
+        Assert.Equal(20, Globals.TotalBet);
         Click(g + "Triple/67");
         Assert.Equal(30, Globals.TotalBet);
         int tickets = Session.Server.State.Tickets.Count;
