@@ -1,7 +1,9 @@
 // Scenes of the digit-wheel games: SingleJP ("SingleTargetJP"), Single Target ("SingleTarget"), TrippleJP ("TripleJackpot"),
 // DoubleJP ("DOUBLEJP"), Triple ("Triple").
-// Each: a level selector whose play buttons open the game canvas (m_canvas), the game's main script with its bet
-// buttons, chips, wheel, result list, history window, advance draw and auto spin objects.
+// Each: a level selector whose play buttons open the game canvas (m_canvas; DoubleJP: a Level1 button calling its main
+// script's PlayLevel1), the game's main script with its bet buttons, chips, wheel, result list, history window, advance
+// draw and auto spin objects. The wheels' animation clips' events (show result, win, reset) run from the animators'
+// triggers (Animator.onTrigger, see Clip).
 using System;
 using System.Collections;
 using UnityEngine;
@@ -246,10 +248,11 @@ public static partial class Scenes
         return Prefab(name);
     }
 
-    /// <summary>The info window (InfoScript): history, payout and rules panes; History runs the game's loader.</summary>
-    static History InfoWindow(string path, string historyPath)
+    /// <summary>The info window (InfoScript): history, payout and rules panes; the History object (outside it, so it starts
+    /// with the scene) runs the game's loader.</summary>
+    static void InfoWindow(string path, string historyPath)
     {
-        var info = Go(path, false);
+        Go(path, false);
         Add<Text>(path + "/HistoryWindow/Back/Text"); Go(path + "/HistoryWindow/Back/HeadingPanel"); Go(path + "/HistoryWindow/Back/HeadingPanelRC");
         Go(path + "/HistoryWindow/Panel/PanelHistoryList"); Go(path + "/HistoryWindow/Panel/PanelHistoryListMob");
         Go(path + "/HistoryWindow/Scrollbar");
@@ -260,7 +263,6 @@ public static partial class Scenes
         Add<Text>(historyPath + "/M_timerHisBack/Title"); Add<Text>(historyPath + "/m_spinHisBack/Title");
         var history = Add<History>(historyPath);
         history.objHistory = Host.Find(path + "/HistoryWindow"); history.recordesOn1Page = 10;
-        return history;
     }
 
     // ---- TrippleJP ("TripleJackpot", lt_type P), a tab
@@ -300,7 +302,7 @@ public static partial class Scenes
         Add<Canvas>(g + "/Main/historyCanvas");
         // lucky pick of n triples: "Buton" + n
         foreach (var n in new[] { 5, 10 }) { Add<AudioSource>(g + "/LuckyPick/Buton" + n); Add<TrippleJPBetLuckyPickScript>(g + "/LuckyPick/Buton" + n); }
-        var history = InfoWindow("InfoWindowNew", g + "/History");
+        InfoWindow("InfoWindowNew", g + "/History");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
         main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/TJPHistoryElement");
@@ -363,7 +365,7 @@ public static partial class Scenes
         Add<Canvas>(g + "/Main/historyCanvas");
         // lucky pick of n triples: "Buton" + n
         foreach (var n in new[] { 5, 10 }) { Add<AudioSource>(g + "/LuckyPick/Buton" + n); Add<TrippleBetLuckyPickScript>(g + "/LuckyPick/Buton" + n); }
-        var history = InfoWindow("InfoWindowNew", g + "/History");
+        InfoWindow("InfoWindowNew", g + "/History");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
         main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/THistoryElement");

@@ -145,6 +145,8 @@ public class RouletteTests
             Assert.True(Session.Until(() => result.text == "37", 20));
             Assert.Equal("Trophy37", StopBallPostion.tempObjTrophy.transform.parent.name);
             Assert.Contains(Host.Find("TopRightCamera").GetComponentsInChildren<UnityEngine.UI.Text>(), x => x.text == "00");
+            // both spots won: their chips move to the win container
+            Assert.True(Session.Until(() => RouletteMainScript.m_roulMainScript.WinCoinInstancesContainer.transform.childCount == 2, 5));
             Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0, 20));
             Assert.Equal("37", Globals.listHistory.Single(h => h.trans_id == t.SrvTrno.ToString()).result);
         }
