@@ -265,6 +265,76 @@ public static partial class Scenes
         return scroll;
     }
 
+    /// <summary>The SPOT games' info panel: GameController's INFOPANEL (InfoPanelSwtiching, opened by B_InfpPanelOPEN) with
+    /// toggles Tabs/0 result, 1 game report, 2 previous bets, 3 reports; Previous (InforamtionPanel) lists today's tickets
+    /// of the game (Velvero.DynamicScrollView of TicketItems rows: cells c0..c8, c6 the barcode, c9 View), and a row's
+    /// View opens the ticket slip under Tickets/Slip (SPOTPrivouesTicket: Lines, Data/h0..h12, Close).</summary>
+    public static InfoPanelSwtiching InfoScreen(GameController gc)
+    {
+        const string p = "Canvas/Game/INFOPANEL";
+        var picker = DatePickerScreen();
+        var sw = Add<InfoPanelSwtiching>(p);
+        sw.C_ResultAndReport = Get<Canvas>(gc, "m_InfoResultAndReport");
+        sw.DatePickerCanvas = picker;
+        sw.ResultObject = Go(p + "/Result"); sw.ReportObject = Go(p + "/Game"); sw.Report = Go(p + "/Reports");
+        var day = Add<TextMeshProUGUI>(p + "/Result/Date/Label");
+        Set(sw, "toDate", DateButton(p + "/Result/Date", day, day));
+        sw.F_Fromdate = day;
+        sw.ResultSubmitButton = Add<Button>(p + "/Result/Show");
+        var from = Add<TextMeshProUGUI>(p + "/Game/From/Label");
+        var to = Add<TextMeshProUGUI>(p + "/Game/To/Label");
+        Set(sw, "R_fromDate", DateButton(p + "/Game/From", from, to));
+        Set(sw, "R_toDate", DateButton(p + "/Game/To", from, to));
+        sw.R_FromDate = from; sw.R_RTodate = to;
+        sw.ReportSubmitButton = Add<Button>(p + "/Game/Show");
+        for (int i = 0; i < 4; i++)
+        {
+            var t = Add<Toggle>(p + "/Tabs/" + i);
+            t.onValueChanged.AddListener(_ => sw.InfoToggleClick(t));
+        }
+        sw.ResultToggle = Host.Find(p + "/Tabs/0").GetComponent<Toggle>();
+
+        // previous bets: a TicketItems row per ticket
+        const string item = "Prefabs/TicketItem";
+        if (Host.Find(item) == null)
+        {
+            var cells = new Text[9];
+            for (int i = 0; i < 9; i++) cells[i] = Add<Text>(item + "/Content/c" + i);
+            Add<BarcodeSet>(item + "/Content/c6");
+            var view = Add<ViewDataSet>(item + "/Content/c9");
+            On(Add<Button>(item + "/Content/c9"), view.TicketGenerated);
+            var ti = Add<Velvero.TicketItems>(item);
+            (ti.No, ti.DrawTime, ti.QTY, ti.Points, ti.Margine, ti.Outpoints, ti.Barcode, ti.IssueTime, ti.status) =
+                (cells[0], cells[1], cells[2], cells[3], cells[4], cells[5], cells[6], cells[7], cells[8]);
+            ti.Content = Host.Find(item + "/Content");
+        }
+        Go(p + "/Previous/Sheet/View/Content");
+        var list = Add<Velvero.DynamicScrollView>(p + "/Previous/Sheet/View");
+        list.itemPrototype = UnityEngine.Object.Instantiate(Host.Find(item));
+        list.itemPrototype.name = "Item";
+        list.itemPrototype.transform.SetParent(list.transform, false);
+        list.content = Host.Find(p + "/Previous/Sheet/View/Content").transform;
+        var info = Add<InforamtionPanel>(p + "/Previous");
+        info.sheetWindow = Host.Find(p + "/Previous/Sheet");
+        info.sheetWindow.SetActive(false);
+        info.Container = list.content.gameObject;
+        info.dynamicScrollView = list;
+
+        // the ticket slip: a TMP line per bet (child 0 a card image for Joker), header lines h0..h12
+        const string slip = p + "/Tickets/Slip";
+        var tickets = Add<SPOTPrivouesTicket>(p + "/Tickets");
+        if (Host.Find("Prefabs/SlipLine") == null) { Add<TextMeshProUGUI>("Prefabs/SlipLine"); Add<Image>("Prefabs/SlipLine/Card"); }
+        tickets.ViewTicket = Host.Find("Prefabs/SlipLine");
+        Go(slip + "/Lines/Header");
+        tickets.ViewTicketParent = Host.Find(slip + "/Lines").transform;
+        for (int i = 0; i < 13; i++) Add<TextMeshProUGUI>(slip + "/Data/h" + i + "/Text");
+        tickets.ViewAllData = Host.Find(slip + "/Data");
+        tickets.ViewTicketObject = Host.Find(slip);
+        tickets.ViewClosed = Add<Button>(slip + "/Close");
+        tickets.ViewTicketObject.SetActive(false);
+        return sw;
+    }
+
     /// <summary>The keyboard driver "Keys" (KeyBoardShortCuts: F12 barcode, F7 buy, F10 cancel, F3 reprint, F4 report,
     /// F5 result, F6 advance draw, Esc clear), which acts in PICKTHREE and DOUBLE_DIGIT only.</summary>
     public static KeyBoardShortCuts ShortcutKeys() => Add<KeyBoardShortCuts>("Keys");

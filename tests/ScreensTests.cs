@@ -251,3 +251,35 @@ public class KeyboardHookTests
         Assert.False(KeyboardHook.IsHooked);
     }
 }
+
+/// <summary>The SPOT games' info panel (Scenes.InfoScreen) in SPOTDOT: previous bets and a ticket's slip.</summary>
+public class InfoPanelTests
+{
+    [Fact]
+    public void PreviousBetsListTicketAndItsSlip()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        GameSwtichOnTab.OnOffTabs(true);
+        Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/SKILL DOT"));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "SPOTDOT"));
+        Host.Frame();
+        int sold = Session.Server.State.Tickets.Count;
+        Host.Type(Host.Find("Canvas/Table/3"), "10");
+        Host.Click(Host.Find("Canvas/Game/B_Buy"));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > sold, 5), Session.Message());
+        var t = Session.Server.State.Tickets.Last();
+
+        Host.Click(Host.Find("Canvas/Game/B_InfpPanelOPEN"));
+        Host.Click(Host.Find("Canvas/Game/INFOPANEL/Tabs/2"));
+        var rows = Host.Find("Canvas/Game/INFOPANEL/Previous/Sheet/View/Content").transform;
+        var row = rows.Cast<Transform>().Select(x => x.Find("Content")).First(x => x.GetChild(6).GetComponent<Text>().text == t.SrvTrno.ToString());
+        Assert.Equal("10", row.GetChild(2).GetComponent<Text>().text); // qty
+        Host.Click(row.GetChild(9).gameObject);
+        Assert.True(Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip").activeSelf, Session.Message());
+        var lines = Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip/Lines").transform.Cast<Transform>().Skip(1).Select(x => x.GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal(new[] { "D 3 -10" }, lines);
+        Assert.Equal("G.ID: " + t.SrvTrno, Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip/Data/h12/Text").GetComponent<TMPro.TMP_Text>().text);
+    }
+}
