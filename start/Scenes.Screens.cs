@@ -4,6 +4,7 @@
 // builder calls these and points its own fields (m_ReportCanvas, m_ResultCanvas, ReprintPanel, ...) at what they return.
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 
@@ -301,8 +302,9 @@ public static partial class Scenes
             var cells = new Text[9];
             for (int i = 0; i < 9; i++) cells[i] = Add<Text>(item + "/Content/c" + i);
             Add<BarcodeSet>(item + "/Content/c6");
-            var view = Add<ViewDataSet>(item + "/Content/c9");
-            On(Add<Button>(item + "/Content/c9"), view.TicketGenerated);
+            Add<ViewDataSet>(item + "/Content/c9");
+            // inspector-wired to the row's own ViewDataSet; a copied listener would call the prefab's, so take the clicked one
+            On(Add<Button>(item + "/Content/c9"), () => EventSystem.current.currentSelectedGameObject.GetComponent<ViewDataSet>().TicketGenerated());
             var ti = Add<Velvero.TicketItems>(item);
             (ti.No, ti.DrawTime, ti.QTY, ti.Points, ti.Margine, ti.Outpoints, ti.Barcode, ti.IssueTime, ti.status) =
                 (cells[0], cells[1], cells[2], cells[3], cells[4], cells[5], cells[6], cells[7], cells[8]);

@@ -154,6 +154,33 @@ public class RouletteTests
     }
 
     [Fact]
+    public void SpinDrawReachesTheTableAndPlayComesBack()
+    {
+        // MenuScript opens the menu's first game (LevelValuesInitFunc takes slot 0), so the spin game goes first here
+        var state = Session.Server.State;
+        var menu = state.Menu("Roulette");
+        var games = menu.Games;
+        menu.Games = new[] { "RO1", "RT1", "RF1" }.ToList();
+        try { Open("Roulette", "RO1", "Roulette"); } finally { menu.Games = games; }
+        Assert.Equal('O', RouletteMainScript.drtype[0]);
+        Chip("10");
+        Bet("17"); Bet("19-20-21");
+        int tickets = state.Tickets.Count;
+        Click("CanvasMain/Play");
+        Assert.False(RouletteMainScript.m_roulMainScript.objPlay.activeSelf);
+        Assert.True(Session.Until(() => state.Tickets.Count == tickets + 1, 3));
+        var t = state.Tickets.Last();
+        Assert.Equal("RO1", t.Draws.Single().LtCode);
+        Assert.Equal(2, t.Draws[0].Bets.Count);
+        // the stand-in draws a spin 2 s after the sale; every pocket is a stop for the ball, the drawn one stops it
+        Assert.True(Session.Until(() => state.FindResult("RO1", t.Draws[0].Date, t.Draws[0].DrTime) != null, 5));
+        int drawn = int.Parse(state.FindResult("RO1", t.Draws[0].Date, t.Draws[0].DrTime).Numbers[0]);
+        var result = Host.Find("TopLeftCamera/ResultBG/ResultTextValue").GetComponent<UnityEngine.UI.Text>();
+        Assert.True(Session.Until(() => result.text == drawn.ToString(), 20));
+        Assert.True(Session.Until(() => RouletteMainScript.m_roulMainScript.objPlay.activeSelf && Globals.boolInteractable, 20));
+    }
+
+    [Fact]
     public void BoardCodesOfClientAndServerAgree()
     {
         // every European spot of the scene and the American extras code the same on both sides, each to its own code

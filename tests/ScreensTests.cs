@@ -274,7 +274,7 @@ public class InfoPanelTests
         Host.Click(Host.Find("Canvas/Game/B_InfpPanelOPEN"));
         Host.Click(Host.Find("Canvas/Game/INFOPANEL/Tabs/2"));
         var rows = Host.Find("Canvas/Game/INFOPANEL/Previous/Sheet/View/Content").transform;
-        var row = rows.Cast<Transform>().Select(x => x.Find("Content")).First(x => x.GetChild(6).GetComponent<Text>().text == t.SrvTrno.ToString());
+        var row = rows.Cast<Transform>().Select(x => x.Find("Content")).First(x => x.GetChild(6).GetComponent<Text>().text.Trim() == t.SrvTrno.ToString());
         Assert.Equal("10", row.GetChild(2).GetComponent<Text>().text); // qty
         Host.Click(row.GetChild(9).gameObject);
         Assert.True(Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip").activeSelf, Session.Message());

@@ -92,8 +92,10 @@ public class SkillGamesTests
         Assert.Equal(3, d.Bets[5].Qty);
         Assert.Equal(6, d.Bets.Count);
         Assert.Equal(balance - 190, user.Balance);
-        var printed = System.IO.File.ReadAllText(System.IO.Path.Combine(Application.dataPath, "printed.txt"));
-        Assert.Contains(" BOX :-   ", printed.Substring(printed.LastIndexOf("Game Acknowledgement Slip")));
+        var file = System.IO.Path.Combine(Application.dataPath, "printed.txt");
+        Assert.True(Session.Until(() => System.IO.File.Exists(file) && System.IO.File.ReadAllText(file).Contains("G.ID: " + t.SrvTrno), 5));
+        var printed = System.IO.File.ReadAllText(file);
+        Assert.Contains(" BOX :-   ", printed.Substring(printed.LastIndexOf("G.ID: " + t.SrvTrno)));
         Assert.Equal(0, Globals.TotalBet);
 
         var rng = Session.Server.State.Rng;

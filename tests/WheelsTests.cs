@@ -41,13 +41,16 @@ public class WheelsTests
         Host.Frame();
     }
 
-    /// <summary>Moves the server's clock (which the terminal takes at login) to that many seconds before a draw.</summary>
+    /// <summary>Moves the server's clock (which the terminal takes at login) to that many seconds before a draw; RealClock
+    /// moves it back once the game's draw is made, before the shifted clock reaches the draw time of every other game.</summary>
     static void BeforeDraw(int seconds)
     {
         var now = System.DateTime.Now;
         var shift = now.Date.AddMinutes(System.Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5).AddSeconds(-seconds) - now;
         Session.Server.State.Clock = () => System.DateTime.Now + shift;
     }
+
+    static void RealClock() => Session.Server.State.Clock = () => System.DateTime.Now;
 
     static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
     static void Click(string path) => Assert.True(Host.Click(Host.Find(path)), path);
@@ -56,7 +59,7 @@ public class WheelsTests
     public void SingleJPSellsEveryDigitAndTheTimerDrawPaysOne()
     {
         BeforeDraw(60);
-        try { SingleJP(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+        try { SingleJP(); } finally { RealClock(); }
     }
 
     static void SingleJP()
@@ -87,6 +90,7 @@ public class WheelsTests
         Assert.Contains("SINGLE JACKPOT TIMER", Printed);
 
         var result = Session.Server.State.DrawNow("SJ1");
+        RealClock();
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
         Assert.Equal(int.Parse(result.Numbers[0]), Globals.valST);
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
@@ -99,7 +103,7 @@ public class WheelsTests
     public void SingleTargetTimerSubmitsAtTheLockAndTheDrawShowsItsDigit()
     {
         BeforeDraw(9);
-        try { SingleTarget(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+        try { SingleTarget(); } finally { RealClock(); }
     }
 
     static void SingleTarget()
@@ -128,6 +132,7 @@ public class WheelsTests
         Assert.Equal(new[] { ("4   ", 10), ("9   ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.Equal(20, sale.Amount);
         var result = Session.Server.State.DrawNow("ST1");
+        RealClock();
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
     }
@@ -136,7 +141,7 @@ public class WheelsTests
     public void TrippleJPSellsSingleDoubleAndTripleAndTheDrawShowsIt()
     {
         BeforeDraw(60);
-        try { TrippleJP(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+        try { TrippleJP(); } finally { RealClock(); }
     }
 
     static void TrippleJP()
@@ -176,6 +181,7 @@ public class WheelsTests
         Assert.Contains("TRIPLE JACKPOT TIMER", Printed);
 
         var result = Session.Server.State.DrawNow("TJ1");
+        RealClock();
         int n = int.Parse(result.Numbers[0]);
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
         Assert.Equal(n / 100 + "" + n / 10 % 10, Host.Find(g + "Wheel/Result/R0").GetComponent<Text>().text + Host.Find(g + "Wheel/Result/R1").GetComponent<Text>().text);
@@ -189,7 +195,7 @@ public class WheelsTests
     public void DoubleJPSellsDoubleAndBothSinglesAndTheDrawShowsIt()
     {
         BeforeDraw(60);
-        try { DoubleJP(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+        try { DoubleJP(); } finally { RealClock(); }
     }
 
     static void DoubleJP()
@@ -232,6 +238,7 @@ public class WheelsTests
         Assert.Contains("DOUBLE JACKPOT TIMER", Printed);
 
         var result = Session.Server.State.DrawNow("DJ1");
+        RealClock();
         Assert.True(Session.Until(() => DoubleMainSCript.boolAnimover && Host.Describe(Host.Find(g + "ResultList")).Contains("\"" + result.Numbers[0].Substring(1, 2) + "\""), 8));
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
         Click(g + "Main/hisotryButton");
@@ -242,7 +249,7 @@ public class WheelsTests
     public void TripleTimerSubmitsSingleDoubleAndTripleAtTheLockAndTheDrawShowsIt()
     {
         BeforeDraw(9);
-        try { Triple(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+        try { Triple(); } finally { RealClock(); }
     }
 
     static void Triple()
@@ -267,6 +274,7 @@ public class WheelsTests
         Assert.Equal("0034", bets[2].Pattern);
         Assert.Equal(30, sale.Amount);
         var result = Session.Server.State.DrawNow("CF1");
+        RealClock();
         int n = int.Parse(result.Numbers[0]);
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));

@@ -1,0 +1,38 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Jobs that work once a script the scenes lacked is joined to its scene.</summary>
+public class JoinedTests
+{
+    static void Click(string path) => Assert.True(Host.Click(Host.Find(path)), path);
+
+    [Fact]
+    public void DerbyHistoryListsTheTicketOnItsRowDetailScripts()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        SceneManager.LoadScene("Login");
+        Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Derby") != null));
+        Click("Lobby/PanelList/Derby");
+        Assert.True(Host.Click(Host.Find("Lobby/GamesMain").transform.Cast<Transform>().First(t => t.name.TrimEnd() == "DO1").gameObject));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby"));
+        Host.Frame();
+        Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/Second/H5");
+        Click("Derby/FirstUI/AddToCart");
+        Host.Frame();
+        int before = Session.Server.State.Tickets.Count;
+        DerbyMainScript.mainScript.Play();
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 3));
+        var t = Session.Server.State.Tickets.Last();
+
+        Click("Derby/FirstUI/History");
+        var row = "DerbyHistory/Back/Panel/PanelHistoryList/DerbyHistoryElement(Clone)";
+        Assert.True(Session.Until(() => Host.Find(row) != null, 3));
+        Assert.Equal(t.SrvTrno, Host.Find(row + "/TotalBet").GetComponent<DerbyHistoryDetailScript>().TransactionID);
+    }
+}
