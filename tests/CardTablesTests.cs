@@ -63,7 +63,7 @@ public class CardTablesTests
         Assert.Equal(new[] { ("000 ", 100), ("316 ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.Equal(110, sale.Amount);
         Assert.True(Session.Until(() => Globals.UserMoney == balance - 110, 3));
-        Assert.Contains(sale.SrvTrno.ToString(), Printed);
+        Assert.True(Session.Until(() => Printed.Contains(sale.SrvTrno.ToString()), 5));
 
         // the stand-in draws a spin sale 2 s after it: the cards are dealt, the totals and the winner shown, the result bar
         // and the history row get the draw, the server pays by the baccarat rules
@@ -127,7 +127,7 @@ public class CardTablesTests
         Assert.Equal("IO1", sale.Draws[0].LtCode);
         Assert.Equal(new[] { ("0648", 10), ("1513", 10), ("1953", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.True(Session.Until(() => Globals.UserMoney == balance - 30, 3));
-        Assert.Contains(sale.SrvTrno.ToString(), Printed);
+        Assert.True(Session.Until(() => Printed.Contains(sale.SrvTrno.ToString()), 5));
         Assert.True(Session.Until(() => state.FindResult("IO1", sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
         Assert.Equal("0225", state.FindResult("IO1", sale.Draws[0].Date, sale.Draws[0].DrTime).Numbers[0]);
         Assert.Equal(170, state.Winning(sale));
@@ -180,7 +180,7 @@ public class CardTablesTests
         Assert.Equal("NO1", sale.Draws[0].LtCode);
         Assert.Equal(new[] { ("000 ", 10), ("119 ", 10), ("121 ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.True(Session.Until(() => Globals.UserMoney == balance - 30, 3));
-        Assert.Contains(sale.SrvTrno.ToString(), Printed);
+        Assert.True(Session.Until(() => Printed.Contains(sale.SrvTrno.ToString()), 5));
         Assert.True(Session.Until(() => state.FindResult("NO1", sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
         var r = state.FindResult("NO1", sale.Draws[0].Date, sale.Draws[0].DrTime);
         Assert.Equal(79, state.Winning(sale), 6);

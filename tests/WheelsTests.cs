@@ -87,7 +87,7 @@ public class WheelsTests
         Assert.Equal(Enumerable.Range(0, 10).Select(i => (i + "   ", 10)), sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.Equal(100, sale.Amount);
         Assert.True(Session.Until(() => Globals.UserMoney == balance - 100, 3));
-        Assert.Contains("SINGLE JACKPOT TIMER", Printed);
+        Assert.True(Session.Until(() => Printed.Contains("SINGLE JACKPOT TIMER") && Printed.Contains("G.ID: " + sale.SrvTrno), 5));
 
         var result = Session.Server.State.DrawNow("SJ1");
         RealClock();
@@ -178,7 +178,7 @@ public class WheelsTests
         Assert.Equal("0067", bets[2].Pattern);
         Assert.All(bets, b => Assert.Equal(10, b.Qty));
         Assert.Equal(30, sale.Amount);
-        Assert.Contains("TRIPLE JACKPOT TIMER", Printed);
+        Assert.True(Session.Until(() => Printed.Contains("TRIPLE JACKPOT TIMER") && Printed.Contains("G.ID: " + sale.SrvTrno), 5));
 
         var result = Session.Server.State.DrawNow("TJ1");
         RealClock();
@@ -235,7 +235,7 @@ public class WheelsTests
         Assert.Matches("^2[0-9]7 $", bets[2].Pattern);
         Assert.All(bets, b => Assert.Equal(10, b.Qty));
         Assert.Equal(30, sale.Amount);
-        Assert.Contains("DOUBLE JACKPOT TIMER", Printed);
+        Assert.True(Session.Until(() => Printed.Contains("DOUBLE JACKPOT TIMER") && Printed.Contains("G.ID: " + sale.SrvTrno), 5));
 
         var result = Session.Server.State.DrawNow("DJ1");
         RealClock();
