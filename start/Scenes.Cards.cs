@@ -343,6 +343,9 @@ public static partial class Scenes
         scheme.chips = Chips<ABPlaySchemeChipClickScript>("ABSchemeChips");
         var level = Host.Add<ABLevelSelector>(selector);
         level.arrSprite = new Sprite[3];
+        if (Host.Find("Prefabs/ABMassageBox") == null) // the popup DispalyMessage makes (it closes itself after 2 s)
+            Add<ABMassageBoxScript>("Prefabs/ABMassageBox").massage = Add<Text>("Prefabs/ABMassageBox/Text");
+        main.massageBox = level.massageBox = Host.Find("Prefabs/ABMassageBox");
         level.m_canvas = new[] { canvas };
     }
 

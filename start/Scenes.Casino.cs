@@ -279,7 +279,10 @@ public static partial class Scenes
         Go(g + "/Results/Title"); Go(g + "/Results/Header");
 
         foreach (var r in new[] { "HistoryElement", "HistoryElementRC" })
+        {
             CasinoHistoryRow("Prefabs/Derby" + r, "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange", "Result");
+            Add<DerbyHistoryDetailScript>("Prefabs/Derby" + r + "/TotalBet"); Add<DerbyHistoryDetailScript>("Prefabs/Derby" + r + "/TotalWin"); // LoadHistory sets their TransactionID
+        }
         Go("DerbyHistory/Back/Panel/PanelHistoryList"); Go("DerbyHistory/Back/HeadingPanel"); Go("DerbyHistory/Back/HeadingPanelRC");
         Add<Text>("DerbyHistory/Back/Panel/TotalTotalBet/Text"); Add<Text>("DerbyHistory/Back/Panel/TotalTotalWin/Text");
         Host.Find("DerbyHistory").SetActive(false);
@@ -293,6 +296,7 @@ public static partial class Scenes
         main.firstToggles = first; main.secondToggles = second; main.thirdToggles = third;
         main.firstToggleGroup = first[0].group; main.secondToggleGroup = second[0].group; main.thirdToggleGroup = third[0].group;
         main.firstUI = Host.Find(g + "/FirstUI");
+        Add<DerbyFirstUIScript>(g + "/FirstUI"); // main scheme and the keyboard's event system while shown; clears the cart when hidden
         main.m_resultElement = Host.Find("Prefabs/DerbyResult"); main.m_objectResultPanel = Host.Find(g + "/Results");
         main.objElement = Host.Find("Prefabs/DerbyHistoryElement"); main.m_objElmentRc = Host.Find("Prefabs/DerbyHistoryElementRC");
         main.winners = new[] { Add<Image>(g + "/Winners/W0"), Add<Image>(g + "/Winners/W1"), Add<Image>(g + "/Winners/W2") };

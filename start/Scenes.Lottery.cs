@@ -114,5 +114,6 @@ public static partial class Scenes
 
         var result = ResultPanel("ResultCanvas");
         table.m_ResultCanvas = result.GetComponent<Canvas>();
+        LotteryKeys(series, sub); // Scenes.Screens.cs
     }
 }

@@ -337,6 +337,18 @@ public static partial class Scenes
         return sw;
     }
 
+    /// <summary>The lottery table's hotkeys "LotteryKeys" (LotteryButtonNevigation on TableLottery): F7 buy, Esc clear, F10
+    /// cancel, F3 reprint, F4 report, F5 result (as KeyBoardShortCuts has them); letters A..J pick the sub-series.</summary>
+    public static LotteryButtonNevigation LotteryKeys(GameLottery series, SubGameLottery sub)
+    {
+        var keys = Add<LotteryButtonNevigation>("LotteryKeys");
+        (keys.playBtn, keys.clearBtn, keys.CancelBtn, keys.ReprintBtn, keys.InfoBtn, keys.ResultBtn, keys.AdvBtn) =
+            (KeyCode.F7, KeyCode.Escape, KeyCode.F10, KeyCode.F3, KeyCode.F4, KeyCode.F5, KeyCode.F6);
+        keys.MainGameSeries = System.Array.ConvertAll(series.LotteryToggles, l => l.Lot_toggle);
+        keys.SubgameSeries = System.Array.ConvertAll(sub.LotteryToggles, l => l.Lot_toggle);
+        return keys;
+    }
+
     /// <summary>The keyboard driver "Keys" (KeyBoardShortCuts: F12 barcode, F7 buy, F10 cancel, F3 reprint, F4 report,
     /// F5 result, F6 advance draw, Esc clear), which acts in PICKTHREE and DOUBLE_DIGIT only.</summary>
     public static KeyBoardShortCuts ShortcutKeys() => Add<KeyBoardShortCuts>("Keys");

@@ -30,6 +30,10 @@ public class JoinedTests
         Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 3));
         var t = Session.Server.State.Tickets.Last();
 
+        Session.Server.State.DrawNow("DF1");
+        Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t.SrvTrno.ToString()), 60));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby" && Host.Find("Derby/FirstUI/History") != null, 60));
+        Host.Frame();
         Click("Derby/FirstUI/History");
         var row = "DerbyHistory/Back/Panel/PanelHistoryList/DerbyHistoryElement(Clone)";
         Assert.True(Session.Until(() => Host.Find(row) != null, 3));

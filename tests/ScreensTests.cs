@@ -283,3 +283,33 @@ public class InfoPanelTests
         Assert.Equal("G.ID: " + t.SrvTrno, Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip/Data/h12/Text").GetComponent<TMPro.TMP_Text>().text);
     }
 }
+
+/// <summary>LotteryButtonNevigation in HEATSKILL4D (Scenes.LotteryKeys): a letter picks the sub-series, F7 buys, F3
+/// reprints the last ticket.</summary>
+public class LotteryKeysTests
+{
+    static void Key(KeyCode k) { Host.Press(k); Host.Frame(); Host.Frame(); }
+
+    [Fact]
+    public void LetterPicksSubSeriesF7BuysF3Reprints()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Host.Frame(); Host.Frame();
+        GameSwtichOnTab.OnOffTabs(true);
+        Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 H"));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "HEATSKILL4D" && TableLottery.instance != null));
+        Host.Frame(); Host.Frame();
+        Key(KeyCode.C);
+        Assert.True(Host.Find("Game/SubSeries/Lots/2").GetComponent<Toggle>().isOn);
+        Host.Type(Host.Find("Game/Table/5"), "3");
+        int sold = Session.Server.State.Tickets.Count;
+        Key(KeyCode.F7);
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > sold, 5), Session.Message());
+        var t = Session.Server.State.Tickets.Last();
+        Assert.Equal("205 ", t.Draws[0].Bets[0].Pattern);
+        Key(KeyCode.F3);
+        Assert.True(Session.Until(() => t.PrintCount == 2, 5));
+    }
+}

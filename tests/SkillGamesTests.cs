@@ -43,6 +43,13 @@ public class SkillGamesTests
         Assert.Equal(new[] { ("3   ", "    ", 10), ("7   ", "    ", 25) }, d.Bets.Select(b => (b.Pattern, b.Slno, b.Qty)));
         Assert.Equal(balance - 350, user.Balance);
         Assert.True(Session.Until(() => Host.Find("Canvas/Table/3").GetComponent<TMP_InputField>().text == ""));
+        // lucky pick stays within the ten cells
+        Host.Click(Host.Find("Canvas/Game/B_LuckyPicPanel"));
+        Host.Type(Host.Find("LuckyPick/Panel/Box/No"), "3");
+        Host.Type(Host.Find("LuckyPick/Panel/Box/Amt"), "5");
+        Host.Click(Host.Find("LuckyPick/Panel/Box/OK"));
+        Assert.Equal(3, Enumerable.Range(0, 10).Count(i => Host.Find("Canvas/Table/" + i).GetComponent<TMP_InputField>().text == "5"));
+        Assert.Equal(15, GameController.TotalBetPlay);
 
         var r = Session.Server.State.DrawNow("A1");
         string no = r.Numbers[0];
@@ -93,9 +100,10 @@ public class SkillGamesTests
         Assert.Equal(6, d.Bets.Count);
         Assert.Equal(balance - 190, user.Balance);
         var file = System.IO.Path.Combine(Application.dataPath, "printed.txt");
-        Assert.True(Session.Until(() => System.IO.File.Exists(file) && System.IO.File.ReadAllText(file).Contains("G.ID: " + t.SrvTrno), 5));
-        var printed = System.IO.File.ReadAllText(file);
-        Assert.Contains(" BOX :-   ", printed.Substring(printed.LastIndexOf("G.ID: " + t.SrvTrno)));
+        // the slip lists the kinds in order, a number as the code's series letter ("1" of P31) and three digits
+        string Slip() { var p = System.IO.File.Exists(file) ? System.IO.File.ReadAllText(file) : ""; int i = p.LastIndexOf("1312 *   4"); return i < 0 ? "" : p.Substring(i); }
+        Assert.True(Session.Until(() => Slip().Contains("Total Points :  190"), 5));
+        Assert.Matches(@"^1312 \*   4\s+BOX :-\s+1000 \*   2\s+FP :-\s+100 \*   3", Slip());
         Assert.Equal(0, Globals.TotalBet);
 
         var rng = Session.Server.State.Rng;
