@@ -302,21 +302,71 @@ public static partial class Scenes
         main.winners = new[] { Add<Image>(g + "/Winners/W0"), Add<Image>(g + "/Winners/W1"), Add<Image>(g + "/Winners/W2") };
         main.SchemeValueTexts = CasinoTexts(g + "/schemeWindow/Values", 10);
         main.m_saveCartList = new List<DerbyMyCart>();
-        // inspector-wired buttons of the first screen
-        On(Add<Button>(g + "/FirstUI/AddToCart"), main.AddToCart);
-        On(Add<Button>(g + "/FirstUI/LuckyPick"), main.LPButtonClick);
-        On(Add<Button>(g + "/FirstUI/Clear"), main.ClearAll);
-        On(main.objPlay.GetComponent<Button>(), main.Play);
-        On(main.NextButton.AddComponent<Button>(), main.NextButtonClick);
-        On(main.BoxButton.AddComponent<Button>(), main.BoxButtonClick);
+        // the screen's buttons: each DerbyButtonScript calls its DerbyMainScript handler on click
+        void Btn(GameObject b, Buttons name) { if (b.GetComponent<Button>() == null) Host.Add<Button>(b); Host.Add<DerbyButtonScript>(b).ButtonName = name; }
+        Btn(Go(g + "/FirstUI/AddToCart"), Buttons.Add); Btn(Go(g + "/FirstUI/LuckyPick"), Buttons.LP);
+        Btn(Go(g + "/FirstUI/Clear"), Buttons.Clear); Btn(main.objPlay, Buttons.Play);
+        Btn(main.NextButton, Buttons.Next); Btn(main.BoxButton, Buttons.Box);
 
-        // play-mode grids (next / box): starts after the game (its Start reads DerbyMainScript.mainScript)
-        var mode = Add<DerbyPlayModeScript>(g + "/PlayModeGroup");
-        foreach (var f in typeof(DerbyPlayModeScript).GetFields())
-            if (f.FieldType == typeof(InputField[])) f.SetValue(mode, new InputField[0]);
-        mode.sequenceToggles = new Toggle[0]; mode.luckyPickButtons = new Button[0];
+        // play-mode grids (next / box): active at load, so the tagged cells are found; its Start (after the game's: it
+        // reads DerbyMainScript.mainScript) hides the grids and the group
+        const string m = g + "/PlayModeGroup";
+        InputField Field(string path, string tag = null, DerbyInputTypes type = DerbyInputTypes.PositiveIntegers)
+        {
+            var f = Add<InputField>(path); f.characterLimit = 3;
+            if (tag != null) f.gameObject.tag = tag;
+            Add<DerbyValidateInput>(path).inputType = type;
+            return f;
+        }
+        InputField[] Line(string path, int n) { var a = new InputField[n]; for (int i = 0; i < n; i++) a[i] = Field(path + "/" + i); return a; }
+        void Cells(string path, int n, string fieldTag, string textTag)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                Field(path + "/C" + i.ToString("000"), fieldTag);
+                Add<Text>(path + "/L" + i.ToString("000")).gameObject.tag = textTag;
+            }
+        }
+        Add<AudioSource>(m);
+        var mode = Add<DerbyPlayModeScript>(m);
+        mode.toggleGroup1 = Add<ToggleGroup>(m + "/Next"); mode.toggleGroup2 = Add<ToggleGroup>(m + "/Box");
+        Toggle Tab(string path, ToggleGroup group) { var t = Add<Toggle>(path); t.group = group; return t; }
+        mode._1st2ndPositionToggle = Tab(m + "/Next/1st2nd", mode.toggleGroup1); mode._2nd3rdPositionToggle = Tab(m + "/Next/2nd3rd", mode.toggleGroup1);
+        mode._1st3rdPositionToggle = Tab(m + "/Next/1st3rd", mode.toggleGroup1); mode.sequenceToggle = Tab(m + "/Next/Sequence", mode.toggleGroup1);
+        mode.positionToggle = Tab(m + "/Next/Position", mode.toggleGroup1);
+        mode.boxToggle = Tab(m + "/Box/Box", mode.toggleGroup2); mode.boxCombToggle = Tab(m + "/Box/BoxCombinations", mode.toggleGroup2);
+        // 1st-2nd / 2nd-3rd / 1st-3rd: 90 pair cells (10 × 9), a field per column (Horizontal) and per row (Vertical)
+        mode.controlGrid1To3Position = Go(m + "/Grid1To3");
+        Cells(m + "/Grid1To3/Cells", 90, "1st2nd3rdInputField", "1st2nd3rdText");
+        mode._1st2nd3rdPositionHorizontalInputFields = Line(m + "/Grid1To3/Horizontal", 9);
+        mode._1st2nd3rdPositionVerticalInputFields = Line(m + "/Grid1To3/Vertical", 10);
+        // sequence: a first-runner toggle each, 72 cells (9 × 8)
+        mode.controlGridSequence = Go(m + "/GridSequence");
+        Cells(m + "/GridSequence/Cells", 72, "SequenceInputField", "SequenceText");
+        mode.sequenceHorizontalInputFields = Line(m + "/GridSequence/Horizontal", 8);
+        mode.sequenceVerticalInputFields = Line(m + "/GridSequence/Vertical", 9);
+        var firstRunner = Add<ToggleGroup>(m + "/GridSequence/Runners");
+        mode.sequenceToggles = new Toggle[10];
+        for (int i = 0; i < 10; i++) mode.sequenceToggles[i] = Tab(m + "/GridSequence/Runners/R" + (i + 1), firstRunner);
+        mode.sequenceToggles[0].isOn = true;
+        // position: ten runners in each of three places (positionText)
+        mode.controlGridPosition = Go(m + "/GridPosition");
+        mode.positionInputFields = Line(m + "/GridPosition/Cells", 30);
+        // box: 120 three-runner sets (boxLabels), 12 rows of 10
+        mode.controlGridBox = Go(m + "/GridBox");
+        Cells(m + "/GridBox/Cells", 120, "BoxInputField", "BoxText");
+        mode.boxHorizontalInputFields = Line(m + "/GridBox/Horizontal", 10);
+        mode.boxVerticalInputFields = Line(m + "/GridBox/Vertical", 12);
+        // box combinations: 30 pairs of fields named by number: runners ("12Z"), then the quantity
+        mode.controlGridBoxCombinations = Go(m + "/GridBoxCombinations");
+        for (int i = 0; i < 60; i++) Field(m + "/GridBoxCombinations/" + i, "BoxCombinationsInputField", i % 2 == 0 ? DerbyInputTypes.PositiveIntegersWithZCharacter : DerbyInputTypes.PositiveIntegers);
+        // lucky pick buttons, named by how many picks they make
+        mode.luckyPick = Go(m + "/LuckyPick");
+        mode.luckyPickButtons = new Button[9];
+        for (int i = 0; i < 9; i++) mode.luckyPickButtons[i] = Add<Button>(m + "/LuckyPick/" + (i + 1));
+        mode.nextButton = Add<Button>(m + "/NextButton"); mode.boxButton = Add<Button>(m + "/BoxButton"); mode.mainButton = Add<Button>(m + "/MainButton");
+        Add<DerbyNavigation>(m); // arrow / tab keys move between the grid's fields
         main.playModeGroup = mode.gameObject;
-        mode.gameObject.SetActive(false);
 
         var history = Add<History>(g + "/History");
         history.objHistory = Host.Find("DerbyHistory"); history.recordesOn1Page = 10;

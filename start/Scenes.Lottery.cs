@@ -24,6 +24,9 @@ public static partial class Scenes
     {
         Add<EventSystem>("EventSystem");
         SpotAdvance();
+        var (page, date) = AdvancePage();
+        Set(Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>(), "AdvDrawObject", page);
+        Set(Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>(), "AdvDateObject", date);
 
         // lucky pick: Panel/Box holds count, amount, close, OK
         Add<TMP_InputField>("LuckyPick/Panel/Box/Count"); Add<TMP_InputField>("LuckyPick/Panel/Box/Amount");
@@ -33,6 +36,26 @@ public static partial class Scenes
         var picker = Go("DatePickerCanvas");
         picker.tag = "DATE_PICKER";
         Add<Canvas>("DatePickerCanvas").enabled = false;
+    }
+
+    /// <summary>The advance draw list's prefabs: a page of eight draw toggles (SPOTAdvElement, child 1 the time) and the
+    /// day label (child 0 the date).</summary>
+    static (GameObject page, GameObject date) AdvancePage()
+    {
+        if (Host.Find("Prefabs/AdvDrawPage") == null)
+        {
+            Prefab("AdvDrawPage");
+            for (int i = 0; i < 8; i++)
+            {
+                var p = "Prefabs/AdvDrawPage/" + i;
+                Go(p, false);
+                Add<Toggle>(p); Add<SPOTAdvElement>(p);
+                Go(p + "/Checkmark"); Add<Text>(p + "/Time");
+            }
+            Prefab("AdvDrawDate");
+            Add<TextMeshProUGUI>("Prefabs/AdvDrawDate/Date");
+        }
+        return (Host.Find("Prefabs/AdvDrawPage"), Host.Find("Prefabs/AdvDrawDate"));
     }
 
     /// <summary>The result panel: date selection (DatePicker, OK) and the result section (series toggles, list).</summary>
@@ -102,6 +125,8 @@ public static partial class Scenes
         table.LotteryTableObjects = cells; table.HorizontalIP = rows; table.VerticalIP = cols; table.Results = results;
         table.balanceText = Host.Find(g + "/Balance").GetComponent<Text>();
         table.LuckyPickPanel = Go("LuckyPick/Panel");
+        (table.AdvDrawObject, _) = AdvancePage(); // Init hands both to the advance draw list
+        Set(table, "AdvDateLabel", AdvancePage().date);
 
         // series bar (thousand-blocks from FOURDIGITLIST) and sub-series bar (hundred-blocks)
         var series = Add<GameLottery>(g + "/Series");

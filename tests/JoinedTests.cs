@@ -14,6 +14,15 @@ public class JoinedTests
     public void DerbyHistoryListsTheTicketOnItsRowDetailScripts()
     {
         Session.Start();
+        // mid-way between two 5-minute draws: a sale near the draw's close would miss it (the terminal locks 5 s before)
+        var now = System.DateTime.Now;
+        var shift = now.Date.AddMinutes(System.Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 2.5) - now;
+        Session.Server.State.Clock = () => System.DateTime.Now + shift;
+        try { DerbyHistory(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+    }
+
+    static void DerbyHistory()
+    {
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
         SceneManager.LoadScene("Login");
@@ -27,7 +36,7 @@ public class JoinedTests
         Host.Frame();
         int before = Session.Server.State.Tickets.Count;
         DerbyMainScript.mainScript.Play();
-        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 3));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 10));
         var t = Session.Server.State.Tickets.Last();
 
         Session.Server.State.DrawNow("DF1");
