@@ -74,6 +74,9 @@ public class SPOTAdvElement : MonoBehaviour
     {
         // Cost per draw is ALLTOTAL times GameMrp; e.g. 10 times 2 gives 20, and 4 draws need 80
         // points.
+        // The 4D screens have no GameController; their buy checks the balance with every draw counted.
+        if (GameController._objController == null)
+            return true;
         _total = (GameController._objController.ALLTOTAL) * Globals.GameMrp;
         if (_total * count <= Globals.UserMoney)
             return true;

@@ -39,7 +39,7 @@ public static partial class Scenes
     }
 
     /// <summary>The advance draw list's prefabs: a page of eight draw toggles (SPOTAdvElement, child 1 the time) and the
-    /// day label (child 0 the date).</summary>
+    /// day label (child 0 the date, child 1 the field that ticks the first N draws).</summary>
     static (GameObject page, GameObject date) AdvancePage()
     {
         if (Host.Find("Prefabs/AdvDrawPage") == null)
@@ -53,7 +53,7 @@ public static partial class Scenes
                 Go(p + "/Checkmark"); Add<Text>(p + "/Time");
             }
             Prefab("AdvDrawDate");
-            Add<TextMeshProUGUI>("Prefabs/AdvDrawDate/Date");
+            Add<TextMeshProUGUI>("Prefabs/AdvDrawDate/Date"); Add<TMP_InputField>("Prefabs/AdvDrawDate/Count");
         }
         return (Host.Find("Prefabs/AdvDrawPage"), Host.Find("Prefabs/AdvDrawDate"));
     }

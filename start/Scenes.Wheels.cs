@@ -76,6 +76,34 @@ public static partial class Scenes
         on.StartCoroutine(Run());
     }
 
+    /// <summary>A board's row and column bets "Buton0".."Buton9" (the scripts read the number from the name).</summary>
+    static void Lines<TH, TV>(string board) where TH : Component where TV : Component
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            Add<AudioSource>(board + "/Horizontal/Buton" + i); Add<TH>(board + "/Horizontal/Buton" + i);
+            Add<AudioSource>(board + "/Vertical/Buton" + i); Add<TV>(board + "/Vertical/Buton" + i);
+        }
+    }
+
+    /// <summary>The left panel of the triple wheels: its script and the toggles of the three boards, named as the
+    /// toggle script expects.</summary>
+    static void LeftPanel<TPanel, TToggle>(string path) where TPanel : Component where TToggle : Component
+    {
+        Add<TPanel>(path);
+        foreach (var t in new[] { "SingleToggle", "DoubleToggle", "TrippleToggle" }) { Add<Toggle>(path + "/" + t); Add<TToggle>(path + "/" + t); }
+    }
+
+    /// <summary>The info window of SingleJP and Single Target (the info button shows it): history (the game's history
+    /// window), payout and rules pages.</summary>
+    static T WheelInfo<T>(string path, GameObject history) where T : MonoBehaviour
+    {
+        var info = Add<T>(path, false);
+        Set(info, "ObjHistory", history);
+        Set(info, "m_navigateButtons", new Button[0]);
+        return info;
+    }
+
     // ---- SingleJP ("SingleTargetJP", lt_type O)
 
     static void SingleTargetJP()
@@ -140,6 +168,10 @@ public static partial class Scenes
             if (t == "Play") Clip(wheel, (2f, wheel.showResult), (1f, wheel.showWin), (2f, wheel.ResetAnim));
         };
         Add<SingleJPResultanimScript>(g + "/ResultAnim");
+        Add<SingleJPRotateInnerWheelScript>(g + "/Wheel/Inner");
+        // the winning digit's glow blinks while the main script's flag is 3
+        var blink = Add<SingleJPBlinkScript>(g + "/Blink");
+        for (int i = 0; i < 10; i++) blink.blinkingGUITexture[i] = Add<Image>(g + "/Bets/" + i + "/Glow");
 
         // history window (History picks the game's loader by lt_type)
         var hist = Go(g + "/HistoryWindow", false);
@@ -151,6 +183,9 @@ public static partial class Scenes
         var history = Add<History>(g + "/History");
         history.objHistory = hist; history.recordesOn1Page = 10;
         On(main.history, history.OpenHistory);
+        var info = WheelInfo<SingleJPInfoScript>(g + "/InfoWindow", hist);
+        info.objPayout = Add<SingleJPPayoutScript>(g + "/InfoWindow/Payout").gameObject;
+        main.InfoWindowPrefab = info.gameObject;
 
         (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewiseReportCanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
         Levels<SingleJpLevelSelector>("LevelSelector", game);
@@ -208,6 +243,10 @@ public static partial class Scenes
             if (t == "Play") Clip(wheel, (3f, wheel.showWin), (2f, wheel.ResetAnim));
         };
         Add<STResultanimScript>(g + "/ResultAnim");
+        Add<STRotateInnerWheelScript>(g + "/Wheel/Inner");
+        Add<AudioSource>(g + "/Wheel/Inner/Marker"); Add<STWheelAudioScript>(g + "/Wheel/Inner/Marker");  // clicks as each marker passes
+        var blink = Add<STBlinkScript>(g + "/Blink");
+        for (int i = 0; i < 10; i++) blink.blinkingGUITexture[i] = Add<Image>(g + "/Bets/" + i + "/Glow");
 
         var hist = Go(g + "/HistoryWindow", false);
         Go(g + "/HistoryWindow/Back/HeadingPanel"); Go(g + "/HistoryWindow/Back/HeadingPanelRC");
@@ -218,6 +257,7 @@ public static partial class Scenes
         var history = Add<History>(g + "/History");
         history.objHistory = hist; history.recordesOn1Page = 10;
         On(main.history, history.OpenHistory);
+        main.InfoWindowPrefab = WheelInfo<STInfoScript>(g + "/InfoWindow", hist).gameObject;
 
         Levels<STLevelselector>("LevelSelector", game);
     }
@@ -302,7 +342,19 @@ public static partial class Scenes
         Add<Canvas>(g + "/Main/historyCanvas");
         // lucky pick of n triples: "Buton" + n
         foreach (var n in new[] { 5, 10 }) { Add<AudioSource>(g + "/LuckyPick/Buton" + n); Add<TrippleJPBetLuckyPickScript>(g + "/LuckyPick/Buton" + n); }
+        // lucky pick of n doubles: named n
+        foreach (var n in new[] { 5, 10 }) { Add<AudioSource>(g + "/DoubleLuckyPick/" + n); Add<TrippleJPDoubleBetLuckyPickScript>(g + "/DoubleLuckyPick/" + n); }
+        Lines<TrippleJPDoubleHorizontalBetScript, TrippleJPDoubleVerticalBetScript>(g + "/DoubleLines");
+        Lines<TrippleJPHorizontalBetScript, TrippleJPVerticalBetScript>(g + "/TripleLines");
+        LeftPanel<TrippleJPLeftPanelScript, TrippleJPOnToggleClickScript>(g + "/LeftPanel");
+        // the settings panel (music toggle and volume) and the chip selector that folds against it
+        Add<Toggle>(g + "/Settings/AudioToggle"); Add<AudioSource>(g + "/Settings");
+        var sound = Add<SoundController>(g + "/Settings");
+        sound.settingsMask = (RectTransform)Add<RectMask2D>(g + "/Settings/Mask").transform;
+        Add<chipsSelectScript>(g + "/Chips").selectChipMask = (RectTransform)Go(g + "/Chips/Mask").transform;
         InfoWindow("InfoWindowNew", g + "/History");
+        foreach (var k in new[] { "Single", "Double", "Triple" }) Add<Text>("InfoWindowNew/objPayout/" + k);
+        Add<TrippleJPPayoutSchemeScript>("InfoWindowNew/objPayout");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
         main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/TJPHistoryElement");
@@ -365,6 +417,11 @@ public static partial class Scenes
         Add<Canvas>(g + "/Main/historyCanvas");
         // lucky pick of n triples: "Buton" + n
         foreach (var n in new[] { 5, 10 }) { Add<AudioSource>(g + "/LuckyPick/Buton" + n); Add<TrippleBetLuckyPickScript>(g + "/LuckyPick/Buton" + n); }
+        // lucky pick of n doubles: named n
+        foreach (var n in new[] { 5, 10 }) { Add<AudioSource>(g + "/DoubleLuckyPick/" + n); Add<DoubleBetLuckyPickScript>(g + "/DoubleLuckyPick/" + n); }
+        Lines<DoubleHorizontalBetScript, DoubleVerticalBetScript>(g + "/DoubleLines");
+        Lines<TrippleHorizontalBetScript, TrippleVerticalBetScript>(g + "/TripleLines");
+        LeftPanel<LeftPanelScript, OnToggleClickScript>(g + "/LeftPanel");
         InfoWindow("InfoWindowNew", g + "/History");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
@@ -433,6 +490,8 @@ public static partial class Scenes
         Add<AutoSpinControler>(g + "/AutoSpin");
         for (int i = 0; i < 100; i++) Add<DoubleJPBetbuttonScript>(g + "/Double/b" + i);
         for (int i = 0; i < 10; i++) { Add<DoubleJPFsingleBetbuttonScript>(g + "/Fsingle/b" + i); Add<DoubleJPSsingleBetbuttonScript>(g + "/Ssingle/b" + i); }
+        // column (i, i+10, ..) and row (10i..10i+9) bets, named by their number
+        for (int i = 0; i < 10; i++) { Add<DoubleJPHorizontalBetbutton>(g + "/Horizontal/" + i); Add<DoubleJPVerticalBetbutton>(g + "/Vertical/" + i); }
         On(main.objPlay.GetComponent<Button>(), main.Play);
         On(main.clearButton.GetComponent<Button>(), main.ClearBets);
         On(main.undobutton.GetComponent<Button>(), main.Undone);
@@ -458,5 +517,9 @@ public static partial class Scenes
         var click = Add<DoubleHistoryClick>(g + "/HistoryClick");
         click.recordesOn1Page = 10;
         click.HistoryParent = main.Parent;
+        // the info window (the main script's InfoWindowPrefab, which nothing in the game opens)
+        var info = Add<DoubleJPinfoScript>(g + "/InfoWindow", false);
+        info.m_navigateButtons = new GameObject[0];
+        main.InfoWindowPrefab = info.gameObject;
     }
 }

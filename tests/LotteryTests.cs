@@ -142,6 +142,29 @@ public class LotteryTests
     }
 
     [Fact]
+    public void FourDigitAdvanceDrawsSellTheStakeForEachChosenDraw()
+    {
+        Open4D(1, "FOUR_DIGIT");
+        var user = Session.Server.State.Login("outlet1", "1234");
+        double balance = user.Balance;
+        int sold = Session.Server.State.Tickets.Count;
+        Host.Type(Host.Find("Game/Table/5"), "2");
+        Host.Click(Host.Find("Game/Advance"));
+        var advance = Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>();
+        Host.Click(advance.ToggleList_Today[0].gameObject);
+        Host.Click(advance.ToggleList_Today[1].gameObject);
+        var times = advance.ToggleList_Today.Take(2).Select(t => t.GetComponent<SPOTAdvElement>().Time.Replace(":", "").Trim()).ToArray();
+        Host.Click(Host.Find("SPOT3Advance/OK"));
+        Assert.Equal("2", Host.Find("Game/AdvDrawNotification/Count").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(("4", "40"), (Text("Game/TotalQty"), Text("Game/TotalAmount")));
+        Host.Click(Host.Find("Game/Buy"));
+        var t = Sold(sold);
+        Assert.NotNull(t);
+        Assert.Equal(times.Select(x => (x, "005 ", 2)), t.Draws.SelectMany(d => d.Bets.Select(b => (d.DrTime, b.Pattern, b.Qty))));
+        Assert.Equal(balance - 40, user.Balance);
+    }
+
+    [Fact]
     public void FourDigitScreen3RowsColumnsFamilyAndLuckyPickFillTheGridAndAStakeOverTheBalanceIsRefused()
     {
         var gm = Open4D(2, "FOUR_DIGIT_Screen3");

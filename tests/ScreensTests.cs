@@ -20,6 +20,13 @@ public class ScreensTests
     }
 
     /// <summary>Logs in, opens SingleJP from the lobby at level 1 and buys a ticket on the digits (default 3) at chip Toggle1.</summary>
+    /// <summary>A draw another test made early (State.DrawNow) closes that draw for sale: takes the pending ones back out.</summary>
+    internal static void ReopenDraws()
+    {
+        var st = Session.Server.State;
+        foreach (var r in st.Results.Where(x => x.Date + GameServer.State.TimeOf(x.DrTime) > st.Now).ToList()) Undraw(r);
+    }
+
     static GameServer.Ticket Buy(params int[] digits)
     {
         Session.Start();
@@ -33,9 +40,7 @@ public class ScreensTests
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "SingleTargetJP"));
         Host.Click(Host.Find("LevelSelector/Play1"));
         Session.Until(() => false, 0.5);
-        // a draw another test made early (State.DrawNow) closes that draw for sale: take the pending ones back out
-        var st = Session.Server.State;
-        foreach (var r in st.Results.Where(x => x.Date + GameServer.State.TimeOf(x.DrTime) > st.Now).ToList()) Undraw(r);
+        ReopenDraws();
         int before = Session.Server.State.Tickets.Count;
         Host.Click(Host.Find("CanvasGame/Chips/Toggle1"));
         foreach (var d in digits.Length > 0 ? digits : new[] { 3 }) Host.Click(Host.Find("CanvasGame/Bets/" + d));
@@ -265,6 +270,7 @@ public class InfoPanelTests
         Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/SKILL DOT"));
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "SPOTDOT"));
         Host.Frame();
+        ScreensTests.ReopenDraws();
         int sold = Session.Server.State.Tickets.Count;
         Host.Type(Host.Find("Canvas/Table/3"), "10");
         Host.Click(Host.Find("Canvas/Game/B_Buy"));

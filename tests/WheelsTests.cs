@@ -189,6 +189,22 @@ public class WheelsTests
         Click(g + "Main/history");
         Session.Until(() => false, 0.3);
         Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find("InfoWindowNew")));
+
+        // after the draw: last bet brings the sold bets back, double doubles them; a column of doubles, then a
+        // lucky pick of 5 doubles in their place
+        Assert.True(Session.Until(() => Globals.boolInteractable, 8));
+        Click(g + "Main/m_lastBetButton");
+        Assert.Equal(30, Globals.TotalBet);
+        Click(g + "Main/m_doubleUpButton");
+        Assert.Equal(60, Globals.TotalBet);
+        Assert.Equal(20, TrippleJPMainScript.trippleBet[67]);
+        Click(g + "Main/clearButton");
+        Click(g + "LeftPanel/DoubleToggle");
+        Click(g + "DoubleLines/Horizontal/Buton3");
+        Assert.Equal(Enumerable.Range(0, 10).Select(i => i * 10 + 3), Enumerable.Range(0, 100).Where(i => TrippleJPMainScript.doubleBet[i] == 10));
+        Click(g + "DoubleLuckyPick/5");
+        Assert.Equal(5, TrippleJPMainScript.doubleBet.Count(b => b == 10));
+        Assert.Equal(50, Globals.TotalBet);
     }
 
     [Fact]

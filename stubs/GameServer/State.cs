@@ -135,7 +135,7 @@ namespace GameServer
             var s = new State();
             s.Rules['K'] = KenoRule; s.Rules['X'] = ScratchRule; s.Rules['J'] = SeriesRule; s.Rules['F'] = FourDigitRule; s.Rules['4'] = Pick3Rule;
             s.Rules['T'] = CardGames.BaccaratRule; s.Rules['N'] = CardGames.AndarBaharRule; s.Rules['I'] = CardGames.ThreeDiceRule;
-            s.Rules['C'] = s.Rules['P'] = WheelGames.TripleRule; s.Rules['E'] = WheelGames.DoubleChanceRule;
+            s.Rules['C'] = s.Rules['P'] = WheelGames.TripleRule; s.Rules['E'] = WheelGames.DoubleChanceRule; s.Rules['D'] = DerbyGame.Rule;
             foreach (var raw in File.ReadAllLines(path))
             {
                 var line = raw.Trim();
@@ -461,6 +461,8 @@ namespace GameServer
                     nums.Add(string.Concat(Enumerable.Range(0, int.TryParse(p.NRes, out var n) ? n : 2).Select(_ => (char)('0' + Rng.Next(10)))));
             else if (g.LtType == 'T' || g.LtType == 'N') // baccarat / andar bahar deals (CardGames)
                 nums.AddRange(g.LtType == 'T' ? CardGames.Baccarat(Rng) : CardGames.AndarBahar(Rng));
+            else if (g.LtType == 'D') // derby: three different runners (DerbyGame)
+                nums.Add(DerbyGame.Result(Rng));
             else if (g.ResKind == "cards")
             {
                 var deck = Enumerable.Range(0, 52).OrderBy(_ => Rng.Next()).Take(g.ResCount);
