@@ -188,6 +188,12 @@ public static partial class Scenes
         for (int k = 0; k < 3; k++) Add<Image>("Prefabs/DiceResultElement/Dice" + k);
         Add<Text>("Prefabs/DiceResultElement/Total");
         var info = Add<CloseScript>("Canvas/Information");
+        // its payout page: TDPayoutInformation.Start writes the pay scheme's odds ("1 : N") into the labels
+        var pay = Add<TDPayoutInformation>("Canvas/Information/Payout");
+        Text[] Pays(string kind, int n) { var l = new Text[n]; for (int i = 0; i < n; i++) l[i] = Add<Text>("Canvas/Information/Payout/" + kind + "/" + i); return l; }
+        (pay.ParTrio, pay.ParDouble, pay.AnyDouble, pay.SMEO) = (Pays("ParTrio", 6), Pays("ParDouble", 6), Pays("AnyDouble", 15), Pays("SMEO", 4));
+        (pay.Total_4_17, pay.Total_5_16, pay.Total_6_15, pay.Total_7_14, pay.Total_8_13, pay.Total_9_12, pay.Total_10_11) = (Pays("Total_4_17", 2),
+            Pays("Total_5_16", 2), Pays("Total_6_15", 2), Pays("Total_7_14", 2), Pays("Total_8_13", 2), Pays("Total_9_12", 2), Pays("Total_10_11", 2));
         Add<Text>("Canvas/ScriptHolder/objServerTime");
         var chips = Add<ThreeDiceChipScript>("Canvas/ChipRow");
         chips.chips = Chips<ThreeDiceChipClickScript>("DiceChips");

@@ -118,16 +118,16 @@ public static partial class Scenes
         // the customised entry canvas: rows r0..r9, child 0 the number (CustIP), child 1 the stake
         for (int k = 0; k < 10; k++)
         {
-            Add<TMP_InputField>("Customize/Rows/r" + k + "/No");
-            Add<CustIP>("Customize/Rows/r" + k + "/No");
-            Add<TMP_InputField>("Customize/Rows/r" + k + "/Amt");
+            Add<TMP_InputField>("LuckPickCanvas/Rows/r" + k + "/No");
+            Add<CustIP>("LuckPickCanvas/Rows/r" + k + "/No");
+            Add<TMP_InputField>("LuckPickCanvas/Rows/r" + k + "/Amt");
         }
-        var custGo = Go("Customize");
+        var custGo = Go("LuckPickCanvas");
         Host.Add<Canvas>(custGo);
         var cust = Host.Add<CustomizeGameHolder>(custGo);
-        cust.betPanel = new[] { Host.Find("Customize/Rows") };
+        cust.betPanel = new[] { Host.Find("LuckPickCanvas/Rows") };
         cust.table = table; cust.gameToggle = switcher;
-        cust.ThisPanelInputField = Host.Find("Customize/Rows/r0/No").GetComponent<TMP_InputField>();
+        cust.ThisPanelInputField = Host.Find("LuckPickCanvas/Rows/r0/No").GetComponent<TMP_InputField>();
         cust.TablePanelInputField = cells[0];
         cust.ALlBetToggle.onValueChanged.AddListener(_ => cust.ALLToggle_Bet(cust.ALlBetToggle));
 

@@ -107,6 +107,7 @@ public class CardTablesTests
         var state = Session.Server.State;
         void Spot(string name) => Assert.True(Host.Click(Host.Find("Canvas/BetButtons/" + name)));
         Assert.Equal(52, main.betButtonsChilds.Length);
+        Assert.Equal("1 : " + (Globals.TD_ParTrioPay - 1), Host.Find("Canvas/Information/Payout/ParTrio/0").GetComponent<UnityEngine.UI.Text>().text);
         Host.Click(Chip("Canvas/ChipRow/chipContainer", "100"));
         Spot("SMALL"); Spot("SMALL");
         Assert.Equal(" Your upper Limit is 100", Session.Message());

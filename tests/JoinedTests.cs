@@ -14,9 +14,12 @@ public class JoinedTests
     public void DerbyHistoryListsTheTicketOnItsRowDetailScripts()
     {
         Session.Start();
-        // mid-way between two 5-minute draws: a sale near the draw's close would miss it (the terminal locks 5 s before)
+        // The server is shared: other tests draw DF1 now (DrawNow), and a sale for a drawn draw, or one near its close, is
+        // refused. So the clock moves to mid-way before the first 5-minute DF1 draw that has no result yet.
         var now = System.DateTime.Now;
-        var shift = now.Date.AddMinutes(System.Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 2.5) - now;
+        var slot = now.Date.AddMinutes(System.Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5);
+        while (slot.Date == now.Date && Session.Server.State.FindResult("DF1", slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddMinutes(5);
+        var shift = slot.AddMinutes(-2.5) - now;
         Session.Server.State.Clock = () => System.DateTime.Now + shift;
         try { DerbyHistory(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
     }

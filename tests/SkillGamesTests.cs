@@ -133,11 +133,11 @@ public class SkillGamesTests
         Assert.Equal((0, 7, 7), (FB_GameManager.STRAIGHT_TABLE[0, 5], FB_GameManager.STRAIGHT_TABLE[1, 5], FB_GameManager.STRAIGHT_TABLE[2, 5]));
         // the customised entry clears the grid; at Buy its rows go in: number 307 is series 3, cell 7 (a sale after
         // the other test's early draw of this game would be refused, so this stops at what Buy sends)
-        Host.Click(Host.Find("Customize/OpenButton"));
+        Host.Click(Host.Find("LuckPickCanvas/OpenButton"));
         Assert.Equal(0, FB_GameManager.STRAIGHT_TABLE[0, 3]);
-        Host.Type(Host.Find("Customize/Rows/r0/No"), "307");
-        Host.Type(Host.Find("Customize/Rows/r0/Amt"), "6");
-        Assert.True(Host.Find("Customize").GetComponent<CustomizeGameHolder>().OK());
+        Host.Type(Host.Find("LuckPickCanvas/Rows/r0/No"), "307");
+        Host.Type(Host.Find("LuckPickCanvas/Rows/r0/Amt"), "6");
+        Assert.True(Host.Find("LuckPickCanvas").GetComponent<CustomizeGameHolder>().OK());
         Assert.Equal(6, FB_GameManager.STRAIGHT_TABLE[3, 7]);
     }
 
