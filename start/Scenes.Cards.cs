@@ -119,6 +119,21 @@ public static partial class Scenes
             for (int k = 1; k <= 3; k++) Add<Image>(area + "/" + side + " " + k);
             Add<Text>(area + "/" + side.ToUpper() + "Text");
         }
+        // the bet detail popup TotalBet / TotalWin open under "Canvas History": child 0/0 the title and transaction,
+        // 0/2/0 the bet rows (child 0 the bet, child 1 "stake : payout"); BaccaratHistoryScript on it is its close
+        Go("Canvas History");
+        if (Host.Find("Prefabs/BaccaratHistoryDetail") == null)
+        {
+            Add<Text>("Prefabs/BaccaratHistoryDetail/Back/Header/Title"); Add<Text>("Prefabs/BaccaratHistoryDetail/Back/Header/TransactionID");
+            Add<Button>("Prefabs/BaccaratHistoryDetail/Back/Close"); Go("Prefabs/BaccaratHistoryDetail/Back/List/Content");
+            Add<BaccaratHistoryScript>("Prefabs/BaccaratHistoryDetail");
+            Add<Image>("Prefabs/BaccaratHistoryDetailRow"); Add<Text>("Prefabs/BaccaratHistoryDetailRow/Bet/Text"); Add<Text>("Prefabs/BaccaratHistoryDetailRow/Amounts/Text");
+        }
+        foreach (var f in new[] { "TotalBet", "TotalWin" })
+        {
+            var d = Host.Find("Prefabs/BaccaratHistoryElement/" + f).GetComponent<BaccaratHistoryDetailScript>();
+            (d.boolWinTrans, d.objHistoryPopUp, d.objHistoryPopUpElement) = (f == "TotalWin", Host.Find("Prefabs/BaccaratHistoryDetail"), Host.Find("Prefabs/BaccaratHistoryDetailRow"));
+        }
 
         var selector = Go("LevelSelector");
         Go("LevelSelector/Back");

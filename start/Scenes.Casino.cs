@@ -179,7 +179,11 @@ public static partial class Scenes
         Add<ToggleGroup>(g + "/Chips/chipContainer");
         var chipScript = Add<MatkaChipScript>(g + "/Chips");
         chipScript.chips = chips;
-        Set(Add<MatkaPlaySchemeScript>(g + "/PlaySchemePanel"), "chips", chips);
+        // the play-scheme panel (chips on/off; PlaySchemeUpdate is its inspector-wired opener): its own chip prefabs
+        var schemeChips = new Toggle[10];
+        for (int i = 0; i < 10; i++) { schemeChips[i] = Add<Toggle>("Prefabs/MatkaSchemeChips/" + values[i]); Add<MatkaPlaySchemeChipClickScript>("Prefabs/MatkaSchemeChips/" + values[i]); }
+        var schemePanel = Add<MatkaPlaySchemeScript>(g + "/PlaySchemePanel");
+        schemePanel.chips = schemeChips; schemePanel.chipContainer = Go(g + "/PlaySchemePanel/chipContainer").transform;
 
         // the cells: Akda 0-9, single panna 10-129, double panna 130-219, triple 220-229 (the tag picks the limits)
         for (int i = 0; i < 230; i++)
@@ -206,7 +210,11 @@ public static partial class Scenes
         countdown.enabled = false; // NameButtons turns it on
         main.countdown = countdown;
         main.AllButtons = new[] { main.lastBetButton, main.doubleUpButton, main.undoButton, main.infoButton, main.historyButton, main.homeButton };
-        main.HorizontalButtons = new Button[0]; main.VerticalButtons = new Button[0];
+        // row and column bets (named by index: a column of the 23 rows, a row of 10 cells) and bet-all per scheme
+        main.HorizontalButtons = new Button[10]; main.VerticalButtons = new Button[23];
+        for (int i = 0; i < 10; i++) { main.HorizontalButtons[i] = Add<Button>(g + "/Horizontal/" + i); Add<MatkaHorizontalBet>(g + "/Horizontal/" + i); }
+        for (int i = 0; i < 23; i++) { main.VerticalButtons[i] = Add<Button>(g + "/Vertical/" + i); Add<MatkaVerticalBet>(g + "/Vertical/" + i); }
+        foreach (var scheme in new[] { "Akda", "SP", "DP", "Triple" }) On(Add<Button>(g + "/BetAll/" + scheme), () => main.BetAll(scheme));
         Add<Text>(g + "/objServerTime");
         main.objServerTime = Host.Find(g + "/objServerTime");
 
@@ -403,5 +411,25 @@ public static partial class Scenes
         rig.gate = Host.Find("Gate"); rig.camAnim = Host.Find("CameraRig/CamAnim"); rig.lane = Host.Find("Lane").transform;
         Add<Camera>("MainCamera"); Add<Follow>("MainCamera").target = horses[0].transform;
         Add<Look>("MainCamera").transf = horses[0].transform;
+
+        // the track cameras: trigger boxes along the lane hand over from camera n-1 to n when the CameraFollowObject
+        // passes (physics: the stand-in has none, so `call` fires them); the fourth arms the finish
+        Add<Collider>("CameraFollowObject");
+        var cams = new GameObject[7];
+        for (int i = 0; i < 7; i++) { cams[i] = Go("TrackCameras/Cam" + i, i == 0); Host.Add<Camera>(cams[i]); }
+        var t1 = Add<CameraTrigger1Script>("TrackTriggers/T1"); t1.cam0 = cams[0]; t1.cam1 = cams[1];
+        var t2 = Add<CameraTrigger2Script>("TrackTriggers/T2"); t2.cam1 = cams[1]; t2.cam2 = cams[2];
+        var t3 = Add<CameraTrigger3Script>("TrackTriggers/T3"); t3.cam2 = cams[2]; t3.cam3 = cams[3];
+        var t4 = Add<CameraTrigger4Script>("TrackTriggers/T4"); t4.cam3 = cams[3]; t4.cam4 = cams[4];
+        t4.endTrigger = Go("TrackTriggers/End", false); t4.recordingTrigger = Host.Find("Horses/FinishTrigger"); t4.endLine = Go("Lane/EndLine", false);
+        var t5 = Add<CameraTrigger5Script>("TrackTriggers/T5", false); t5.cam4 = cams[4]; t5.cam5 = cams[5];
+        t4.cam5Trigger = t5.gameObject;
+        var t6 = Add<CameraTrigger6Script>("TrackTriggers/T6"); t6.cam5 = cams[5]; t6.cam6 = cams[6];
+
+        // the result boards (live and replay): the top three jerseys, picked from the board's jerseys
+        var results = Add<ResultManager>("Board/Results");
+        results.jerseyImages = jerseys;
+        results.topJersy1 = Add<Image>("Board/Results/Top1"); results.topJersy2 = Add<Image>("Board/Results/Top2"); results.topJersy3 = Add<Image>("Board/Results/Top3");
+        results.replaytopJersy1 = Add<Image>("Board/Results/Replay1"); results.replaytopJersy2 = Add<Image>("Board/Results/Replay2"); results.replaytopJersy3 = Add<Image>("Board/Results/Replay3");
     }
 }

@@ -120,7 +120,10 @@ public static partial class Scenes
         {
             Add<TMP_InputField>("LuckPickCanvas/Rows/r" + k + "/No");
             Add<CustIP>("LuckPickCanvas/Rows/r" + k + "/No");
+            // a full number moves on to its stake (Scenes.Spot.cs: Validate)
+            Validate<ValidateInputPic3>(Go("LuckPickCanvas/Rows/r" + k + "/No"), InputTypes.PositiveIntegers).moveDirection = MoveDirection.Right;
             Add<TMP_InputField>("LuckPickCanvas/Rows/r" + k + "/Amt");
+            Validate<ValidateInputPic3>(Go("LuckPickCanvas/Rows/r" + k + "/Amt"), InputTypes.PositiveIntegersWithoutPreceding0);
         }
         var custGo = Go("LuckPickCanvas");
         Host.Add<Canvas>(custGo);

@@ -78,10 +78,16 @@ public static partial class Scenes
             Go("Prefabs/Coin" + v + "/Overlay", false);
             return c;
         }).ToArray();
+        // each spot's LineRendering (drag-select bets; play, the last seconds and the tier zoom switch it off) sees the
+        // table through one camera
+        var tableCamera = Add<Camera>("TableCamera");
         foreach (var (name, tag) in RouletteSpots(american))
         {
             var b = Go("CanvasTableUI/BetButtons/" + name); b.tag = tag;
             Host.Add<Image>(b); Host.Add<AudioSource>(b); Host.Add<ButtonMouseEvent>(b);
+            var line = Host.Add<LineRendering>(b);
+            UnityEngine.Object.Destroy(line.m_cam.gameObject);
+            line.m_cam = tableCamera;
         }
         foreach (var name in american ? Enumerable.Empty<string>() : RouletteTiers())
         {
@@ -132,6 +138,13 @@ public static partial class Scenes
         On(rm.m_undo, rm.Undone);
         On(rm.m_doubleUp, rm.DoubleUp);
         On(rm.m_lastbeButtont, rm.LastBet);
+        if (!american)
+        {
+            // the tier view: the tier image zooms in (its groups take bets), the zoom-out button (shown then) back
+            On(rm.m_TierImage.GetComponent<Button>(), rm.zoomInTier);
+            On(rm.m_zoomoutbutt, rm.zoomOutTier);
+            rm.m_zoomoutbutt.gameObject.SetActive(false);
+        }
 
         var chipPanel = Add<ChipScript>("CanvasMain/ChipPanel");
         chipPanel.chipContainer = Go("CanvasMain/ChipPanel/ChipContainer").transform;
@@ -199,7 +212,14 @@ public static partial class Scenes
         Add<Image>("TopLeftCamera/ResultBG/ResultColor"); Add<Text>("TopLeftCamera/ResultBG/ResultTextValue");
         foreach (var k in new[] { "In12", "In18", "InEO", "InRB", "OccurRed", "OccurBlack", "OccurOdd", "OccurEven" }) Add<Text>("TopLeftCamera/" + k);
         for (int i = 1; i <= 5; i++) { Add<Text>("TopLeftCamera/Hot" + i + "/Text"); Add<Image>("TopLeftCamera/Hot" + i); Add<Text>("TopLeftCamera/Cold" + i + "/Text"); Add<Image>("TopLeftCamera/Cold" + i); }
+        // the info window (TopLeftCamera.infoWindow, opened by Info): SupportScript shows each bet kind's pay on a stake of 10
+        var info = Go("TopLeftCamera/infoWindow", false);
+        foreach (var k in new[] { "Single", "Double", "Triple", "Quadruple1", "Quadruple2", "Hextuple", "DuoDecouple", "OctoDecouple" })
+            Add<Text>("TopLeftCamera/infoWindow/" + k);
+        Host.Add<SupportScript>(info);
         var top = Host.Add<TopLeftCamera>(tl);
+        On(Host.Find("CanvasMain/Info").GetComponent<Button>(), top.OpenSupport);
+        On(Add<Button>("TopLeftCamera/infoWindow/Close"), top.CloseSupport);
         top.clip = new AudioClip[pockets];
         top.objServerTime = Add<Text>("TopLeftCamera/ServerTime").gameObject;
         top.objRemainingTime = Add<Text>("TopLeftCamera/RemainingTime").gameObject;
@@ -229,6 +249,8 @@ public static partial class Scenes
         // and inner wheel animations, their start (StartBallAnimationPosition) and stop (StopBallPostion) scripts.
         var wheel = Go("Wheel", false); canvases.Add(wheel);
         Host.Add<Animator>(Go("Wheel/TopMiddleCamera")); Host.Add<Camera>(Host.Find("Wheel/TopMiddleCamera"));
+        // the wheel camera's letterbox to 16:9 (CameraTest) and field of view by aspect ratio (AspectRatioHandler)
+        Add<CameraTest>("Wheel/TopMiddleCamera"); Add<AspectRatioHandler>("Wheel/TopMiddleCamera");
         var ball = Go("Wheel/ball_animation");
         Host.Add<Animator>(ball);
         Host.Add<MeshCollider>(Go("Wheel/ball_animation/Ball", false));

@@ -251,6 +251,8 @@ public static partial class Scenes
         Set(bal, "AorB", Sprites(2));
         bal.ResultArray_4DIGIT = new GameObject[10];
         for (int i = 0; i < 10; i++) { Add<TextMeshProUGUI>("BalanceCanvas/Result4D/r" + i + "/Text"); bal.ResultArray_4DIGIT[i] = Go("BalanceCanvas/Result4D/r" + i); }
+        // a 4-digit row's result click fills Result4D and slides it in (PanelMoving) from off screen
+        Add<PanelMoving>("BalanceCanvas/Result4D").transform.localPosition = new Vector3(2170, 0, 0);
         On(Add<Button>("BalanceOpen"), bal.CanvasOpen);
         On(Add<Button>("BalanceCanvas/Close"), bal.CanvasClosed);
         return canvas;
@@ -288,6 +290,7 @@ public static partial class Scenes
         Set(sw, "R_toDate", DateButton(p + "/Game/To", from, to));
         sw.R_FromDate = from; sw.R_RTodate = to;
         sw.ReportSubmitButton = Add<Button>(p + "/Game/Show");
+        Add<SPOTReporteCreated>(p + "/Game"); // Show: the game report of the From..To days (ReportPanel), PrintButton prints it
         for (int i = 0; i < 4; i++)
         {
             var t = Add<Toggle>(p + "/Tabs/" + i);

@@ -88,6 +88,13 @@ public class CardTablesTests
         var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
             .Single(x => x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
         Assert.Equal("P    " + p, shown.Find("Result/Cards/Player/PLAYERText").GetComponent<UnityEngine.UI.Text>().text);
+        // the row's bet detail lists the two bets; its close destroys the popup
+        shown.Find("TotalBet").GetComponent<BaccaratHistoryDetailScript>().OpenHistoryDetails();
+        var detail = GameObject.Find("BaccaratHistoryDetail(Clone)");
+        var bets = detail.transform.Find("Back/List/Content").Cast<Transform>().Select(x => x.GetChild(1).GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal(new[] { "100", "10" }, bets.Select(x => x.Split(" : ")[0]).OrderByDescending(x => x.Length));
+        detail.GetComponent<BaccaratHistoryScript>().CloseButtonClick();
+        Assert.True(Session.Until(() => GameObject.Find("BaccaratHistoryDetail(Clone)") == null, 1));
         Host.Click(Host.Find("HistoryBox/Close"));
 
         // last bet lays the played spots again; doubling them would pass Player's upper limit (100 at level 1)

@@ -140,6 +140,11 @@ public class CasinoTests
     [Fact]
     public void DerbyPairAndLuckyPickBuyThenTheRaceSceneRuns()
     {
+        try { JoinedTests.BeforeUndrawnDraw("DF1"); DerbyPairAndLuckyPick(); } finally { Session.Server.State.Clock = () => DateTime.Now; }
+    }
+
+    static void DerbyPairAndLuckyPick()
+    {
         OpenFromLobby("Derby", "DO1", "Derby");
         Click("Derby/FirstUI/AddToCart");
         Assert.Equal("Place your Bets Please!", Session.Message());
@@ -191,5 +196,44 @@ public class CasinoTests
         Click("MatkaGame/Cells/Cell0");
         Assert.Equal("Upper limit is : 100 in Metro_Akda", Session.Message());
         Assert.Equal(100, MatkaMainScript.TotalBet);
+        Click("MatkaGame/Vertical/1"); // a row bet: cells 10-19, the chip each
+        Assert.All(MatkaMainScript.mainScript.betButtons.Skip(10).Take(10), b => Assert.Equal(100, b.Bet));
+        Assert.Equal(1100, MatkaMainScript.TotalBet);
+    }
+
+    [Fact]
+    public void DerbyNextGridSellsEachFilledPairCell()
+    {
+        try { JoinedTests.BeforeUndrawnDraw("DF1"); DerbyNextGrid(); } finally { Session.Server.State.Clock = () => DateTime.Now; }
+    }
+
+    static void DerbyNextGrid()
+    {
+        OpenFromLobby("Derby", "DO1", "Derby");
+        Assert.True(Host.Click(DerbyMainScript.mainScript.NextButton));
+        Assert.Equal(BettingScheme._1st2ndPosition, DerbyMainScript.CurrentScheme);
+        const string grid = "Derby/PlayModeGroup/Grid1To3/";
+        Assert.Equal("13-", Host.Find(grid + "Cells/L001").GetComponent<Text>().text);
+        Host.Type(Host.Find(grid + "Cells/C001"), "2");  // 1st horse 1, 2nd horse 3
+        Host.Type(Host.Find(grid + "Vertical/9"), "1");  // the row of horse 10 first: Z1- .. Z9-
+        Assert.Equal(11, DerbyMainScript.TotalQuantity);
+
+        var t = Buy(DerbyMainScript.mainScript.Play);
+        var bets = Assert.Single(t.Draws).Bets;
+        Assert.Equal(10, bets.Count);
+        Assert.Equal(("202", 2), (bets[0].Numbers[0].Substring(0, 3), bets[0].Qty)); // "2" front pair, runner - 1, a filler
+        Assert.Equal(Enumerable.Range(0, 9).Select(i => "29" + i), bets.Skip(1).Select(b => b.Numbers[0].Substring(0, 3)));
+        Assert.All(bets.Skip(1), b => Assert.Equal(1, b.Qty));
+    }
+
+    [Fact]
+    public void DerbyKindsPayByPlaceAndTheRaceHasThreeRunners()
+    {
+        var g = Session.Server.State.Game("DF1");
+        var r = new GameServer.DrawResult { Numbers = new[] { "0241" } }; // 1st horse 3, 2nd horse 5, 3rd horse 2
+        double Pay(string p) => GameServer.DerbyGame.Rule(g, new GameServer.Bet { Pattern = p }, r);
+        Assert.Equal(new[] { 600d, 100, 80, 80, 80, 9, 9, 9, 0, 0 },
+            new[] { "0241", "1412", "2245", "3541", "4271", "5277", "6345", "7001", "0214", "2425" }.Select(Pay));
+        Assert.Equal(3, GameServer.DerbyGame.Result(new System.Random(1)).Substring(1).Distinct().Count());
     }
 }

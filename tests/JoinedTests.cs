@@ -14,26 +14,35 @@ public class JoinedTests
     public void DerbyHistoryListsTheTicketOnItsRowDetailScripts()
     {
         Session.Start();
-        // The server is shared: other tests draw DF1 now (DrawNow), and a sale for a drawn draw, or one near its close, is
-        // refused. So the clock moves to mid-way before the first 5-minute DF1 draw that has no result yet.
+        try { BeforeUndrawnDraw("DF1"); DerbyHistory(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
+    }
+
+    /// <summary>The server is shared: another test may have drawn the game's next 5-minute draw already (DrawNow), and a
+    /// sale for a drawn draw, or one near its close, is refused. This moves the server clock (the terminal takes it at
+    /// login) to mid-way before the first draw with no result yet; the caller sets the real clock back.</summary>
+    internal static void BeforeUndrawnDraw(string code)
+    {
         var now = System.DateTime.Now;
         var slot = now.Date.AddMinutes(System.Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5);
-        while (slot.Date == now.Date && Session.Server.State.FindResult("DF1", slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddMinutes(5);
+        while (slot.Date == now.Date && Session.Server.State.FindResult(code, slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddMinutes(5);
         var shift = slot.AddMinutes(-2.5) - now;
         Session.Server.State.Clock = () => System.DateTime.Now + shift;
-        try { DerbyHistory(); } finally { Session.Server.State.Clock = () => System.DateTime.Now; }
     }
 
     static void DerbyHistory()
     {
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
-        SceneManager.LoadScene("Login");
-        Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Derby") != null));
-        Click("Lobby/PanelList/Derby");
-        Assert.True(Host.Click(Host.Find("Lobby/GamesMain").transform.Cast<Transform>().First(t => t.name.TrimEnd() == "DO1").gameObject));
-        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby"));
-        Host.Frame();
+        void OpenDerby()
+        {
+            SceneManager.LoadScene("Login");
+            Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Derby") != null));
+            Click("Lobby/PanelList/Derby");
+            Assert.True(Host.Click(Host.Find("Lobby/GamesMain").transform.Cast<Transform>().First(t => t.name.TrimEnd() == "DO1").gameObject));
+            Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby"));
+            Host.Frame();
+        }
+        OpenDerby();
         Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/Second/H5");
         Click("Derby/FirstUI/AddToCart");
         Host.Frame();
@@ -44,8 +53,10 @@ public class JoinedTests
 
         Session.Server.State.DrawNow("DF1");
         Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t.SrvTrno.ToString()), 60));
-        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby" && Host.Find("Derby/FirstUI/History") != null, 60));
-        Host.Frame();
+        // the draw of the sold draw starts the race (scene "Level"), from which the code has no way back: back to the game
+        // from the lobby
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Level", 10));
+        OpenDerby();
         Click("Derby/FirstUI/History");
         var row = "DerbyHistory/Back/Panel/PanelHistoryList/DerbyHistoryElement(Clone)";
         Assert.True(Session.Until(() => Host.Find(row) != null, 3));

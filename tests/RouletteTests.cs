@@ -218,4 +218,26 @@ public class RouletteTests
         }
         finally { state.SpinDelay = TimeSpan.FromSeconds(2); t.Cancelled = true; u.Balance += t.Amount; }
     }
+
+    [Fact]
+    public void InfoWindowShowsPaysAndTierZoomStopsDragSelect()
+    {
+        // Info opens TopLeftCamera's info window, where SupportScript shows each bet kind's pay on a stake of 10
+        Open("Roulette", "RT1", "Roulette");
+        Click("CanvasMain/Info");
+        Assert.True(Host.Find("TopLeftCamera/infoWindow").activeSelf);
+        Assert.True(Globals.RSinglePay > 1);
+        Assert.Equal("10 : " + (Globals.RSinglePay - 1) * 10, Host.Find("TopLeftCamera/infoWindow/Single").GetComponent<UnityEngine.UI.Text>().text);
+        Click("TopLeftCamera/infoWindow/Close");
+        Assert.False(Host.Find("TopLeftCamera/infoWindow").activeSelf);
+        // the tier image zooms in: the spots' drag select (LineRendering) is off until zoom-out
+        var lines = RouletteMainScript.m_roulMainScript.BetButtons.GetComponentsInChildren<LineRendering>();
+        Assert.Equal(157, lines.Length);
+        Click("CanvasTableUI/TierImage");
+        Assert.True(RouletteMainScript.m_roulMainScript.TierZoomBoolVal);
+        Assert.All(lines, l => Assert.False(l.enabled));
+        Click("CanvasTableUI/m_zoomoutbutt");
+        Assert.False(RouletteMainScript.m_roulMainScript.TierZoomBoolVal);
+        Assert.All(lines, l => Assert.True(l.enabled));
+    }
 }

@@ -288,6 +288,31 @@ public class InfoPanelTests
         Assert.Equal(new[] { "D 3 -10" }, lines);
         Assert.Equal("G.ID: " + t.SrvTrno, Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip/Data/h12/Text").GetComponent<TMPro.TMP_Text>().text);
     }
+
+    [Fact]
+    public void GameReportTabShowsAndPrintsTheDaysSale()
+    {
+        // tab 1's Show lists the From..To game report (SPOTReporteCreated), Print prints it
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        GameSwtichOnTab.OnOffTabs(true);
+        Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/SKILL DOT"));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "SPOTDOT"));
+        Host.Frame();
+        Host.Click(Host.Find("Canvas/Game/B_InfpPanelOPEN"));
+        Host.Frame();
+        Host.Click(Host.Find("Canvas/Game/INFOPANEL/Tabs/1"));
+        Host.Frame();
+        const string g = "Canvas/Game/INFOPANEL/Game";
+        Host.Click(Host.Find(g + "/Show"));
+        Assert.True(Host.Find(g + "/ReportPanel").activeSelf, Session.Message());
+        var sale = Session.Server.State.SaleReport(Globals.machine, Globals.ServerDateTime.Date, Globals.ServerDateTime.Date).Sum(x => x.Sale);
+        Assert.Equal(sale.ToString("0.00"), Host.Find(g + "/INPOINTS").GetComponent<TMPro.TMP_Text>().text);
+        int from = File.Exists("Data/printed.txt") ? File.ReadAllText("Data/printed.txt").Length : 0;
+        Host.Click(Host.Find(g + "/PrintButton"));
+        Assert.True(Session.Until(() => File.Exists("Data/printed.txt") && File.ReadAllText("Data/printed.txt").Substring(from).Contains("Total In Points."), 3));
+    }
 }
 
 /// <summary>LotteryButtonNevigation in HEATSKILL4D (Scenes.LotteryKeys): a letter picks the sub-series, F7 buys, F3

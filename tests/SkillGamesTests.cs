@@ -32,6 +32,8 @@ public class SkillGamesTests
         int sold = Session.Server.State.Tickets.Count;
         Host.Click(Host.Find("Canvas/Game/B_Buy"));
         Assert.Equal("Please Bet First", Session.Message());
+        Host.Type(Host.Find("Canvas/Table/3"), "x0"); // a letter and a leading 0 are dropped (ValidateInput)
+        Assert.Equal("", Host.Find("Canvas/Table/3").GetComponent<TMP_InputField>().text);
         Host.Type(Host.Find("Canvas/Table/3"), "10");
         Host.Type(Host.Find("Canvas/Table/7"), "25");
         Assert.Equal(35, GameController.TotalBetPlay);
@@ -135,7 +137,8 @@ public class SkillGamesTests
         // the other test's early draw of this game would be refused, so this stops at what Buy sends)
         Host.Click(Host.Find("LuckPickCanvas/OpenButton"));
         Assert.Equal(0, FB_GameManager.STRAIGHT_TABLE[0, 3]);
-        Host.Type(Host.Find("LuckPickCanvas/Rows/r0/No"), "307");
+        Host.Type(Host.Find("LuckPickCanvas/Rows/r0/No"), "3x07"); // a letter is dropped (ValidateInputPic3)
+        Assert.Equal("307", Host.Find("LuckPickCanvas/Rows/r0/No").GetComponent<TMP_InputField>().text);
         Host.Type(Host.Find("LuckPickCanvas/Rows/r0/Amt"), "6");
         Assert.True(Host.Find("LuckPickCanvas").GetComponent<CustomizeGameHolder>().OK());
         Assert.Equal(6, FB_GameManager.STRAIGHT_TABLE[3, 7]);
@@ -147,7 +150,7 @@ public class SkillGamesTests
         OpenTab("SKILL CARD", "16JOKER");
         var user = Session.Server.State.Login("outlet1", "1234");
         int sold = Session.Server.State.Tickets.Count;
-        Host.Type(Host.Find("Canvas/Cards/SA"), "10");
+        Host.Type(Host.Find("Canvas/Cards/SA"), "0x10"); // a leading 0 and a letter are dropped (JOKER_CARD_VALIDATIONS)
         Host.Type(Host.Find("Canvas/Suits/H"), "2");
         // a suit field spreads over its four cards, adding the suit field at the card's rank position (H is the 2nd)
         Assert.Equal(new[] { "SA 10", "HJ 2", "HQ 4", "HK 2", "HA 2" }, Enumerable.Range(0, 16).Select(i => Host.Find("Canvas/Cards").transform.GetChild(i))
