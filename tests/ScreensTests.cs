@@ -303,8 +303,8 @@ public class InfoPanelTests
         Host.Click(Host.Find("Canvas/Game/B_InfpPanelOPEN"));
         Host.Frame();
         Host.Click(Host.Find("Canvas/Game/INFOPANEL/Tabs/1"));
-        Host.Frame();
         const string g = "Canvas/Game/INFOPANEL/Game";
+        Assert.True(Session.Until(() => SPOTReporteCreated.reportSheet != null && SPOTReporteCreated.reportSheet.gameObject == Host.Find(g), 2));
         Host.Click(Host.Find(g + "/Show"));
         Assert.True(Host.Find(g + "/ReportPanel").activeSelf, Session.Message());
         var sale = Session.Server.State.SaleReport(Globals.machine, Globals.ServerDateTime.Date, Globals.ServerDateTime.Date).Sum(x => x.Sale);
