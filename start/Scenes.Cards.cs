@@ -166,6 +166,22 @@ public static partial class Scenes
         return row;
     }
 
+    /// <summary>A bet detail popup prefab and its row prefab, laid out as Baccarat's: child 0/0 the title and transaction,
+    /// 0/2/0 the bet rows (an Image; child 0 the bet, child 1 "stake : payout"); HistoryDialogScript on it is its close.</summary>
+    static (GameObject Popup, GameObject Row) DetailPopup(string name)
+    {
+        var p = "Prefabs/" + name;
+        if (Host.Find(p) == null)
+        {
+            Prefab(name);
+            Add<Text>(p + "/Back/Header/Title"); Add<Text>(p + "/Back/Header/TransactionID");
+            Add<Button>(p + "/Back/Close"); Go(p + "/Back/List/Content");
+            Add<HistoryDialogScript>(p);
+            Add<Image>(p + "Row"); Add<Text>(p + "Row/Bet/Text"); Add<Text>(p + "Row/Amounts/Text");
+        }
+        return (Host.Find(p), Host.Find(p + "Row"));
+    }
+
     // ---- Three Dice
 
     /// <summary>Three Dice spots in Submit_Data's order: name, tag, value (the code is kind × 216 + value, see
@@ -253,8 +269,13 @@ public static partial class Scenes
                 Add<Text>(p + "/" + f + "/Text");
             for (int k = 1; k <= 3; k++) Add<Image>(p + "/Result/Result Panel/Dice " + k);
             Add<Text>(p + "/Result/Result Panel/Text");
-            Host.Add<DiceHistoryDetailScript>(Host.Find(p + "/TotalBet")); Host.Add<DiceHistoryDetailScript>(Host.Find(p + "/TotalWin"));
+            foreach (var f in new[] { "TotalBet", "TotalWin" })
+            {
+                var d = Host.Add<DiceHistoryDetailScript>(Host.Find(p + "/" + f));
+                (d.m_totalWinOpen, (d.m_historyDetail, d.m_historyDetailElement)) = (f == "TotalWin", DetailPopup("DiceHistoryDetail"));
+            }
         }
+        Go("CanvasHistory"); // the bet detail popup opens under it
 
         Add<AudioSource>("ButtonSound"); Add<ButtonsoundScript>("ButtonSound"); // the level buttons' click sound
         // level selector: child 0/0 the header image, Min1..5 / Max1..5, LSBalance, the play scheme panel
@@ -349,8 +370,13 @@ public static partial class Scenes
                 Add<Image>(p + "/" + f); Add<Text>(p + "/" + f + "/Text");
             }
             Add<Image>(p + "/Result/Result panel/Win AB card "); Add<Image>(p + "/Result/Result panel/Win main card");
-            Host.Add<ABHistoryDetailScript>(Host.Find(p + "/TotalBet")); Host.Add<ABHistoryDetailScript>(Host.Find(p + "/TotalWin"));
+            foreach (var f in new[] { "TotalBet", "TotalWin" })
+            {
+                var d = Host.Add<ABHistoryDetailScript>(Host.Find(p + "/" + f));
+                (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (f == "TotalWin", DetailPopup("ABHistoryDetail"));
+            }
         }
+        Go("Canvas History"); // the bet detail popup opens under it
 
         // level selector: child 1 the header image, Min1..5 / Max1..5, RLSBalance; the play scheme panel outside it
         Add<AudioSource>("ButtonSound"); Add<ButtonsoundScript>("ButtonSound");

@@ -104,6 +104,30 @@ public static partial class Scenes
         return info;
     }
 
+    /// <summary>The win banner (WinImageAnimScript) on a win popup: the banner image with 31 image children (child 30
+    /// holds the amount text) and 30 stars. Its clip's events: the popup's enable (state 2) starts the banner, state 1
+    /// shows its images half a second later; the banner's own end (state 2 again) starts nothing.</summary>
+    static void WinBanner(string p)
+    {
+        Go(p).SetActive(false);
+        Add<Image>(p + "/WinImage");
+        for (int i = 0; i < 31; i++) Add<Image>(p + "/WinImage/" + i);
+        Add<Text>(p + "/WinImage/30/Amount");
+        for (int i = 0; i < 30; i++) Add<Image>(p + "/Stars/" + i);
+        var anim = Add<Animator>(p);
+        var banner = Add<WinImageAnimScript>(p);
+        banner.m_WinImageAnim = anim; banner.m_winimageObj = Go(p + "/WinImage"); banner.m_starimages = Go(p + "/Stars");
+        var start = typeof(WinImageAnimScript).GetMethod("AniamtionStart", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        bool running = false;
+        anim.onParameter = (n, v) =>
+        {
+            if (n != "WinImage") return;
+            if ((int)v == 1) { running = true; Clip(banner, (0.5f, banner.Enableimage)); }
+            else if (running) running = false;
+            else Clip(banner, (0f, () => start.Invoke(banner, null)));
+        };
+    }
+
     // ---- SingleJP ("SingleTargetJP", lt_type O)
 
     static void SingleTargetJP()
@@ -186,6 +210,10 @@ public static partial class Scenes
         var info = WheelInfo<SingleJPInfoScript>(g + "/InfoWindow", hist);
         info.objPayout = Add<SingleJPPayoutScript>(g + "/InfoWindow/Payout").gameObject;
         main.InfoWindowPrefab = info.gameObject;
+        // its close button hides the window and shows the sphere again, as InfoWindowShow hid it
+        var close = Add<InfoWindowScript>(g + "/InfoWindow");
+        close.m_navigateButtons = new Button[0];
+        On(Add<Button>(g + "/InfoWindow/Close"), close.CloseInfoWindow);
 
         (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewiseReportCanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
         Levels<SingleJpLevelSelector>("LevelSelector", game);
@@ -376,6 +404,8 @@ public static partial class Scenes
             if (t == "Play") Clip(wheel, (3f, () => wheel.StartCoroutine(wheel.ShowResult())));
         };
 
+        WinBanner(g + "/Main/Winwindow");
+
         Levels<TrippleLevelSelector>("LevelSelector", game);
     }
 
@@ -423,6 +453,10 @@ public static partial class Scenes
         Lines<TrippleHorizontalBetScript, TrippleVerticalBetScript>(g + "/TripleLines");
         LeftPanel<LeftPanelScript, OnToggleClickScript>(g + "/LeftPanel");
         InfoWindow("InfoWindowNew", g + "/History");
+        // the payout page: base payouts and their multiples, filled as it opens
+        foreach (var k in new[] { "Single", "Double", "Triple", "s1x", "s2x", "s3x", "s4x", "d1x", "d2x", "d3x", "d4x", "t1x", "t2x", "t3x", "t4x" }) Add<Text>("InfoWindowNew/objPayout/" + k);
+        var payout = Add<PayoutSchemeScript>("InfoWindowNew/objPayout");
+        Host.Find("InfoWindowNew").GetComponent<InfoScript>().objPayout = payout.gameObject;
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
         main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/THistoryElement");
@@ -500,6 +534,10 @@ public static partial class Scenes
         On(main.hisotryButton.GetComponent<Button>(), main.hisotry);
         On(main.Exitbutton.GetComponent<Button>(), main.ExitToMenu);
         On(Add<Button>(g + "/Main/Level1"), main.PlayLevel1);
+        // the family toggles F1 (a double button's family) and F2 (the fixed 20 numbers, bet at once), each turning the other off
+        var f1 = Add<OnPointerClickScript>(g + "/Main/F1Button"); f1.F2Button = main.F2Button;
+        var f2 = Add<OnPointerClickScriptt>(g + "/Main/F2Button"); f2.F1Button = main.F1Button;
+        WinBanner(g + "/Main/WinPopup");
 
         Add<AudioSource>(g + "/Wheel");
         var wheel = Add<DoubleJPWheelRotationScript>(g + "/Wheel");

@@ -38,6 +38,20 @@ public class CardTablesTests
         return Get();
     }
 
+    /// <summary>Opens a history row's bet detail: it shows the ticket number, returns the rows' stakes after its close
+    /// (HistoryDialogScript) destroyed it.</summary>
+    static string[] Detail<T>(Transform row, string popup, long trno, System.Action<T> open) where T : Component
+    {
+        open(row.Find("TotalBet").GetComponent<T>());
+        var detail = GameObject.Find(popup + "(Clone)");
+        Assert.Equal(trno.ToString(), detail.transform.Find("Back/Header/TransactionID").GetComponent<UnityEngine.UI.Text>().text);
+        var stakes = detail.transform.Find("Back/List/Content").Cast<Transform>()
+            .Select(x => x.GetChild(1).GetComponentInChildren<UnityEngine.UI.Text>().text.Split(" : ")[0]).ToArray();
+        detail.GetComponent<HistoryDialogScript>().CloseButtonClick();
+        Assert.True(Session.Until(() => GameObject.Find(popup + "(Clone)") == null, 1));
+        return stakes;
+    }
+
     [Fact]
     public void BaccaratBetsGoOutAsOneSaleAndTheDrawPaysThem()
     {
@@ -149,6 +163,7 @@ public class CardTablesTests
         var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
             .Single(x => x.gameObject.activeSelf && x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
         Assert.Equal("9", shown.Find("Result/Result Panel/Text").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(new[] { "10", "10", "10" }, Detail<DiceHistoryDetailScript>(shown, "DiceHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
         Host.Click(Host.Find("HistoryWindow/Close"));
 
         // last bet lays the played spots again, double doubles them
@@ -199,8 +214,9 @@ public class CardTablesTests
         Assert.Equal((r.Numbers[0], "79"), (row.result, row.total_win));
         Host.Click(main.historyButton.gameObject);
         var list = Host.Find("HistoryWindow/Back/Panel/PanelHistoryList").transform;
-        Assert.Contains(Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i)),
-            x => x.gameObject.activeSelf && x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
+        var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
+            .First(x => x.gameObject.activeSelf && x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
+        Assert.Equal(new[] { "10", "10", "10" }, Detail<ABHistoryDetailScript>(shown, "ABHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
         Host.Click(Host.Find("HistoryWindow/Close"));
 
         // last bet lays the played spots again, double doubles them

@@ -19,12 +19,14 @@ public class JoinedTests
 
     /// <summary>The server is shared: another test may have drawn the game's next 5-minute draw already (DrawNow), and a
     /// sale for a drawn draw, or one near its close, is refused. This moves the server clock (the terminal takes it at
-    /// login) to mid-way before the first draw with no result yet; the caller sets the real clock back.</summary>
+    /// login) to mid-way before the next draw, on the first day from today where that draw has no result yet. It never
+    /// moves past a draw time of today (the server would draw every game's draw of that time); the caller sets the real
+    /// clock back.</summary>
     internal static void BeforeUndrawnDraw(string code)
     {
         var now = System.DateTime.Now;
         var slot = now.Date.AddMinutes(System.Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5);
-        while (slot.Date == now.Date && Session.Server.State.FindResult(code, slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddMinutes(5);
+        while (Session.Server.State.FindResult(code, slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddDays(1);
         var shift = slot.AddMinutes(-2.5) - now;
         Session.Server.State.Clock = () => System.DateTime.Now + shift;
     }
