@@ -132,8 +132,10 @@ public static partial class Scenes
         Add<Text>(g + "/SubSchemes/SubSchemeToggle/MRPText"); Add<Image>(g + "/SubSchemes/SubSchemeToggle/Background");
         Go(g + "/Cards/Card", false);
         Add<Image>(g + "/Cards/Card/Scratch/objectTobePainted").sprite = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), default);
+        Add<BoxCollider2D>(g + "/Cards/Card/Scratch/objectTobePainted"); // Scratch.DoScratch's raycast hits it at the (unmoved) mouse
         var card = Add<Scratch>(g + "/Cards/Card/Scratch");
-        card.texture = new Texture2D(8, 8); card.scratchedTexture = new Texture2D(8, 8); card.brushSize = 2;
+        card.texture = new Texture2D(8, 8); card.scratchedTexture = new Texture2D(8, 8); card.brushSize = 4;
+        var cover = new Color[64]; Array.Fill(cover, Color.gray); card.texture.SetPixels(cover); card.paintColor = Color.clear; // a stroke clears the cover
         Add<Text>(g + "/Prizes/Prize/Win/Text"); Add<Image>(g + "/Prizes/Prize/Reels/Reel"); Add<Text>(g + "/Prizes/Prize/Reels/Reel/No/Text");
         Host.Find(g + "/Prizes/Prize").SetActive(false);
 

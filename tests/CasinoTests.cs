@@ -130,11 +130,32 @@ public class CasinoTests
         Assert.Equal(balance - 10, Balance());
         Assert.False(ScratchMainScript.mainScript.buyButton.interactable);
 
-        var r = Session.Server.State.DrawNow("X1");
+        // the draw's tails are the card's own (the server draws them from its Rng), so the card wins the top tier
+        var rng = Session.Server.State.Rng;
+        Session.Server.State.Rng = new Digits(b.Fno.Trim() + b.Fno.Trim().Substring(2) + b.Fno.Trim().Substring(4));
+        GameServer.DrawResult r;
+        try { r = Session.Server.State.DrawNow("X1"); } finally { Session.Server.State.Rng = rng; }
         Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t.SrvTrno.ToString() && x.play_draw.Replace(":", "") == r.DrTime)));
-        // the prize table: one row per payout tier of the server, with its win amount
-        var wins = Host.Find("Scratch/Prizes").transform.Cast<Transform>().Where(x => x.gameObject.activeSelf).Select(x => x.Find("Win/Text").GetComponent<Text>().text);
-        Assert.Equal(Session.Server.State.Game("X1").Payout.Select(p => p.WinAmt.ToString()).OrderBy(x => x), wins.OrderBy(x => x));
+        Assert.False(Globals.BroadcastReceiverOn); // the result waits until the card is scratched
+        // scratching by hand (the mouse stays on the card's centre): past half the card the next stroke reveals it all
+        for (int i = 0; i < 3; i++) Scratch.obj.DoScratch();
+        Assert.True(ScratchMainScript.ScratchCompleted);
+        // the prize table: one row per payout tier of the server, with its win amount and the drawn tail
+        var expected = Session.Server.State.Game("X1").Payout.Select((p, i) => p.WinAmt + ":" + r.Numbers[i]).OrderBy(x => x);
+        Assert.True(Session.Until(() => expected.SequenceEqual(Host.Find("Scratch/Prizes").transform.Cast<Transform>().Where(x => x.gameObject.activeSelf)
+            .Select(x => x.Find("Win/Text").GetComponent<Text>().text + ":" + string.Join(",", x.Find("Reels").Cast<Transform>().Select(c => c.GetComponentInChildren<Text>().text))).OrderBy(x => x)), 10));
+        Assert.True(ScratchMainScript.mainScript.buyButton.interactable);
+        double win = Session.Server.State.Winning(t);
+        Assert.Equal(1000, win);
+        Assert.Equal(win.ToString(), Globals.listHistory.Single(x => x.trans_id.Trim() == t.SrvTrno.ToString()).total_win);
+    }
+
+    /// <summary>Hands out the given digits first (for Rng.Next(10)), then plain random numbers.</summary>
+    sealed class Digits : System.Random
+    {
+        readonly System.Collections.Generic.Queue<int> next;
+        public Digits(string digits) => next = new System.Collections.Generic.Queue<int>(digits.Select(c => c - '0'));
+        public override int Next(int maxValue) => next.Count > 0 ? next.Dequeue() : base.Next(maxValue);
     }
 
     [Fact]

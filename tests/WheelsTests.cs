@@ -259,6 +259,17 @@ public class WheelsTests
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
         Click(g + "Main/hisotryButton");
         Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find(g + "Main/Parent")));
+
+        // family F1: a double bets its family (12: the digits and their partners 5 away); F2 bets the fixed 20 at once
+        Assert.True(Session.Until(() => Globals.boolInteractable, 8));
+        Click(g + "Main/clearButton");
+        Click(g + "Chips/Chip10");
+        Click(g + "Main/F1Button");
+        Click(g + "Double/12");
+        Assert.Equal(new[] { 12, 17, 21, 26, 62, 67, 71, 76 }, Enumerable.Range(0, 100).Where(i => DoubleMainSCript.DoubleNumber[i] == 10));
+        Click(g + "Main/clearButton");
+        Click(g + "Main/F2Button");
+        Assert.Equal(200, Globals.TotalBet);
     }
 
     [Fact]

@@ -274,7 +274,8 @@ namespace GameServer
             for (int i = 0; i < r.Numbers.Length; i++)
             {
                 string num = r.Numbers[i], prize = r.LtType == 'X' && g != null && i < g.Payout.Count ? g.Payout[i].PrizeNo : (i + 1).ToString();
-                w.Str(prize.PadLeft(4), 4); w.Str((i + 1).ToString().PadLeft(4), 4);
+                if (r.LtType == 'X') w.I32(int.Parse(prize)); else w.Str(prize.PadLeft(4), 4); // scratch compares it as a number
+                w.Str((i + 1).ToString().PadLeft(4), 4);
                 w.Str(num.Length > 4 ? num.Substring(num.Length - 4) : num.PadLeft(4), 4); w.Str(num.PadLeft(8), 8);
             }
             var body = w.ToArray();

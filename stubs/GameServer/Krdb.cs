@@ -161,7 +161,8 @@ namespace GameServer
                             for (int i = 0; i < Count(r); i++)
                             {
                                 string num = r.Numbers[i], prize = g.LtType == 'X' && i < g.Payout.Count ? g.Payout[i].PrizeNo : (i + 1).ToString();
-                                w.Str(r.DrTime, 6); w.Str(prize.PadLeft(4), 4); w.Str((i + 1).ToString().PadLeft(4), 4);
+                                w.Str(r.DrTime, 6); if (g.LtType == 'X') w.I32(int.Parse(prize)); else w.Str(prize.PadLeft(4), 4); // scratch compares it as a number
+                                w.Str((i + 1).ToString().PadLeft(4), 4);
                                 w.Str(num.Length > 4 ? num.Substring(num.Length - 4) : num.PadLeft(4), 4); w.Str(num.PadLeft(8), 8);
                             }
                         break;
@@ -178,7 +179,7 @@ namespace GameServer
                         var g = st.Game(Code(2, 5));
                         var d = g?.Payout ?? new List<PayDetail>();
                         w.F64(g?.Mrp ?? 0); w.I16(d.Count); w.Pad(12);
-                        foreach (var p in d) { w.F64(p.WinAmt); w.Str(p.NPrizes, 2); w.Str(p.NRes, 2); w.Str(p.PrizeNo.PadLeft(4), 4); }
+                        foreach (var p in d) { w.F64(p.WinAmt); w.Str(p.NPrizes, 2); w.Str(p.NRes, 2); if (g.LtType == 'X') w.I32(int.Parse(p.PrizeNo)); else w.Str(p.PrizeNo.PadLeft(4), 4); }
                         break;
                     }
                     case 17: { var g = st.Game(Code(2, 5)); w.Str(g?.Per ?? "0", 8); break; } // GET_SCHEME2: per[8]

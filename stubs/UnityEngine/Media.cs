@@ -104,10 +104,15 @@ namespace UnityEngine
         public Vector2 point { get; set; }
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
-    /// <summary>No physics world: every cast misses.</summary>
+    /// <summary>No physics world: a cast hits the first active 2D collider whose bounds hold the origin (the
+    /// direction is not followed).</summary>
     public static class Physics2D
     {
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => default;
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
+        {
+            var c = Object.FindObjectsOfType<Collider2D>().FirstOrDefault(x => x.enabled && x.bounds.Contains(new Vector3(origin.x, origin.y, x.bounds.center.z)));
+            return c == null ? default : new RaycastHit2D { collider = c, point = origin };
+        }
     }
     public struct LayerMask
     {
