@@ -67,7 +67,7 @@ public class RouletteTests
         Assert.Equal(new byte[] { 1, 10, 0, 0, 0, (byte)'1', (byte)'7', (byte)' ', (byte)' ' }, t.Draws[0].Bets[0].Raw);
         Assert.Equal(new byte[] { 4, 5, 0, 0, 0 }, t.Draws[0].Bets[1].Raw.Take(5));
         Assert.Equal("01  02  04  05  ", System.Text.Encoding.ASCII.GetString(t.Draws[0].Bets[1].Raw, 5, 16));
-        Assert.Contains(t.SrvTrno.ToString(), Printed);
+        Assert.True(Session.Until(() => Printed.Contains(t.SrvTrno.ToString()), 5));
 
         // the stand-in draws a table sale 2 s after it; the ball stops on the drawn number and the result panel shows it
         Assert.True(Session.Until(() => state.FindResult("RT1", t.Draws[0].Date, t.Draws[0].DrTime) != null, 5));
