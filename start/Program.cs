@@ -59,7 +59,7 @@ public static class Program
         {
             switch (p[0])
             {
-                case "click": Host.Click(Find(rest)); break;
+                case "click": if (!Host.Click(Find(rest))) Console.WriteLine(line + ": nothing took the click (inactive or no handler)"); break;
                 case "type": { var q = rest.Split(' ', 2); Host.Type(Find(q[0]), q.Length > 1 ? q[1] : ""); break; }
                 case "key": Host.Press(Enum.Parse<KeyCode>(rest, true)); break;
                 case "wait": Host.Run(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
