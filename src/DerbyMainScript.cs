@@ -156,9 +156,6 @@ public class DerbyMainScript : MonoBehaviour {
 
         NextButton.SetActive(!Globals.isMobile);
         BoxButton.SetActive(!Globals.isMobile);
-        // This reads the last entry of DrawResultList without checking its length, so Start needs
-        // at least one draw result. AddResult guards this case, but this line does not.
-        Globals.valDerbyAnimtationRun = System.Convert.ToInt32(Encoding.ASCII.GetString(Globals.DrawResultList[Globals.DrawResultList.Count - 1].slno));
 
         AddResult();
         betToAmountMuliplier = (int)Globals.DerbyMrp;

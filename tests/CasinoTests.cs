@@ -17,12 +17,14 @@ public class CasinoTests
     static string Printed() { var f = Path.Combine(AppContext.BaseDirectory, "Data", "printed.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; }
 
     /// <summary>Logs in, goes back to the lobby scene (as a game's exit does), opens the menu and its game button.</summary>
-    static void OpenFromLobby(string menu, string button, string scene)
+    static void OpenFromLobby(string menu, string button, string scene, bool exitGame = false)
     {
         Session.Start();
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
-        SceneManager.LoadScene("Login");
+        Host.Frame();
+        if (exitGame) DoubleMainSCript.objDoubleMainSCript.ExitToMenu(); // clears the draw results, as leaving a game does
+        else SceneManager.LoadScene("Login");
         Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/" + menu) != null));
         Click("Lobby/PanelList/" + menu);
         // the lobby renames each game button to its blank-padded lt_code
@@ -156,6 +158,14 @@ public class CasinoTests
         readonly System.Collections.Generic.Queue<int> next;
         public Digits(string digits) => next = new System.Collections.Generic.Queue<int>(digits.Select(c => c - '0'));
         public override int Next(int maxValue) => next.Count > 0 ? next.Dequeue() : base.Next(maxValue);
+    }
+
+    [Fact]
+    public void DerbyOpensWithNoDrawResultLoaded()
+    {
+        OpenFromLobby("Derby", "DO1", "Derby", true);
+        Assert.Equal((int)Globals.DerbyMrp, DerbyMainScript.betToAmountMuliplier);
+        Assert.True(Globals.DerbyMrp >= 1);
     }
 
     [Fact]
