@@ -1,7 +1,6 @@
 // A plain stand-in for the game server: it speaks the protocol documented at the top of src/Client.5.cs and answers
-// from State. It is not the real server. Frames are the record server's: a 12-byte header {u16 tran_type, u16 len,
-// u8 iscontinue, 3 pad, i32 key}, then len data bytes. Header bytes 0-7 and the data carry (b + key[i % 4]) & 0xFF, and
-// the key itself is in clear. Every reply's data starts with {i32 srv_trno, i16 send_count}.
+// from State. It is not the real server. Frames are the record server's (Frames.cs).
+// Every reply's data starts with {i32 srv_trno, i16 send_count}.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +18,6 @@ namespace GameServer
         public const int ERR_LOGIN = -11, ERR_LEVEL = -13, ERR_REQUEST = -15;
         /// <summary>Status of a draw in the cancel reply that is drawn already (the client's "cannot cancel").</summary>
         const double CANCEL_DRAWN = -3;
-        const int MaxFrame = 60000;
 
         /// <summary>The text of the 186 reply (the lobby's scrolling message).</summary>
         public string Message = "Welcome to the stand-in game server. For amusement only.";
@@ -49,14 +47,8 @@ namespace GameServer
             {
                 while (true)
                 {
-                    var hdr = ReadFull(cn.Ns, 12);
-                    if (hdr == null) return;
-                    var key = BitConverter.GetBytes(BitConverter.ToInt32(hdr, 8));
-                    for (int i = 0; i < 8; i++) hdr[i] = (byte)(hdr[i] - key[i % 4]);
-                    ushort tran = BitConverter.ToUInt16(hdr, 0), len = BitConverter.ToUInt16(hdr, 2);
-                    var data = len == 0 ? new byte[0] : ReadFull(cn.Ns, len);
+                    var data = Frames.Read(cn.Ns, out ushort tran);
                     if (data == null) return;
-                    for (int i = 0; i < data.Length; i++) data[i] = (byte)(data[i] - key[i % 4]);
                     if (tran == NULLREQ) continue;                  // keep-alive: no reply
                     try { Answer(cn, tran, data); }
                     catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is InvalidDataException)
@@ -66,37 +58,11 @@ namespace GameServer
             finally { lock (conns) conns.Remove(cn); }
         }
 
-        static byte[] ReadFull(NetworkStream ns, int n)
-        {
-            var b = new byte[n];
-            for (int got = 0; got < n;)
-            {
-                int r = ns.Read(b, got, n - got);
-                if (r <= 0) return null;
-                got += r;
-            }
-            return b;
-        }
-
-        /// <summary>One message: {srv_trno, send_count} + body, in frames of at most MaxFrame bytes (iscontinue 1 on all but
-        /// the last), keyed with the UTC epoch second.</summary>
+        /// <summary>One message: {srv_trno, send_count} + body, in frames (Frames.Write).</summary>
         static void Send(Conn cn, ushort tran, int srvTrno, int sendCount, byte[] body)
         {
             var data = BitConverter.GetBytes(srvTrno).Concat(BitConverter.GetBytes((short)sendCount)).Concat(body).ToArray();
-            var k = BitConverter.GetBytes((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds);
-            lock (cn.WriteLock)
-                for (int off = 0; off < data.Length; off += MaxFrame)
-                {
-                    int n = Math.Min(MaxFrame, data.Length - off);
-                    var f = new byte[12 + n];
-                    BitConverter.GetBytes(tran).CopyTo(f, 0);
-                    BitConverter.GetBytes((ushort)n).CopyTo(f, 2);
-                    f[4] = (byte)(off + n < data.Length ? 1 : 0);
-                    for (int i = 0; i < 8; i++) f[i] = (byte)(f[i] + k[i % 4]);
-                    k.CopyTo(f, 8);
-                    for (int i = 0; i < n; i++) f[12 + i] = (byte)(data[off + i] + k[i % 4]);
-                    cn.Ns.Write(f, 0, f.Length);
-                }
+            lock (cn.WriteLock) Frames.Write(cn.Ns, tran, data);
         }
 
         // ------------------------------------------------------------------------------------------ requests

@@ -1,7 +1,6 @@
 // Part of the plain stand-in for the game server and record server: the record-server (KRDB) protocol that
 // src/KRDB.cs speaks, answered from State. It is not the real server.
-// Frame: 12-byte header {u16 tran_type, u16 len, u8 iscontinue, 3 pad, i32 key} then len data bytes; header bytes 0-7
-// and the data carry (b + key[i % 4]) & 0xFF, the key itself is in clear. Record layouts follow src/Globals.cs.
+// Frames are in Frames.cs. Record layouts follow src/Globals.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +15,6 @@ namespace GameServer
         /// <summary>Must equal Globals.Welcome_String_Local in src (the client compares its first N bytes).</summary>
         public const string WelcomeString = "KRDB-STANDIN-WELCOME";
         const ushort LOGIN = 1, TRAN = 56, NONEREQ = 59;
-        const int MaxFrame = 60000;
 
         readonly State st;
         readonly TcpClient client;
@@ -31,14 +29,8 @@ namespace GameServer
             Send(0, Encoding.ASCII.GetBytes(WelcomeString));
             while (true)
             {
-                var hdr = ReadFull(12);
-                if (hdr == null) return;
-                var key = BitConverter.GetBytes(BitConverter.ToInt32(hdr, 8));
-                for (int i = 0; i < 8; i++) hdr[i] = (byte)(hdr[i] - key[i % 4]);
-                ushort tran = BitConverter.ToUInt16(hdr, 0), len = BitConverter.ToUInt16(hdr, 2);
-                var data = len == 0 ? new byte[0] : ReadFull(len);
+                var data = Frames.Read(ns, out ushort tran);
                 if (data == null) return;
-                for (int i = 0; i < data.Length; i++) data[i] = (byte)(data[i] - key[i % 4]);
                 if (tran == NONEREQ) continue;                       // keep-alive: the client reads no reply
                 if (tran == LOGIN) { Send(LOGIN, BitConverter.GetBytes((short)(Login(data) ? 0 : 1))); continue; }
                 if (tran != TRAN || data.Length < 2) { Send(tran, BitConverter.GetBytes((short)-1)); continue; }
@@ -49,37 +41,11 @@ namespace GameServer
             }
         }
 
-        byte[] ReadFull(int n)
-        {
-            var b = new byte[n];
-            for (int got = 0; got < n;)
-            {
-                int r = ns.Read(b, got, n - got);
-                if (r <= 0) return null;
-                got += r;
-            }
-            return b;
-        }
-
-        /// <summary>One reply, split into frames of at most MaxFrame bytes (iscontinue = 1 on all but the last), each frame
-        /// in one Write. The key is the UTC epoch second, as the client uses.</summary>
+        /// <summary>One reply; a 0-length frame would repeat the last reply, so it has at least 2 bytes.</summary>
         void Send(ushort tran, byte[] data)
         {
-            if (data.Length < 2) data = data.Concat(new byte[2 - data.Length]).ToArray(); // a 0-length frame would repeat the last reply
-            int key = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
-            var k = BitConverter.GetBytes(key);
-            for (int off = 0; off < data.Length; off += MaxFrame)
-            {
-                int n = Math.Min(MaxFrame, data.Length - off);
-                var f = new byte[12 + n];
-                BitConverter.GetBytes(tran).CopyTo(f, 0);
-                BitConverter.GetBytes((ushort)n).CopyTo(f, 2);
-                f[4] = (byte)(off + n < data.Length ? 1 : 0);
-                for (int i = 0; i < 8; i++) f[i] = (byte)(f[i] + k[i % 4]);
-                k.CopyTo(f, 8);
-                for (int i = 0; i < n; i++) f[12 + i] = (byte)(data[off + i] + k[i % 4]);
-                ns.Write(f, 0, f.Length);
-            }
+            if (data.Length < 2) data = data.Concat(new byte[2 - data.Length]).ToArray();
+            Frames.Write(ns, tran, data);
         }
 
         // 211 bytes: "Drarolia", i32 time, "Drarolia", login_str (Pack 1: outlet_id u16 @20, usr_id[15] @22, usr_pw[8] @37,
