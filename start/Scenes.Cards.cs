@@ -252,15 +252,7 @@ public static partial class Scenes
         Host.Add<TDCountDownScript>(holder);
         Add<AutoSpinControler>("Canvas/Auto").window.SetActive(false);
 
-        var history = Add<History>("Canvas/HistoryButton");
-        main.historyButton = Host.Add<Button>(history.gameObject);
-        On(main.historyButton, history.OpenHistory);
-        history.recordesOn1Page = 10;
-        history.objHistory = Go("HistoryWindow", false);
-        history.M_timerHisBack = Go("HistoryWindow/Back/TimerHeading"); history.m_spinHisBack = Go("HistoryWindow/Back/SpinHeading");
-        Go("HistoryWindow/Back/HeadingPanel"); Go("HistoryWindow/Back/HeadingPanelRC");
-        Add<Text>("HistoryWindow/Back/Panel/TotalTotalBet/Text"); Add<Text>("HistoryWindow/Back/Panel/TotalTotalWin/Text");
-        On(Add<Button>("HistoryWindow/Close"), history.CloseButtonClick);
+        var history = TableHistory(out main.historyButton);
         foreach (var row in new[] { "HistoryElement", "HistoryElementRC" })
         {
             var p = "HistoryWindow/Back/Panel/PanelHistoryList/" + row;
@@ -352,15 +344,7 @@ public static partial class Scenes
             Host.Add<RectTransform>(t.gameObject);
         Host.Add<Image>(deal.swapCard.gameObject);
 
-        var history = Add<History>("Canvas/HistoryButton");
-        main.historyButton = Host.Add<Button>(history.gameObject);
-        On(main.historyButton, history.OpenHistory);
-        history.recordesOn1Page = 10;
-        history.objHistory = Go("HistoryWindow", false);
-        history.M_timerHisBack = Go("HistoryWindow/Back/TimerHeading"); history.m_spinHisBack = Go("HistoryWindow/Back/SpinHeading");
-        Go("HistoryWindow/Back/HeadingPanel"); Go("HistoryWindow/Back/HeadingPanelRC");
-        Add<Text>("HistoryWindow/Back/Panel/TotalTotalBet/Text"); Add<Text>("HistoryWindow/Back/Panel/TotalTotalWin/Text");
-        On(Add<Button>("HistoryWindow/Close"), history.CloseButtonClick);
+        var history = TableHistory(out main.historyButton);
         foreach (var row in new[] { "HistoryElement", "HistoryElementRC" })
         {
             var p = "HistoryWindow/Back/Panel/PanelHistoryList/" + row;
@@ -410,5 +394,20 @@ public static partial class Scenes
         Host.Add<Button>(go);
         Host.Add<AudioSource>(go);
         return Host.Add<T>(go);
+    }
+
+    /// <summary>The history button and window of Three Dice and Andar Bahar (rows are the game's own).</summary>
+    static History TableHistory(out Button button)
+    {
+        var history = Add<History>("Canvas/HistoryButton");
+        button = Host.Add<Button>(history.gameObject);
+        On(button, history.OpenHistory);
+        history.recordesOn1Page = 10;
+        history.objHistory = Go("HistoryWindow", false);
+        history.M_timerHisBack = Go("HistoryWindow/Back/TimerHeading"); history.m_spinHisBack = Go("HistoryWindow/Back/SpinHeading");
+        Go("HistoryWindow/Back/HeadingPanel"); Go("HistoryWindow/Back/HeadingPanelRC");
+        Add<Text>("HistoryWindow/Back/Panel/TotalTotalBet/Text"); Add<Text>("HistoryWindow/Back/Panel/TotalTotalWin/Text");
+        On(Add<Button>("HistoryWindow/Close"), history.CloseButtonClick);
+        return history;
     }
 }
