@@ -45,7 +45,7 @@ public class CasinoTests
     [Fact]
     public void KenoPicksLuckyPickBuyDrawHistoryLastBetAndDouble()
     {
-        OpenFromLobby("Keno", "KO1", "Keno");
+        OpenFromLobby("Keno", "KF1", "Keno");
         Click("Keno/addToCartButton");
         Assert.Equal("Please select a NUMBER!", Session.Message());
         Click("Main/BetButtons/Button5"); Click("Main/BetButtons/Button17");
@@ -163,7 +163,7 @@ public class CasinoTests
     [Fact]
     public void DerbyOpensWithNoDrawResultLoaded()
     {
-        OpenFromLobby("Derby", "DO1", "Derby", true);
+        OpenFromLobby("Derby", "DF1", "Derby", true);
         Assert.Equal((int)Globals.DerbyMrp, DerbyMainScript.betToAmountMuliplier);
         Assert.True(Globals.DerbyMrp >= 1);
     }
@@ -176,7 +176,7 @@ public class CasinoTests
 
     static void DerbyPairAndLuckyPick()
     {
-        OpenFromLobby("Derby", "DO1", "Derby");
+        OpenFromLobby("Derby", "DF1", "Derby");
         Click("Derby/FirstUI/AddToCart");
         Assert.Equal("Place your Bets Please!", Session.Message());
         Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/Second/H5");
@@ -202,7 +202,7 @@ public class CasinoTests
     [Fact]
     public void KenoSameNumbersAgainRaiseTheirRowAndMatkaCellsStopAtTheLevelMaximum()
     {
-        OpenFromLobby("Keno", "KO1", "Keno");
+        OpenFromLobby("Keno", "KF1", "Keno");
         for (int i = 0; i < 2; i++)
         {
             Click("Main/BetButtons/Button7"); Click("Main/BetButtons/Button70");
@@ -240,7 +240,7 @@ public class CasinoTests
 
     static void DerbyNextGrid()
     {
-        OpenFromLobby("Derby", "DO1", "Derby");
+        OpenFromLobby("Derby", "DF1", "Derby");
         Assert.True(Host.Click(DerbyMainScript.mainScript.NextButton));
         Assert.Equal(BettingScheme._1st2ndPosition, DerbyMainScript.CurrentScheme);
         const string grid = "Derby/PlayModeGroup/Grid1To3/";

@@ -40,7 +40,7 @@ public class JoinedTests
             SceneManager.LoadScene("Login");
             Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Derby") != null));
             Click("Lobby/PanelList/Derby");
-            Assert.True(Host.Click(Host.Find("Lobby/GamesMain").transform.Cast<Transform>().First(t => t.name.TrimEnd() == "DO1").gameObject));
+            Assert.True(Host.Click(Host.Find("Lobby/GamesMain").transform.Cast<Transform>().First(t => t.name.TrimEnd() == "DF1").gameObject));
             Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby"));
             Host.Frame();
         }

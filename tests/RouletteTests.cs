@@ -156,12 +156,8 @@ public class RouletteTests
     [Fact]
     public void SpinDrawReachesTheTableAndPlayComesBack()
     {
-        // MenuScript opens the menu's first game (LevelValuesInitFunc takes slot 0), so the spin game goes first here
         var state = Session.Server.State;
-        var menu = state.Menu("Roulette");
-        var games = menu.Games;
-        menu.Games = new[] { "RO1", "RT1", "RF1" }.ToList();
-        try { Open("Roulette", "RO1", "Roulette"); } finally { menu.Games = games; }
+        Open("Roulette Spin", "RO1", "Roulette");
         Assert.Equal('O', RouletteMainScript.drtype[0]);
         Chip("10");
         Bet("17"); Bet("19-20-21");
