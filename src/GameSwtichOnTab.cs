@@ -92,6 +92,9 @@ public class GameSwtichOnTab : MonoBehaviour
 
     public void GetGameMenu()
     {
+        // The tab bar is built once per login: once a tab has been opened, a later visit to the login scene keeps it.
+        if (ActiveGameTab != -5)
+            return;
         for (int i = 0; i < Globals.MenuItems.Count; i++)
         {
             // Only the first entry of each menu's item list supplies the code, so an empty
@@ -168,6 +171,8 @@ public class GameSwtichOnTab : MonoBehaviour
 
     public void addGame(string _sceneName, string _ltCode, string _name)
     {
+        if (Listtab.Contains(new Tab(_sceneName, _ltCode, _name)))
+            return;
         GameObject tab = Instantiate(Tab);
         // Each tab keeps its own copy of the number taken from GameCount, so its click handler
         // keeps opening the same tab later even as GameCount grows.

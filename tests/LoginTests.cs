@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
@@ -40,7 +41,11 @@ public class LoginTests
         Session.Start();
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
-        GameSwtichOnTab.GameSwtichOnKeyboard(1);
+        Host.Press(KeyCode.Space);
+        Host.Press(KeyCode.Alpha1);
+        Host.Frame();
+        Host.Press(KeyCode.Space);
+        Host.Frame();
         Assert.Equal(" PAGE ALREADY OPEN ", Session.Message());
         Host.Press(KeyCode.Space);
         Host.Press(KeyCode.Alpha3);
@@ -48,6 +53,25 @@ public class LoginTests
         Host.Press(KeyCode.Space);
         Host.Frame();
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "PICKTHREE"));
+    }
+
+    [Fact]
+    public void LeavingATabsGameReachesTheLobbyWithTheSameTabs()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        var line = GameObject.Find("CanvasServer(Clone)").transform.Find("TabBar/HorizontalLine");
+        int tabs = line.childCount;
+        Assert.True(Host.Click(line.Find("Single JP").gameObject));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "SingleTargetJP"));
+        Host.Frame();
+        Host.Click(Host.Find("LevelSelector/Play1"));
+        Assert.True(Host.Click(Host.Find("CanvasGame/Main/homeButton")));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Login"));
+        Session.Until(() => false, 1);
+        Assert.Equal("Login", SceneManager.GetActiveScene().name);
+        Assert.Equal(tabs, line.childCount);
     }
 
     [Fact]
@@ -70,6 +94,33 @@ public class LoginTests
         Session.Start();
         Session.Login("newuser", "4321");
         Assert.True(Session.Until(() => Globals.isLoggedIn));
+    }
+
+    [Fact]
+    public void TabBarResetPasswordRefusesAWrongOldPasswordThenChangesIt()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        void Reset(string oldPw, string newPw)
+        {
+            Assert.True(Host.Click(Host.Find("CanvasServer(Clone)/TabBar/resetButton")));
+            Host.Type(Host.Find("CanvasServer(Clone)/ResetPasswordCanvas/oldPassword"), oldPw);
+            Host.Type(Host.Find("CanvasServer(Clone)/ResetPasswordCanvas/NewPassword"), newPw);
+            Assert.True(Host.Click(Host.Find("CanvasServer(Clone)/ResetPasswordCanvas/ButtonOk")));
+            Session.Until(() => Session.Message() != null, 3);
+        }
+        try
+        {
+            Reset("1111", "6666");
+            Assert.Equal("Invalid User Id Or Password !!", Session.Message());
+            Object.Destroy(GameObject.Find("MsgBox(Clone)"));
+            Host.Frame();
+            Reset("1234", "6666");
+            Assert.Equal("Password  Reset Sucessfuly", Session.Message());
+            Assert.NotNull(Session.Server.State.Login("outlet1", "6666"));
+        }
+        finally { Session.Server.State.ChangePassword(Session.Server.State.Users.First(u => u.Name == "outlet1"), "6666", "1234"); }
     }
 
     [Fact]

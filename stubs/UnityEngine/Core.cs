@@ -450,12 +450,32 @@ namespace UnityEngine
                 if (TryCopy(f.GetValue(src), f.FieldType, IsEngine(f.DeclaringType), map, 0, out var v)) f.SetValue(dst, v);
         }
 
+        /// <summary>A listener of a cloned event acts on the clone's own objects, as Unity remaps a prefab's references:
+        /// a delegate on an object of the copied tree, or a closure holding such objects (or such delegates), is bound
+        /// anew to the copies.</summary>
+        static Delegate Rebind(Delegate d, Dictionary<Object, Object> map, int depth)
+        {
+            var target = d.Target;
+            if (target is Object o) return map.TryGetValue(o, out var m) ? Delegate.CreateDelegate(d.GetType(), m, d.Method) : d;
+            if (target == null || depth > 4 || !target.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false)) return d;
+            var copy = RuntimeHelpers.GetUninitializedObject(target.GetType());
+            bool changed = false;
+            foreach (var f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                var v = f.GetValue(target);
+                var n = v is Object x && map.TryGetValue(x, out var mx) ? mx : v is Delegate dv ? Rebind(dv, map, depth + 1) : v;
+                changed |= !ReferenceEquals(n, v);
+                f.SetValue(copy, n);
+            }
+            return changed ? Delegate.CreateDelegate(d.GetType(), copy, d.Method) : d;
+        }
+
         static bool TryCopy(object v, Type declared, bool engine, Dictionary<Object, Object> map, int depth, out object result)
         {
             result = v;
             if (v == null || v is string || declared.IsPrimitive || declared.IsEnum) return true;
             if (v is Object o) { if (map.TryGetValue(o, out var m)) result = m; return true; }
-            if (v is Events.UnityEventBase ev) { result = ev.CloneEvent(); return true; }
+            if (v is Events.UnityEventBase ev) { result = ev.CloneEvent(d => Rebind(d, map, 0)); return true; }
             var t = v.GetType();
             if (depth > 8) return engine;
             if (t.IsArray && t.GetArrayRank() == 1)

@@ -21,7 +21,7 @@ namespace UnityEngine.Events
         internal void Remove(Delegate d) { int i = calls.LastIndexOf(d); if (i >= 0) calls.RemoveAt(i); }
         internal Delegate[] Snapshot() => calls.ToArray();
         public void RemoveAllListeners() => calls.Clear();
-        internal UnityEventBase CloneEvent() { var e = (UnityEventBase)Activator.CreateInstance(GetType(), true); e.calls = new List<Delegate>(calls); return e; }
+        internal UnityEventBase CloneEvent(Func<Delegate, Delegate> rebind) { var e = (UnityEventBase)Activator.CreateInstance(GetType(), true); e.calls = calls.Select(rebind).ToList(); return e; }
     }
     [Serializable] public class UnityEvent : UnityEventBase
     {
