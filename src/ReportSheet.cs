@@ -198,6 +198,7 @@ public class ReportSheet : MonoBehaviour
 
                 Titleheader.SetActive(true);
                 printButton.interactable = true;
+                printButton.gameObject.SetActive(true);
                 contents.Clear();
                 // Each segment that ends in "--" becomes one line of the temp file once the buffer
                 // is split in the print method.

@@ -177,5 +177,7 @@ public static partial class Scenes
         On(Add<Button>("Canvas/Game/Reprint"), gm.ReprintTicket);
         On(Add<Button>("Canvas/Game/Cancel"), gm.CancelTicket);
         On(Add<Button>("Canvas/Game/Reports"), gm.OpenReportPop);
+        On(Add<Button>("Canvas/Game/Reportpopup/Daywise"), gm.OpenReportCanvas);
+        On(Add<Button>("Canvas/Game/Reportpopup/Gamewise"), gm.OpenGamwiseReport);
     }
 }

@@ -174,12 +174,14 @@ public static partial class Scenes
         {
             var p = "HistoryBox/Back/Panel/PanelHistoryList/" + row;
             Go(p, false);
-            foreach (var f in new[] { "OpeningBalance", "ClosingBalance", "BalanceChange", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "Rollingommision" })
+            foreach (var f in new[] { "OpeningBalance", "ClosingBalance", "BalanceChange", "PlayDraw", "TransactionID", "Date", "Rollingommision" })
                 if (f != "Rollingommision" || row.EndsWith("RC")) Add<Text>(p + "/" + f + "/Text");
-            foreach (var f in new[] { "TotalBet", "TotalWin" })
+            foreach (var f in new[] { "TotalBet", "TotalWin" }) // each a button (its label the amount) that opens the bet detail popup
             {
+                var b = Add<Button>(p + "/" + f);
                 var d = Add<HistoryDetailScript>(p + "/" + f);
                 d.boolWinTrans = f == "TotalWin"; d.objHistoryPopUp = Prefab("HistoryDetail"); d.objHistoryPopUpElement = Prefab("HistoryDetailRow");
+                On(b, d.OpenHistoryDetails);
             }
             Add<Image>(p + "/Result/Image");
         }

@@ -17,7 +17,8 @@ public static partial class Scenes
     }
 
     /// <summary>The calendar (DateTimePicker) on the root "DatePickerCanvas", tagged DATE_PICKER (DatePicker.From_OnClick
-    /// finds it by tag): 42 date toggles d0..d41 (a click picks that day), month toggles named 1..12, OK and Cancel.</summary>
+    /// finds it by tag): 42 date toggles d0..d41 (a click picks that day), month toggles named 1..12, the month arrows
+    /// m_backMOnthBUtt and m_frontMonthBUtt, OK and Cancel.</summary>
     public static Canvas DatePickerScreen()
     {
         var found = Host.Find("DatePickerCanvas");
@@ -45,6 +46,8 @@ public static partial class Scenes
         foreach (var t in toggles) { var tg = t; tg.onValueChanged.AddListener(on => { if (on) picker.SelectDate(tg); }); }
         foreach (var m in months) { var tg = m; tg.onValueChanged.AddListener(on => { if (on) picker.ShowSelectedMonth(tg); }); }
         On(ok, picker.OK);
+        On(picker.m_backMOnthBUtt, picker.MonthsMoveBack);
+        On(picker.m_frontMonthBUtt, picker.MonthsMoveFront);
         return canvas;
     }
 

@@ -216,6 +216,8 @@ public static partial class Scenes
         On(Add<Button>(g + "/InfoWindow/Close"), close.CloseInfoWindow);
 
         (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewiseReportCanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
+        On(main.Resultbtn, main.OpenResultCanvas);
+        On(main.Reportbtn, main.OpenReportPopup);
         Levels<SingleJpLevelSelector>("LevelSelector", game);
     }
 

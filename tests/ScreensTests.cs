@@ -49,6 +49,22 @@ public class ScreensTests
         return Session.Server.State.Tickets.Last();
     }
 
+    /// <summary>Opens PICKTHREE from the tab bar (logged in) and buys straight 005 (2) and 017 (3) there.</summary>
+    static GameServer.Ticket BuyPickThree()
+    {
+        GameSwtichOnTab.OnOffTabs(true);
+        Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 SPOT 3"));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "PICKTHREE"));
+        Host.Frame();
+        ReopenDraws();
+        int before = Session.Server.State.Tickets.Count;
+        Host.Type(Host.Find("Canvas/Table/5"), "2");
+        Host.Type(Host.Find("Canvas/Table/17"), "3");
+        Host.Click(Host.Find("Canvas/Game/Buy"));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 5), Session.Message());
+        return Session.Server.State.Tickets.Last();
+    }
+
     /// <summary>What the printer stand-in wrote after `from` characters of its file, once that holds the text (else what
     /// it holds after a short wait).</summary>
     static string Printed(string text, int from)
@@ -66,7 +82,9 @@ public class ScreensTests
     public void ReportsShow()
     {
         var t = Buy();
-        Host.Find("ReportCanvas").GetComponent<Canvas>().enabled = true;
+        Host.Click(Host.Find("CanvasGame/Main/Reportbtn"));
+        Assert.True(Host.Find("CanvasGame/Main/m_reportPopup").activeSelf);
+        Host.Find("ReportCanvas").GetComponent<Canvas>().enabled = true; // the popup's own buttons are not in the scene table
         Host.Click(Host.Find("ReportCanvas/Showbtn"));
         var row = Host.Find("ReportCanvas/List").transform.GetChild(1);
         var sale = Session.Server.State.SaleReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Sale;
@@ -87,10 +105,14 @@ public class ScreensTests
         Buy();
         Host.Click(Host.Find("ReportCanvas/FromCalenderbtn"));
         Assert.True(Host.Find("DatePickerCanvas").GetComponent<Canvas>().enabled);
+        // back, back, forward: the month before this one (the first arrow counts from the machine's month)
+        foreach (var a in new[] { "m_backMOnthBUtt", "m_backMOnthBUtt", "m_frontMonthBUtt" }) Host.Click(Host.Find("DatePickerCanvas/" + a));
+        var prev = DateTime.Now.AddMonths(-1);
+        Assert.Equal(prev.ToString("MMMM"), Host.Find("DatePickerCanvas/m_monthText").GetComponent<Text>().text);
         var day1 = Host.Find("DatePickerCanvas/Dates").GetComponentsInChildren<Toggle>().First(x => x.GetComponent<Text>().text == "1" && x.interactable);
         Host.Click(day1.gameObject);
         Host.Click(Host.Find("DatePickerCanvas/OK"));
-        var first = Globals.ServerDateTime.AddDays(1 - Globals.ServerDateTime.Day);
+        var first = new DateTime(prev.Year, prev.Month, 1);
         Assert.Equal(first.ToString("dd-MMM-yyyy"), Host.Find("ReportCanvas/FromCalenderbtn/Date").GetComponent<TMPro.TMP_Text>().text);
         Assert.Equal(first.Date, Globals.Fromdate.Date);
     }
@@ -103,7 +125,7 @@ public class ScreensTests
         try
         {
             Session.Until(() => false, 0.5);
-            SingleJPMainScript.mainScript.OpenResultCanvas();
+            Host.Click(Host.Find("CanvasGame/Main/Resultbtn"));
             var rows = Host.Find("ResultCanvas/M_ResultSheet").transform;
             Assert.True(rows.childCount > 0, Session.Message());
             Assert.Contains(rows.Cast<Transform>(), x => x.GetChild(1).GetComponent<Text>().text == r.Numbers[0].Trim());
@@ -183,14 +205,28 @@ public class ScreensTests
         var bets = Host.Find("BalanceCanvas/Detail/List").transform.Cast<Transform>().Skip(1)
             .Select(x => x.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text.Trim()).ToList();
         Assert.Equal(new[] { "2", "5" }, bets);
+
+        t = BuyPickThree(); // each bet with its kind, numbered from 1 as the sale reply has it
+        Host.Click(Host.Find("BalanceOpen"));
+        row = Host.Find("BalanceCanvas/List").transform.Cast<Transform>().Skip(1)
+            .First(x => x.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text == t.SrvTrno.ToString());
+        Host.Click(row.GetChild(0).gameObject);
+        bets = Host.Find("BalanceCanvas/Detail/List").transform.Cast<Transform>().Skip(1)
+            .Select(x => string.Join("|", x.Cast<Transform>().Take(2).Select(c => c.GetChild(0).GetComponent<TMPro.TMP_Text>().text.Trim()))).ToList();
+        Assert.Equal("STRIGHT-005|2|STRIGHT-017|3", string.Join("|", bets));
     }
 
     [Fact]
     public void ReportsPrint()
     {
-        var t = Buy();
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        var t = BuyPickThree();
         int from = PrintedLength;
-        Host.Find("GamewiseCanvas").GetComponent<Canvas>().enabled = true;
+        Host.Click(Host.Find("Canvas/Game/Reports"));
+        Host.Click(Host.Find("Canvas/Game/Reportpopup/Gamewise"));
+        Assert.True(Host.Find("GamewiseCanvas").GetComponent<Canvas>().enabled);
         Host.Click(Host.Find("GamewiseCanvas/Showbtn"));
         Host.Click(Host.Find("GamewiseCanvas/printButton"));
         var g = Session.Server.State.GameReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Games[0];
@@ -203,6 +239,15 @@ public class ScreensTests
         Host.Click(Host.Find("FBReport/Daywise/printButton"));
         var d = Session.Server.State.SaleReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0];
         line = "Play Pts.  :" + Globals.get2Decimal(d.Purchase).ToString().PadLeft(10) + "\nWin Pts.   :" + d.Claim.ToString().PadLeft(10);
+        Assert.Contains(line, Printed(line, from));
+
+        // the day-wise report of the same popup: its Print shows once Show lists the days
+        Host.Click(Host.Find("Canvas/Game/Reports"));
+        Host.Click(Host.Find("Canvas/Game/Reportpopup/Daywise"));
+        Assert.True(Host.Find("ReportCanvas").GetComponent<Canvas>().enabled);
+        Host.Click(Host.Find("ReportCanvas/Showbtn"));
+        Assert.True(Host.Click(Host.Find("ReportCanvas/printButton")));
+        line = "Total In Points.:" + d.Sale.ToString("0.00").PadLeft(10);
         Assert.Contains(line, Printed(line, from));
     }
 
@@ -287,6 +332,7 @@ public class InfoPanelTests
         var lines = Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip/Lines").transform.Cast<Transform>().Skip(1).Select(x => x.GetComponent<TMPro.TMP_Text>().text);
         Assert.Equal(new[] { "D 3 -10" }, lines);
         Assert.Equal("G.ID: " + t.SrvTrno, Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip/Data/h12/Text").GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal("Total Points : " + t.Amount, Host.Find("Canvas/Game/INFOPANEL/Tickets/Slip/Data/h11/Text").GetComponent<TMPro.TMP_Text>().text);
     }
 
     [Fact]

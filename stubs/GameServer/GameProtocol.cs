@@ -226,7 +226,7 @@ namespace GameServer
 
         /// <summary>C, P, E and 4 send a kind digit first; the reply's slno has it one higher, which is how the client's ticket
         /// code reads the kind (e.g. triple single "2473" -> "3473": 1 digit, "3"). Others get the pattern back.</summary>
-        static string ReplySlno(char lt, string p) =>
+        internal static string ReplySlno(char lt, string p) =>
             "CPE4".IndexOf(lt) >= 0 && p.Length > 0 && char.IsDigit(p[0]) ? (char)(p[0] + 1) + p.Substring(1) : p;
 
         // ------------------------------------------------------------------------------------------ result broadcast

@@ -207,13 +207,14 @@ namespace GameServer
                     }
                     case 20: // GET_PLAYDTLS: u32 srv_trno -> n × lsbdetl2Byte (36 B)
                     {   // the screens read the bet's number from slno; a bet sent with a blank slno (SingleJP: the digit in
-                        // match_pattern) gets its pattern there
+                        // match_pattern) gets there what the sale reply gave (C, P, E, 4: the kind numbered from 1)
                         int no = BitConverter.ToInt32(q, 2);
                         var rows = st.PlayDetails(no);
                         w.I16(rows.Count);
                         foreach (var (sno, part, b) in rows)
                         {
-                            w.U32((uint)no); w.I16(sno); w.Str(b.Pattern, 4); w.Str(b.Slno.Trim().Length > 0 ? b.Slno : b.Pattern, 4); w.Str(b.Fno, 8);
+                            w.U32((uint)no); w.I16(sno); w.Str(b.Pattern, 4);
+                            w.Str(b.Slno.Trim().Length > 0 ? b.Slno : GameProtocol.ReplySlno(st.Game(part.LtCode)?.LtType ?? ' ', b.Pattern), 4); w.Str(b.Fno, 8);
                             w.Str(string.Join(" ", b.Numbers), 8); w.Str(b.Qty.ToString().PadLeft(6), 6);
                         }
                         break;
