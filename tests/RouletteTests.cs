@@ -82,7 +82,7 @@ public class RouletteTests
         var row = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
             .Single(r => r.gameObject.activeSelf && r.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == t.SrvTrno.ToString());
         Assert.Equal(drawn.ToString(), Globals.listHistory.Single(h => h.trans_id == t.SrvTrno.ToString()).result);
-        row.Find("TotalBet").GetComponent<HistoryDetailScript>().OpenHistoryDetails();
+        Assert.True(Host.Click(row.Find("TotalBet").gameObject));
         var detail = GameObject.Find("HistoryDetail(Clone)").GetComponentsInChildren<UnityEngine.UI.Text>().Select(x => x.text).ToList();
         Assert.Contains("17", detail);
         Assert.Contains("10 : " + (drawn == 17 ? 360 : 0), detail);
