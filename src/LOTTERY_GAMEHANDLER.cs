@@ -279,13 +279,13 @@ public class LOTTERY_GAMEHANDLER : MonoBehaviour
     {
         print(TOTALQTY.ToString() + " " + TOTALQTY.ToString() + " " + Balance.ToString());
         // A stake that exactly equals the balance is also refused here, so the second check below
-        // can never be the one that stops the purchase.
-        if (Globals.SKILLFOURDMRP * TOTALQTY >= Balance)
+        // can never be the one that stops the purchase. The stake counts once per advance draw.
+        if (Globals.SKILLFOURDMRP * TOTALQTY * (Globals.SelectedAdvanceDraw.Count > 0 ? Globals.SelectedAdvanceDraw.Count : 1) >= Balance)
         {
             MessageBox.Show("Low Balance Bet Not Placed ...!");
             return;
         }
-        if (Globals.SKILLFOURDMRP * TOTALQTY > Balance)
+        if (Globals.SKILLFOURDMRP * TOTALQTY * (Globals.SelectedAdvanceDraw.Count > 0 ? Globals.SelectedAdvanceDraw.Count : 1) > Balance)
         {
             MessageBox.Show("Low Balance");
             return;

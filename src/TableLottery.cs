@@ -48,6 +48,7 @@ public class TableLottery : LOTTERY_GAMEHANDLER
         ACTION_OPEN_INFOPANEL += InfoPanelOpen;
         FUNC_GET_TOTAL += GetTotal;
         Globals.GetLuckyPick += SetLuckyPick;
+        SPOTAdvanceDraw.ACTION_ADVACNCEDRAW_OFF += AdvanceDrawClose;
     }
     private void OnDisable()
     {
@@ -59,6 +60,7 @@ public class TableLottery : LOTTERY_GAMEHANDLER
         ACTION_OPEN_INFOPANEL -= InfoPanelOpen;
         FUNC_GET_TOTAL -= GetTotal;
         Globals.GetLuckyPick -= SetLuckyPick;
+        SPOTAdvanceDraw.ACTION_ADVACNCEDRAW_OFF -= AdvanceDrawClose;
     }
 
     /// <summary>
@@ -182,15 +184,26 @@ public class TableLottery : LOTTERY_GAMEHANDLER
                 LotteryTableObjects[bets[i]].GetComponent<TMP_InputField>().text = Amt.ToString();
     }
 
+    /// <summary>
+    /// The number of advance draws picked, at least 1; the totals count the stake once for each.
+    /// </summary>
+    static int Draws => Globals.SelectedAdvanceDraw.Count > 0 ? Globals.SelectedAdvanceDraw.Count : 1;
     float GetTotal()
     {
-        return Globals.SKILLFOURDMRP * TOTALQTY;
+        return Globals.SKILLFOURDMRP * TOTALQTY * Draws;
     }
     public override void BaseTotal(float _value)
     {
-        TotalQtyText.text = _value == 0 ? "" : _value.ToString();
-        TotalAmountText.text = _value == 0 ? "" : (Globals.SKILLFOURDMRP * _value).ToString("0.00");
+        TotalQtyText.text = _value == 0 ? "" : (_value * Draws).ToString();
+        TotalAmountText.text = _value == 0 ? "" : (Globals.SKILLFOURDMRP * _value * Draws).ToString("0.00");
         RefreshSubLots();
+    }
+    /// <summary>
+    /// The advance draw list closed (OK, Close or Cancel): the totals follow the draws now picked.
+    /// </summary>
+    void AdvanceDrawClose()
+    {
+        BaseTotal(TOTALQTY);
     }
     void RefreshCells()
     {
@@ -219,6 +232,8 @@ public class TableLottery : LOTTERY_GAMEHANDLER
     {
         TOTALQTY = 0;
         Globals.SelectedAdvanceDraw.Clear();
+        Globals.TodaySelectedAdvanceDraw.Clear();
+        Globals.NextDaySelectedAdvanceDraw.Clear();
     }
 
     /// <summary>

@@ -33,9 +33,7 @@ public static partial class Scenes
         Add<Button>("LuckyPick/Panel/Box/Close"); Add<Button>("LuckyPick/Panel/Box/OK");
         Add<LuckPickPanel>("LuckyPick");
 
-        var picker = Go("DatePickerCanvas");
-        picker.tag = "DATE_PICKER";
-        Add<Canvas>("DatePickerCanvas").enabled = false;
+        DatePickerScreen(); // Scenes.Screens.cs
     }
 
     /// <summary>The advance draw list's prefabs: a page of eight draw toggles (SPOTAdvElement, child 1 the time) and the
@@ -80,6 +78,7 @@ public static partial class Scenes
         Set(panel, "GameSeriesToggle", toggles);
         Set(panel, "scrollView", scroll);
         Set(panel, "toDate", date);
+        On(Host.Find(r + "/CalenderOpenBtn").GetComponent<Button>(), date.From_OnClick);
         return panel;
     }
 
@@ -101,7 +100,7 @@ public static partial class Scenes
         for (int i = 0; i < 100; i++)
         {
             string c = g + "/Table/" + i;
-            Add<TMP_InputField>(c);
+            Add<TMP_InputField>(c).contentType = TMP_InputField.ContentType.IntegerNumber;
             Add<TextMeshProUGUI>(c + "/Number");
             Add<LotteryTableInput>(c);
             UnityEngine.Object.Destroy(Go(c + "/_InputField")); // the blank Host.Add gave the field Init sets itself
@@ -111,8 +110,8 @@ public static partial class Scenes
         var rows = new GameObject[10]; var cols = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {
-            Add<TMP_InputField>(g + "/Rows/" + i); Add<LotteryHorizontalInput>(g + "/Rows/" + i); rows[i] = Go(g + "/Rows/" + i);
-            Add<TMP_InputField>(g + "/Cols/" + i); Add<LotteryVerticalInput>(g + "/Cols/" + i); cols[i] = Go(g + "/Cols/" + i);
+            Add<TMP_InputField>(g + "/Rows/" + i).contentType = TMP_InputField.ContentType.IntegerNumber; Add<LotteryHorizontalInput>(g + "/Rows/" + i); rows[i] = Go(g + "/Rows/" + i);
+            Add<TMP_InputField>(g + "/Cols/" + i).contentType = TMP_InputField.ContentType.IntegerNumber; Add<LotteryVerticalInput>(g + "/Cols/" + i); cols[i] = Go(g + "/Cols/" + i);
         }
         var results = new GameObject[10];
         for (int i = 0; i < results.Length; i++)
@@ -136,6 +135,11 @@ public static partial class Scenes
         var sub = Add<SubGameLottery>(g + "/SubSeries");
         sub.LotteryToggles = new LottryData[10];
         for (int i = 0; i < 10; i++) sub.LotteryToggles[i] = Lot(g + "/SubSeries/Lots/" + i, sub.toggleGroup, (i * 100).ToString("0000") + " - " + (i * 100 + 99).ToString("0000"));
+        // each bar's Individual/Multi/All mode toggles: one group, so one mode is on
+        var modes = Add<ToggleGroup>(g + "/Series/Modes");
+        foreach (var t in new[] { series.IndivitualToggle, series.MultiToggle, series.AllToggle }) t.group = modes;
+        var subModes = Add<ToggleGroup>(g + "/SubSeries/Modes");
+        foreach (var t in new[] { sub.IndivitualToggle, sub.MultiToggle, sub.AllToggle }) t.group = subModes;
 
         var result = ResultPanel("ResultCanvas");
         table.m_ResultCanvas = result.GetComponent<Canvas>();

@@ -31,31 +31,48 @@ public class LotteryTests
         ? Session.Server.State.Tickets.Last() : null;
 
     [Fact]
-    public void HeatSkillStakesOfTwoSeriesGoOutAsOneSaleAndTheDrawShows()
+    public void HeatSkillStakesOfTwoSeriesGoOutAsOneSaleForTwoAdvanceDrawsAndTheSheetShowsTheDraw()
     {
         OpenHeat();
         var user = Session.Server.State.Login("outlet1", "1234");
         double balance = user.Balance;
-        int sold = Session.Server.State.Tickets.Count;
-        Host.Type(Host.Find("Game/Table/5"), "10");
+        int sold = Session.Server.State.Tickets.Count, printed = Printed.Length;
+        Host.Type(Host.Find("Game/Table/5"), "1x0"); // the cell takes digits only
         Host.Click(Host.Find("Game/Series/Lots/2"));
         Host.Click(Host.Find("Game/SubSeries/Lots/3"));
         Host.Type(Host.Find("Game/Table/7"), "4");
         Assert.Equal("2307", Host.Find("Game/Table/7/Number").GetComponent<TMP_Text>().text);
         Assert.Equal(14, TableLottery.instance.TOTALQTY);
+        Host.Click(Host.Find("Game/AdvanceBtn"));
+        var advance = Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>();
+        Host.Click(advance.ToggleList_Today[0].gameObject);
+        Host.Click(advance.ToggleList_Today[1].gameObject);
+        var times = advance.ToggleList_Today.Take(2).Select(x => x.GetComponent<SPOTAdvElement>().Time.Replace(":", "").Trim()).ToArray();
+        Host.Click(Host.Find("SPOT3Advance/OK"));
+        Assert.Equal(("28", "56.00"), (Text("Game/TotalQtyText"), Text("Game/TotalAmountText")));
         Host.Click(Host.Find("Game/PlayBtn"));
         var t = Sold(sold);
         Assert.NotNull(t);
-        Assert.Equal(new[] { ("0009", "005 ", 10), ("2029", "307 ", 4) },
-            t.Draws.SelectMany(d => d.Bets.Select(b => (d.LtCode, b.Pattern, b.Qty))));
-        Assert.All(t.Draws, d => Assert.Equal(t.Draws[0].DrTime, d.DrTime));
-        Assert.Equal(balance - 14 * 10, user.Balance);
-        Assert.True(Session.Until(() => Printed.Contains("005  *  10"), 5));
+        Assert.Equal(times.SelectMany(x => new[] { (x, "0009", "005 ", 10), (x, "2029", "307 ", 4) }),
+            t.Draws.SelectMany(d => d.Bets.Select(b => (d.DrTime, d.LtCode, b.Pattern, b.Qty))));
+        Assert.Equal(balance - 2 * 14 * 2, user.Balance);
+        Assert.True(Session.Until(() => Printed.Length > printed && Printed.Substring(printed).Split("005  *  10").Length == 3, 5));
         Assert.Equal(0, Stakes().Sum());
 
+        // the result sheet: the day is picked on the calendar; a row is one draw with its ten hundred-block numbers
         var r = Session.Server.State.DrawNow("2029");
         Assert.True(Session.Until(() => TableLottery.instance.Results.Any(x => x.activeSelf
             && x.transform.GetChild(0).GetComponent<TMP_Text>().text == r.Numbers[0]), 5));
+        Host.Click(Host.Find("Game/ResultBtn"));
+        Host.Click(Host.Find("ResultCanvas/CalenderOpenBtn"));
+        Host.Click(Host.Find("DatePickerCanvas/Dates").GetComponentsInChildren<UnityEngine.UI.Toggle>()
+            .First(x => x.GetComponent<UnityEngine.UI.Text>().text == Globals.ServerDateTime.Day.ToString() && x.interactable).gameObject);
+        Host.Click(Host.Find("DatePickerCanvas/OK"));
+        Host.Click(Host.Find("ResultCanvas/OKbtn"));
+        Assert.Equal(Globals.ServerDateTime.Date.ToString(), Text("ResultCanvas/ResultSectionDate")); // the picked day, no time
+        Host.Click(Host.Find("ResultCanvas/Result/Series/3")); // 2000
+        Assert.Contains(Host.Find("ResultCanvas/Result/List/Content").GetComponentsInChildren<Velvero.FDDyanamicScrollviewElement>(),
+            x => x.Dr_time.text == r.DrTime.Substring(0, 4).Insert(2, ":") && x.Res.text == string.Concat(r.Numbers.Select(n => n + "  |   ")));
     }
 
     [Fact]
@@ -63,6 +80,9 @@ public class LotteryTests
     {
         OpenHeat();
         var table = TableLottery.instance;
+        Host.Click(Host.Find("Game/Series/MultiToggle"));
+        Host.Click(Host.Find("Game/Series/IndivitualToggle")); // back to one series at a time
+        Assert.Equal(LotteryState.Indivitual, GameLottery.instacne.lotteryState);
         Host.Type(Host.Find("Game/Rows/2"), "3");
         Assert.Equal(Enumerable.Range(20, 10), Enumerable.Range(0, 100).Where(i => Stakes()[i] == 3));
         Host.Click(Host.Find("Game/ClearBtn"));
@@ -123,16 +143,25 @@ public class LotteryTests
         Host.Click(Host.Find("Game/Series/3"));
         Host.Type(Host.Find("Game/Table/1"), "1");
         Assert.Equal("3001", Text("Game/Table/1/Number"));
-        Assert.Equal(("7", "70"), (Text("Game/TotalQty"), Text("Game/TotalAmount")));
+        Assert.Equal(("7", "14"), (Text("Game/TotalQty"), Text("Game/TotalAmount")));
         Host.Click(Host.Find("Game/Buy"));
         var t = Sold(sold);
         Assert.NotNull(t);
         Assert.Equal(new[] { ("0009", "005 ", 2), ("0009", "307 ", 4), ("3039", "001 ", 1) },
             t.Draws.SelectMany(d => d.Bets.Select(b => (d.LtCode, b.Pattern, b.Qty))));
         Assert.All(t.Draws, d => Assert.Equal(t.Draws[0].DrTime, d.DrTime));
-        Assert.Equal(balance - 70, user.Balance);
+        Assert.Equal(balance - 14, user.Balance);
         Assert.True(Session.Until(() => Printed.Contains("307  *   4"), 5));
         Assert.Equal(0, gm.TableArray.Cast<int>().Sum());
+
+        // every rate toggle (renamed to its rate) prices the grid
+        Host.Type(Host.Find("Game/Table/5"), "3");
+        foreach (Transform rate in Host.Find("Game/Rates").transform)
+        {
+            Host.Click(rate.gameObject);
+            Assert.Equal((3 * int.Parse(rate.name)).ToString(), Text("Game/TotalAmount"));
+        }
+        Host.Click(Host.Find("Game/Clear"));
 
         var r = Session.Server.State.DrawNow("3039");
         Assert.True(Session.Until(() => gm.Result.Any(x => x.activeSelf && x.transform.GetChild(0).GetComponent<TMP_Text>().text == r.Numbers[0]), 5));
@@ -156,12 +185,12 @@ public class LotteryTests
         var times = advance.ToggleList_Today.Take(2).Select(t => t.GetComponent<SPOTAdvElement>().Time.Replace(":", "").Trim()).ToArray();
         Host.Click(Host.Find("SPOT3Advance/OK"));
         Assert.Equal("2", Host.Find("Game/AdvDrawNotification/Count").GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal(("4", "40"), (Text("Game/TotalQty"), Text("Game/TotalAmount")));
+        Assert.Equal(("4", "8"), (Text("Game/TotalQty"), Text("Game/TotalAmount")));
         Host.Click(Host.Find("Game/Buy"));
         var t = Sold(sold);
         Assert.NotNull(t);
         Assert.Equal(times.Select(x => (x, "005 ", 2)), t.Draws.SelectMany(d => d.Bets.Select(b => (d.DrTime, b.Pattern, b.Qty))));
-        Assert.Equal(balance - 40, user.Balance);
+        Assert.Equal(balance - 8, user.Balance);
     }
 
     [Fact]

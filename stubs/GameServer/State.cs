@@ -49,7 +49,8 @@ namespace GameServer
         public string PlayerLevel = "01";
         // result spec: Count values. kind "num": a value Min..Max, Width wide (zero padded on the left; a negative Width pads
         // spaces on the right), its first chars replaced by Prefix; kind "digits": Prefix then digits Min..Max up to Width;
-        // kind "cards": distinct cards "<Prefix><suit><rank> " (rank 1-9,T,J,Q,K). Scratch (X) draws one tail per prize tier.
+        // kind "blocks": one "num" value in each of Count equal blocks of Min..Max, in block order; kind "cards": distinct
+        // cards "<Prefix><suit><rank> " (rank 1-9,T,J,Q,K). Scratch (X) draws one tail per prize tier.
         public string ResKind = "num", ResPrefix = "";
         public int ResCount = 1, ResMin = 0, ResMax = 9, ResWidth = 4;
         public bool ResDistinct;
@@ -176,7 +177,7 @@ namespace GameServer
                         foreach (var g in gs)
                         {
                             g.ResKind = f[2]; g.ResCount = int.Parse(f[3]);
-                            if (g.ResKind == "num" || g.ResKind == "digits")
+                            if (g.ResKind == "num" || g.ResKind == "digits" || g.ResKind == "blocks")
                             { g.ResMin = int.Parse(f[4]); g.ResMax = int.Parse(f[5]); g.ResWidth = int.Parse(f[6]); g.ResDistinct = f[7] == "1"; g.ResPrefix = f.Length > 8 ? f[8].Trim('"') : ""; }
                             else g.ResPrefix = f.Length > 4 ? f[4].Trim('"') : "";
                         }
@@ -371,9 +372,10 @@ namespace GameServer
             return hits == 0 ? 0 : PayFor(g, b.Numbers.Length, hits);
         }
 
-        /// <summary>4-digit: a bet names the number within its series (the last three digits, "307 " on 3039 = 3307).</summary>
+        /// <summary>4-digit: a bet names the number within its series (the last three digits, "307 " on 3039 = 3307); it wins
+        /// when that is the draw's number of its hundred-block.</summary>
         public static double FourDigitRule(Game g, Bet b, DrawResult r) =>
-            r.Numbers.Length > 0 && int.TryParse(r.Numbers[^1].Trim(), out var n) && b.Numbers.Any(x => Same(x, (n % 1000).ToString())) ? PayFor(g, 1, null) : 0;
+            r.Numbers.Any(x => int.TryParse(x.Trim(), out var n) && b.Numbers.Any(y => Same(y, (n % 1000).ToString()))) ? PayFor(g, 1, null) : 0;
 
         /// <summary>Scratch: the best prize tier whose winning tail ends the ticket's scratch number (Fno).</summary>
         public static double ScratchRule(Game g, Bet b, DrawResult r)
@@ -468,6 +470,8 @@ namespace GameServer
                 var deck = Enumerable.Range(0, 52).OrderBy(_ => Rng.Next()).Take(g.ResCount);
                 nums.AddRange(deck.Select(c => g.ResPrefix.PadRight(1).Substring(0, 1) + "CDHS"[c / 13] + "123456789TJQK"[c % 13] + " "));
             }
+            else if (g.ResKind == "blocks")
+                for (int i = 0, w = (g.ResMax - g.ResMin + 1) / g.ResCount; i < g.ResCount; i++) nums.Add(Fit((g.ResMin + i * w + Rng.Next(w)).ToString()));
             else if (g.ResKind == "series") // one card of the series combinations (level 1 char + level 2 char ...)
                 nums.Add(Combos(g)[Rng.Next(Combos(g).Count)].PadRight(4));
             else
