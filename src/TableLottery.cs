@@ -199,7 +199,7 @@ public class TableLottery : LOTTERY_GAMEHANDLER
         RefreshSubLots();
     }
     /// <summary>
-    /// The advance draw list closed (OK, Close or Cancel): the totals follow the draws now picked.
+    /// The advance draw list opened or closed (OK, Close, Cancel): the totals follow the draws now picked.
     /// </summary>
     void AdvanceDrawClose()
     {
