@@ -579,8 +579,7 @@ public class DateTimePicker : MonoBehaviour
 		Globals.SelectedDateCalendare = date;
 		// A DatePicker that opened the calendar (From_OnClick/To_OnClick) takes the picked date.
 		if (datePicker != null) { datePicker.GetComponent<DatePicker>().SetSelectedDate(date); datePicker = null; }
-		// A screen with no result sheet listening (the lottery result panel reads its DatePicker) has no listener.
-		Globals.CalenderOKCliked?.Invoke();
+		Globals.CalenderOKCliked.Invoke();
 
 		print("TO FROM PRESS COUNT " + Globals.ToorFromdatePress);
 		// 1 stores the date as the from-date, 2 as the to-date.
