@@ -881,6 +881,8 @@ public class BaccaratMainScript : MonoBehaviour
             CreateLastBet();
             if (Globals.TotalBet>0)
                 Client.clientObj.Submit_Data(this.gameObject);
+            else
+                Reset(); // no sale goes out: reopen the table as a refused sale's reset does (Client.2.cs)
             ResetSprites();
 		}
         Globals.timerBetPlaced = true;

@@ -88,6 +88,14 @@ public static partial class Scenes
         main.chipPrefabs = TableChips("BaccaratChip");
         main.cards = new Sprite[0];
         main.winnerSprite = new Sprite[3];
+        main.objWinner = Go("Layout/Winner"); Add<Image>("Layout/Winner/Image"); // ShowWinner sets its child image
+        // the info page: objInfo's eight payout labels in OpenInfo's order, in the window the info buttons open and close
+        main.objInfoWindow = Go("Layout/InfoWindow", false);
+        main.objInfo = Go("Layout/InfoWindow/Pays");
+        foreach (var k in new[] { "Player", "Banker", "BankerSix", "Tie", "AnyDoublePlayer", "AnyDoubleBanker", "PlayerDouble", "BankerDouble" })
+            Add<Text>("Layout/InfoWindow/Pays/" + k);
+        On(main.infoButton = Add<Button>("Layout/Info"), main.OpenInfo);
+        On(main.closeInfoButton = Add<Button>("Layout/InfoWindow/Close"), main.CloseInfo);
         main.m_toggleChips = new Toggle[10];
         main.m_toggleSelectedChips = new Toggle[10];
         for (int i = 0; i < 10; i++)
@@ -218,7 +226,7 @@ public static partial class Scenes
         var element = Prefab("DiceResultElement");
         for (int k = 0; k < 3; k++) Add<Image>("Prefabs/DiceResultElement/Dice" + k);
         Add<Text>("Prefabs/DiceResultElement/Total");
-        var info = Add<CloseScript>("Canvas/Information");
+        var info = Add<CloseScript>("Canvas/Information", false); // the info page: the info button opens it, its close button hides it
         // its payout page: TDPayoutInformation.Start writes the pay scheme's odds ("1 : N") into the labels
         var pay = Add<TDPayoutInformation>("Canvas/Information/Payout");
         Text[] Pays(string kind, int n) { var l = new Text[n]; for (int i = 0; i < n; i++) l[i] = Add<Text>("Canvas/Information/Payout/" + kind + "/" + i); return l; }
@@ -237,6 +245,9 @@ public static partial class Scenes
         main.objResultPanel = results;
         main.objResultElement = element;
         main.m_cnsInformation = info.gameObject;
+        On(main.homeButton = Add<Button>("Canvas/Home"), main.BackToMenu);
+        main.infoButton = Add<Button>("Canvas/Info");
+        On(Add<Button>("Canvas/Information/Close"), info.CloseButtonClick);
         main.chipPrefabs = TableChips("DiceChip");
         main.dice = new[] { Add<MeshRenderer>("Canvas/Dice/Die0"), Add<MeshRenderer>("Canvas/Dice/Die1"), Add<MeshRenderer>("Canvas/Dice/Die2") };
         main.dieMaterials = new Material[18];
@@ -329,6 +340,13 @@ public static partial class Scenes
         main.objResultPanel = results;
         main.objResultElement = element;
         main.objWinner = Host.Find("Canvas/Winner");
+        Host.Add<Image>(main.m_winTextSpriteParent); // the win text's image, which stopMove hides
+        // the info page: objInfo's six payout labels in openInformation's order, in the window the info buttons open and close
+        main.objInfoWindow = Go("Canvas/InfoWindow", false);
+        main.objInfo = Go("Canvas/InfoWindow/Pays");
+        foreach (var k in new[] { "FirstCard", "AndarBahar", "SixGroup", "Suit", "Colour", "Card" }) Add<Text>("Canvas/InfoWindow/Pays/" + k);
+        main.infoButton = Add<Button>("Canvas/Info");
+        main.infoCloseButton = Add<Button>("Canvas/InfoWindow/Close");
         main.chips = TableChips("ABChip");
         main.winnerSprite = new Sprite[2];
         main.m_toggleChips = new Toggle[0];

@@ -94,6 +94,33 @@ namespace GameServer
             return 0;
         }
 
+        /// <summary>The series code of a bet code, as the bet detail screens read it: Baccarat P B T, D E any player / banker
+        /// pair, F / G + "D" + rank a player / banker pair (BaccaratHistoryDetailScript); Andar Bahar A B, "0?" + rank a joker
+        /// rank, "1" + suit, 2D red / 2C black, "3?1" A-6 / "3?8" 8-K (ABHistoryDetailScript); Three Dice Tfff trio, A111 any
+        /// trio, S111 B666 O111 E666, Dfff double, 21ab two faces, M + three faces of the total, 1fff face (DiceHistoryDetailScript).</summary>
+        public static string Series(char lt, int code)
+        {
+            const string ranks = "123456789TJQK";
+            if (lt == 'T') return code < 260 ? "PBTDE".Substring(code / 52, 1) : (code < 312 ? "FD" : "GD") + ranks[(code - 260) % 52];
+            if (lt == 'N') return code == 0 ? "A" : code == 52 ? "B" : code < 117 ? "0?" + ranks[code - 104] : code < 121 ? "1" + "CDHS"[code - 117]
+                : code == 121 ? "2D" : code == 122 ? "2C" : code == 123 ? "3?1" : "3?8";
+            int kind = code / 216, v = code % 216;
+            string f = new string((char)('1' + v), 3);
+            switch (kind)
+            {
+                case 1: return "T" + f;
+                case 2: return "A111";
+                case 3: return "S111";
+                case 4: return "B666";
+                case 5: return "O111";
+                case 6: return "E666";
+                case 7: return "D" + f;
+                case 8: return "21" + (v / 6 + 1) + (v % 6 + 1);
+                case 9: return "M" + "112 113 114 115 116 126 136 146 156 166 266 366 466 566".Split(' ')[v - 4];
+            }
+            return "1" + f;
+        }
+
         /// <summary>Three Dice codes: kind × 216 + v (Client.Submit_Data's offsets). Kinds: 1 trio of face v+1 (d15), 2 any trio
         /// (d14), 3-6 small, big, odd, even, lost on a trio (d12), 7 double of face v+1 (d11), 8 two faces a-b with
         /// v = (a-1)*6+(b-1) (d10), 9 total v (d3 for 10/11 ... d9 for 4/17), 10 face v+1 on one, two, three dice (d2, d1, d0).
