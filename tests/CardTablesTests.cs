@@ -38,18 +38,38 @@ public class CardTablesTests
         return Get();
     }
 
-    /// <summary>Opens a history row's bet detail: it shows the ticket number, returns the rows' stakes after its close
-    /// (HistoryDialogScript) destroyed it.</summary>
-    static string[] Detail<T>(Transform row, string popup, long trno, System.Action<T> open) where T : Component
+    /// <summary>Opens a history row's bet detail (field TotalBet or TotalWin): it shows the ticket number, returns its rows
+    /// ("bet stake : win") after its close (CloseButtonClick) destroyed it.</summary>
+    static string[] Detail<T>(Transform row, string field, string popup, long trno, System.Action<T> open) where T : Component
     {
-        open(row.Find("TotalBet").GetComponent<T>());
+        open(row.Find(field).GetComponent<T>());
         var detail = GameObject.Find(popup + "(Clone)");
         Assert.Equal(trno.ToString(), detail.transform.Find("Back/Header/TransactionID").GetComponent<UnityEngine.UI.Text>().text);
-        var stakes = detail.transform.Find("Back/List/Content").Cast<Transform>()
-            .Select(x => x.GetChild(1).GetComponentInChildren<UnityEngine.UI.Text>().text.Split(" : ")[0]).ToArray();
-        detail.GetComponent<HistoryDialogScript>().CloseButtonClick();
+        var rows = detail.transform.Find("Back/List/Content").Cast<Transform>().Select(x => x.GetChild(0).GetComponentInChildren<UnityEngine.UI.Text>().text
+            + " " + x.GetChild(1).GetComponentInChildren<UnityEngine.UI.Text>().text).ToArray();
+        detail.SendMessage("CloseButtonClick");
         Assert.True(Session.Until(() => GameObject.Find(popup + "(Clone)") == null, 1));
-        return stakes;
+        return rows;
+    }
+
+    static Globals.history_struct Row(GameServer.Ticket sale) => Globals.listHistory.Single(h => h.trans_id == sale.SrvTrno.ToString());
+
+    /// <summary>Plays the bets on the table: the sale, the debit, the printed ticket, the server's draw of it, and the
+    /// table open again for the next round (open; null: not waited for); returns the sale and its result.</summary>
+    static (GameServer.Ticket Sale, GameServer.DrawResult Result) Round(GameObject play, string code, double amount, System.Func<bool> open = null)
+    {
+        var state = Session.Server.State;
+        int tickets = state.Tickets.Count;
+        double balance = Globals.UserMoney;
+        Host.Click(play);
+        Assert.True(Session.Until(() => state.Tickets.Count > tickets, 5));
+        var sale = state.Tickets.Last();
+        Assert.Equal((code, amount), (sale.Draws[0].LtCode, (double)sale.Amount));
+        Assert.True(Session.Until(() => Globals.UserMoney == balance - amount, 3));
+        Assert.True(Session.Until(() => Printed.Contains(sale.SrvTrno.ToString()), 5));
+        Assert.True(Session.Until(() => state.FindResult(code, sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
+        Assert.True(open == null || Session.Until(open, 20));
+        return (sale, state.FindResult(code, sale.Draws[0].Date, sale.Draws[0].DrTime));
     }
 
     [Fact]
@@ -57,6 +77,14 @@ public class CardTablesTests
     {
         Open("Baccarat", "TO1");
         var main = BaccaratMainScript.mainScript;
+        var state = Session.Server.State;
+        // the info page shows the pay scheme; Play with no bet sells nothing and leaves the table open
+        Host.Click(main.infoButton.gameObject);
+        Assert.Equal("1 : " + (Globals.B_TiePay - 1), main.objInfo.transform.GetChild(3).GetComponent<UnityEngine.UI.Text>().text);
+        Host.Click(main.closeInfoButton.gameObject);
+        Assert.False(main.objInfoWindow.activeSelf);
+        Host.Click(main.objPlay);
+        Assert.True(Globals.boolInteractable && main.homeButton.interactable);
         Host.Click(Chip("Layout/ChipRow/chipContainer", "50"));
         Assert.Equal(50, BaccaratMainScript.chipSelected);
         Host.Click(Host.Find("Layout/BetButtons/Player"));
@@ -68,47 +96,28 @@ public class CardTablesTests
         Host.Click(Host.Find("Layout/BetButtons/Tie"));
         Host.Click(main.undoButton.gameObject);
         Assert.Equal(110, Globals.TotalBet);
-        int tickets = Session.Server.State.Tickets.Count;
-        double balance = Globals.UserMoney;
-        Host.Click(main.objPlay);
-        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 5));
-        var sale = Session.Server.State.Tickets.Last();
-        Assert.Equal("TO1", sale.Draws[0].LtCode);
-        Assert.Equal(new[] { ("000 ", 100), ("316 ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
-        Assert.Equal(110, sale.Amount);
-        Assert.True(Session.Until(() => Globals.UserMoney == balance - 110, 3));
-        Assert.True(Session.Until(() => Printed.Contains(sale.SrvTrno.ToString()), 5));
 
-        // the stand-in draws a spin sale 2 s after it: the cards are dealt, the totals and the winner shown, the result bar
-        // and the history row get the draw, the server pays by the baccarat rules
-        var state = Session.Server.State;
-        Assert.True(Session.Until(() => state.FindResult("TO1", sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
-        var r = state.FindResult("TO1", sale.Draws[0].Date, sale.Draws[0].DrTime);
+        // a player win: the stand-in draws a spin sale 2 s after it, the cards are dealt, the totals and the winner shown,
+        // the result bar and the history row get the draw, the server pays by the baccarat rules
+        state.Rng = new System.Random(Enumerable.Range(0, 100000).First(x => GameServer.CardGames.Baccarat(new System.Random(x)) is var c && c[0][0] == 'P' && c[1][2] != '5'));
+        var (sale, r) = Round(main.objPlay, "TO1", 110);
+        Assert.Equal(new[] { ("000 ", 100), ("316 ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         var (p, b) = GameServer.CardGames.Totals(r.Numbers);
         Assert.True(Session.Until(() => main.objWinner.activeSelf, 10));
-        Assert.Equal((p.ToString(), b.ToString()), (main.playerTotalText.text, main.bankerTotalText.text));
-        Assert.Equal(r.Numbers[0].Substring(0, 1), Globals.winnerBaccarat);
-        Assert.Equal(r.Numbers[0][0], Globals.BaccaratResultList.Last().ResultArray[0][0]);
-        double win = state.Winning(sale);
-        // Player 100 pays 2 on a player win and is returned on a tie; BankerDouble5 10 pays 11 on a banker pair of fives
-        char w = r.Numbers[0][0];
-        Assert.Equal((w == 'P' ? 200 : w == 'T' ? 100 : 0) + (r.Numbers[1][2] == '5' && r.Numbers[3][2] == '5' ? 110 : 0), win);
-        Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0, 20));
+        Assert.Equal((p.ToString(), b.ToString(), "P"), (main.playerTotalText.text, main.bankerTotalText.text, Globals.winnerBaccarat));
+        Assert.Equal('P', Globals.BaccaratResultList.Last().ResultArray[0][0]);
+        Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0 && main.homeButton.interactable, 20));
+        Assert.Equal(200, state.Winning(sale)); // Player 100 pays 2, BankerDouble5 only on a banker pair of fives
         var row = Globals.listHistory.Single(h => h.trans_id == sale.SrvTrno.ToString());
-        Assert.Equal(r.Numbers[0].Substring(0, 1), row.result);
-        Assert.Equal(win.ToString(), row.total_win);
+        Assert.Equal(("P", "200"), (row.result, row.total_win));
         Host.Click(main.historyButton.gameObject);
         var list = Host.Find("HistoryBox/Back/Panel/PanelHistoryList").transform;
         var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
             .Single(x => x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
         Assert.Equal("P    " + p, shown.Find("Result/Cards/Player/PLAYERText").GetComponent<UnityEngine.UI.Text>().text);
-        // the row's bet detail lists the two bets; its close destroys the popup
-        shown.Find("TotalBet").GetComponent<BaccaratHistoryDetailScript>().OpenHistoryDetails();
-        var detail = GameObject.Find("BaccaratHistoryDetail(Clone)");
-        var bets = detail.transform.Find("Back/List/Content").Cast<Transform>().Select(x => x.GetChild(1).GetComponentInChildren<UnityEngine.UI.Text>().text);
-        Assert.Equal(new[] { "100", "10" }, bets.Select(x => x.Split(" : ")[0]).OrderByDescending(x => x.Length));
-        detail.GetComponent<BaccaratHistoryScript>().CloseButtonClick();
-        Assert.True(Session.Until(() => GameObject.Find("BaccaratHistoryDetail(Clone)") == null, 1));
+        // the row's bet detail names the two bets, its win detail the winning one with its win
+        Assert.Equal(new[] { "Player 100 : 200", "Particular Double Banker 5 10 : 0" }, Detail<BaccaratHistoryDetailScript>(shown, "TotalBet", "BaccaratHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
+        Assert.Equal(new[] { "Player 100 : 200" }, Detail<BaccaratHistoryDetailScript>(shown, "TotalWin", "BaccaratHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
         Host.Click(Host.Find("HistoryBox/Close"));
 
         // last bet lays the played spots again; doubling them would pass Player's upper limit (100 at level 1)
@@ -118,6 +127,11 @@ public class CardTablesTests
         Host.Click(main.m_doubleUp.gameObject);
         Assert.Equal("You reached Your UpperLimit in  Player", Session.Message());
         Assert.Equal(110, Globals.TotalBet);
+        // round 2 is dealt and paid as well
+        var (sale2, r2) = Round(main.objPlay, "TO1", 110);
+        Assert.True(Session.Until(() => Globals.winnerBaccarat == r2.Numbers[0].Substring(0, 1), 10));
+        Assert.True(Session.Until(() => Row(sale2).result != "-1" && Globals.boolInteractable && Globals.TotalBet == 0 && main.homeButton.interactable, 20));
+        Assert.Equal((r2.Numbers[0].Substring(0, 1), state.Winning(sale2).ToString()), (Row(sale2).result, Row(sale2).total_win));
     }
 
     [Fact]
@@ -128,7 +142,12 @@ public class CardTablesTests
         var state = Session.Server.State;
         void Spot(string name) => Assert.True(Host.Click(Host.Find("Canvas/BetButtons/" + name)));
         Assert.Equal(52, main.betButtonsChilds.Length);
+        // the info page shows the pay scheme and closes
+        Host.Click(main.infoButton.gameObject);
+        Host.Frame();
         Assert.Equal("1 : " + (Globals.TD_ParTrioPay - 1), Host.Find("Canvas/Information/Payout/ParTrio/0").GetComponent<UnityEngine.UI.Text>().text);
+        Host.Click(Host.Find("Canvas/Information/Close"));
+        Assert.False(main.m_cnsInformation.activeSelf);
         Host.Click(Chip("Canvas/ChipRow/chipContainer", "100"));
         Spot("SMALL"); Spot("SMALL");
         Assert.Equal(" Your upper Limit is 100", Session.Message());
@@ -141,21 +160,11 @@ public class CardTablesTests
 
         // the dice come out 2-2-5: small (sum 9) pays 1, the double of twos 10, total 9 pays 6
         state.Rng = new System.Random(Enumerable.Range(0, 100000).First(x => { var r = new System.Random(x); return r.Next(1, 7) == 2 && r.Next(1, 7) == 2 && r.Next(1, 7) == 5; }));
-        int tickets = state.Tickets.Count;
-        double balance = Globals.UserMoney;
-        Host.Click(main.objPlay);
-        Assert.True(Session.Until(() => state.Tickets.Count > tickets, 5));
-        var sale = state.Tickets.Last();
-        Assert.Equal("IO1", sale.Draws[0].LtCode);
-        Assert.Equal(new[] { ("0648", 10), ("1513", 10), ("1953", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
-        Assert.True(Session.Until(() => Globals.UserMoney == balance - 30, 3));
-        Assert.True(Session.Until(() => Printed.Contains(sale.SrvTrno.ToString()), 5));
-        Assert.True(Session.Until(() => state.FindResult("IO1", sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
-        Assert.Equal("0225", state.FindResult("IO1", sale.Draws[0].Date, sale.Draws[0].DrTime).Numbers[0]);
-        Assert.Equal(170, state.Winning(sale));
         var bar = main.objResultPanel.transform;
-        Assert.True(Session.Until(() => bar.childCount > 1 && bar.GetChild(1).GetChild(3).GetComponent<UnityEngine.UI.Text>().text == "9", 10));
-        Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0 && main.lastBetButton.interactable, 20));
+        var (sale, r) = Round(main.objPlay, "IO1", 30, () => bar.childCount > 1 && bar.GetChild(1).GetChild(3).GetComponent<UnityEngine.UI.Text>().text == "9"
+            && Globals.boolInteractable && Globals.TotalBet == 0 && main.lastBetButton.interactable);
+        Assert.Equal(new[] { ("0648", 10), ("1513", 10), ("1953", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.Equal(("0225", 170.0), (r.Numbers[0], state.Winning(sale)));
         var row = Globals.listHistory.Single(h => h.trans_id == sale.SrvTrno.ToString());
         Assert.Equal("225", row.result); // this branch of the broadcast leaves the row's win at 0 (Client.4.cs)
         Host.Click(main.historyButton.gameObject);
@@ -163,15 +172,22 @@ public class CardTablesTests
         var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
             .Single(x => x.gameObject.activeSelf && x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
         Assert.Equal("9", shown.Find("Result/Result Panel/Text").GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal(new[] { "10", "10", "10" }, Detail<DiceHistoryDetailScript>(shown, "DiceHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
+        // the bet detail names the bets; all three won, so the win detail lists them too
+        var bets = new[] { "Small 10 : 10", "Two-Two 10 : 100", "Total-9 10 : 60" };
+        Assert.Equal(bets, Detail<DiceHistoryDetailScript>(shown, "TotalBet", "DiceHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
+        Assert.Equal(bets, Detail<DiceHistoryDetailScript>(shown, "TotalWin", "DiceHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
         Host.Click(Host.Find("HistoryWindow/Close"));
 
-        // last bet lays the played spots again, double doubles them
+        // last bet lays the played spots again, double doubles them; round 2 is dealt, then home goes back to the lobby
         Host.Click(main.lastBetButton.gameObject);
         Assert.Equal(30, Globals.TotalBet);
         Host.Click(main.m_doubleUp.gameObject);
         Assert.Equal(60, Globals.TotalBet);
         Assert.Equal(20, Host.Find("Canvas/BetButtons/9").GetComponent<ThreeDiceButtonMouseEvent>().currentBet);
+        var (sale2, r2) = Round(main.objPlay, "IO1", 60, () => Row(state.Tickets.Last()).result != "-1" && bar.childCount > 2 && Globals.boolInteractable && Globals.TotalBet == 0 && main.homeButton.interactable);
+        Assert.Equal(r2.Numbers[0].Substring(1), Row(sale2).result);
+        Assert.True(Host.Click(main.homeButton.gameObject));
+        Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Three Dice") != null));
     }
 
     [Fact]
@@ -182,6 +198,11 @@ public class CardTablesTests
         var state = Session.Server.State;
         void Spot(string name) => Assert.True(Host.Click(Host.Find("Canvas/BetButtons/" + name)));
         Assert.Equal(23, main.betButtonsChilds.Length);
+        // the info page shows the pay scheme and closes
+        Host.Click(main.infoButton.gameObject);
+        Assert.Equal("1 : " + (Globals.AB_ColorPay - 1), main.objInfo.transform.GetChild(4).GetComponent<UnityEngine.UI.Text>().text);
+        Host.Click(main.infoCloseButton.gameObject);
+        Assert.False(main.objInfoWindow.activeSelf);
         Host.Click(Chip("Canvas/ChipRow/chipContainer", "100"));
         Spot("Andar"); Spot("Andar");
         Assert.Equal(" Your Upper Limit is  100", Session.Message());
@@ -193,19 +214,9 @@ public class CardTablesTests
         Assert.Equal(30, Globals.TotalBet);
 
         // a deal whose joker is a heart and that Andar wins after its first card: Andar pays 1.9, the suit 4, the colour 2
-        int seed = Enumerable.Range(0, 100000).First(x => GameServer.CardGames.AndarBahar(new System.Random(x)) is var d && d[0][0] == 'A' && d[0][1] == 'H' && d.Length > 3);
-        state.Rng = new System.Random(seed);
-        int tickets = state.Tickets.Count;
-        double balance = Globals.UserMoney;
-        Host.Click(main.objPlay);
-        Assert.True(Session.Until(() => state.Tickets.Count > tickets, 5));
-        var sale = state.Tickets.Last();
-        Assert.Equal("NO1", sale.Draws[0].LtCode);
+        state.Rng = new System.Random(Enumerable.Range(0, 100000).First(x => GameServer.CardGames.AndarBahar(new System.Random(x)) is var d && d[0][0] == 'A' && d[0][1] == 'H' && d.Length > 3));
+        var (sale, r) = Round(main.objPlay, "NO1", 30);
         Assert.Equal(new[] { ("000 ", 10), ("119 ", 10), ("121 ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
-        Assert.True(Session.Until(() => Globals.UserMoney == balance - 30, 3));
-        Assert.True(Session.Until(() => Printed.Contains(sale.SrvTrno.ToString()), 5));
-        Assert.True(Session.Until(() => state.FindResult("NO1", sale.Draws[0].Date, sale.Draws[0].DrTime) != null, 5));
-        var r = state.FindResult("NO1", sale.Draws[0].Date, sale.Draws[0].DrTime);
         Assert.Equal(79, state.Winning(sale), 6);
         Assert.True(Session.Until(() => main.objWinner.activeSelf, 20));
         Assert.Equal("A", Globals.winnerAndarBahar);
@@ -216,15 +227,20 @@ public class CardTablesTests
         var list = Host.Find("HistoryWindow/Back/Panel/PanelHistoryList").transform;
         var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))
             .First(x => x.gameObject.activeSelf && x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
-        Assert.Equal(new[] { "10", "10", "10" }, Detail<ABHistoryDetailScript>(shown, "ABHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
+        // the bet detail names the bets; all three won, so the win detail lists them too
+        var bets = new[] { "Andar 10 : 19", "Hearts 10 : 40", "Red 10 : 20" };
+        Assert.Equal(bets, Detail<ABHistoryDetailScript>(shown, "TotalBet", "ABHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
+        Assert.Equal(bets, Detail<ABHistoryDetailScript>(shown, "TotalWin", "ABHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
         Host.Click(Host.Find("HistoryWindow/Close"));
 
-        // last bet lays the played spots again, double doubles them
+        // last bet lays the played spots again, double doubles them; round 2 is dealt and paid as well
         Host.Click(main.lastBetButton.gameObject);
         Assert.Equal(30, Globals.TotalBet);
         Host.Click(main.m_doubleUp.gameObject);
         Assert.Equal(60, Globals.TotalBet);
         Assert.Equal(20, Host.Find("Canvas/BetButtons/Heart").GetComponent<ABMouseEventScript>().currentBet);
+        var (sale2, r2) = Round(main.objPlay, "NO1", 60, () => Row(state.Tickets.Last()).result != "-1" && Globals.boolInteractable && Globals.TotalBet == 0);
+        Assert.Equal((r2.Numbers[0], state.Winning(sale2)), (Row(sale2).result, double.Parse(Row(sale2).total_win)));
     }
 
     [Fact]
