@@ -169,8 +169,8 @@ public static partial class Scenes
             Add<Text>("Prefabs/" + prefab + "/" + f + "/Text");
         }
         Go("Prefabs/" + prefab + "/Result");
-        Host.Add<T>(Host.Find("Prefabs/" + prefab + "/TotalBet"));
-        Host.Add<T>(Host.Find("Prefabs/" + prefab + "/TotalWin"));
+        DetailCell<T>(Host.Find("Prefabs/" + prefab + "/TotalBet"));
+        DetailCell<T>(Host.Find("Prefabs/" + prefab + "/TotalWin"));
         return row;
     }
 
@@ -274,7 +274,7 @@ public static partial class Scenes
             Add<Text>(p + "/Result/Result Panel/Text");
             foreach (var f in new[] { "TotalBet", "TotalWin" })
             {
-                var d = Host.Add<DiceHistoryDetailScript>(Host.Find(p + "/" + f));
+                var d = DetailCell<DiceHistoryDetailScript>(Host.Find(p + "/" + f));
                 (d.m_totalWinOpen, (d.m_historyDetail, d.m_historyDetailElement)) = (f == "TotalWin", DetailPopup("DiceHistoryDetail"));
             }
         }
@@ -374,7 +374,7 @@ public static partial class Scenes
             Add<Image>(p + "/Result/Result panel/Win AB card "); Add<Image>(p + "/Result/Result panel/Win main card");
             foreach (var f in new[] { "TotalBet", "TotalWin" })
             {
-                var d = Host.Add<ABHistoryDetailScript>(Host.Find(p + "/" + f));
+                var d = DetailCell<ABHistoryDetailScript>(Host.Find(p + "/" + f));
                 (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (f == "TotalWin", DetailPopup("ABHistoryDetail"));
             }
         }

@@ -40,9 +40,9 @@ public class CardTablesTests
 
     /// <summary>Opens a history row's bet detail (field TotalBet or TotalWin): it shows the ticket number, returns its rows
     /// ("bet stake : win") after its close (CloseButtonClick) destroyed it.</summary>
-    static string[] Detail<T>(Transform row, string field, string popup, long trno, System.Action<T> open) where T : Component
+    static string[] Detail(Transform row, string field, string popup, long trno)
     {
-        open(row.Find(field).GetComponent<T>());
+        Assert.True(Host.Click(row.Find(field).gameObject));
         var detail = GameObject.Find(popup + "(Clone)");
         Assert.Equal(trno.ToString(), detail.transform.Find("Back/Header/TransactionID").GetComponent<UnityEngine.UI.Text>().text);
         var rows = detail.transform.Find("Back/List/Content").Cast<Transform>().Select(x => x.GetChild(0).GetComponentInChildren<UnityEngine.UI.Text>().text
@@ -116,8 +116,8 @@ public class CardTablesTests
             .Single(x => x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
         Assert.Equal("P    " + p, shown.Find("Result/Cards/Player/PLAYERText").GetComponent<UnityEngine.UI.Text>().text);
         // the row's bet detail names the two bets, its win detail the winning one with its win
-        Assert.Equal(new[] { "Player 100 : 200", "Particular Double Banker 5 10 : 0" }, Detail<BaccaratHistoryDetailScript>(shown, "TotalBet", "BaccaratHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
-        Assert.Equal(new[] { "Player 100 : 200" }, Detail<BaccaratHistoryDetailScript>(shown, "TotalWin", "BaccaratHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
+        Assert.Equal(new[] { "Player 100 : 200", "Particular Double Banker 5 10 : 0" }, Detail(shown, "TotalBet", "BaccaratHistoryDetail", sale.SrvTrno));
+        Assert.Equal(new[] { "Player 100 : 200" }, Detail(shown, "TotalWin", "BaccaratHistoryDetail", sale.SrvTrno));
         Host.Click(Host.Find("HistoryBox/Close"));
 
         // last bet lays the played spots again; doubling them would pass Player's upper limit (100 at level 1)
@@ -174,8 +174,8 @@ public class CardTablesTests
         Assert.Equal("9", shown.Find("Result/Result Panel/Text").GetComponent<UnityEngine.UI.Text>().text);
         // the bet detail names the bets; all three won, so the win detail lists them too
         var bets = new[] { "Small 10 : 10", "Two-Two 10 : 100", "Total-9 10 : 60" };
-        Assert.Equal(bets, Detail<DiceHistoryDetailScript>(shown, "TotalBet", "DiceHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
-        Assert.Equal(bets, Detail<DiceHistoryDetailScript>(shown, "TotalWin", "DiceHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
+        Assert.Equal(bets, Detail(shown, "TotalBet", "DiceHistoryDetail", sale.SrvTrno));
+        Assert.Equal(bets, Detail(shown, "TotalWin", "DiceHistoryDetail", sale.SrvTrno));
         Host.Click(Host.Find("HistoryWindow/Close"));
 
         // last bet lays the played spots again, double doubles them; round 2 is dealt, then home goes back to the lobby
@@ -229,8 +229,8 @@ public class CardTablesTests
             .First(x => x.gameObject.activeSelf && x.Find("TransactionID").GetComponentInChildren<UnityEngine.UI.Text>().text == sale.SrvTrno.ToString());
         // the bet detail names the bets; all three won, so the win detail lists them too
         var bets = new[] { "Andar 10 : 19", "Hearts 10 : 40", "Red 10 : 20" };
-        Assert.Equal(bets, Detail<ABHistoryDetailScript>(shown, "TotalBet", "ABHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
-        Assert.Equal(bets, Detail<ABHistoryDetailScript>(shown, "TotalWin", "ABHistoryDetail", sale.SrvTrno, d => d.OpenHistoryDetails()));
+        Assert.Equal(bets, Detail(shown, "TotalBet", "ABHistoryDetail", sale.SrvTrno));
+        Assert.Equal(bets, Detail(shown, "TotalWin", "ABHistoryDetail", sale.SrvTrno));
         Host.Click(Host.Find("HistoryWindow/Close"));
 
         // last bet lays the played spots again, double doubles them; round 2 is dealt and paid as well
