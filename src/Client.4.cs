@@ -1399,7 +1399,8 @@ public partial class Client : MonoBehaviour
             Globals.krdb_getResults obj1 = new Globals.krdb_getResults();
             int DrawListCount = 0;
             // Looks for an entry with the same draw time. When none exists, one entry built from
-            // the current detail record is appended, so a repeated broadcast adds nothing here.
+            // the current detail record is appended, so a repeated broadcast adds nothing here. Of
+            // the '4' games only the open one's result is kept.
             for (DrawListCount = 0; DrawListCount < Globals.DrawResultList.Count; DrawListCount++)
             {
                 if (Encoding.ASCII.GetString(Globals.DrawResultList[DrawListCount].draw_time).CompareTo(Encoding.ASCII.GetString(dr_results.dr_time)) == 0)
@@ -1407,7 +1408,7 @@ public partial class Client : MonoBehaviour
                     break;
                 }
             }
-            if (DrawListCount == Globals.DrawResultList.Count)
+            if (DrawListCount == Globals.DrawResultList.Count && (lttype[0] != '4' || Pic3digitindex == Globals.CurrentGameNumber))
             {
                 obj1.draw_time = dr_results.dr_time;
                 obj1.prize_no = dr_results_detl.prize_no;
@@ -1435,9 +1436,8 @@ public partial class Client : MonoBehaviour
                     obj1.res_no = dr_results_detl.res_no;
                     obj1.slno = dr_results_detl.slno;
                     obj1.t_no = dr_results_detl.t_no;
-                    Globals.DrawResultList.Add(obj1);
-                    // Each detail also goes into the sub-game list chosen by Pic3digitindex, which
-                    // was found from the game code at the top.
+                    // Each detail goes into the sub-game list chosen by Pic3digitindex, which was
+                    // found from the game code at the top.
                     Globals.KRDB_SPOT3_GetResult[Pic3digitindex].Pic3DrawResultList.Add(obj1);
                     print(Pic3digitindex + "    ----------****************lottery index " + drCode);
 

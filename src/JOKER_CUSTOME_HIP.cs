@@ -2,7 +2,7 @@ using UnityEngine;
 using TMPro;
 
 /// <summary>
-/// Rank spread field: its one-character object name is the rank letter passed to JOKER.CUSTOM_CALL.
+/// Suit spread field: its one-character object name is the suit letter passed to JOKER.CUSTOM_CALL.
 /// </summary>
 public class JOKER_CUSTOME_HIP : MonoBehaviour,IInputValidate
 {
@@ -17,7 +17,7 @@ public class JOKER_CUSTOME_HIP : MonoBehaviour,IInputValidate
         // char.Parse throws unless the object name is exactly one character.
         SelfIndex = char.Parse(gameObject.name);
         Childindex = transform.GetSiblingIndex();
-        // Registered by sibling index, which must match the order ActiveCustomIP reads rank values
+        // Registered by sibling index, which must match the order ActiveCustomIP reads suit values
         // in.
         GAME_PARENT.ADD_INPUT('H', inputField, Childindex);
         inputField.onValueChanged.AddListener(delegate { OnvalidateIP(); });

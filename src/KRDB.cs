@@ -1239,8 +1239,8 @@ public class KRDB : MonoBehaviour
             for (i = 0; i < Globals.GameList[Globals.CurrentGameNumber].lt_code.Length - 1; i++)
             {
                 
-                request[j] = Globals.GameList[1].lt_code[i];
-                string ltcode = Encoding.ASCII.GetString(Globals.GameList[1].lt_code);
+                request[j] = Globals.GameList[Globals.CurrentGameNumber].lt_code[i];
+                string ltcode = Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_code);
                 Debug.Log("ltcode is "+ltcode);
                 j++;
             }
@@ -1411,6 +1411,8 @@ public class KRDB : MonoBehaviour
                 if (DateTime.Equals(ResultDate.Date, Globals.GetServerTime().Date) & Get10Result)
                 {
                     Globals.KRDB_SPOT3_GetResult[k] = s_returnSpotData;
+                    if (k == Globals.CurrentGameNumber)
+                        Globals.DrawResultList.AddRange(s_returnSpotData.Pic3DrawResultList);
                 }
                 else
                 {

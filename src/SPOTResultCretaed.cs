@@ -54,9 +54,10 @@ public class SPOTResultCretaed : MonoBehaviour
     public void GETRESULTDATA(System.DateTime D)
     {
         ResultPanel.SetActive(true);
-        // The array is reset before the fetch, so the check on element 0 in the three-column
-        // overload reflects only this request.
+        // The array and the day list are reset before the fetch, so both overloads show only this
+        // request.
         Array.Clear(Globals.SPOTDigitDrawResultListDayWise,0, Globals.SPOTDigitDrawResultListDayWise.Length);
+        Globals.DrawResultListDayWise.Clear();
         print(Globals.SelectedDateCalendare);
         if(SceneManager.GetActiveScene().name == "Spot3")
         {

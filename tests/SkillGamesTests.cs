@@ -37,13 +37,20 @@ public class SkillGamesTests
         Host.Type(Host.Find("Canvas/Table/3"), "10");
         Host.Type(Host.Find("Canvas/Table/7"), "25");
         Assert.Equal(35, GameController.TotalBetPlay);
+        // two advance draws: the stakes go out for each
+        Host.Click(Host.Find("Canvas/Game/B_Advanced"));
+        var advance = Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>();
+        Host.Click(advance.ToggleList_Today[0].gameObject);
+        Host.Click(advance.ToggleList_Today[1].gameObject);
+        Host.Click(Host.Find("SPOT3Advance/OK"));
         Host.Click(Host.Find("Canvas/Game/B_Buy"));
         var t = Sold(sold);
         Assert.NotNull(t);
-        var d = Assert.Single(t.Draws);
+        Assert.Equal(2, t.Draws.Count);
+        var d = t.Draws[0];
         Assert.Equal("A1", d.LtCode);
-        Assert.Equal(new[] { ("3   ", "    ", 10), ("7   ", "    ", 25) }, d.Bets.Select(b => (b.Pattern, b.Slno, b.Qty)));
-        Assert.Equal(balance - 350, user.Balance);
+        Assert.All(t.Draws, x => Assert.Equal(new[] { ("3   ", "    ", 10), ("7   ", "    ", 25) }, x.Bets.Select(b => (b.Pattern, b.Slno, b.Qty))));
+        Assert.Equal(balance - 700, user.Balance);
         Assert.True(Session.Until(() => Host.Find("Canvas/Table/3").GetComponent<TMP_InputField>().text == ""));
         // lucky pick stays within the ten cells
         Host.Click(Host.Find("Canvas/Game/B_LuckyPicPanel"));
@@ -57,6 +64,11 @@ public class SkillGamesTests
         string no = r.Numbers[0];
         Assert.True(Session.Until(() => Host.Find("Canvas/Results/r0/No").GetComponent<TMP_Text>().text
             == GameController.Table_IPArrayChar[int.Parse(no)] + no, 5));
+        // the info panel's result list: the day's draws of this game (the first tab's results are not kept)
+        Host.Click(Host.Find("Canvas/Game/B_InfpPanelOPEN"));
+        Host.Click(Host.Find("Canvas/Game/INFOPANEL/Result/Show"));
+        var top = SPOTResultCretaed._objResultCreted.Prent.GetChild(0);
+        Assert.Equal(GameController.Table_IPArrayChar[int.Parse(no)] + no, top.GetChild(1).GetChild(0).GetComponent<TMP_Text>().text);
     }
 
     /// <summary>Draws every digit as its lowest value while it runs (a Pick-3 result "0000").</summary>
@@ -108,6 +120,8 @@ public class SkillGamesTests
         Assert.Matches(@"^1312 \*   4\s+BOX :-\s+1000 \*   2\s+FP :-\s+100 \*   3", Slip());
         Assert.Equal(0, Globals.TotalBet);
 
+        // the other games of the menu draw first; the row and the Result sheet show the open game's number once
+        Session.Server.State.DrawNow("P32"); Session.Server.State.DrawNow("P33");
         var rng = Session.Server.State.Rng;
         Session.Server.State.Rng = new LowDigits();
         try
@@ -115,6 +129,11 @@ public class SkillGamesTests
             var r = Session.Server.State.DrawNow("P31");
             Assert.Equal("0000", r.Numbers[0]);
             Assert.True(Session.Until(() => Host.Find("Canvas/Results/r0/No").GetComponent<TMP_Text>().text == "000", 5));
+            string Time(int i) => Host.Find("Canvas/Results/r" + i + "/Time").GetComponent<TMP_Text>().text;
+            Assert.NotEqual(Time(0), Time(1));
+            Host.Click(Host.Find("Canvas/Game/Result"));
+            var row = Host.Find("ResultCanvas").GetComponent<ResultSheet>().M_ResultSheet.GetChild(0);
+            Assert.Equal((Time(0), "000"), (row.GetChild(0).GetComponent<UnityEngine.UI.Text>().text, row.GetChild(1).GetComponent<UnityEngine.UI.Text>().text));
             // straight 000 pays 900, box 000 150, the front pair 90 a unit
             if (r.DrTime == d.DrTime) Assert.Equal(5 * 900 + 2 * 150 + 3 * 90, d.Win);
         }
@@ -152,10 +171,11 @@ public class SkillGamesTests
         int sold = Session.Server.State.Tickets.Count;
         Host.Type(Host.Find("Canvas/Cards/SA"), "0x10"); // a leading 0 and a letter are dropped (JOKER_CARD_VALIDATIONS)
         Host.Type(Host.Find("Canvas/Suits/H"), "2");
-        // a suit field spreads over its four cards, adding the suit field at the card's rank position (H is the 2nd)
-        Assert.Equal(new[] { "SA 10", "HJ 2", "HQ 4", "HK 2", "HA 2" }, Enumerable.Range(0, 16).Select(i => Host.Find("Canvas/Cards").transform.GetChild(i))
+        Host.Type(Host.Find("Canvas/Ranks/J"), "5");
+        // a rank or suit field spreads over its four cards: each gets the sum of its rank and suit fields
+        Assert.Equal(new[] { "SJ 5", "SA 10", "HJ 7", "HQ 2", "HK 2", "HA 2", "DJ 5", "CJ 5" }, Enumerable.Range(0, 16).Select(i => Host.Find("Canvas/Cards").transform.GetChild(i))
             .Where(c => c.GetComponent<TMP_InputField>().text != "").Select(c => c.name + " " + c.GetComponent<TMP_InputField>().text));
-        Assert.Equal(20, Globals.TotalBet);
+        Assert.Equal(38, Globals.TotalBet);
         double balance = user.Balance;
         Host.Click(Host.Find("Canvas/Game/BuyBtn"));
         var t = Sold(sold);
@@ -163,11 +183,15 @@ public class SkillGamesTests
         var d = Assert.Single(t.Draws);
         Assert.Equal("J1", d.LtCode);
         // index in the series combinations S,H,D,C x J,Q,K,A: SA = 3, HJ = 4 ... HA = 7
-        Assert.Equal(new[] { ("03  ", 10), ("04  ", 2), ("05  ", 4), ("06  ", 2), ("07  ", 2) }, d.Bets.Select(b => (b.Pattern, b.Qty)));
-        Assert.Equal(balance - 200, user.Balance);
+        Assert.Equal(new[] { ("00  ", 5), ("03  ", 10), ("04  ", 7), ("05  ", 2), ("06  ", 2), ("07  ", 2), ("08  ", 5), ("12  ", 5) }, d.Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.Equal(balance - 380, user.Balance);
 
         var r = Session.Server.State.DrawNow("J1");
         Assert.True(Session.Until(() => Host.Find("Canvas/Results/r0/Rank").GetComponent<TMP_Text>().text == r.Numbers[0][1].ToString(), 5));
-        Assert.Equal(GameServer.State.Combos(Session.Server.State.Game("J1")).IndexOf(r.Numbers[0].Trim()) is 3 or (>= 4 and <= 7), t.Draws[0].Win > 0);
+        Assert.Equal(GameServer.State.Combos(Session.Server.State.Game("J1")).IndexOf(r.Numbers[0].Trim()) is 0 or (>= 3 and <= 8) or 12, t.Draws[0].Win > 0);
+        // the Result sheet lists the draw (time, rank, card)
+        Host.Click(Host.Find("Canvas/Game/ResultBtn"));
+        var row = ResultSheet.M_Obj.M_ResultSheet.GetChild(0);
+        Assert.Equal(r.Numbers[0][1].ToString(), row.GetChild(1).GetComponent<UnityEngine.UI.Text>().text);
     }
 }
