@@ -79,6 +79,7 @@ public class SkillGamesTests
     [Fact]
     public void PickThreeBetsGoOutAsOneRecordOfTheOpenGameAndTheDrawPays()
     {
+        ScreensTests.ReopenDraws(); // Spot3 sells and draws these games too
         OpenTab("Skill11 SPOT 3", "PICKTHREE");
         var user = Session.Server.State.Login("outlet1", "1234");
         int sold = Session.Server.State.Tickets.Count;
@@ -161,6 +162,46 @@ public class SkillGamesTests
         Host.Type(Host.Find("LuckPickCanvas/Rows/r0/Amt"), "6");
         Assert.True(Host.Find("LuckPickCanvas").GetComponent<CustomizeGameHolder>().OK());
         Assert.Equal(6, FB_GameManager.STRAIGHT_TABLE[3, 7]);
+    }
+
+    [Fact]
+    public void Spot3StakesOfTwoGamesAndSeriesGoOutAsARecordAGameAndTheThreeGamesDrawsShow()
+    {
+        ScreensTests.ReopenDraws(); // PICKTHREE sells and draws these games too
+        OpenTab("Pick3", "Spot3"); // the older lobby's tab for P31 (MenuScript.strLevelPick3)
+        var user = Session.Server.State.Login("outlet1", "1234");
+        int sold = Session.Server.State.Tickets.Count;
+        Host.Click(Host.Find("Canvas/Game/B_Buy"));
+        Assert.Equal("Please Bet First", Session.Message());
+        Host.Click(Host.Find("Canvas/Game/B_MotorButton")); // from the motor canvas to the grid
+        Cell(9, "3");
+        Host.Click(Host.Find("Canvas/Game/B_Clear"));
+        Assert.Equal(0, GameController.TotalBetPlay);
+        // games 1 and 2; straight 005 (series 0) and 312 (series 3)
+        Host.Click(Host.Find("Canvas/Lottery/Mode/1"));
+        Host.Click(Host.Find("Canvas/Lottery/Games/1"));
+        Host.Click(Host.Find("Canvas/Games/0"));
+        Cell(5, "2");
+        Host.Click(Host.Find("Canvas/Series/Single/s3/3"));
+        Cell(12, "4");
+        Assert.Equal(12, GameController.TotalBetPlay);
+        double balance = user.Balance;
+        Host.Click(Host.Find("Canvas/Game/B_Buy"));
+        var t = Sold(sold);
+        Assert.NotNull(t);
+        Assert.Equal(new[] { "P31", "P32" }, t.Draws.Select(d => d.LtCode));
+        Assert.All(t.Draws, d => Assert.Equal(new[] { ("0005", 2), ("0312", 4) }, d.Bets.Select(b => (b.Pattern, b.Qty))));
+        Assert.Equal(balance - 120, user.Balance);
+
+        // each game's row shows its draw (the game's letter, the number); the info panel's list has the three
+        var r = new[] { "P31", "P32", "P33" }.Select(Session.Server.State.DrawNow).ToArray();
+        string No(int g) => (g + 1) + r[g].Numbers[0].Substring(1, 3);
+        Assert.True(Session.Until(() => Enumerable.Range(0, 3).All(g =>
+            Host.Find("Canvas/GameResults/" + g + "/r0/No").GetComponent<TMP_Text>().text == No(g)), 5));
+        Host.Click(Host.Find("Canvas/Game/B_InfpPanelOPEN"));
+        Host.Click(Host.Find("Canvas/Game/INFOPANEL/Result/Show"));
+        var row = SPOTResultCretaed._objResultCreted.Prent.GetChild(0);
+        Assert.All(Enumerable.Range(0, 3), g => Assert.EndsWith(No(g).Insert(1, " "), row.GetChild(g).GetChild(0).GetComponent<TMP_Text>().text));
     }
 
     [Fact]
