@@ -941,10 +941,12 @@ public partial class Globals
         return ((int)timeRemaining.TotalMinutes).ToString("00") + ":" + timeRemaining.Seconds.ToString("00");
     }
 
-    // true while a result is shown: result broadcasts are held; false starts receiving again.
+    // true while a result is shown: result broadcasts are held; false starts receiving again and,
+    // as the round is over, opens betting again (the countdown locks it five seconds before a draw).
     public static void RestartBroadcastReseiver(bool isBusy)
     {
         BroadcastReceiverOn = !isBusy;
+        if (!isBusy) boolInteractable = true;
     }
 
     public static double get2Decimal(double value)

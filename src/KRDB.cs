@@ -862,7 +862,7 @@ public class KRDB : MonoBehaviour
                 }
 
             }
-        } else if (lttype.Contains("O")){
+        } else if (lttype.Contains("O") || lttype.Contains("B")){
             Globals.SingleMrp = (float)header.mrp;
             Globals.krdb_win_struct_detail detail = new Globals.krdb_win_struct_detail();
             detail = ByteArrayToStructure<Globals.krdb_win_struct_detail>(winPara.Skip(k).ToArray());

@@ -1906,7 +1906,8 @@ public class SingleJPMainScript : MonoBehaviour
                     }
 
                     // Globals.boolInteractable false makes undo, repeat, clear, reset and
-                    // double-up return early until something sets it true again.
+                    // double-up return early until the round's end sets it true again
+                    // (Globals.RestartBroadcastReseiver(false) in OffWin).
                     Globals.boolInteractable = false;
                     UIInteractable = false;
                     for (int i = 0; i < singleBetButtons.Length; i++)

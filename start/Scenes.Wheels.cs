@@ -44,7 +44,7 @@ public static partial class Scenes
         Add<EventSystem>("EventSystem");
         Add<Text>("TestingText");
         Add<Image>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)"); Add<Text>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)/Count");
-        Add<AdvanceDraw>(game + "/AdvanceDraw");
+        Add<AdvanceDraw>("AdvanceDraw");
         Add<Text>(game + "/ResultList/Header");
     }
 
@@ -216,6 +216,8 @@ public static partial class Scenes
         On(Add<Button>(g + "/InfoWindow/Close"), close.CloseInfoWindow);
 
         (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewiseReportCanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
+        AdvanceDrawScreen(); // Scenes.Pick3.cs
+        On(Add<Button>(g + "/Main/Advance"), main.OpenAdvanceDrawCanvas);
         Levels<SingleJpLevelSelector>("LevelSelector", game);
     }
 
@@ -385,7 +387,8 @@ public static partial class Scenes
         Add<TrippleJPPayoutSchemeScript>("InfoWindowNew/objPayout");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
-        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/TJPHistoryElement");
+        // named as the rows History.DestoyAllRows takes away before a page is loaded again ("HistoryElement(Clone)")
+        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/HistoryElement");
 
         var wheel = Add<TrippleJPWheelRotationScript>(g + "/Wheel");
         Set(main, "wheelRotationScript", wheel);
@@ -406,6 +409,9 @@ public static partial class Scenes
 
         WinBanner(g + "/Main/Winwindow");
 
+        (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewisereportcanvas, main.ReprintPanel) = SharedScreens();
+        AdvanceDrawScreen();
+        On(Add<Button>(g + "/Main/Advance"), main.OpenAdvanceDrawCanvas);
         Levels<TrippleLevelSelector>("LevelSelector", game);
     }
 
@@ -459,7 +465,8 @@ public static partial class Scenes
         Host.Find("InfoWindowNew").GetComponent<InfoScript>().objPayout = payout.gameObject;
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
-        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/THistoryElement");
+        // named as the rows History.DestoyAllRows takes away before a page is loaded again ("HistoryElement(Clone)")
+        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/HistoryElement");
 
         var wheel = Add<WheelRotationScript>(g + "/Wheel");
         Set(main, "wheelRotationScript", wheel);
@@ -533,6 +540,8 @@ public static partial class Scenes
         On(main.lastBetButton.GetComponent<Button>(), main.OnClickLastBet);
         On(main.hisotryButton.GetComponent<Button>(), main.hisotry);
         On(main.Exitbutton.GetComponent<Button>(), main.ExitToMenu);
+        On(Host.Find(g + "/Zoom/+").GetComponent<Button>(), main.plus);
+        On(Host.Find(g + "/Zoom/-").GetComponent<Button>(), main.minus);
         On(Add<Button>(g + "/Main/Level1"), main.PlayLevel1);
         // the family toggles F1 (a double button's family) and F2 (the fixed 20 numbers, bet at once), each turning the other off
         var f1 = Add<OnPointerClickScript>(g + "/Main/F1Button"); f1.F2Button = main.F2Button;
@@ -559,5 +568,9 @@ public static partial class Scenes
         var info = Add<DoubleJPinfoScript>(g + "/InfoWindow", false);
         info.m_navigateButtons = new GameObject[0];
         main.InfoWindowPrefab = info.gameObject;
+
+        (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewisecanvas, main.ReprintPanel) = SharedScreens();
+        AdvanceDrawScreen();
+        On(Add<Button>(g + "/Main/Advance"), main.OpenAdvanceDrawCanvas);
     }
 }

@@ -52,6 +52,31 @@ public class WheelsTests
 
     static void RealClock() => Session.Server.State.Clock = () => System.DateTime.Now;
 
+    /// <summary>Moves the terminal's clock (taken from the server's at login) to 6 s before its draw, as the user's wait
+    /// would, and waits for the countdown's lock (and the sale the lock makes, if any): one new ticket since tickets, and
+    /// the lock run to its end (shut, one of the buttons it turns off last). Then the server makes that draw; the
+    /// terminal takes the result's time as its clock. The server's clock stays, so it makes no draw of its own.</summary>
+    static (GameServer.Ticket sale, GameServer.DrawResult result) LockAndDraw(string code, int tickets, Button shut = null)
+    {
+        var t = Globals.timeLastDraw.ToString("HHmmss");
+        Globals.ServerTimeDiff += (int)(Globals.timeLastDraw - Globals.GetServerTime()).TotalSeconds - 6;
+        Assert.True(Session.Until(() => !Globals.boolInteractable && Session.Server.State.Tickets.Count == tickets + 1 && (shut == null || !shut.interactable), 5));
+        var result = Session.Server.State.DrawNow(code);
+        Assert.Equal(t, result.DrTime);
+        return (Session.Server.State.Tickets.Last(), result);
+    }
+
+    /// <summary>Picks the first two advance draws on the advance draw screen: the current draw and the next (HHmmss).</summary>
+    static string[] TwoAdvanceDraws(string g)
+    {
+        Click(g + "Main/Advance");
+        Click("AdvanceCanvas/List/d0");
+        Click("AdvanceCanvas/List/d0(Clone)");
+        Click("AdvanceCanvas/OK");
+        Assert.Equal(2, Globals.SelectedAdvanceDraw.Count);
+        return new[] { Globals.timeLastDraw.ToString("HHmmss"), Globals.timeLastDraw.AddMinutes(5).ToString("HHmmss") };
+    }
+
     static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
     static void Click(string path) => Assert.True(Host.Click(Host.Find(path)), path);
 
@@ -89,14 +114,28 @@ public class WheelsTests
         Assert.True(Session.Until(() => Globals.UserMoney == balance - 100, 3));
         Assert.True(Session.Until(() => Printed.Contains("SINGLE JACKPOT TIMER") && Printed.Contains("G.ID: " + sale.SrvTrno), 5));
 
-        var result = Session.Server.State.DrawNow("SJ1");
-        RealClock();
+        var result = LockAndDraw("SJ1", tickets).result;
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
         Assert.Equal(int.Parse(result.Numbers[0]), Globals.valST);
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
-        Globals.boolInteractable = true;
+        // the round's end opens betting again; the live draw shows the multiplier the stored ones show
+        Assert.True(Session.Until(() => Globals.boolInteractable && Host.Find(g + "Main/history").GetComponent<Button>().interactable, 8));
+        var list = Host.Describe(Host.Find(g + "ResultList"));
+        Assert.Contains("\"1x\"", list);
+        Assert.DoesNotContain("\"2x\"", list);
         Click(g + "Main/history");
         Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find(g + "HistoryWindow")));
+
+        // round 2: one bet for two advance draws
+        Click(g + "Bets/6");
+        var draws = TwoAdvanceDraws(g);
+        tickets = Session.Server.State.Tickets.Count;
+        Click(g + "Main/objPlay");
+        (sale, result) = LockAndDraw("SJ1", tickets);
+        Assert.Equal(draws, sale.Draws.Select(d => d.DrTime));
+        Assert.All(sale.Draws, d => Assert.Equal(new[] { ("6   ", 10) }, d.Bets.Select(b => (b.Pattern, b.Qty))));
+        Assert.Equal(20, sale.Amount);
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
     }
 
     [Fact]

@@ -126,7 +126,9 @@ namespace GameServer
                         foreach (var r in rs)
                             for (int i = 0; i < Count(r); i++)
                             {
-                                string num = r.Numbers[i], prize = g.LtType == 'X' && i < g.Payout.Count ? g.Payout[i].PrizeNo : (i + 1).ToString();
+                                // the jackpot wheels (O, E, P) store the jackpot the broadcast gives by its count of records, less one
+                                string num = r.Numbers[i], prize = g.LtType == 'X' && i < g.Payout.Count ? g.Payout[i].PrizeNo
+                                    : "OEP".IndexOf(g.LtType) >= 0 ? (r.Numbers.Length - 1).ToString() : (i + 1).ToString();
                                 w.Str(r.DrTime, 6); if (g.LtType == 'X') w.I32(int.Parse(prize)); else w.Str(prize.PadLeft(4), 4); // scratch compares it as a number
                                 w.Str((i + 1).ToString().PadLeft(4), 4);
                                 w.Str(num.Length > 4 ? num.Substring(num.Length - 4) : num.PadLeft(4), 4); w.Str(num.PadLeft(8), 8);
