@@ -66,6 +66,14 @@ public class WheelsTests
         return (Session.Server.State.Tickets.Last(), result);
     }
 
+    /// <summary>Waits for the round's end once the draw is shown: the wheel's clip and the win display over (4.5 s of
+    /// frames), betting open again, the table cleared and the button (one the countdown turns on again) usable.</summary>
+    static void Reopened(string button)
+    {
+        Host.Run(4.5f);
+        Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0 && Host.Find(button).GetComponent<Button>().interactable, 8));
+    }
+
     /// <summary>Picks the first two advance draws on the advance draw screen: the current draw and the next (HHmmss).</summary>
     static string[] TwoAdvanceDraws(string g)
     {
@@ -119,7 +127,7 @@ public class WheelsTests
         Assert.Equal(int.Parse(result.Numbers[0]), Globals.valST);
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
         // the round's end opens betting again; the live draw shows the multiplier the stored ones show
-        Assert.True(Session.Until(() => Globals.boolInteractable && Host.Find(g + "Main/history").GetComponent<Button>().interactable, 8));
+        Reopened(g + "Main/history");
         var list = Host.Describe(Host.Find(g + "ResultList"));
         Assert.Contains("\"1x\"", list);
         Assert.DoesNotContain("\"2x\"", list);
@@ -141,7 +149,7 @@ public class WheelsTests
     [Fact]
     public void SingleTargetTimerSubmitsAtTheLockAndTheDrawShowsItsDigit()
     {
-        BeforeDraw(9);
+        BeforeDraw(60);
         try { SingleTarget(); } finally { RealClock(); }
     }
 
@@ -164,16 +172,21 @@ public class WheelsTests
         Click(g + "Bets/9");
         Click(g + "Main/undoButton");
         Assert.Equal(20, Globals.TotalBet);
-        int tickets = Session.Server.State.Tickets.Count;
-        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 8));
-        var sale = Session.Server.State.Tickets.Last();
+        int printed = Printed.Length;
+        var (sale, result) = LockAndDraw("ST1", Session.Server.State.Tickets.Count);
         Assert.Equal("ST1", sale.Draws[0].LtCode);
         Assert.Equal(new[] { ("4   ", 10), ("9   ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.Equal(20, sale.Amount);
-        var result = Session.Server.State.DrawNow("ST1");
-        RealClock();
+        Assert.True(Session.Until(() => Printed.Substring(printed).Contains("Total Points :  20"), 5));
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
+
+        // round 2: the next lock sells the new bet, not the last table again
+        Reopened(g + "Main/history");
+        Click(g + "Bets/7");
+        (sale, result) = LockAndDraw("ST1", Session.Server.State.Tickets.Count);
+        Assert.Equal(new[] { ("7   ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
     }
 
     [Fact]
@@ -219,19 +232,19 @@ public class WheelsTests
         Assert.Equal(30, sale.Amount);
         Assert.True(Session.Until(() => Printed.Contains("TRIPLE JACKPOT TIMER") && Printed.Contains("G.ID: " + sale.SrvTrno), 5));
 
-        var result = Session.Server.State.DrawNow("TJ1");
-        RealClock();
+        // the lock runs to its end (the result screen's button off) and the draw is shown
+        var result = LockAndDraw("TJ1", tickets, TrippleJPMainScript.mainScript.Resultbtn).result;
         int n = int.Parse(result.Numbers[0]);
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
         Assert.Equal(n / 100 + "" + n / 10 % 10, Host.Find(g + "Wheel/Result/R0").GetComponent<Text>().text + Host.Find(g + "Wheel/Result/R1").GetComponent<Text>().text);
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
+        Reopened(g + "Main/history");
         Click(g + "Main/history");
         Session.Until(() => false, 0.3);
-        Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find("InfoWindowNew")));
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Host.Describe(Host.Find("InfoWindowNew")), "\"" + sale.SrvTrno + "\""));
 
-        // after the draw: last bet brings the sold bets back, double doubles them; a column of doubles, then a
-        // lucky pick of 5 doubles in their place
-        Assert.True(Session.Until(() => Globals.boolInteractable, 8));
+        // round 2: last bet brings the sold bets back, double doubles them; a column of doubles, then a lucky pick of 5
+        // doubles in their place, sold for two advance draws
         Click(g + "Main/m_lastBetButton");
         Assert.Equal(30, Globals.TotalBet);
         Click(g + "Main/m_doubleUpButton");
@@ -244,6 +257,15 @@ public class WheelsTests
         Click(g + "DoubleLuckyPick/5");
         Assert.Equal(5, TrippleJPMainScript.doubleBet.Count(b => b == 10));
         Assert.Equal(50, Globals.TotalBet);
+        var draws = TwoAdvanceDraws(g);
+        tickets = Session.Server.State.Tickets.Count;
+        Click(g + "Main/objPlay");
+        (sale, result) = LockAndDraw("TJ1", tickets, TrippleJPMainScript.mainScript.Resultbtn);
+        Assert.Equal(draws, sale.Draws.Select(d => d.DrTime));
+        Assert.All(sale.Draws, d => Assert.Equal(5, d.Bets.Count));
+        Assert.Equal(100, sale.Amount);
+        n = int.Parse(result.Numbers[0]);
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
     }
 
     [Fact]
@@ -292,15 +314,17 @@ public class WheelsTests
         Assert.Equal(30, sale.Amount);
         Assert.True(Session.Until(() => Printed.Contains("DOUBLE JACKPOT TIMER") && Printed.Contains("G.ID: " + sale.SrvTrno), 5));
 
-        var result = Session.Server.State.DrawNow("DJ1");
-        RealClock();
+        // the lock runs to its end (the result screen's button off) and the draw is shown
+        var result = LockAndDraw("DJ1", tickets, DoubleMainSCript.objDoubleMainSCript.Resultbtn).result;
         Assert.True(Session.Until(() => DoubleMainSCript.boolAnimover && Host.Describe(Host.Find(g + "ResultList")).Contains("\"" + result.Numbers[0].Substring(1, 2) + "\""), 8));
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
+        Reopened(g + "Main/hisotryButton");
+        Assert.DoesNotContain("\"2x\"", Host.Describe(Host.Find(g + "ResultList"))); // stored draws as the live one: 1x
         Click(g + "Main/hisotryButton");
         Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find(g + "Main/Parent")));
 
-        // family F1: a double bets its family (12: the digits and their partners 5 away); F2 bets the fixed 20 at once
-        Assert.True(Session.Until(() => Globals.boolInteractable, 8));
+        // round 2: family F1: a double bets its family (12: the digits and their partners 5 away); F2 bets the fixed 20
+        // at once; "-" takes a chip off, and a second single is sold for two advance draws
         Click(g + "Main/clearButton");
         Click(g + "Chips/Chip10");
         Click(g + "Main/F1Button");
@@ -309,12 +333,27 @@ public class WheelsTests
         Click(g + "Main/clearButton");
         Click(g + "Main/F2Button");
         Assert.Equal(200, Globals.TotalBet);
+        Click(g + "Main/clearButton");
+        Click(g + "Ssingle/7");
+        Click(g + "Ssingle/7");
+        Click(g + "Zoom/-");
+        Click(g + "Ssingle/7");
+        Click(g + "Zoom/+");
+        Assert.Equal(10, Globals.TotalBet);
+        var draws = TwoAdvanceDraws(g);
+        tickets = Session.Server.State.Tickets.Count;
+        Click(g + "Main/objPlay");
+        (sale, result) = LockAndDraw("DJ1", tickets, DoubleMainSCript.objDoubleMainSCript.Resultbtn);
+        Assert.Equal(draws, sale.Draws.Select(d => d.DrTime));
+        Assert.All(sale.Draws, d => Assert.Matches("^2[0-9]7 $", d.Bets.Single().Pattern));
+        Assert.Equal(20, sale.Amount);
+        Assert.True(Session.Until(() => Host.Describe(Host.Find(g + "ResultList")).Contains("\"" + result.Numbers[0].Substring(1, 2) + "\""), 8));
     }
 
     [Fact]
     public void TripleTimerSubmitsSingleDoubleAndTripleAtTheLockAndTheDrawShowsIt()
     {
-        BeforeDraw(9);
+        BeforeDraw(60);
         try { Triple(); } finally { RealClock(); }
     }
 
@@ -329,9 +368,7 @@ public class WheelsTests
         Click(g + "Triple/34");
         Click(g + "Main/undoButton");
         Assert.Equal(30, Globals.TotalBet);
-        int tickets = Session.Server.State.Tickets.Count;
-        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > tickets, 8));
-        var sale = Session.Server.State.Tickets.Last();
+        var (sale, result) = LockAndDraw("CF1", Session.Server.State.Tickets.Count);
         Assert.Equal("CF1", sale.Draws[0].LtCode);
         var bets = sale.Draws[0].Bets;
         Assert.Equal(3, bets.Count);
@@ -339,11 +376,17 @@ public class WheelsTests
         Assert.Matches("^1[0-9]12$", bets[1].Pattern);
         Assert.Equal("0034", bets[2].Pattern);
         Assert.Equal(30, sale.Amount);
-        var result = Session.Server.State.DrawNow("CF1");
-        RealClock();
         int n = int.Parse(result.Numbers[0]);
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
         Assert.True(Session.Until(() => Globals.listHistory.Any(h => h.trans_id == sale.SrvTrno.ToString()), 5));
+
+        // round 2: the next lock sells the new bet, not the last table again
+        Reopened(g + "Main/history");
+        Click(g + "Single/5");
+        (sale, result) = LockAndDraw("CF1", Session.Server.State.Tickets.Count);
+        Assert.Matches("^2[1-9][0-9]5$", sale.Draws[0].Bets.Single().Pattern);
+        n = int.Parse(result.Numbers[0]);
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
     }
 
     [Fact]
