@@ -37,8 +37,8 @@ public static partial class Scenes
         return sel;
     }
 
-    /// <summary>The shared pieces every wheel game finds: advance draw, testing text, result list (the auto spin
-    /// object comes after the main script, whose Start it reads).</summary>
+    /// <summary>The shared pieces every wheel game finds: advance draw (at the root, where AdvanceDrawScreen finds it),
+    /// testing text, result list (the auto spin object comes after the main script, whose Start it reads).</summary>
     static void WheelCommon(string game)
     {
         Add<EventSystem>("EventSystem");

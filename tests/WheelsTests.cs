@@ -42,7 +42,7 @@ public class WheelsTests
     }
 
     /// <summary>Moves the server's clock (which the terminal takes at login) to that many seconds before a draw; RealClock
-    /// moves it back once the game's draw is made, before the shifted clock reaches the draw time of every other game.</summary>
+    /// moves it back once the test's draws are made, before the shifted clock reaches the draw time of every other game.</summary>
     static void BeforeDraw(int seconds)
     {
         var now = System.DateTime.Now;
