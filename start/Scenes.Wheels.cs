@@ -37,14 +37,14 @@ public static partial class Scenes
         return sel;
     }
 
-    /// <summary>The shared pieces every wheel game finds: advance draw, testing text, result list (the auto spin
-    /// object comes after the main script, whose Start it reads).</summary>
+    /// <summary>The shared pieces every wheel game finds: advance draw (at the root, where AdvanceDrawScreen finds it),
+    /// testing text, result list (the auto spin object comes after the main script, whose Start it reads).</summary>
     static void WheelCommon(string game)
     {
         Add<EventSystem>("EventSystem");
         Add<Text>("TestingText");
         Add<Image>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)"); Add<Text>("NumberAdanceDrawShowToMainScreen(Called ByGam.find)/Count");
-        Add<AdvanceDraw>(game + "/AdvanceDraw");
+        Add<AdvanceDraw>("AdvanceDraw");
         Add<Text>(game + "/ResultList/Header");
     }
 
@@ -218,6 +218,12 @@ public static partial class Scenes
         (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewiseReportCanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
         On(main.Resultbtn, main.OpenResultCanvas);
         On(main.Reportbtn, main.OpenReportPopup);
+        // the report popup's buttons: the day-wise and game-wise reports, close
+        On(Add<Button>(g + "/Main/m_reportPopup/Daywise"), main.OpenReportCanvas);
+        On(Add<Button>(g + "/Main/m_reportPopup/Gamewise"), main.OpenGamewiseCanvas);
+        On(Add<Button>(g + "/Main/m_reportPopup/Close"), main.CloseReportPopup);
+        AdvanceDrawScreen(); // Scenes.Pick3.cs
+        On(Add<Button>(g + "/Main/Advance"), main.OpenAdvanceDrawCanvas);
         Levels<SingleJpLevelSelector>("LevelSelector", game);
     }
 
@@ -387,7 +393,8 @@ public static partial class Scenes
         Add<TrippleJPPayoutSchemeScript>("InfoWindowNew/objPayout");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
-        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/TJPHistoryElement");
+        // named as the rows History.DestoyAllRows takes away before a page is loaded again ("HistoryElement(Clone)")
+        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/HistoryElement");
 
         var wheel = Add<TrippleJPWheelRotationScript>(g + "/Wheel");
         Set(main, "wheelRotationScript", wheel);
@@ -408,6 +415,9 @@ public static partial class Scenes
 
         WinBanner(g + "/Main/Winwindow");
 
+        (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewisereportcanvas, main.ReprintPanel) = SharedScreens();
+        AdvanceDrawScreen();
+        On(Add<Button>(g + "/Main/Advance"), main.OpenAdvanceDrawCanvas);
         Levels<TrippleLevelSelector>("LevelSelector", game);
     }
 
@@ -461,7 +471,8 @@ public static partial class Scenes
         Host.Find("InfoWindowNew").GetComponent<InfoScript>().objPayout = payout.gameObject;
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
-        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/THistoryElement");
+        // named as the rows History.DestoyAllRows takes away before a page is loaded again ("HistoryElement(Clone)")
+        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/HistoryElement");
 
         var wheel = Add<WheelRotationScript>(g + "/Wheel");
         Set(main, "wheelRotationScript", wheel);
@@ -535,6 +546,8 @@ public static partial class Scenes
         On(main.lastBetButton.GetComponent<Button>(), main.OnClickLastBet);
         On(main.hisotryButton.GetComponent<Button>(), main.hisotry);
         On(main.Exitbutton.GetComponent<Button>(), main.ExitToMenu);
+        On(Host.Find(g + "/Zoom/+").GetComponent<Button>(), main.plus);
+        On(Host.Find(g + "/Zoom/-").GetComponent<Button>(), main.minus);
         On(Add<Button>(g + "/Main/Level1"), main.PlayLevel1);
         // the family toggles F1 (a double button's family) and F2 (the fixed 20 numbers, bet at once), each turning the other off
         var f1 = Add<OnPointerClickScript>(g + "/Main/F1Button"); f1.F2Button = main.F2Button;
@@ -561,5 +574,9 @@ public static partial class Scenes
         var info = Add<DoubleJPinfoScript>(g + "/InfoWindow", false);
         info.m_navigateButtons = new GameObject[0];
         main.InfoWindowPrefab = info.gameObject;
+
+        (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewisecanvas, main.ReprintPanel) = SharedScreens();
+        AdvanceDrawScreen();
+        On(Add<Button>(g + "/Main/Advance"), main.OpenAdvanceDrawCanvas);
     }
 }

@@ -84,7 +84,8 @@ public class ScreensTests
         var t = Buy();
         Host.Click(Host.Find("CanvasGame/Main/Reportbtn"));
         Assert.True(Host.Find("CanvasGame/Main/m_reportPopup").activeSelf);
-        Host.Find("ReportCanvas").GetComponent<Canvas>().enabled = true; // the popup's own buttons are not in the scene table
+        Assert.True(Host.Click(Host.Find("CanvasGame/Main/m_reportPopup/Daywise")));
+        Assert.True(Host.Find("ReportCanvas").GetComponent<Canvas>().enabled);
         Host.Click(Host.Find("ReportCanvas/Showbtn"));
         var row = Host.Find("ReportCanvas/List").transform.GetChild(1);
         var sale = Session.Server.State.SaleReport(t.Outlet, t.SaleTime.Date, t.SaleTime.Date)[0].Sale;
