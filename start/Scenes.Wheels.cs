@@ -53,8 +53,8 @@ public static partial class Scenes
     {
         foreach (var c in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "BalanceChange", "balanceChange", "Rolling" })
             Add<Text>(path + "/" + c + "/Text");
-        Add<Text>(path + "/TotalBet/Text"); Add<TDetail>(path + "/TotalBet");
-        Add<Text>(path + "/TotalWin/Text"); Add<TDetail>(path + "/TotalWin");
+        Add<Text>(path + "/TotalBet/Text"); DetailCell<TDetail>(Go(path + "/TotalBet"));
+        Add<Text>(path + "/TotalWin/Text"); DetailCell<TDetail>(Go(path + "/TotalWin"));
         Add<Text>(path + "/Result/Result Panel/Text");
         return Go(path);
     }
@@ -532,7 +532,8 @@ public static partial class Scenes
         main.objresultlistParent = Go(g + "/ResultList");
         main.ObjResult = Prefab("DJPResultElement");
         Kids("Prefabs/DJPHistoryElement", 9);
-        Add<DoubleHistoryDetailScript>("Prefabs/DJPHistoryElement/c4"); Add<DoubleHistoryDetailScript>("Prefabs/DJPHistoryElement/c5");
+        DetailCell<DoubleHistoryDetailScript>(Go("Prefabs/DJPHistoryElement/c4"), d => d.OpenHistoryDetails(false));
+        DetailCell<DoubleHistoryDetailScript>(Go("Prefabs/DJPHistoryElement/c5"), d => d.OpenHistoryDetails(true));
         main.Prefab = Prefab("DJPHistoryElement");
         Add<AutoSpinControler>(g + "/AutoSpin");
         for (int i = 0; i < 100; i++) Add<DoubleJPBetbuttonScript>(g + "/Double/b" + i);
