@@ -323,26 +323,22 @@ public class MatkaMainScript : MonoBehaviour {
             deleteToggle.isOn = false;
             deleteToggle.interactable = false;
             DeleteBetFlag = false;
-            // previousBet is emptied here and then refilled from the bets just submitted. Index -1
-            // marks whole-button entries, which are not row or column entries. The list is filled
-            // on a separate thread after Submit_Data is called.
+            // previousBet is emptied here and then refilled from the bets about to be submitted.
+            // Index -1 marks whole-button entries, which are not row or column entries. The list is
+            // filled before Submit_Data, whose sale reply clears the cells.
             MatkaMainScript.previousBet.Clear();
-            Client.clientObj.Submit_Data(gameObject);
-            new Thread(() =>
+            for (int a = 0; a < betButtons.Length; a++)
             {
-                for (int a = 0; a < betButtons.Length; a++)
+                if (betButtons[a].Bet > 0)
                 {
-                    if (betButtons[a].Bet > 0)
-                    {
-                        MTKCart cartItem = new MTKCart();
-                        cartItem.Button = betButtons[a];
-                        cartItem.Qty = betButtons[a].Bet;
-                        cartItem.Index = -1;
-                        MatkaMainScript.previousBet.Add(cartItem);
-                        Thread.Sleep(5);
-                    }
+                    MTKCart cartItem = new MTKCart();
+                    cartItem.Button = betButtons[a];
+                    cartItem.Qty = betButtons[a].Bet;
+                    cartItem.Index = -1;
+                    MatkaMainScript.previousBet.Add(cartItem);
                 }
-            }).Start();
+            }
+            Client.clientObj.Submit_Data(gameObject);
         }
     }
     /// <summary>

@@ -208,6 +208,7 @@ public static partial class Scenes
         main.objPrefabElement = Host.Find("Prefabs/MatkaResult");
         main.slot1Anim = slots[0]; main.slot2Anim = slots[1]; main.slot3Anim = slots[2];
         main.slot4Anim = slots[3]; main.slot5Anim = slots[4]; main.slot6Anim = slots[5];
+        Add<AudioSource>(g + "/Countdown"); // the warning clips
         var countdown = Add<MatkaCoundownScript>(g + "/Countdown");
         countdown.enabled = false; // NameButtons turns it on
         main.countdown = countdown;
@@ -247,6 +248,7 @@ public static partial class Scenes
         var history = Add<History>(g + "/History");
         history.objHistory = Go(g + "/HistoryCanvas"); history.recordesOn1Page = 10;
         On(main.historyButton, history.OpenHistory);
+        (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewisereportcanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
         Add<AutoSpinControler>(g + "/AutoSpin"); // starts after the game: its Start reads MatkaMainScript.mainScript, set in the game's Start
 
         // level selector: child 0 / child 0 shows the draw type, Min1..5/Max1..5 the limits; Play1..5 pick the level

@@ -81,7 +81,18 @@ public class CasinoTests
     }
 
     [Fact]
-    public void MatkaTabLevelChipsUndoBuyAndTheSlotsResult()
+    public void MatkaTabLevelChipsUndoTwoTimedRoundsAndTheWinningClaim()
+    {
+        // the server's clock (which the terminal takes at login) 15 s before an undrawn Matka draw
+        var now = DateTime.Now;
+        var slot = now.Date.AddMinutes(Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5);
+        while (Session.Server.State.FindResult("M", slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddMinutes(5);
+        var shift = slot.AddSeconds(-15) - now;
+        Session.Server.State.Clock = () => DateTime.Now + shift;
+        try { MatkaRounds(); } finally { Session.Server.State.Clock = () => DateTime.Now; }
+    }
+
+    static void MatkaRounds()
     {
         Session.Start();
         Session.Login("outlet1", "1234");
@@ -103,20 +114,42 @@ public class CasinoTests
         Click("MatkaGame/Cells/Cell3"); Click("MatkaGame/Cells/Cell3");   // Akda "4"
         Click("MatkaGame/Cells/Cell15"); Click("MatkaGame/Cells/Cell15"); // single panna "123"
         Click("MatkaGame/undoButton");
-        Assert.Equal(15, MatkaMainScript.TotalBet);
+        Click("MatkaGame/BetAll/Akda"); // every Akda digit: one of them wins
+        Assert.Equal(65, MatkaMainScript.TotalBet);
 
+        // round 1: sold now, drawn by the server's clock at the draw time, after the countdown's lock-down
         double balance = Balance();
-        var t = Buy(MatkaMainScript.mainScript.SpinButtonOnclickHandler);
+        var t = Buy(() => Click("MatkaGame/spinButton"));
         var d = Assert.Single(t.Draws);
         Assert.Equal("M", d.LtCode.Trim());
-        Assert.Equal(new[] { (10, "3400"), (5, "2123") }, d.Bets.Select(b => (b.Qty, b.Numbers.Single())));
-        Assert.Equal(balance - 15, Balance());
-
-        var r = Session.Server.State.DrawNow("M");
+        Assert.Equal((15, "3400"), (d.Bets[3].Qty, d.Bets[3].Numbers.Single()));
+        Assert.Equal((5, "2123"), (d.Bets[10].Qty, d.Bets[10].Numbers.Single()));
+        Assert.Equal(balance - 65, Balance());
+        Assert.True(Session.Until(() => Session.Message() == "No more bets please!", 20));
+        Assert.True(Session.Until(() => MatkaMainScript.mainScript.lastBetButton.interactable, 20));
+        var r = Session.Server.State.FindResult("M", d.Date, d.DrTime);
         int panna = int.Parse(r.Numbers[0].Substring(1, 3));
-        Assert.True(Session.Until(() => MatkaMainScript.mainScript.resultDigitSumText.text == (MatkaMainScript.GetSumOfDigits(panna) % 10).ToString()
-            && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
+        Assert.Contains(r.Numbers[0].Substring(1), MatkaMainScript.buttons); // a cell the client shows
+        Assert.Equal((MatkaMainScript.GetSumOfDigits(panna) % 10).ToString(), MatkaMainScript.mainScript.resultDigitSumText.text);
         Assert.Contains(Globals.listHistory, x => x.trans_id.Trim() == t.SrvTrno.ToString());
+        Assert.StartsWith("04:", MatkaMainScript.mainScript.countdown.countDownText.text); // on to the next draw
+
+        // the winning ticket's claim by its printed barcode pays
+        double win = Session.Server.State.Winning(t);
+        Assert.True(win >= 45);
+        var barcode = System.Text.RegularExpressions.Regex.Matches(Printed(), @"\^(NN\w+)\^").Last().Groups[1].Value;
+        var field = Host.Find("BarcodeField").GetComponent<TMPro.TMP_InputField>();
+        foreach (var ch in barcode) Host.Type(field.gameObject, field.text + ch);
+        Assert.True(Session.Until(() => Session.Message() == "Winning Amount Is " + win, 5), Session.Message());
+        Assert.Equal(balance - 65 + win, Balance());
+
+        // round 2: the last bet repeats the whole table, sold to the next draw
+        Click("MatkaGame/lastBetButton");
+        Assert.Equal(65, MatkaMainScript.TotalBet);
+        var t2 = Buy(() => Click("MatkaGame/spinButton"));
+        Assert.Equal(11, Assert.Single(t2.Draws).Bets.Count);
+        Assert.NotNull(Session.Server.State.DrawNow("M"));
+        Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t2.SrvTrno.ToString()) && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
     }
 
     [Fact]

@@ -136,6 +136,7 @@ namespace GameServer
             s.Rules['K'] = KenoRule; s.Rules['X'] = ScratchRule; s.Rules['J'] = SeriesRule; s.Rules['F'] = FourDigitRule; s.Rules['4'] = Pick3Rule;
             s.Rules['T'] = CardGames.BaccaratRule; s.Rules['N'] = CardGames.AndarBaharRule; s.Rules['I'] = CardGames.ThreeDiceRule;
             s.Rules['C'] = s.Rules['P'] = WheelGames.TripleRule; s.Rules['E'] = WheelGames.DoubleChanceRule; s.Rules['D'] = DerbyGame.Rule;
+            s.Rules['M'] = MatkaGame.Rule;
             foreach (var raw in File.ReadAllLines(path))
             {
                 var line = raw.Trim();
@@ -463,6 +464,8 @@ namespace GameServer
                 nums.AddRange(g.LtType == 'T' ? CardGames.Baccarat(Rng) : CardGames.AndarBahar(Rng));
             else if (g.LtType == 'D') // derby: three different runners (DerbyGame)
                 nums.Add(DerbyGame.Result(Rng));
+            else if (g.LtType == 'M') // matka: a panna (MatkaGame)
+                nums.Add(MatkaGame.Result(Rng));
             else if (g.ResKind == "cards")
             {
                 var deck = Enumerable.Range(0, 52).OrderBy(_ => Rng.Next()).Take(g.ResCount);
