@@ -48,12 +48,23 @@ public static partial class Scenes
         return row;
     }
 
+    /// <summary>The auto-play panel (AutoSpinControler): the rounds-left label, the count window (hidden until the game's
+    /// auto button opens it; a second click closes it).</summary>
+    static void CasinoAutoSpin(string path, Button auto)
+    {
+        Add<Text>(path + "/countDown");
+        var a = Add<AutoSpinControler>(path);
+        a.window.SetActive(false);
+        a.auto = auto;
+        On(auto, a.OnClickAuto);
+    }
+
     // ---- Keno (lt_type K): 80 bet buttons, 20 result balls, cart table, scheme table, history, result list
 
     static void Keno()
     {
         Add<EventSystem>("EventSystem");
-        Add<AutoSpinControler>("AutoSpin"); // its Start sets AutoSpinControler.thisObj, which KenoMainScript.Start reads
+        CasinoAutoSpin("AutoSpin", Add<Button>("Keno/autoButton")); // its Start sets AutoSpinControler.thisObj, which KenoMainScript.Start reads
         Go("Main");
         for (int i = 1; i <= 80; i++) { Add<Button>("Main/BetButtons/Button" + i); Add<BetButtonScript>("Main/BetButtons/Button" + i); }
         for (int i = 0; i < 20; i++)
@@ -136,13 +147,23 @@ public static partial class Scenes
         var card = Add<Scratch>(g + "/Cards/Card/Scratch");
         card.texture = new Texture2D(8, 8); card.scratchedTexture = new Texture2D(8, 8); card.brushSize = 4;
         var cover = new Color[64]; Array.Fill(cover, Color.gray); card.texture.SetPixels(cover); card.paintColor = Color.clear; // a stroke clears the cover
+        card.OnScrachComplete = new UnityEngine.Events.UnityEvent();
         Add<Text>(g + "/Prizes/Prize/Win/Text"); Add<Image>(g + "/Prizes/Prize/Reels/Reel"); Add<Text>(g + "/Prizes/Prize/Reels/Reel/No/Text");
         Host.Find(g + "/Prizes/Prize").SetActive(false);
 
         var cells = new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange", "Name", "Result" };
-        Host.Add<ScratchResultScript>(CasinoHistoryRow("Prefabs/ScratchHistoryElement", cells));
-        Host.Add<ScratchResultScript>(CasinoHistoryRow("Prefabs/ScratchHistoryElementRC", cells));
+        // a row's click shows its card's prize table (ScratchResultScript.ShowResults) in the history window's Detail
+        foreach (var r in new[] { "ScratchHistoryElement", "ScratchHistoryElementRC" })
+        {
+            var rs = Host.Add<ScratchResultScript>(CasinoHistoryRow("Prefabs/" + r, cells));
+            On(Host.Add<Button>(rs.gameObject), rs.ShowResults);
+        }
         Go(g + "/HistoryWindow/Back/Panel/PanelHistoryList");
+        const string detail = g + "/HistoryWindow/Detail"; // the scratch number and a prize table, its row template child 0
+        Add<Text>(detail + "/ScratchNumber");
+        Add<Text>(detail + "/Prizes/Prize/Win/Text"); Add<Image>(detail + "/Prizes/Prize/Reels/Reel"); Add<Text>(detail + "/Prizes/Prize/Reels/Reel/No/Text");
+        Host.Find(detail + "/Prizes/Prize").SetActive(false);
+        Host.Find(detail).SetActive(false);
         Add<Text>(g + "/HistoryWindow/Back/Panel/TotalTotalBet/Text"); Add<Text>(g + "/HistoryWindow/Back/Panel/TotalTotalWin/Text");
         Go(g + "/HistoryWindow/Back/HeadingPanel"); Go(g + "/HistoryWindow/Back/HeadingPanelRC");
         Host.Find(g + "/HistoryWindow").SetActive(false);
@@ -154,13 +175,15 @@ public static partial class Scenes
         main.resultPrefab = Host.Find(g + "/Prizes/Prize");
         main.historyElement = Host.Find("Prefabs/ScratchHistoryElement"); main.historyElementRC = Host.Find("Prefabs/ScratchHistoryElementRC");
         main.historyElementParent = Host.Find(g + "/HistoryWindow/Back/Panel/PanelHistoryList");
+        main.historyResultDetails = Host.Find(detail); main.historyResultPrefab = Host.Find(detail + "/Prizes/Prize");
+        main.history_ScratchNumberText = Host.Find(detail + "/ScratchNumber").GetComponent<Text>();
         main.rateToggles = new List<Toggle>(); main.lotteryToggles = new List<Toggle>();
         main.lotterySprites = new Sprite[8];
         for (int i = 0; i < 8; i++) main.lotterySprites[i] = Sprite.Create(null, default, default);
         var history = Add<History>(g + "/History");
         history.objHistory = Host.Find(g + "/HistoryWindow"); history.recordesOn1Page = 10;
         On(main.historyButton, history.OpenHistory);
-        Add<AutoSpinControler>("AutoSpin"); // after the game: its Start reads ScratchMainScript.mainScript, set in the game's Start
+        CasinoAutoSpin("AutoSpin", main.autoButton); // after the game: its Start reads ScratchMainScript.mainScript, set in the game's Start
     }
 
     // ---- Matka (lt_type M): level selector, 230 bet cells, chips, slots, result list, history
@@ -249,7 +272,7 @@ public static partial class Scenes
         history.objHistory = Go(g + "/HistoryCanvas"); history.recordesOn1Page = 10;
         On(main.historyButton, history.OpenHistory);
         (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewisereportcanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
-        Add<AutoSpinControler>(g + "/AutoSpin"); // starts after the game: its Start reads MatkaMainScript.mainScript, set in the game's Start
+        CasinoAutoSpin(g + "/AutoSpin", main.autoButton); // starts after the game: its Start reads MatkaMainScript.mainScript, set in the game's Start
 
         // level selector: child 0 / child 0 shows the draw type, Min1..5/Max1..5 the limits; Play1..5 pick the level
         Add<Image>("LevelSelector/Panel/Icon");

@@ -34,16 +34,39 @@ public class CasinoTests
     }
 
     /// <summary>Buys now (what the countdown does 5 s before a timer draw) and waits for the stored ticket.</summary>
-    static GameServer.Ticket Buy(Action play)
+    static GameServer.Ticket Buy(Action play, double seconds = 3)
     {
         int before = Session.Server.State.Tickets.Count;
         play();
-        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 3));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, seconds));
         return LastTicket();
     }
 
+    /// <summary>Moves the server's clock (which the terminal takes at login) to that many seconds before the game's next
+    /// undrawn draw; the server draws it (and every game's draw of that time) at its time. RealClock sets it back.</summary>
+    static void BeforeDraw(string code, int seconds)
+    {
+        var now = DateTime.Now;
+        var slot = now.Date.AddMinutes(Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5);
+        while (Session.Server.State.FindResult(code, slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddMinutes(5);
+        var shift = slot.AddSeconds(-seconds) - now;
+        Session.Server.State.Clock = () => DateTime.Now + shift;
+    }
+
+    /// <summary>The real clock again, and the draws made ahead of it taken back, so later sales on them stay open.</summary>
+    static void RealClock()
+    {
+        Session.Server.State.Clock = () => DateTime.Now;
+        ScreensTests.ReopenDraws();
+    }
+
     [Fact]
-    public void KenoPicksLuckyPickBuyDrawHistoryLastBetAndDouble()
+    public void KenoPicksLuckyPickAutoPlayDrawHistoryLastBetAndDouble()
+    {
+        try { BeforeDraw("KF1", 15); Keno(); } finally { RealClock(); }
+    }
+
+    static void Keno()
     {
         OpenFromLobby("Keno", "KF1", "Keno");
         Click("Keno/addToCartButton");
@@ -57,8 +80,13 @@ public class CasinoTests
         Click("Keno/addToCartButton");
         Assert.Equal(3, KenoMainScript.PlayCount);
 
+        // auto play, one round: the countdown buys 5 s before the draw, the server draws at its time
         double balance = Balance();
-        var t = Buy(KenoMainScript.mainScript.Play);
+        Click("Keno/autoButton");
+        Click("AutoSpin/start");
+        Assert.Equal("Please Enter the valid Auto Play Count", Session.Message());
+        Host.Type(Host.Find("AutoSpin/count"), "1");
+        var t = Buy(() => Click("AutoSpin/start"), 20);
         var d = Assert.Single(t.Draws);
         Assert.Equal("KF1", d.LtCode.Trim()); // the lobby plays GameList[0] of the menu
         Assert.Equal(2, d.Bets[0].Qty); Assert.Equal(new[] { "05", "17" }, d.Bets[0].Numbers);
@@ -66,8 +94,8 @@ public class CasinoTests
         Assert.Equal(balance - 3, Balance());
         Assert.True(Session.Until(() => Printed().Contains("G.ID: " + t.SrvTrno + "\n"), 3));
 
-        var r = Session.Server.State.DrawNow("KF1");
-        Assert.True(Session.Until(() => KenoMainScript.isKenoUIInteractable && KenoMainScript.PlayCount == 0, 10));
+        Assert.True(Session.Until(() => KenoMainScript.isKenoUIInteractable && KenoMainScript.PlayCount == 0 && AutoSpinControler.thisObj.auto.interactable, 20));
+        var r = Session.Server.State.FindResult("KF1", d.Date, d.DrTime);
         Assert.Equal(r.Numbers.Select(int.Parse), KenoMainScript.resulingBallNumbers);
         var h = Globals.listHistory.Single(x => x.trans_id.Trim() == t.SrvTrno.ToString());
         Assert.Equal(r.Numbers.Select(int.Parse), h.resultArray);
@@ -83,13 +111,7 @@ public class CasinoTests
     [Fact]
     public void MatkaTabLevelChipsUndoTwoTimedRoundsAndTheWinningClaim()
     {
-        // the server's clock (which the terminal takes at login) 15 s before an undrawn Matka draw
-        var now = DateTime.Now;
-        var slot = now.Date.AddMinutes(Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5);
-        while (Session.Server.State.FindResult("M", slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddMinutes(5);
-        var shift = slot.AddSeconds(-15) - now;
-        Session.Server.State.Clock = () => DateTime.Now + shift;
-        try { MatkaRounds(); } finally { Session.Server.State.Clock = () => DateTime.Now; }
+        try { BeforeDraw("M", 15); MatkaRounds(); } finally { RealClock(); }
     }
 
     static void MatkaRounds()
@@ -153,7 +175,16 @@ public class CasinoTests
     }
 
     [Fact]
-    public void ScratchBuysOneCardTheServerNumbersAndTheDrawFillsThePrizeTable()
+    public void ScratchBuysOneCardTheServerNumbersAndTheDrawFillsThePrizeTableAndTheHistoryDetail()
+    {
+        var errors = new System.Collections.Generic.List<string>();
+        var log = Host.Log;
+        Host.Log = l => { if (l.StartsWith("[Exception]")) errors.Add(l); log?.Invoke(l); };
+        try { ScratchCard(); } finally { Host.Log = log; }
+        Assert.Empty(errors);
+    }
+
+    static void ScratchCard()
     {
         OpenFromLobby("Scratch", "X1", "Scratch");
         double balance = Balance();
@@ -161,7 +192,9 @@ public class CasinoTests
         var b = Assert.Single(Assert.Single(t.Draws).Bets);
         Assert.Equal(1, b.Qty);
         Assert.True(Session.Until(() => ScratchMainScript.scratchNumberText.text != ""));
-        Assert.Equal(b.Fno.Trim(), Host.Find("Scratch/Cards/Card(Clone)/Scratch/resultText").GetComponent<Text>().text);
+        const string card = "Scratch/Cards/Card(Clone)/Scratch/";
+        Assert.Equal(b.Fno.Trim(), Host.Find(card + "resultText").GetComponent<Text>().text);
+        Assert.Equal(("Scratch", "10"), (Host.Find(card + "subSchemeText").GetComponent<Text>().text, Host.Find(card + "mrpText").GetComponent<Text>().text));
         Assert.Equal(balance - 10, Balance());
         Assert.False(ScratchMainScript.mainScript.buyButton.interactable);
 
@@ -183,6 +216,15 @@ public class CasinoTests
         double win = Session.Server.State.Winning(t);
         Assert.Equal(1000, win);
         Assert.Equal(win.ToString(), Globals.listHistory.Single(x => x.trans_id.Trim() == t.SrvTrno.ToString()).total_win);
+
+        // the history row's detail: the card's number and the prize table, the card's winning tail in red
+        Click("Scratch/historyButton");
+        var row = Host.Find("Scratch/HistoryWindow/Back/Panel/PanelHistoryList/ScratchHistoryElement(Clone)");
+        row.GetComponent<ScratchResultScript>().ShowResults(); // what the row's click calls on the row
+        Assert.Equal("Scratch Number: " + b.Fno.Trim(), ScratchMainScript.mainScript.history_ScratchNumberText.text);
+        var reels = Host.Find("Scratch/HistoryWindow/Detail/Prizes").GetComponentsInChildren<Image>().Where(i => i.name.StartsWith("Reel"));
+        Assert.Contains(reels, i => i.color == Color.red && i.GetComponentInChildren<Text>().text == r.Numbers[0]);
+        Assert.NotNull(Host.Find("Scratch/buyButton"));
     }
 
     /// <summary>Hands out the given digits first (for Rng.Next(10)), then plain random numbers.</summary>

@@ -244,7 +244,7 @@ namespace GameServer
         /// <summary>
         /// Checks the game, the draw times (still ahead and undrawn; a blank time takes the next draw) and the balance,
         /// then stores the ticket, debits the user and returns the srv_trno (> 0) or an ERR_ code. Amount = sum qty * max_rate
-        /// (lt_type F: max_rate / 100, the 4D screens' price of one qty).
+        /// (lt_type F and X: max_rate / 100, the 4D and scratch screens' price of one qty).
         /// </summary>
         public int Sale(User u, Ticket t)
         {
@@ -267,7 +267,7 @@ namespace GameServer
                     if (g.LtType == 'X') // the server picks the scratch number ("  $$$$$$" in the request)
                         foreach (var b in d.Bets.Where(b => b.Fno.Trim().Length == 0 || b.Fno.Contains('$')))
                         { var no = Rng.Next(0, 1000000).ToString("D6"); b.Fno = "  " + no; b.Numbers = new[] { no }; }
-                    d.Amount = d.Bets.Sum(b => b.Qty * (g.LtType == 'F' ? g.MaxRate / 100 : g.MaxRate));
+                    d.Amount = d.Bets.Sum(b => b.Qty * (g.LtType == 'F' || g.LtType == 'X' ? g.MaxRate / 100 : g.MaxRate));
                     total += d.Amount;
                 }
                 if (total <= 0) return ERR_NOBET;
