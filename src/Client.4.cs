@@ -1825,6 +1825,11 @@ public partial class Client : MonoBehaviour
                     {
                         obj.result = resultcode.Trim();
                     }
+                    else if (lttype.Contains('D'))
+                    {
+                        // The derby history reads the three placings from characters 1..3.
+                        obj.result = resultcode;
+                    }
                     else
                     {
                         print(winnerResult + "  ------ " + resultcode + " ---" + lttype);

@@ -421,11 +421,18 @@ public static partial class Scenes
         var horses = new GameObject[10];
         var jerseys = new Image[10];
         var places = new RectTransform[10];
+        var paths = new Transform[10];
         for (int i = 0; i < 10; i++)
         {
-            horses[i] = Go("Horses/Horse Jockey " + (i + 1));
+            // by jersey index: the draw's digit 9 (runner 10) is jersey 0, digits 0..8 (runners 1..9) jerseys 1..9; each
+            // runner starts in its stall and has its own path (waypoints along the lane, the last one the finish)
+            horses[i] = Go("Horses/Horse Jockey " + (i == 0 ? 10 : i));
+            horses[i].transform.position = new Vector3(2 * i, 0, 0);
+            paths[i] = Go("Paths/Path" + i).transform;
+            for (int k = 0; k < 4; k++) Go("Paths/Path" + i + "/W" + k).transform.position = new Vector3(2 * i, 0, 100 * (k + 1));
             Host.Add<Animator>(horses[i]); Host.Add<PathFollowingPosition>(horses[i]);
             jerseys[i] = Add<Image>("Board/Jersey" + i);
+            jerseys[i].sprite = Resources.Load<Sprite>("Derby/Jerseys_" + i); // the jersey art, as DerbyMainScript loads it
             places[i] = (RectTransform)Go("Board/Place" + i).transform;
         }
         var board = Add<PositionManagerScript>("Board");
@@ -458,5 +465,9 @@ public static partial class Scenes
         results.jerseyImages = jerseys;
         results.topJersy1 = Add<Image>("Board/Results/Top1"); results.topJersy2 = Add<Image>("Board/Results/Top2"); results.topJersy3 = Add<Image>("Board/Results/Top3");
         results.replaytopJersy1 = Add<Image>("Board/Results/Replay1"); results.replaytopJersy2 = Add<Image>("Board/Results/Replay2"); results.replaytopJersy3 = Add<Image>("Board/Results/Replay3");
+
+        // the race's speed control: runs the runners along their paths, fills the result boards, goes back to Derby
+        var race = Add<SpeedManager>("Horses");
+        race.horses = horses; race.paths = paths; race.resultManager = results;
     }
 }

@@ -180,7 +180,7 @@ public class CasinoTests
         var errors = new System.Collections.Generic.List<string>();
         var log = Host.Log;
         Host.Log = l => { if (l.StartsWith("[Exception]")) errors.Add(l); log?.Invoke(l); };
-        try { ScratchCard(); } finally { Host.Log = log; }
+        try { ScreensTests.ReopenDraws(); JoinedTests.BeforeUndrawnDraw("X1"); ScratchCard(); } finally { Host.Log = log; RealClock(); }
         Assert.Empty(errors);
     }
 
@@ -244,9 +244,10 @@ public class CasinoTests
     }
 
     [Fact]
-    public void DerbyPairAndLuckyPickBuyThenTheRaceSceneRuns()
+    public void DerbyPairAndLuckyPickBuyTheRaceAndBackToTheWinnersAndHistory()
     {
-        try { JoinedTests.BeforeUndrawnDraw("DF1"); DerbyPairAndLuckyPick(); } finally { Session.Server.State.Clock = () => DateTime.Now; }
+        // today's draw (a later day's would have the server draw that day's earlier draws too, which reach the Derby screen)
+        try { ScreensTests.ReopenDraws(); JoinedTests.BeforeUndrawnDraw("DF1"); DerbyPairAndLuckyPick(); } finally { RealClock(); }
     }
 
     static void DerbyPairAndLuckyPick()
@@ -268,10 +269,27 @@ public class CasinoTests
         Assert.StartsWith("224", d.Bets[0].Numbers.Single()); // "2" front pair, horses 3 and 5 as 2 and 4, a filler digit
         Assert.Equal(DerbyMainScript.cartList.Count, d.Bets.Count);
 
-        Session.Server.State.DrawNow("DF1");
+        var r = Session.Server.State.DrawNow("DF1");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Level"));
-        Host.Run(4);
-        Assert.NotNull(GameObject.Find("Horse Jockey 1").GetComponent<PathFollowingPosition>());
+        // the race: the draw's first runner crosses the finish first; the boards show the three (by jersey: digit 9,
+        // runner 10, is jersey 0; digits 0..8 are runners and jerseys 1..9), then the Derby screen shows them as winners
+        var digits = r.Numbers[0].Substring(1);
+        var jerseys = digits.Select(c => "Jerseys_" + (c == '9' ? 0 : c - '0' + 1)).ToArray();
+        var horses = Host.Find("Horses").GetComponent<SpeedManager>().horses;
+        Assert.True(Session.Until(() => horses.Any(h => h.transform.position.z >= 400), 30));
+        Assert.Equal("Horse Jockey " + Globals.DerbyConvertToZ(digits[0]).Replace("Z", "10"), horses.Single(h => h.transform.position.z >= 400).name);
+        Assert.True(Session.Until(() => Host.Find("Board/Results/Top3").GetComponent<Image>().sprite?.name == jerseys[2], 30));
+        Assert.Equal(jerseys, new[] { "Top1", "Top2", "Top3" }.Select(n => Host.Find("Board/Results/" + n).GetComponent<Image>().sprite.name));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby", 30));
+        Host.Frame();
+        Assert.Equal(jerseys, DerbyMainScript.mainScript.winners.Select(w => w.sprite.name));
+        Assert.True(Globals.BroadcastReceiverOn);
+        // its history row: the ticket and the three placings
+        Click("Derby/FirstUI/History");
+        var row = "DerbyHistory/Back/Panel/PanelHistoryList/DerbyHistoryElement(Clone)";
+        Assert.True(Session.Until(() => Host.Find(row) != null, 3));
+        Assert.Equal(t.SrvTrno.ToString(), Host.Find(row + "/TransactionID/Text").GetComponent<Text>().text);
+        Assert.Equal(string.Concat(digits.Select(Globals.DerbyConvertToZ)), Host.Find(row + "/Result/Text").GetComponent<Text>().text);
     }
 
     [Fact]

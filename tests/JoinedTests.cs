@@ -55,10 +55,10 @@ public class JoinedTests
 
         Session.Server.State.DrawNow("DF1");
         Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t.SrvTrno.ToString()), 60));
-        // the draw of the sold draw starts the race (scene "Level"), from which the code has no way back: back to the game
-        // from the lobby
+        // the draw of the sold draw starts the race (scene "Level"), which goes back to the game at its end
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Level", 10));
-        OpenDerby();
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby", 30));
+        Host.Frame();
         Click("Derby/FirstUI/History");
         var row = "DerbyHistory/Back/Panel/PanelHistoryList/DerbyHistoryElement(Clone)";
         Assert.True(Session.Until(() => Host.Find(row) != null, 3));
