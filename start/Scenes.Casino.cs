@@ -48,12 +48,23 @@ public static partial class Scenes
         return row;
     }
 
+    /// <summary>The auto-play panel (AutoSpinControler): the rounds-left label, the count window (hidden until the game's
+    /// auto button opens it; a second click closes it).</summary>
+    static void CasinoAutoSpin(string path, Button auto)
+    {
+        Add<Text>(path + "/countDown");
+        var a = Add<AutoSpinControler>(path);
+        a.window.SetActive(false);
+        a.auto = auto;
+        On(auto, a.OnClickAuto);
+    }
+
     // ---- Keno (lt_type K): 80 bet buttons, 20 result balls, cart table, scheme table, history, result list
 
     static void Keno()
     {
         Add<EventSystem>("EventSystem");
-        Add<AutoSpinControler>("AutoSpin"); // its Start sets AutoSpinControler.thisObj, which KenoMainScript.Start reads
+        CasinoAutoSpin("AutoSpin", Add<Button>("Keno/autoButton")); // its Start sets AutoSpinControler.thisObj, which KenoMainScript.Start reads
         Go("Main");
         for (int i = 1; i <= 80; i++) { Add<Button>("Main/BetButtons/Button" + i); Add<BetButtonScript>("Main/BetButtons/Button" + i); }
         for (int i = 0; i < 20; i++)
@@ -136,13 +147,23 @@ public static partial class Scenes
         var card = Add<Scratch>(g + "/Cards/Card/Scratch");
         card.texture = new Texture2D(8, 8); card.scratchedTexture = new Texture2D(8, 8); card.brushSize = 4;
         var cover = new Color[64]; Array.Fill(cover, Color.gray); card.texture.SetPixels(cover); card.paintColor = Color.clear; // a stroke clears the cover
+        card.OnScrachComplete = new UnityEngine.Events.UnityEvent();
         Add<Text>(g + "/Prizes/Prize/Win/Text"); Add<Image>(g + "/Prizes/Prize/Reels/Reel"); Add<Text>(g + "/Prizes/Prize/Reels/Reel/No/Text");
         Host.Find(g + "/Prizes/Prize").SetActive(false);
 
         var cells = new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "TotalBet", "TotalWin", "BalanceChange", "Name", "Result" };
-        Host.Add<ScratchResultScript>(CasinoHistoryRow("Prefabs/ScratchHistoryElement", cells));
-        Host.Add<ScratchResultScript>(CasinoHistoryRow("Prefabs/ScratchHistoryElementRC", cells));
+        // a row's click shows its card's prize table (ScratchResultScript.ShowResults) in the history window's Detail
+        foreach (var r in new[] { "ScratchHistoryElement", "ScratchHistoryElementRC" })
+        {
+            var rs = Host.Add<ScratchResultScript>(CasinoHistoryRow("Prefabs/" + r, cells));
+            On(Host.Add<Button>(rs.gameObject), rs.ShowResults);
+        }
         Go(g + "/HistoryWindow/Back/Panel/PanelHistoryList");
+        const string detail = g + "/HistoryWindow/Detail"; // the scratch number and a prize table, its row template child 0
+        Add<Text>(detail + "/ScratchNumber");
+        Add<Text>(detail + "/Prizes/Prize/Win/Text"); Add<Image>(detail + "/Prizes/Prize/Reels/Reel"); Add<Text>(detail + "/Prizes/Prize/Reels/Reel/No/Text");
+        Host.Find(detail + "/Prizes/Prize").SetActive(false);
+        Host.Find(detail).SetActive(false);
         Add<Text>(g + "/HistoryWindow/Back/Panel/TotalTotalBet/Text"); Add<Text>(g + "/HistoryWindow/Back/Panel/TotalTotalWin/Text");
         Go(g + "/HistoryWindow/Back/HeadingPanel"); Go(g + "/HistoryWindow/Back/HeadingPanelRC");
         Host.Find(g + "/HistoryWindow").SetActive(false);
@@ -154,13 +175,15 @@ public static partial class Scenes
         main.resultPrefab = Host.Find(g + "/Prizes/Prize");
         main.historyElement = Host.Find("Prefabs/ScratchHistoryElement"); main.historyElementRC = Host.Find("Prefabs/ScratchHistoryElementRC");
         main.historyElementParent = Host.Find(g + "/HistoryWindow/Back/Panel/PanelHistoryList");
+        main.historyResultDetails = Host.Find(detail); main.historyResultPrefab = Host.Find(detail + "/Prizes/Prize");
+        main.history_ScratchNumberText = Host.Find(detail + "/ScratchNumber").GetComponent<Text>();
         main.rateToggles = new List<Toggle>(); main.lotteryToggles = new List<Toggle>();
         main.lotterySprites = new Sprite[8];
         for (int i = 0; i < 8; i++) main.lotterySprites[i] = Sprite.Create(null, default, default);
         var history = Add<History>(g + "/History");
         history.objHistory = Host.Find(g + "/HistoryWindow"); history.recordesOn1Page = 10;
         On(main.historyButton, history.OpenHistory);
-        Add<AutoSpinControler>("AutoSpin"); // after the game: its Start reads ScratchMainScript.mainScript, set in the game's Start
+        CasinoAutoSpin("AutoSpin", main.autoButton); // after the game: its Start reads ScratchMainScript.mainScript, set in the game's Start
     }
 
     // ---- Matka (lt_type M): level selector, 230 bet cells, chips, slots, result list, history
@@ -208,6 +231,7 @@ public static partial class Scenes
         main.objPrefabElement = Host.Find("Prefabs/MatkaResult");
         main.slot1Anim = slots[0]; main.slot2Anim = slots[1]; main.slot3Anim = slots[2];
         main.slot4Anim = slots[3]; main.slot5Anim = slots[4]; main.slot6Anim = slots[5];
+        Add<AudioSource>(g + "/Countdown"); // the warning clips
         var countdown = Add<MatkaCoundownScript>(g + "/Countdown");
         countdown.enabled = false; // NameButtons turns it on
         main.countdown = countdown;
@@ -247,7 +271,8 @@ public static partial class Scenes
         var history = Add<History>(g + "/History");
         history.objHistory = Go(g + "/HistoryCanvas"); history.recordesOn1Page = 10;
         On(main.historyButton, history.OpenHistory);
-        Add<AutoSpinControler>(g + "/AutoSpin"); // starts after the game: its Start reads MatkaMainScript.mainScript, set in the game's Start
+        (main.m_ResultCanvas, main.m_ReportCanvas, main.m_gamewisereportcanvas, main.ReprintPanel) = SharedScreens(); // Scenes.Screens.cs
+        CasinoAutoSpin(g + "/AutoSpin", main.autoButton); // starts after the game: its Start reads MatkaMainScript.mainScript, set in the game's Start
 
         // level selector: child 0 / child 0 shows the draw type, Min1..5/Max1..5 the limits; Play1..5 pick the level
         Add<Image>("LevelSelector/Panel/Icon");
@@ -396,11 +421,18 @@ public static partial class Scenes
         var horses = new GameObject[10];
         var jerseys = new Image[10];
         var places = new RectTransform[10];
+        var paths = new Transform[10];
         for (int i = 0; i < 10; i++)
         {
-            horses[i] = Go("Horses/Horse Jockey " + (i + 1));
+            // by jersey index: the draw's digit 9 (runner 10) is jersey 0, digits 0..8 (runners 1..9) jerseys 1..9; each
+            // runner starts in its stall and has its own path (waypoints along the lane, the last one the finish)
+            horses[i] = Go("Horses/Horse Jockey " + (i == 0 ? 10 : i));
+            horses[i].transform.position = new Vector3(2 * i, 0, 0);
+            paths[i] = Go("Paths/Path" + i).transform;
+            for (int k = 0; k < 4; k++) Go("Paths/Path" + i + "/W" + k).transform.position = new Vector3(2 * i, 0, 100 * (k + 1));
             Host.Add<Animator>(horses[i]); Host.Add<PathFollowingPosition>(horses[i]);
             jerseys[i] = Add<Image>("Board/Jersey" + i);
+            jerseys[i].sprite = Resources.Load<Sprite>("Derby/Jerseys_" + i); // the jersey art, as DerbyMainScript loads it
             places[i] = (RectTransform)Go("Board/Place" + i).transform;
         }
         var board = Add<PositionManagerScript>("Board");
@@ -433,5 +465,9 @@ public static partial class Scenes
         results.jerseyImages = jerseys;
         results.topJersy1 = Add<Image>("Board/Results/Top1"); results.topJersy2 = Add<Image>("Board/Results/Top2"); results.topJersy3 = Add<Image>("Board/Results/Top3");
         results.replaytopJersy1 = Add<Image>("Board/Results/Replay1"); results.replaytopJersy2 = Add<Image>("Board/Results/Replay2"); results.replaytopJersy3 = Add<Image>("Board/Results/Replay3");
+
+        // the race's speed control: runs the runners along their paths, fills the result boards, goes back to Derby
+        var race = Add<SpeedManager>("Horses");
+        race.horses = horses; race.paths = paths; race.resultManager = results;
     }
 }

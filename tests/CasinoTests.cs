@@ -34,16 +34,39 @@ public class CasinoTests
     }
 
     /// <summary>Buys now (what the countdown does 5 s before a timer draw) and waits for the stored ticket.</summary>
-    static GameServer.Ticket Buy(Action play)
+    static GameServer.Ticket Buy(Action play, double seconds = 3)
     {
         int before = Session.Server.State.Tickets.Count;
         play();
-        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 3));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, seconds));
         return LastTicket();
     }
 
+    /// <summary>Moves the server's clock (which the terminal takes at login) to that many seconds before the game's next
+    /// undrawn draw; the server draws it (and every game's draw of that time) at its time. RealClock sets it back.</summary>
+    static void BeforeDraw(string code, int seconds)
+    {
+        var now = DateTime.Now;
+        var slot = now.Date.AddMinutes(Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5);
+        while (Session.Server.State.FindResult(code, slot.Date, slot.ToString("HHmmss")) != null) slot = slot.AddMinutes(5);
+        var shift = slot.AddSeconds(-seconds) - now;
+        Session.Server.State.Clock = () => DateTime.Now + shift;
+    }
+
+    /// <summary>The real clock again, and the draws made ahead of it taken back, so later sales on them stay open.</summary>
+    static void RealClock()
+    {
+        Session.Server.State.Clock = () => DateTime.Now;
+        ScreensTests.ReopenDraws();
+    }
+
     [Fact]
-    public void KenoPicksLuckyPickBuyDrawHistoryLastBetAndDouble()
+    public void KenoPicksLuckyPickAutoPlayDrawHistoryLastBetAndDouble()
+    {
+        try { BeforeDraw("KF1", 15); Keno(); } finally { RealClock(); }
+    }
+
+    static void Keno()
     {
         OpenFromLobby("Keno", "KF1", "Keno");
         Click("Keno/addToCartButton");
@@ -57,8 +80,13 @@ public class CasinoTests
         Click("Keno/addToCartButton");
         Assert.Equal(3, KenoMainScript.PlayCount);
 
+        // auto play, one round: the countdown buys 5 s before the draw, the server draws at its time
         double balance = Balance();
-        var t = Buy(KenoMainScript.mainScript.Play);
+        Click("Keno/autoButton");
+        Click("AutoSpin/start");
+        Assert.Equal("Please Enter the valid Auto Play Count", Session.Message());
+        Host.Type(Host.Find("AutoSpin/count"), "1");
+        var t = Buy(() => Click("AutoSpin/start"), 20);
         var d = Assert.Single(t.Draws);
         Assert.Equal("KF1", d.LtCode.Trim()); // the lobby plays GameList[0] of the menu
         Assert.Equal(2, d.Bets[0].Qty); Assert.Equal(new[] { "05", "17" }, d.Bets[0].Numbers);
@@ -66,8 +94,8 @@ public class CasinoTests
         Assert.Equal(balance - 3, Balance());
         Assert.True(Session.Until(() => Printed().Contains("G.ID: " + t.SrvTrno + "\n"), 3));
 
-        var r = Session.Server.State.DrawNow("KF1");
-        Assert.True(Session.Until(() => KenoMainScript.isKenoUIInteractable && KenoMainScript.PlayCount == 0, 10));
+        Assert.True(Session.Until(() => KenoMainScript.isKenoUIInteractable && KenoMainScript.PlayCount == 0 && AutoSpinControler.thisObj.auto.interactable, 20));
+        var r = Session.Server.State.FindResult("KF1", d.Date, d.DrTime);
         Assert.Equal(r.Numbers.Select(int.Parse), KenoMainScript.resulingBallNumbers);
         var h = Globals.listHistory.Single(x => x.trans_id.Trim() == t.SrvTrno.ToString());
         Assert.Equal(r.Numbers.Select(int.Parse), h.resultArray);
@@ -81,7 +109,12 @@ public class CasinoTests
     }
 
     [Fact]
-    public void MatkaTabLevelChipsUndoBuyAndTheSlotsResult()
+    public void MatkaTabLevelChipsUndoTwoTimedRoundsAndTheWinningClaim()
+    {
+        try { BeforeDraw("M", 15); MatkaRounds(); } finally { RealClock(); }
+    }
+
+    static void MatkaRounds()
     {
         Session.Start();
         Session.Login("outlet1", "1234");
@@ -103,24 +136,55 @@ public class CasinoTests
         Click("MatkaGame/Cells/Cell3"); Click("MatkaGame/Cells/Cell3");   // Akda "4"
         Click("MatkaGame/Cells/Cell15"); Click("MatkaGame/Cells/Cell15"); // single panna "123"
         Click("MatkaGame/undoButton");
-        Assert.Equal(15, MatkaMainScript.TotalBet);
+        Click("MatkaGame/BetAll/Akda"); // every Akda digit: one of them wins
+        Assert.Equal(65, MatkaMainScript.TotalBet);
 
+        // round 1: sold now, drawn by the server's clock at the draw time, after the countdown's lock-down
         double balance = Balance();
-        var t = Buy(MatkaMainScript.mainScript.SpinButtonOnclickHandler);
+        var t = Buy(() => Click("MatkaGame/spinButton"));
         var d = Assert.Single(t.Draws);
         Assert.Equal("M", d.LtCode.Trim());
-        Assert.Equal(new[] { (10, "3400"), (5, "2123") }, d.Bets.Select(b => (b.Qty, b.Numbers.Single())));
-        Assert.Equal(balance - 15, Balance());
-
-        var r = Session.Server.State.DrawNow("M");
+        Assert.Equal((15, "3400"), (d.Bets[3].Qty, d.Bets[3].Numbers.Single()));
+        Assert.Equal((5, "2123"), (d.Bets[10].Qty, d.Bets[10].Numbers.Single()));
+        Assert.Equal(balance - 65, Balance());
+        Assert.True(Session.Until(() => Session.Message() == "No more bets please!", 20));
+        Assert.True(Session.Until(() => MatkaMainScript.mainScript.lastBetButton.interactable, 20));
+        var r = Session.Server.State.FindResult("M", d.Date, d.DrTime);
         int panna = int.Parse(r.Numbers[0].Substring(1, 3));
-        Assert.True(Session.Until(() => MatkaMainScript.mainScript.resultDigitSumText.text == (MatkaMainScript.GetSumOfDigits(panna) % 10).ToString()
-            && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
+        Assert.Contains(r.Numbers[0].Substring(1), MatkaMainScript.buttons); // a cell the client shows
+        Assert.Equal((MatkaMainScript.GetSumOfDigits(panna) % 10).ToString(), MatkaMainScript.mainScript.resultDigitSumText.text);
         Assert.Contains(Globals.listHistory, x => x.trans_id.Trim() == t.SrvTrno.ToString());
+        Assert.StartsWith("04:", MatkaMainScript.mainScript.countdown.countDownText.text); // on to the next draw
+
+        // the winning ticket's claim by its printed barcode pays
+        double win = Session.Server.State.Winning(t);
+        Assert.True(win >= 45);
+        var barcode = System.Text.RegularExpressions.Regex.Matches(Printed(), @"\^(NN\w+)\^").Last().Groups[1].Value;
+        var field = Host.Find("BarcodeField").GetComponent<TMPro.TMP_InputField>();
+        foreach (var ch in barcode) Host.Type(field.gameObject, field.text + ch);
+        Assert.True(Session.Until(() => Session.Message() == "Winning Amount Is " + win, 5), Session.Message());
+        Assert.Equal(balance - 65 + win, Balance());
+
+        // round 2: the last bet repeats the whole table, sold to the next draw
+        Click("MatkaGame/lastBetButton");
+        Assert.Equal(65, MatkaMainScript.TotalBet);
+        var t2 = Buy(() => Click("MatkaGame/spinButton"));
+        Assert.Equal(11, Assert.Single(t2.Draws).Bets.Count);
+        Assert.NotNull(Session.Server.State.DrawNow("M"));
+        Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t2.SrvTrno.ToString()) && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
     }
 
     [Fact]
-    public void ScratchBuysOneCardTheServerNumbersAndTheDrawFillsThePrizeTable()
+    public void ScratchBuysOneCardTheServerNumbersAndTheDrawFillsThePrizeTableAndTheHistoryDetail()
+    {
+        var errors = new System.Collections.Generic.List<string>();
+        var log = Host.Log;
+        Host.Log = l => { if (l.StartsWith("[Exception]")) errors.Add(l); log?.Invoke(l); };
+        try { ScreensTests.ReopenDraws(); JoinedTests.BeforeUndrawnDraw("X1"); ScratchCard(); } finally { Host.Log = log; RealClock(); }
+        Assert.Empty(errors);
+    }
+
+    static void ScratchCard()
     {
         OpenFromLobby("Scratch", "X1", "Scratch");
         double balance = Balance();
@@ -128,7 +192,9 @@ public class CasinoTests
         var b = Assert.Single(Assert.Single(t.Draws).Bets);
         Assert.Equal(1, b.Qty);
         Assert.True(Session.Until(() => ScratchMainScript.scratchNumberText.text != ""));
-        Assert.Equal(b.Fno.Trim(), Host.Find("Scratch/Cards/Card(Clone)/Scratch/resultText").GetComponent<Text>().text);
+        const string card = "Scratch/Cards/Card(Clone)/Scratch/";
+        Assert.Equal(b.Fno.Trim(), Host.Find(card + "resultText").GetComponent<Text>().text);
+        Assert.Equal(("Scratch", "10"), (Host.Find(card + "subSchemeText").GetComponent<Text>().text, Host.Find(card + "mrpText").GetComponent<Text>().text));
         Assert.Equal(balance - 10, Balance());
         Assert.False(ScratchMainScript.mainScript.buyButton.interactable);
 
@@ -150,6 +216,15 @@ public class CasinoTests
         double win = Session.Server.State.Winning(t);
         Assert.Equal(1000, win);
         Assert.Equal(win.ToString(), Globals.listHistory.Single(x => x.trans_id.Trim() == t.SrvTrno.ToString()).total_win);
+
+        // the history row's detail: the card's number and the prize table, the card's winning tail in red
+        Click("Scratch/historyButton");
+        var row = Host.Find("Scratch/HistoryWindow/Back/Panel/PanelHistoryList/ScratchHistoryElement(Clone)");
+        row.GetComponent<ScratchResultScript>().ShowResults(); // what the row's click calls on the row
+        Assert.Equal("Scratch Number: " + b.Fno.Trim(), ScratchMainScript.mainScript.history_ScratchNumberText.text);
+        var reels = Host.Find("Scratch/HistoryWindow/Detail/Prizes").GetComponentsInChildren<Image>().Where(i => i.name.StartsWith("Reel"));
+        Assert.Contains(reels, i => i.color == Color.red && i.GetComponentInChildren<Text>().text == r.Numbers[0]);
+        Assert.NotNull(Host.Find("Scratch/buyButton"));
     }
 
     /// <summary>Hands out the given digits first (for Rng.Next(10)), then plain random numbers.</summary>
@@ -169,9 +244,10 @@ public class CasinoTests
     }
 
     [Fact]
-    public void DerbyPairAndLuckyPickBuyThenTheRaceSceneRuns()
+    public void DerbyPairAndLuckyPickBuyTheRaceAndBackToTheWinnersAndHistory()
     {
-        try { JoinedTests.BeforeUndrawnDraw("DF1"); DerbyPairAndLuckyPick(); } finally { Session.Server.State.Clock = () => DateTime.Now; }
+        // today's draw (a later day's would have the server draw that day's earlier draws too, which reach the Derby screen)
+        try { ScreensTests.ReopenDraws(); JoinedTests.BeforeUndrawnDraw("DF1"); DerbyPairAndLuckyPick(); } finally { RealClock(); }
     }
 
     static void DerbyPairAndLuckyPick()
@@ -193,10 +269,27 @@ public class CasinoTests
         Assert.StartsWith("224", d.Bets[0].Numbers.Single()); // "2" front pair, horses 3 and 5 as 2 and 4, a filler digit
         Assert.Equal(DerbyMainScript.cartList.Count, d.Bets.Count);
 
-        Session.Server.State.DrawNow("DF1");
+        var r = Session.Server.State.DrawNow("DF1");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Level"));
-        Host.Run(4);
-        Assert.NotNull(GameObject.Find("Horse Jockey 1").GetComponent<PathFollowingPosition>());
+        // the race: the draw's first runner crosses the finish first; the boards show the three (by jersey: digit 9,
+        // runner 10, is jersey 0; digits 0..8 are runners and jerseys 1..9), then the Derby screen shows them as winners
+        var digits = r.Numbers[0].Substring(1);
+        var jerseys = digits.Select(c => "Jerseys_" + (c == '9' ? 0 : c - '0' + 1)).ToArray();
+        var horses = Host.Find("Horses").GetComponent<SpeedManager>().horses;
+        Assert.True(Session.Until(() => horses.Any(h => h.transform.position.z >= 400), 30));
+        Assert.Equal("Horse Jockey " + Globals.DerbyConvertToZ(digits[0]).Replace("Z", "10"), horses.Single(h => h.transform.position.z >= 400).name);
+        Assert.True(Session.Until(() => Host.Find("Board/Results/Top3").GetComponent<Image>().sprite?.name == jerseys[2], 30));
+        Assert.Equal(jerseys, new[] { "Top1", "Top2", "Top3" }.Select(n => Host.Find("Board/Results/" + n).GetComponent<Image>().sprite.name));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Derby", 30));
+        Host.Frame();
+        Assert.Equal(jerseys, DerbyMainScript.mainScript.winners.Select(w => w.sprite.name));
+        Assert.True(Globals.BroadcastReceiverOn);
+        // its history row: the ticket and the three placings
+        Click("Derby/FirstUI/History");
+        var row = "DerbyHistory/Back/Panel/PanelHistoryList/DerbyHistoryElement(Clone)";
+        Assert.True(Session.Until(() => Host.Find(row) != null, 3));
+        Assert.Equal(t.SrvTrno.ToString(), Host.Find(row + "/TransactionID/Text").GetComponent<Text>().text);
+        Assert.Equal(string.Concat(digits.Select(Globals.DerbyConvertToZ)), Host.Find(row + "/Result/Text").GetComponent<Text>().text);
     }
 
     [Fact]

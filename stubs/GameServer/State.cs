@@ -137,6 +137,7 @@ namespace GameServer
             s.Rules['K'] = KenoRule; s.Rules['X'] = ScratchRule; s.Rules['J'] = SeriesRule; s.Rules['F'] = FourDigitRule; s.Rules['4'] = Pick3Rule;
             s.Rules['T'] = CardGames.BaccaratRule; s.Rules['N'] = CardGames.AndarBaharRule; s.Rules['I'] = CardGames.ThreeDiceRule;
             s.Rules['C'] = s.Rules['P'] = WheelGames.TripleRule; s.Rules['E'] = WheelGames.DoubleChanceRule; s.Rules['D'] = DerbyGame.Rule;
+            s.Rules['M'] = MatkaGame.Rule;
             foreach (var raw in File.ReadAllLines(path))
             {
                 var line = raw.Trim();
@@ -244,7 +245,7 @@ namespace GameServer
         /// <summary>
         /// Checks the game, the draw times (still ahead and undrawn; a blank time takes the next draw) and the balance,
         /// then stores the ticket, debits the user and returns the srv_trno (> 0) or an ERR_ code. Amount = sum qty * max_rate
-        /// (lt_type F and A: max_rate / 100, the 4D screens' and the SPOT ticket view's price of one qty).
+        /// (lt_type F, A and X: max_rate / 100, the 4D, scratch screens' and the SPOT ticket view's price of one qty).
         /// </summary>
         public int Sale(User u, Ticket t)
         {
@@ -267,7 +268,7 @@ namespace GameServer
                     if (g.LtType == 'X') // the server picks the scratch number ("  $$$$$$" in the request)
                         foreach (var b in d.Bets.Where(b => b.Fno.Trim().Length == 0 || b.Fno.Contains('$')))
                         { var no = Rng.Next(0, 1000000).ToString("D6"); b.Fno = "  " + no; b.Numbers = new[] { no }; }
-                    d.Amount = d.Bets.Sum(b => b.Qty * (g.LtType == 'F' || g.LtType == 'A' ? g.MaxRate / 100 : g.MaxRate));
+                    d.Amount = d.Bets.Sum(b => b.Qty * (g.LtType == 'F' || g.LtType == 'A' || g.LtType == 'X' ? g.MaxRate / 100 : g.MaxRate));
                     total += d.Amount;
                 }
                 if (total <= 0) return ERR_NOBET;
@@ -465,6 +466,8 @@ namespace GameServer
                 nums.AddRange(g.LtType == 'T' ? CardGames.Baccarat(Rng) : CardGames.AndarBahar(Rng));
             else if (g.LtType == 'D') // derby: three different runners (DerbyGame)
                 nums.Add(DerbyGame.Result(Rng));
+            else if (g.LtType == 'M') // matka: a panna (MatkaGame)
+                nums.Add(MatkaGame.Result(Rng));
             else if (g.ResKind == "cards")
             {
                 var deck = Enumerable.Range(0, 52).OrderBy(_ => Rng.Next()).Take(g.ResCount);
