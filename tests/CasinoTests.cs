@@ -220,7 +220,7 @@ public class CasinoTests
         // the history row's detail: the card's number and the prize table, the card's winning tail in red
         Click("Scratch/historyButton");
         var row = Host.Find("Scratch/HistoryWindow/Back/Panel/PanelHistoryList/ScratchHistoryElement(Clone)");
-        row.GetComponent<ScratchResultScript>().ShowResults(); // what the row's click calls on the row
+        Assert.True(Host.Click(row));
         Assert.Equal("Scratch Number: " + b.Fno.Trim(), ScratchMainScript.mainScript.history_ScratchNumberText.text);
         var reels = Host.Find("Scratch/HistoryWindow/Detail/Prizes").GetComponentsInChildren<Image>().Where(i => i.name.StartsWith("Reel"));
         Assert.Contains(reels, i => i.color == Color.red && i.GetComponentInChildren<Text>().text == r.Numbers[0]);
