@@ -47,6 +47,14 @@ public static class Session
         foreach (var kv in initial) kv.Key.SetValue(null, Copy(kv.Value));
         Host.SceneNames = Scenes.Names;
         Host.SceneBuilder = Scenes.Build;
+        // On the real clock the server's time goes to half a minute past its last 5-minute draw, so no timer game's draw or
+        // its lock falls inside a test (a test that moved the clock keeps its own).
+        var now = DateTime.Now;
+        if (Math.Abs((Server.State.Now - now).TotalSeconds) < 1)
+        {
+            var shift = now.Date.AddMinutes(Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5).AddSeconds(30) - now;
+            Server.State.Clock = () => DateTime.Now + shift;
+        }
         Host.Load("Login");
         Globals.ServerPort = Server.GamePort;
         Globals.KRDBPort = Server.KrdbPort;
