@@ -102,6 +102,12 @@ public class CasinoTests
         Assert.Equal(Session.Server.State.Winning(t).ToString(), h.total_win);
         Click("Keno/historyButton");
         Assert.NotNull(Host.Find("KenoHistory/Back/Panel/PanelHistoryList/HistoryElement(Clone)"));
+        // the row's TotalBet cell opens the ticket's bet detail; its close destroys it
+        Assert.True(Host.Click(Host.Find("KenoHistory").GetComponentsInChildren<KenoHistoryDetailScript>().First(x => x.TransactionID == t.SrvTrno).gameObject));
+        var detail = GameObject.Find("KenoHistoryDetail(Clone)").transform;
+        Assert.Contains("5-17", detail.Find("Back/List/Content").Cast<Transform>().Select(x => x.GetChild(0).GetComponent<Text>().text));
+        Assert.True(Host.Click(detail.Find("Back/Close").gameObject));
+        Assert.True(Session.Until(() => GameObject.Find("KenoHistoryDetail(Clone)") == null, 1));
 
         Click("Keno/m_lastBet");
         Click("Keno/m_doubleUp");

@@ -224,11 +224,11 @@ namespace GameServer
             return w.ToArray();
         }
 
-        /// <summary>C, P, E and 4 send a kind digit first; the reply's slno has it one higher, which is how the client's ticket
-        /// code reads the kind (e.g. triple single "2473" -> "3473": 1 digit, "3"). T, N and I get the series code their bet
-        /// detail screens read (CardGames.Series). Others get the pattern back.</summary>
+        /// <summary>C, P, E, 4 and D send a kind digit first; the reply's slno has it one higher, which is how the client's ticket
+        /// code and Derby's history detail read the kind (e.g. triple single "2473" -> "3473": 1 digit, "3"). T, N and I get
+        /// the series code their bet detail screens read (CardGames.Series). Others get the pattern back.</summary>
         internal static string ReplySlno(char lt, string p) =>
-            "CPE4".IndexOf(lt) >= 0 && p.Length > 0 && char.IsDigit(p[0]) ? (char)(p[0] + 1) + p.Substring(1)
+            "CPE4D".IndexOf(lt) >= 0 && p.Length > 0 && char.IsDigit(p[0]) ? (char)(p[0] + 1) + p.Substring(1)
             : "TNI".IndexOf(lt) >= 0 && int.TryParse(p.Trim(), out var code) ? CardGames.Series(lt, code) : p;
 
         // ------------------------------------------------------------------------------------------ result broadcast
