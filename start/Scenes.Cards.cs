@@ -133,8 +133,8 @@ public static partial class Scenes
         if (Host.Find("Prefabs/BaccaratHistoryDetail") == null)
         {
             Add<Text>("Prefabs/BaccaratHistoryDetail/Back/Header/Title"); Add<Text>("Prefabs/BaccaratHistoryDetail/Back/Header/TransactionID");
-            Add<Button>("Prefabs/BaccaratHistoryDetail/Back/Close"); Go("Prefabs/BaccaratHistoryDetail/Back/List/Content");
-            Add<BaccaratHistoryScript>("Prefabs/BaccaratHistoryDetail");
+            var close = Add<Button>("Prefabs/BaccaratHistoryDetail/Back/Close"); Go("Prefabs/BaccaratHistoryDetail/Back/List/Content");
+            On(close, Add<BaccaratHistoryScript>("Prefabs/BaccaratHistoryDetail").CloseButtonClick);
             Add<Image>("Prefabs/BaccaratHistoryDetailRow"); Add<Text>("Prefabs/BaccaratHistoryDetailRow/Bet/Text"); Add<Text>("Prefabs/BaccaratHistoryDetailRow/Amounts/Text");
         }
         foreach (var f in new[] { "TotalBet", "TotalWin" })
@@ -183,8 +183,8 @@ public static partial class Scenes
         {
             Prefab(name);
             Add<Text>(p + "/Back/Header/Title"); Add<Text>(p + "/Back/Header/TransactionID");
-            Add<Button>(p + "/Back/Close"); Go(p + "/Back/List/Content");
-            Add<HistoryDialogScript>(p);
+            var close = Add<Button>(p + "/Back/Close"); Go(p + "/Back/List/Content");
+            On(close, Add<HistoryDialogScript>(p).CloseButtonClick);
             Add<Image>(p + "Row"); Add<Text>(p + "Row/Bet/Text"); Add<Text>(p + "Row/Amounts/Text");
         }
         return (Host.Find(p), Host.Find(p + "Row"));

@@ -47,7 +47,7 @@ public class CardTablesTests
         Assert.Equal(trno.ToString(), detail.transform.Find("Back/Header/TransactionID").GetComponent<UnityEngine.UI.Text>().text);
         var rows = detail.transform.Find("Back/List/Content").Cast<Transform>().Select(x => x.GetChild(0).GetComponentInChildren<UnityEngine.UI.Text>().text
             + " " + x.GetChild(1).GetComponentInChildren<UnityEngine.UI.Text>().text).ToArray();
-        detail.SendMessage("CloseButtonClick");
+        Assert.True(Host.Click(detail.transform.Find("Back/Close").gameObject));
         Assert.True(Session.Until(() => GameObject.Find(popup + "(Clone)") == null, 1));
         return rows;
     }
