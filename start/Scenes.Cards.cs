@@ -183,8 +183,7 @@ public static partial class Scenes
         {
             Prefab(name);
             Add<Text>(p + "/Back/Header/Title"); Add<Text>(p + "/Back/Header/TransactionID");
-            Add<Button>(p + "/Back/Close"); Go(p + "/Back/List/Content");
-            Add<HistoryDialogScript>(p);
+            On(Add<Button>(p + "/Back/Close"), Add<HistoryDialogScript>(p).CloseButtonClick); Go(p + "/Back/List/Content");
             Add<Image>(p + "Row"); Add<Text>(p + "Row/Bet/Text"); Add<Text>(p + "Row/Amounts/Text");
         }
         return (Host.Find(p), Host.Find(p + "Row"));

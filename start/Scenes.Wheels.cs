@@ -48,15 +48,32 @@ public static partial class Scenes
         Add<Text>(game + "/ResultList/Header");
     }
 
-    /// <summary>A history row: the named cells LoadHistory fills, with history-detail scripts on TotalBet/TotalWin.</summary>
-    static GameObject HistoryRow<TDetail>(string path) where TDetail : Component
+    /// <summary>A history row: the named cells LoadHistory fills, with history-detail scripts on TotalBet/TotalWin, each
+    /// given its popup by detail (the script, true on TotalWin).</summary>
+    static GameObject HistoryRow<TDetail>(string path, Action<TDetail, bool> detail) where TDetail : Component
     {
         foreach (var c in new[] { "OpeningBalance", "ClosingBalance", "PlayDraw", "TransactionID", "Date", "BalanceChange", "balanceChange", "Rolling" })
             Add<Text>(path + "/" + c + "/Text");
-        Add<Text>(path + "/TotalBet/Text"); DetailCell<TDetail>(Go(path + "/TotalBet"));
-        Add<Text>(path + "/TotalWin/Text"); DetailCell<TDetail>(Go(path + "/TotalWin"));
+        Add<Text>(path + "/TotalBet/Text"); detail(DetailCell<TDetail>(Go(path + "/TotalBet")), false);
+        Add<Text>(path + "/TotalWin/Text"); detail(DetailCell<TDetail>(Go(path + "/TotalWin")), true);
         Add<Text>(path + "/Result/Result Panel/Text");
         return Go(path);
+    }
+
+    /// <summary>The bet detail popup of the triple wheels and DoubleJP and its row prefab (as DetailPopup's, Scenes.Cards.cs):
+    /// child 0/1/0 the bet rows, 0/3 the title and transaction; HistoryDialogScript on it is its close.</summary>
+    static (GameObject Popup, GameObject Row) PointsPopup(string name)
+    {
+        var p = "Prefabs/" + name;
+        if (Host.Find(p) == null)
+        {
+            Prefab(name);
+            On(Add<Button>(p + "/Back/Close"), Add<HistoryDialogScript>(p).CloseButtonClick);
+            Go(p + "/Back/List/Content"); Go(p + "/Back/Scrollbar");
+            Add<Text>(p + "/Back/Header/Title"); Add<Text>(p + "/Back/Header/TransactionID");
+            Add<Image>(p + "Row"); Add<Text>(p + "Row/Bet/Text"); Add<Text>(p + "Row/Amounts/Text");
+        }
+        return (Host.Find(p), Host.Find(p + "Row"));
     }
 
     static Sprite[] Sprites(int n)
@@ -200,8 +217,11 @@ public static partial class Scenes
         // history window (History picks the game's loader by lt_type)
         var hist = Go(g + "/HistoryWindow", false);
         Go(g + "/HistoryWindow/Back/HeadingPanel"); Go(g + "/HistoryWindow/Back/HeadingPanelRC");
-        HistoryRow<SingleJPHistoryDetailScript>(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement").SetActive(false);
-        HistoryRow<SingleJPHistoryDetailScript>(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC").SetActive(false);
+        // the rows' bet detail popup opens under "CanvasHistory"
+        Action<SingleJPHistoryDetailScript, bool> detail = (d, win) => (d.m_totalWinOpen, (d.m_historyDetail, d.m_historyDetailElement)) = (win, DetailPopup("SJPHistoryDetail"));
+        HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement", detail).SetActive(false);
+        HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC", detail).SetActive(false);
+        Go("CanvasHistory");
         Add<Text>(g + "/HistoryWindow/TotalTotalBet"); Add<Text>(g + "/HistoryWindow/TotalTotalWin");
         Add<Text>(g + "/History/M_timerHisBack/Title"); Add<Text>(g + "/History/m_spinHisBack/Title");
         var history = Add<History>(g + "/History");
@@ -286,8 +306,10 @@ public static partial class Scenes
 
         var hist = Go(g + "/HistoryWindow", false);
         Go(g + "/HistoryWindow/Back/HeadingPanel"); Go(g + "/HistoryWindow/Back/HeadingPanelRC");
-        HistoryRow<STHistoryDetailScript>(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement").SetActive(false);
-        HistoryRow<STHistoryDetailScript>(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC").SetActive(false);
+        Action<STHistoryDetailScript, bool> detail = (d, win) => (d.m_totalWinOpen, (d.m_historyDetail, d.m_historyDetailElement)) = (win, DetailPopup("STHistoryDetail"));
+        HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement", detail).SetActive(false);
+        HistoryRow(g + "/HistoryWindow/Back/Panel/PanelHistoryList/HistoryElementRC", detail).SetActive(false);
+        Go("CanvasHistory"); // the bet detail popup opens under it
         Add<Text>(g + "/HistoryWindow/TotalTotalBet"); Add<Text>(g + "/HistoryWindow/TotalTotalWin");
         Add<Text>(g + "/History/M_timerHisBack/Title"); Add<Text>(g + "/History/m_spinHisBack/Title");
         var history = Add<History>(g + "/History");
@@ -341,6 +363,8 @@ public static partial class Scenes
         history.objHistory = Host.Find(path + "/HistoryWindow"); history.recordesOn1Page = 10;
     }
 
+    static void TripleDetail(TripleHistoryDetailScript d, bool win) => (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (win, PointsPopup("TripleHistoryDetail"));
+
     // ---- TrippleJP ("TripleJackpot", lt_type P), a tab
 
     static void TripleJackpot()
@@ -393,8 +417,10 @@ public static partial class Scenes
         Add<TrippleJPPayoutSchemeScript>("InfoWindowNew/objPayout");
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
-        // named as the rows History.DestoyAllRows takes away before a page is loaded again ("HistoryElement(Clone)")
-        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/HistoryElement");
+        // named as the rows History.DestoyAllRows takes away before a page is loaded again ("HistoryElement(Clone)"); its
+        // bet detail popup opens under "Canvas History"
+        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/HistoryElement", TripleDetail);
+        Go("Canvas History");
 
         var wheel = Add<TrippleJPWheelRotationScript>(g + "/Wheel");
         Set(main, "wheelRotationScript", wheel);
@@ -471,8 +497,10 @@ public static partial class Scenes
         Host.Find("InfoWindowNew").GetComponent<InfoScript>().objPayout = payout.gameObject;
         Add<Text>("InfoWindowNew/TotalTotalBet"); Add<Text>("InfoWindowNew/TotalTotalWin");
         main.InfoWindowPrefab = Host.Find("InfoWindowNew");
-        // named as the rows History.DestoyAllRows takes away before a page is loaded again ("HistoryElement(Clone)")
-        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/HistoryElement");
+        // named as the rows History.DestoyAllRows takes away before a page is loaded again ("HistoryElement(Clone)"); its
+        // bet detail popup opens under "Canvas History"
+        main.objElement = HistoryRow<TripleHistoryDetailScript>("Prefabs/HistoryElement", TripleDetail);
+        Go("Canvas History");
 
         var wheel = Add<WheelRotationScript>(g + "/Wheel");
         Set(main, "wheelRotationScript", wheel);
@@ -532,8 +560,12 @@ public static partial class Scenes
         main.objresultlistParent = Go(g + "/ResultList");
         main.ObjResult = Prefab("DJPResultElement");
         Kids("Prefabs/DJPHistoryElement", 9);
-        DetailCell<DoubleHistoryDetailScript>(Go("Prefabs/DJPHistoryElement/c4"), d => d.OpenHistoryDetails(false));
-        DetailCell<DoubleHistoryDetailScript>(Go("Prefabs/DJPHistoryElement/c5"), d => d.OpenHistoryDetails(true));
+        foreach (var (c, win) in new[] { ("c4", false), ("c5", true) })
+        {
+            var d = DetailCell<DoubleHistoryDetailScript>(Go("Prefabs/DJPHistoryElement/" + c), x => x.OpenHistoryDetails(win));
+            (d.objHistoryPopUp, d.objHistoryPopUpElement) = PointsPopup("DJPHistoryDetail");
+        }
+        Go("Canvas History"); // the bet detail popup opens under it
         main.Prefab = Prefab("DJPHistoryElement");
         Add<AutoSpinControler>(g + "/AutoSpin");
         for (int i = 0; i < 100; i++) Add<DoubleJPBetbuttonScript>(g + "/Double/b" + i);

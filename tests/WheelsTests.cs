@@ -133,6 +133,11 @@ public class WheelsTests
         Assert.DoesNotContain("\"2x\"", list);
         Click(g + "Main/history");
         Assert.Contains(sale.SrvTrno.ToString(), Host.Describe(Host.Find(g + "HistoryWindow")));
+        // the row's TotalBet cell opens the ticket's bets ("stake : win"), the drawn digit paid
+        Click(g + "HistoryWindow/Back/Panel/PanelHistoryList/HistoryElement(Clone)/TotalBet");
+        var detail = Host.Find("CanvasHistory/SJPHistoryDetail(Clone)/Back/List/Content").GetComponentsInChildren<Text>().Select(t => t.text);
+        Assert.Equal(Enumerable.Range(0, 10).SelectMany(i => new[] { i + "   ", i == Globals.valST ? "10 : 90" : "10 : 0" }), detail);
+        Click("CanvasHistory/SJPHistoryDetail(Clone)/Back/Close");
 
         // round 2: one bet for two advance draws
         Click(g + "Bets/6");
