@@ -1825,9 +1825,10 @@ public partial class Client : MonoBehaviour
                     {
                         obj.result = resultcode.Trim();
                     }
-                    else if (lttype.Contains('D'))
+                    else if (lttype.Contains('D') || lttype.Contains('C'))
                     {
-                        // The derby history reads the three placings from characters 1..3.
+                        // The derby history reads the three placings from characters 1..3, the triple's
+                        // bet detail the three digits from characters 0..2 (so "078" keeps its 0).
                         obj.result = resultcode;
                     }
                     else
