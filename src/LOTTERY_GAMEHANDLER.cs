@@ -97,6 +97,10 @@ public class LOTTERY_GAMEHANDLER : MonoBehaviour
         }
     }
     public virtual void BaseTotal(float _value) { }
+    /// <summary>
+    /// The number of advance draws picked, at least 1; the stake counts once for each.
+    /// </summary>
+    protected static int Draws => Globals.SelectedAdvanceDraw.Count > 0 ? Globals.SelectedAdvanceDraw.Count : 1;
 
     // Cancel Popup
     [SerializeField] GameObject CancelPopObject;
@@ -280,12 +284,12 @@ public class LOTTERY_GAMEHANDLER : MonoBehaviour
         print(TOTALQTY.ToString() + " " + TOTALQTY.ToString() + " " + Balance.ToString());
         // A stake that exactly equals the balance is also refused here, so the second check below
         // can never be the one that stops the purchase. The stake counts once per advance draw.
-        if (Globals.SKILLFOURDMRP * TOTALQTY * (Globals.SelectedAdvanceDraw.Count > 0 ? Globals.SelectedAdvanceDraw.Count : 1) >= Balance)
+        if (Globals.SKILLFOURDMRP * TOTALQTY * Draws >= Balance)
         {
             MessageBox.Show("Low Balance Bet Not Placed ...!");
             return;
         }
-        if (Globals.SKILLFOURDMRP * TOTALQTY * (Globals.SelectedAdvanceDraw.Count > 0 ? Globals.SelectedAdvanceDraw.Count : 1) > Balance)
+        if (Globals.SKILLFOURDMRP * TOTALQTY * Draws > Balance)
         {
             MessageBox.Show("Low Balance");
             return;

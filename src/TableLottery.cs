@@ -184,10 +184,6 @@ public class TableLottery : LOTTERY_GAMEHANDLER
                 LotteryTableObjects[bets[i]].GetComponent<TMP_InputField>().text = Amt.ToString();
     }
 
-    /// <summary>
-    /// The number of advance draws picked, at least 1; the totals count the stake once for each.
-    /// </summary>
-    static int Draws => Globals.SelectedAdvanceDraw.Count > 0 ? Globals.SelectedAdvanceDraw.Count : 1;
     float GetTotal()
     {
         return Globals.SKILLFOURDMRP * TOTALQTY * Draws;

@@ -174,18 +174,20 @@ public static partial class Scenes
         return row;
     }
 
-    /// <summary>A bet detail popup prefab and its row prefab, laid out as Baccarat's: child 0/0 the title and transaction,
-    /// 0/2/0 the bet rows (an Image; child 0 the bet, child 1 "stake : payout"); HistoryDialogScript on it is its close.</summary>
-    static (GameObject Popup, GameObject Row) DetailPopup(string name)
+    /// <summary>A bet detail popup prefab, its close HistoryDialogScript.CloseButtonClick, and its row prefab (an Image;
+    /// child 0 the bet, child 1 "stake : payout"). back: child 0's children in order (by default as Baccarat's: Header,
+    /// Close, List); OpenHistoryDetails reads Header (title, transaction) and List (child 0 holds the rows) by index.</summary>
+    static (GameObject Popup, GameObject Row) DetailPopup(string name, params string[] back)
     {
         var p = "Prefabs/" + name;
         if (Host.Find(p) == null)
         {
             Prefab(name);
+            foreach (var c in back.Length > 0 ? back : new[] { "Header", "Close", "List" }) Go(p + "/Back/" + c);
             Add<Text>(p + "/Back/Header/Title"); Add<Text>(p + "/Back/Header/TransactionID");
-            var close = Add<Button>(p + "/Back/Close"); Go(p + "/Back/List/Content");
-            On(close, Add<HistoryDialogScript>(p).CloseButtonClick);
-            Add<Image>(p + "Row"); Add<Text>(p + "Row/Bet/Text"); Add<Text>(p + "Row/Amounts/Text");
+            Go(p + "/Back/List/Content");
+            On(Add<Button>(p + "/Back/Close"), Add<HistoryDialogScript>(p).CloseButtonClick);
+            Add<Image>(p + "Row"); Add<Text>(p + "Row/Bet"); Add<Text>(p + "Row/Amounts");
         }
         return (Host.Find(p), Host.Find(p + "Row"));
     }

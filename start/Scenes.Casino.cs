@@ -48,24 +48,6 @@ public static partial class Scenes
         return row;
     }
 
-    /// <summary>A bet detail popup prefab, its close HistoryDialogScript.CloseButtonClick, and its row prefab (an Image;
-    /// child 0 the bet, child 1 "stake : payout"). back: child 0's children in order; OpenHistoryDetails reads Header
-    /// (title, transaction) and List (child 0 holds the rows) by index.</summary>
-    static (GameObject Popup, GameObject Row) CasinoDetailPopup(string name, params string[] back)
-    {
-        var p = "Prefabs/" + name;
-        if (Host.Find(p) == null)
-        {
-            Prefab(name);
-            foreach (var c in back) Go(p + "/Back/" + c);
-            Add<Text>(p + "/Back/Header/Title"); Add<Text>(p + "/Back/Header/TransactionID");
-            Go(p + "/Back/List/Content");
-            On(Add<Button>(p + "/Back/Close"), Add<HistoryDialogScript>(p).CloseButtonClick);
-            Add<Image>(p + "Row"); Add<Text>(p + "Row/Bet"); Add<Text>(p + "Row/Amounts");
-        }
-        return (Host.Find(p), Host.Find(p + "Row"));
-    }
-
     /// <summary>The auto-play panel (AutoSpinControler): the rounds-left label, the count window (hidden until the game's
     /// auto button opens it; a second click closes it).</summary>
     static void CasinoAutoSpin(string path, Button auto)
@@ -139,7 +121,7 @@ public static partial class Scenes
             foreach (var f in new[] { "TotalBet", "TotalWin" })
             {
                 var d = DetailCell<KenoHistoryDetailScript>(e.transform.Find(f).gameObject); // the popup opens under "Main"
-                (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (f == "TotalWin", CasinoDetailPopup("KenoHistoryDetail", "Close", "List", "Columns", "Header"));
+                (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (f == "TotalWin", DetailPopup("KenoHistoryDetail", "Close", "List", "Columns", "Header"));
             }
         }
         Add<Text>("KenoHistory/Back/Panel/TotalTotalBet/Text"); Add<Text>("KenoHistory/Back/Panel/TotalTotalWin/Text");
@@ -285,7 +267,7 @@ public static partial class Scenes
             foreach (var f in new[] { "TotalBet", "TotalWin" })
             {
                 var d = DetailCell<MatkaHistoryDetailScript>(e.transform.Find(f).gameObject); // the popup opens under the row's root
-                (d.m_totalWinOpen, (d.historyDetailPrefab, d.historyDetailElementPrefab)) = (f == "TotalWin", CasinoDetailPopup("MatkaHistoryDetail", "Header", "Columns", "Close", "List"));
+                (d.m_totalWinOpen, (d.historyDetailPrefab, d.historyDetailElementPrefab)) = (f == "TotalWin", DetailPopup("MatkaHistoryDetail", "Header", "Columns", "Close", "List"));
             }
         }
         main.historyElement = Host.Find("Prefabs/MatkaHistoryElement"); main.historyElementRC = Host.Find("Prefabs/MatkaHistoryElementRC");
@@ -343,7 +325,7 @@ public static partial class Scenes
             foreach (var f in new[] { "TotalBet", "TotalWin" }) // LoadHistory sets their TransactionID
             {
                 var d = DetailCell<DerbyHistoryDetailScript>(Host.Find("Prefabs/Derby" + r + "/" + f));
-                (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (f == "TotalWin", CasinoDetailPopup("DerbyHistoryDetail", "Close", "List", "Columns", "Header"));
+                (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (f == "TotalWin", DetailPopup("DerbyHistoryDetail", "Close", "List", "Columns", "Header"));
             }
         }
         Go("Canvas"); // the bet detail popup opens under it

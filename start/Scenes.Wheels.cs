@@ -60,22 +60,6 @@ public static partial class Scenes
         return Go(path);
     }
 
-    /// <summary>The bet detail popup of the triple wheels and DoubleJP and its row prefab (as DetailPopup's, Scenes.Cards.cs):
-    /// child 0/1/0 the bet rows, 0/3 the title and transaction; HistoryDialogScript on it is its close.</summary>
-    static (GameObject Popup, GameObject Row) PointsPopup(string name)
-    {
-        var p = "Prefabs/" + name;
-        if (Host.Find(p) == null)
-        {
-            Prefab(name);
-            On(Add<Button>(p + "/Back/Close"), Add<HistoryDialogScript>(p).CloseButtonClick);
-            Go(p + "/Back/List/Content"); Go(p + "/Back/Scrollbar");
-            Add<Text>(p + "/Back/Header/Title"); Add<Text>(p + "/Back/Header/TransactionID");
-            Add<Image>(p + "Row"); Add<Text>(p + "Row/Bet/Text"); Add<Text>(p + "Row/Amounts/Text");
-        }
-        return (Host.Find(p), Host.Find(p + "Row"));
-    }
-
     static Sprite[] Sprites(int n)
     {
         var s = new Sprite[n];
@@ -363,7 +347,7 @@ public static partial class Scenes
         history.objHistory = Host.Find(path + "/HistoryWindow"); history.recordesOn1Page = 10;
     }
 
-    static void TripleDetail(TripleHistoryDetailScript d, bool win) => (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (win, PointsPopup("TripleHistoryDetail"));
+    static void TripleDetail(TripleHistoryDetailScript d, bool win) => (d.boolWinTrans, (d.objHistoryPopUp, d.objHistoryPopUpElement)) = (win, DetailPopup("TripleHistoryDetail", "Close", "List", "Scrollbar", "Header"));
 
     // ---- TrippleJP ("TripleJackpot", lt_type P), a tab
 
@@ -563,7 +547,7 @@ public static partial class Scenes
         foreach (var (c, win) in new[] { ("c4", false), ("c5", true) })
         {
             var d = DetailCell<DoubleHistoryDetailScript>(Go("Prefabs/DJPHistoryElement/" + c), x => x.OpenHistoryDetails(win));
-            (d.objHistoryPopUp, d.objHistoryPopUpElement) = PointsPopup("DJPHistoryDetail");
+            (d.objHistoryPopUp, d.objHistoryPopUpElement) = DetailPopup("DJPHistoryDetail", "Close", "List", "Scrollbar", "Header");
         }
         Go("Canvas History"); // the bet detail popup opens under it
         main.Prefab = Prefab("DJPHistoryElement");
