@@ -49,11 +49,12 @@ public static class Session
         Host.SceneBuilder = Scenes.Build;
         // On the real clock the server's time goes to half a minute past its last 5-minute draw, so no timer game's draw or
         // its lock falls inside a test (a test that moved the clock keeps its own).
+        var state = Server.State;
         var now = DateTime.Now;
-        if (Math.Abs((Server.State.Now - now).TotalSeconds) < 1)
+        if (Math.Abs((state.Now - now).TotalMilliseconds) < 1) // the real clock: a test's shift is never this close
         {
             var shift = now.Date.AddMinutes(Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5).AddSeconds(30) - now;
-            Server.State.Clock = () => DateTime.Now + shift;
+            state.Clock = () => DateTime.Now + shift;
         }
         Host.Load("Login");
         Globals.ServerPort = Server.GamePort;
