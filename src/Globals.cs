@@ -750,7 +750,7 @@ public partial class Globals
     public static Action<int, int> SetFamily2;
     public static Action<int, int, int> WriteDataOnArray;
     public static Action<Texture, bool> URLActive;
-    public static Action CalenderOKCliked;
+    public static Action CalenderOKCliked = delegate { };
     public static Action CloseAdvanceCanvas;
     public static Action CloseDaywiseCanvas;
     public static Action CloseGamewiseCanvas;

@@ -770,6 +770,16 @@ public class MenuScript : MonoBehaviour
         Globals.isAmericanRoullete = false;
         raycastimg.SetActive(true);
         LevelValuesInitFunc(btn.name);
+        // The Pick-3 set-up Spot3 reads, as the tab's GameSwtichOnTab.GameOpen does: the menu's three-digit games, the
+        // payout percent and the games' results.
+        Globals.PIC3LIST.Clear();
+        foreach (var game in Globals.GameList)
+            if (Encoding.UTF8.GetString(game.dr_type).Contains("F") && Encoding.UTF8.GetString(game.lt_type).Contains("4"))
+                Globals.PIC3LIST.Add(Encoding.UTF8.GetString(game.lt_code).Remove(3));
+        KRDB.objKrdb.Get_Payout_Scheme2();
+        Globals.KRDB_SPOT3_GetResult = new Globals.krdb_SPOT3_getResults[Globals.PIC3LIST.Count];
+        Globals.SPOTDigitDrawResultListDayWise = new Globals.krdb_SPOT3_getResults[Globals.PIC3LIST.Count];
+        KRDB.objKrdb.KRDBGetPic3Result(Globals.GetServerTime(), false, true);
         StartCoroutine(LoadLevelRoutine(strLevelPick3));
     }
 

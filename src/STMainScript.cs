@@ -646,10 +646,11 @@ public class STMainScript : MonoBehaviour
             Globals.currentInputField = null;
         }
         // Only a positive total is sent. templastbet records that a submit happened, which later
-        // lets the win marker show and the bet be saved as the last bet.
+        // lets the win marker show and the bet be saved as the last bet; betting stays locked until the round ends.
         if (TotalBet > 0)
         {
             templastbet = true;
+            Globals.boolInteractable = false;
             Client.clientObj.Submit_Data(gameObject);
         }
         objPlay.GetComponent<Button>().interactable = m_lastBetButton.interactable = false;

@@ -89,11 +89,10 @@ public static partial class Scenes
         main.cards = new Sprite[0];
         main.winnerSprite = new Sprite[3];
         main.objWinner = Go("Layout/Winner"); Add<Image>("Layout/Winner/Image"); // ShowWinner sets its child image
-        // the info page: objInfo's eight payout labels in OpenInfo's order, in the window the info buttons open and close
-        main.objInfoWindow = Go("Layout/InfoWindow", false);
-        main.objInfo = Go("Layout/InfoWindow/Pays");
+        // the info page (objInfo, the window the info buttons open and close): its eight payout labels in OpenInfo's order
+        main.objInfoWindow = main.objInfo = Go("Layout/InfoWindow", false);
         foreach (var k in new[] { "Player", "Banker", "BankerSix", "Tie", "AnyDoublePlayer", "AnyDoubleBanker", "PlayerDouble", "BankerDouble" })
-            Add<Text>("Layout/InfoWindow/Pays/" + k);
+            Add<Text>("Layout/InfoWindow/" + k);
         On(main.infoButton = Add<Button>("Layout/Info"), main.OpenInfo);
         On(main.closeInfoButton = Add<Button>("Layout/InfoWindow/Close"), main.CloseInfo);
         main.m_toggleChips = new Toggle[10];
@@ -343,10 +342,9 @@ public static partial class Scenes
         main.objResultElement = element;
         main.objWinner = Host.Find("Canvas/Winner");
         Host.Add<Image>(main.m_winTextSpriteParent); // the win text's image, which stopMove hides
-        // the info page: objInfo's six payout labels in openInformation's order, in the window the info buttons open and close
-        main.objInfoWindow = Go("Canvas/InfoWindow", false);
-        main.objInfo = Go("Canvas/InfoWindow/Pays");
-        foreach (var k in new[] { "FirstCard", "AndarBahar", "SixGroup", "Suit", "Colour", "Card" }) Add<Text>("Canvas/InfoWindow/Pays/" + k);
+        // the info page (objInfo, the window the info buttons open and close): its six payout labels in openInformation's order
+        main.objInfoWindow = main.objInfo = Go("Canvas/InfoWindow", false);
+        foreach (var k in new[] { "FirstCard", "AndarBahar", "SixGroup", "Suit", "Colour", "Card" }) Add<Text>("Canvas/InfoWindow/" + k);
         main.infoButton = Add<Button>("Canvas/Info");
         main.infoCloseButton = Add<Button>("Canvas/InfoWindow/Close");
         main.chips = TableChips("ABChip");

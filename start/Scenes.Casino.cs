@@ -309,14 +309,14 @@ public static partial class Scenes
         }
         var first = Horses("First"); var second = Horses("Second"); var third = Horses("Third");
 
-        // cart table and its row prefab
-        var row = Prefab("DerbyRow");
-        var rs = Host.Add<DerbyRowScript>(row);
-        rs.jerseyContainers = new[] { Add<Image>("Prefabs/DerbyRow/J0"), Add<Image>("Prefabs/DerbyRow/J1"), Add<Image>("Prefabs/DerbyRow/J2") };
+        // cart table and its row prefab; the result list row: three jersey images (prefabs made at the first Derby load)
+        if (Host.Find("Prefabs/DerbyRow") == null)
+        {
+            Host.Add<DerbyRowScript>(Prefab("DerbyRow")).jerseyContainers = new[] { Add<Image>("Prefabs/DerbyRow/J0"), Add<Image>("Prefabs/DerbyRow/J1"), Add<Image>("Prefabs/DerbyRow/J2") };
+            for (int i = 0; i < 3; i++) Add<Image>("Prefabs/DerbyResult/J" + i);
+        }
         Host.Add<ScrollRect>(Go(g + "/Cart/Table"));
-        Set(Add<DerbyTableScript>(g + "/Cart/Table"), "tableRow", row);
-        // result list row: three jersey images
-        for (int i = 0; i < 3; i++) Add<Image>("Prefabs/DerbyResult/J" + i);
+        Set(Add<DerbyTableScript>(g + "/Cart/Table"), "tableRow", Host.Find("Prefabs/DerbyRow"));
         Go(g + "/Results/Title"); Go(g + "/Results/Header");
 
         foreach (var r in new[] { "HistoryElement", "HistoryElementRC" })
@@ -418,6 +418,10 @@ public static partial class Scenes
         history.objHistory = Host.Find("DerbyHistory"); history.recordesOn1Page = 10;
         main.objHistory = history.objHistory;
         On(Add<Button>(g + "/FirstUI/History"), history.OpenHistory);
+        On(Add<Button>("DerbyHistory/Back/Close"), history.CloseButtonClick);
+        // the home button, a top button (off in the draw's last seconds): its DerbyButtonScript shows the shortcut
+        Btn(Go(g + "/m_topButtons/Lobby"), Buttons.Lobby);
+        On(Host.Find(g + "/m_topButtons/Lobby").GetComponent<Button>(), main.ExitToLobby);
     }
 
     // ---- Level: the Derby race (ten horses on a lane, the gate, the standings board, the cameras, the replay recorder)

@@ -168,6 +168,7 @@ public static partial class Scenes
         history.M_ResultCanvas = canvas;
         history.DatePickerCanvas = Host.Find("DatePickerCanvas").GetComponent<Canvas>();
         On(Add<Button>(r + "/Close"), history.ExitRsultCanvs);
+        On(Host.Add<Button>(history.calenderbtn), history.DateCalendareOpen);
         gm.m_ResultCanvas = canvas;
         // the blanks Host.Add gave the fields set above
         foreach (var blank in new[] { r + "/_scrollviewContent", r + "/_rawPrefab", r + "/_firstToggle", r + "/M_ResultCanvas", r + "/DatePickerCanvas", g + "/m_ResultCanvas" })

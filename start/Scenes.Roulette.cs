@@ -236,15 +236,15 @@ public static partial class Scenes
         Go("TopRightCamera/ResultList/Heading"); Go("TopRightCamera/Scrollbar");
         var trc = Host.Add<TopRightCamera>(tr);
         // a result row: European, the number's colour image with its text, then four label texts; American, the number text
-        var rowName = american ? "ResultRowAmerican" : "ResultRow";
+        var rowName = american ? "ResultRowAmerican" : "ResultRowEuropean";
         bool rowPrefab = Host.Find("Prefabs/" + rowName) == null;
         trc.objPrefabElement = Prefab(rowName);
         if (rowPrefab && american) { Host.Add<Image>(trc.objPrefabElement); Add<Text>("Prefabs/" + rowName + "/Number"); }
         else if (rowPrefab)
         {
             Host.Add<Image>(trc.objPrefabElement);
-            Add<Image>("Prefabs/ResultRow/Number"); Add<Text>("Prefabs/ResultRow/Number/Text");
-            foreach (var k in new[] { "EO", "Half", "Dozen", "Column" }) Add<Text>("Prefabs/ResultRow/" + k);
+            Add<Image>("Prefabs/" + rowName + "/Number"); Add<Text>("Prefabs/" + rowName + "/Number/Text");
+            foreach (var k in new[] { "EO", "Half", "Dozen", "Column" }) Add<Text>("Prefabs/" + rowName + "/" + k);
         }
 
         // ---- the wheel. European: cameras, start triggers, pockets (number trigger + StopBall), the ball. American: the ball

@@ -146,7 +146,7 @@ public static partial class Scenes
             Go(b + "/ButtonImage/DelOverlay"); Go(b + "/ButtonImage/Overlay");
             Go(b + "/Remove"); Go(b + "/Glow");
             Add<Image>(b + "/Bet"); Add<Text>(b + "/Bet/BetValue");
-            Kids(b + "/m_win", 4);
+            for (int k = 0; k < 4; k++) Add<Image>(b + "/m_win/c" + k); // the win marker: child 1 blinks, child 3 shows
             Add<Text>(b + "/m_singleTimerimg/Text");
             Add<Button>(b); Add<AudioSource>(b);
             buttons[i] = Go(b);
@@ -247,7 +247,7 @@ public static partial class Scenes
             Go(b + "/ButtonImage/DelOverlay"); Go(b + "/ButtonImage/Overlay");
             Go(b + "/Remove"); Go(b + "/Glow");
             Add<Image>(b + "/Bet"); Add<Text>(b + "/Bet/BetValue");
-            Kids(b + "/m_win", 4);
+            for (int k = 0; k < 4; k++) Add<Image>(b + "/m_win/c" + k); // the win marker: child 1 blinks, child 3 shows
             Add<Text>(b + "/m_singleTimerimg/Text");
             Add<Button>(b); Add<AudioSource>(b);
             buttons[i] = Go(b);
@@ -516,6 +516,7 @@ public static partial class Scenes
         const string g = "CanvasGame";
         WheelCommon(g);
         foreach (var n in new[] { "+", "-", "ZoomOn", "ZoomOff" }) Add<Button>(g + "/Zoom/" + n);
+        Add<AudioSource>(g + "/Sound"); Add<DoubleChanceSound>(g + "/Sound"); // before Main: its Start sets the sound the countdown plays
         Go(g + "/Main");
         // bet buttons: the number text, BetInsterImage (BetValue, BetNumber), WinImage; the main script's Awake names them
         void Buttons(string container, int n, string tag)
@@ -532,7 +533,6 @@ public static partial class Scenes
         Buttons("Double", 100, "DoubleIn"); Buttons("Fsingle", 10, "FsingleIn"); Buttons("Ssingle", 10, "SsingleIn");
         foreach (var c in new[] { "Chip1", "Chip5", "Chip10", "Chip20", "Chip50", "Chip100", "Chip500", "Chip1k", "Chip5k" })
         { Add<Toggle>(g + "/Chips/" + c); Add<AudioSource>(g + "/Chips/" + c); Add<DoubleJPChipsToggleScript>(g + "/Chips/" + c); }
-        Add<AudioSource>(g + "/Sound"); Add<DoubleChanceSound>(g + "/Sound");
         Add<Animator>(g + "/Table"); Add<NumberTableZoom>(g + "/Table");
 
         Kids("Prefabs/DJPResultElement", 5);

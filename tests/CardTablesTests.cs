@@ -81,6 +81,7 @@ public class CardTablesTests
         // the info page shows the pay scheme; Play with no bet sells nothing and leaves the table open
         Host.Click(main.infoButton.gameObject);
         Assert.Equal("1 : " + (Globals.B_TiePay - 1), main.objInfo.transform.GetChild(3).GetComponent<UnityEngine.UI.Text>().text);
+        Assert.True(main.objInfo.transform.GetChild(3).gameObject.activeInHierarchy);
         Host.Click(main.closeInfoButton.gameObject);
         Assert.False(main.objInfoWindow.activeSelf);
         Host.Click(main.objPlay);
@@ -201,6 +202,7 @@ public class CardTablesTests
         // the info page shows the pay scheme and closes
         Host.Click(main.infoButton.gameObject);
         Assert.Equal("1 : " + (Globals.AB_ColorPay - 1), main.objInfo.transform.GetChild(4).GetComponent<UnityEngine.UI.Text>().text);
+        Assert.True(main.objInfo.transform.GetChild(4).gameObject.activeInHierarchy);
         Host.Click(main.infoCloseButton.gameObject);
         Assert.False(main.objInfoWindow.activeSelf);
         Host.Click(Chip("Canvas/ChipRow/chipContainer", "100"));

@@ -183,11 +183,7 @@ public class CasinoTests
     [Fact]
     public void ScratchBuysOneCardTheServerNumbersAndTheDrawFillsThePrizeTableAndTheHistoryDetail()
     {
-        var errors = new System.Collections.Generic.List<string>();
-        var log = Host.Log;
-        Host.Log = l => { if (l.StartsWith("[Exception]")) errors.Add(l); log?.Invoke(l); };
-        try { ScreensTests.ReopenDraws(); JoinedTests.BeforeUndrawnDraw("X1"); ScratchCard(); } finally { Host.Log = log; RealClock(); }
-        Assert.Empty(errors);
+        try { Assert.Empty(Session.Exceptions(() => { ScreensTests.ReopenDraws(); JoinedTests.BeforeUndrawnDraw("X1"); ScratchCard(); })); } finally { RealClock(); }
     }
 
     static void ScratchCard()
@@ -296,6 +292,15 @@ public class CasinoTests
         Assert.True(Session.Until(() => Host.Find(row) != null, 3));
         Assert.Equal(t.SrvTrno.ToString(), Host.Find(row + "/TransactionID/Text").GetComponent<Text>().text);
         Assert.Equal(string.Concat(digits.Select(Globals.DerbyConvertToZ)), Host.Find(row + "/Result/Text").GetComponent<Text>().text);
+        Click("DerbyHistory/Back/Close");
+        Assert.False(Host.Find("DerbyHistory").activeSelf);
+        // the reloaded screen's cart row shows a bet's jerseys; its home button leaves for the lobby
+        Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/Second/H7"); Click("Derby/FirstUI/Third/H1");
+        Click("Derby/FirstUI/AddToCart");
+        Host.Frame();
+        Assert.Equal("Jerseys_7", Host.Find("Derby/Cart/Table/Viewport/Content/DerbyRow(Clone)/J1").GetComponent<Image>().sprite.name);
+        Click("Derby/m_topButtons/Lobby");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Login"));
     }
 
     [Fact]

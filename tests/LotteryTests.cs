@@ -67,7 +67,7 @@ public class LotteryTests
         Host.Click(Host.Find("ResultCanvas/CalenderOpenBtn"));
         Host.Click(Host.Find("DatePickerCanvas/Dates").GetComponentsInChildren<UnityEngine.UI.Toggle>()
             .First(x => x.GetComponent<UnityEngine.UI.Text>().text == Globals.ServerDateTime.Day.ToString() && x.interactable).gameObject);
-        Host.Click(Host.Find("DatePickerCanvas/OK"));
+        Assert.Empty(Session.Exceptions(() => Host.Click(Host.Find("DatePickerCanvas/OK")))); // no listener here: the event goes unheard
         Host.Click(Host.Find("ResultCanvas/OKbtn"));
         Assert.Equal(Globals.ServerDateTime.Date.ToString(), Text("ResultCanvas/ResultSectionDate")); // the picked day, no time
         Host.Click(Host.Find("ResultCanvas/Result/Series/3")); // 2000
@@ -168,6 +168,12 @@ public class LotteryTests
         Host.Click(Host.Find("Game/Result"));
         Assert.True(Host.Find("ResultCanvas").GetComponent<Canvas>().enabled);
         Assert.Contains(Host.Find("ResultCanvas/List/Content").GetComponentsInChildren<TMP_Text>(), x => x.text == r.Numbers[0]);
+        // its calendar: the picked day is the sheet's date
+        Assert.True(Host.Click(Host.Find("ResultCanvas/calenderbtn")));
+        Host.Click(Host.Find("DatePickerCanvas/Dates").GetComponentsInChildren<UnityEngine.UI.Toggle>()
+            .First(x => x.GetComponent<UnityEngine.UI.Text>().text == Globals.ServerDateTime.Day.ToString() && x.interactable).gameObject);
+        Host.Click(Host.Find("DatePickerCanvas/OK"));
+        Assert.Equal(Globals.ServerDateTime.ToString("dd-MMM-yyyy"), Host.Find("ResultCanvas/m_DateText").GetComponent<UnityEngine.UI.Text>().text);
     }
 
     [Fact]

@@ -75,6 +75,7 @@ public class RouletteTests
         var result = Host.Find("TopLeftCamera/ResultBG/ResultTextValue").GetComponent<UnityEngine.UI.Text>();
         Assert.True(Session.Until(() => result.text == drawn.ToString(), 20));
         Assert.Equal(drawn, TopLeftCamera.FinalResult);
+        Assert.True(Session.Until(() => Host.Find("TopRightCamera/ResultList/ResultRowEuropean(Clone)/Number/Text")?.GetComponent<UnityEngine.UI.Text>().text == drawn.ToString(), 5));
         Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0, 20));
         // history: the ticket's row has the draw's result; its bet detail shows each spot with stake : payout
         Click("CanvasMain/HistoryButton");

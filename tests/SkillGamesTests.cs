@@ -20,6 +20,8 @@ public class SkillGamesTests
         Host.Frame();
     }
 
+    static string Printed => System.IO.File.Exists(System.IO.Path.Combine(Application.dataPath, "printed.txt")) ? System.IO.File.ReadAllText(System.IO.Path.Combine(Application.dataPath, "printed.txt")) : "";
+
     static GameServer.Ticket Sold(int before) => Session.Until(() => Session.Server.State.Tickets.Count > before, 5)
         ? Session.Server.State.Tickets.Last() : null;
 
@@ -164,11 +166,26 @@ public class SkillGamesTests
         Assert.Equal(6, FB_GameManager.STRAIGHT_TABLE[3, 7]);
     }
 
-    [Fact]
-    public void Spot3StakesOfTwoGamesAndSeriesGoOutAsARecordAGameAndTheThreeGamesDrawsShow()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void Spot3StakesOfTwoGamesAndSeriesGoOutAsARecordAGameAndTheThreeGamesDrawsShow(bool lobbyButton)
     {
         ScreensTests.ReopenDraws(); // PICKTHREE sells and draws these games too
-        OpenTab("Pick3", "Spot3"); // the older lobby's tab for P31 (MenuScript.strLevelPick3)
+        if (lobbyButton)
+        {
+            // the older lobby's own game button of the menu (MenuScript.PickThreeSelect)
+            Session.Start();
+            Session.Login("outlet1", "1234");
+            Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+            SceneManager.LoadScene("Login");
+            Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Pick3") != null));
+            Host.Click(Host.Find("Lobby/PanelList/Pick3"));
+            Assert.True(Host.Click(Host.Find("Lobby/GamesMain/" + "P33".PadRight(6))));
+            Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Spot3"));
+            Host.Frame();
+        }
+        else OpenTab("Pick3", "Spot3"); // the older lobby's tab for P31 (MenuScript.strLevelPick3)
         var user = Session.Server.State.Login("outlet1", "1234");
         int sold = Session.Server.State.Tickets.Count;
         Host.Click(Host.Find("Canvas/Game/B_Buy"));
@@ -186,9 +203,11 @@ public class SkillGamesTests
         Cell(12, "4");
         Assert.Equal(12, GameController.TotalBetPlay);
         double balance = user.Balance;
+        int printed = Printed.Length;
         Host.Click(Host.Find("Canvas/Game/B_Buy"));
         var t = Sold(sold);
         Assert.NotNull(t);
+        Assert.True(Session.Until(() => Printed.Substring(printed).Contains("Prize Pool Contribution :  6.00"), 5)); // a tenth of each game's 60
         Assert.Equal(new[] { "P31", "P32" }, t.Draws.Select(d => d.LtCode));
         Assert.All(t.Draws, d => Assert.Equal(new[] { ("0005", 2), ("0312", 4) }, d.Bets.Select(b => (b.Pattern, b.Qty))));
         Assert.Equal(balance - 120, user.Balance);

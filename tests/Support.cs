@@ -84,6 +84,16 @@ public static class Session
         Host.Frame();
     }
 
+    /// <summary>The exceptions the engine logged while the action ran.</summary>
+    public static List<string> Exceptions(Action run)
+    {
+        var errors = new List<string>();
+        var log = Host.Log;
+        Host.Log = l => { if (l.StartsWith("[Exception]")) errors.Add(l); log?.Invoke(l); };
+        try { run(); } finally { Host.Log = log; }
+        return errors;
+    }
+
     /// <summary>The text of the message box the code shows, or null.</summary>
     public static string Message()
     {

@@ -192,6 +192,21 @@ public class WheelsTests
         (sale, result) = LockAndDraw("ST1", Session.Server.State.Tickets.Count);
         Assert.Equal(new[] { ("7   ", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
+
+        // the spin game ST2: Play sells a bet on every digit, the wheel's draw shows in the result text and list, the win blinks
+        Lobby("Single Target S", "ST2");
+        Click(g + "Chips/Toggle2");
+        for (int i = 0; i < 10; i++) Click(g + "Bets/" + i);
+        var state = Session.Server.State;
+        int tickets = state.Tickets.Count;
+        Click(g + "Main/objPlay");
+        Assert.True(Session.Until(() => state.Tickets.Count > tickets, 5));
+        var d = state.Tickets.Last().Draws[0];
+        Assert.True(Session.Until(() => state.FindResult("ST2", d.Date, d.DrTime) != null, 5));
+        string digit = state.FindResult("ST2", d.Date, d.DrTime).Numbers[0].Trim();
+        Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == digit, 10));
+        Assert.Equal(digit, Host.Find(g + "ResultList/STResultElement(Clone)/c0").GetComponent<Text>().text);
+        Assert.True(Session.Until(() => !STBetButtons.m_singleBUtScript[int.Parse(digit)].m_win.GetChild(1).gameObject.activeSelf, 5));
     }
 
     [Fact]
@@ -353,6 +368,16 @@ public class WheelsTests
         Assert.All(sale.Draws, d => Assert.Matches("^2[0-9]7 $", d.Bets.Single().Pattern));
         Assert.Equal(20, sale.Amount);
         Assert.True(Session.Until(() => Host.Describe(Host.Find(g + "ResultList")).Contains("\"" + result.Numbers[0].Substring(1, 2) + "\""), 8));
+
+        // the first tab opened (its scripts awake, not yet started) in a draw's last seconds, with no earlier scene's sound
+        // as at the first login: the countdown runs into the lock (the timer turns red) unbroken
+        Reopened(g + "Main/hisotryButton");
+        first = DoubleMainSCript.objDoubleMainSCript;
+        Assert.True(Host.Click(tab.transform.parent.GetChild(0).gameObject));
+        Assert.True(Session.Until(() => DoubleMainSCript.objDoubleMainSCript != first && DoubleMainSCript.objDoubleMainSCript != null));
+        Globals.ServerTimeDiff += (int)(Globals.timeLastDraw - Globals.GetServerTime()).TotalSeconds - 4;
+        DoubleChanceSound.objDoubleChanceSound = null;
+        Assert.Empty(Session.Exceptions(() => Assert.True(Session.Until(() => Host.Find(g + "Main/objCountdownTimer/Text").GetComponent<Text>().color.Equals(Color.red), 3))));
     }
 
     [Fact]
