@@ -420,8 +420,9 @@ public static partial class Scenes
         On(Add<Button>(g + "/FirstUI/History"), history.OpenHistory);
         On(Add<Button>("DerbyHistory/Back/Close"), history.CloseButtonClick);
         // the home button, a top button (off in the draw's last seconds): its DerbyButtonScript shows the shortcut
-        Btn(Go(g + "/m_topButtons/Lobby"), Buttons.Lobby);
-        On(Host.Find(g + "/m_topButtons/Lobby").GetComponent<Button>(), main.ExitToLobby);
+        var home = Go(g + "/m_topButtons/Lobby");
+        Btn(home, Buttons.Lobby);
+        On(home.GetComponent<Button>(), main.ExitToLobby);
     }
 
     // ---- Level: the Derby race (ten horses on a lane, the gate, the standings board, the cameras, the replay recorder)

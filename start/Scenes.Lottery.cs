@@ -56,6 +56,14 @@ public static partial class Scenes
         return (Host.Find("Prefabs/AdvDrawPage"), Host.Find("Prefabs/AdvDrawDate"));
     }
 
+    /// <summary>A game's AdvDrawObject and AdvDateLabel: the advance draw list's prefabs, which its init hands on to the list.</summary>
+    static void AdvancePrefabs(Component game)
+    {
+        var (page, date) = AdvancePage();
+        Set(game, "AdvDrawObject", page);
+        Set(game, "AdvDateLabel", date);
+    }
+
     /// <summary>The result panel: date selection (DatePicker, OK) and the result section (series toggles, list).</summary>
     static LotteryResultPanel ResultPanel(string r)
     {
@@ -124,8 +132,7 @@ public static partial class Scenes
         table.LotteryTableObjects = cells; table.HorizontalIP = rows; table.VerticalIP = cols; table.Results = results;
         table.balanceText = Host.Find(g + "/Balance").GetComponent<Text>();
         table.LuckyPickPanel = Go("LuckyPick/Panel");
-        (table.AdvDrawObject, _) = AdvancePage(); // Init hands both to the advance draw list
-        Set(table, "AdvDateLabel", AdvancePage().date);
+        AdvancePrefabs(table);
 
         // series bar (thousand-blocks from FOURDIGITLIST) and sub-series bar (hundred-blocks)
         var series = Add<GameLottery>(g + "/Series");

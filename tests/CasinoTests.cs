@@ -17,7 +17,7 @@ public class CasinoTests
     static string Printed() { var f = Path.Combine(AppContext.BaseDirectory, "Data", "printed.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; }
 
     /// <summary>Logs in, goes back to the lobby scene (as a game's exit does), opens the menu and its game button.</summary>
-    static void OpenFromLobby(string menu, string button, string scene, bool exitGame = false)
+    internal static void OpenFromLobby(string menu, string button, string scene, bool exitGame = false)
     {
         Session.Start();
         Session.Login("outlet1", "1234");

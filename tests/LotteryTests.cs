@@ -27,6 +27,18 @@ public class LotteryTests
 
     static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
 
+    /// <summary>Opens the advance draw list by its button, picks today's first two draws and confirms; their times.</summary>
+    internal static string[] TwoAdvanceDraws(string button)
+    {
+        Host.Click(Host.Find(button));
+        var advance = Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>();
+        Host.Click(advance.ToggleList_Today[0].gameObject);
+        Host.Click(advance.ToggleList_Today[1].gameObject);
+        var times = advance.ToggleList_Today.Take(2).Select(x => x.GetComponent<SPOTAdvElement>().Time.Replace(":", "").Trim()).ToArray();
+        Host.Click(Host.Find("SPOT3Advance/OK"));
+        return times;
+    }
+
     static GameServer.Ticket Sold(int before) => Session.Until(() => Session.Server.State.Tickets.Count > before, 5)
         ? Session.Server.State.Tickets.Last() : null;
 
@@ -43,12 +55,7 @@ public class LotteryTests
         Host.Type(Host.Find("Game/Table/7"), "4");
         Assert.Equal("2307", Host.Find("Game/Table/7/Number").GetComponent<TMP_Text>().text);
         Assert.Equal(14, TableLottery.instance.TOTALQTY);
-        Host.Click(Host.Find("Game/AdvanceBtn"));
-        var advance = Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>();
-        Host.Click(advance.ToggleList_Today[0].gameObject);
-        Host.Click(advance.ToggleList_Today[1].gameObject);
-        var times = advance.ToggleList_Today.Take(2).Select(x => x.GetComponent<SPOTAdvElement>().Time.Replace(":", "").Trim()).ToArray();
-        Host.Click(Host.Find("SPOT3Advance/OK"));
+        var times = TwoAdvanceDraws("Game/AdvanceBtn");
         Assert.Equal(("28", "56.00"), (Text("Game/TotalQtyText"), Text("Game/TotalAmountText")));
         Host.Click(Host.Find("Game/PlayBtn"));
         var t = Sold(sold);
@@ -184,12 +191,7 @@ public class LotteryTests
         double balance = user.Balance;
         int sold = Session.Server.State.Tickets.Count;
         Host.Type(Host.Find("Game/Table/5"), "2");
-        Host.Click(Host.Find("Game/Advance"));
-        var advance = Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>();
-        Host.Click(advance.ToggleList_Today[0].gameObject);
-        Host.Click(advance.ToggleList_Today[1].gameObject);
-        var times = advance.ToggleList_Today.Take(2).Select(t => t.GetComponent<SPOTAdvElement>().Time.Replace(":", "").Trim()).ToArray();
-        Host.Click(Host.Find("SPOT3Advance/OK"));
+        var times = TwoAdvanceDraws("Game/Advance");
         Assert.Equal("2", Host.Find("Game/AdvDrawNotification/Count").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(("4", "8"), (Text("Game/TotalQty"), Text("Game/TotalAmount")));
         Host.Click(Host.Find("Game/Buy"));

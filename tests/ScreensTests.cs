@@ -29,15 +29,7 @@ public class ScreensTests
 
     static GameServer.Ticket Buy(params int[] digits)
     {
-        Session.Start();
-        Session.Login("outlet1", "1234");
-        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
-        SceneManager.LoadScene("Login");
-        Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Single JP") != null));
-        Host.Click(Host.Find("Lobby/PanelList/Single JP"));
-        foreach (Transform t in Host.Find("Lobby/GamesMain").transform)
-            if (t.name.StartsWith("SJ1")) Host.Click(t.gameObject);
-        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "SingleTargetJP"));
+        CasinoTests.OpenFromLobby("Single JP", "SJ1", "SingleTargetJP");
         Host.Click(Host.Find("LevelSelector/Play1"));
         Session.Until(() => false, 0.5);
         ReopenDraws();

@@ -40,11 +40,7 @@ public class SkillGamesTests
         Host.Type(Host.Find("Canvas/Table/7"), "25");
         Assert.Equal(35, GameController.TotalBetPlay);
         // two advance draws: the stakes go out for each
-        Host.Click(Host.Find("Canvas/Game/B_Advanced"));
-        var advance = Host.Find("SPOT3Advance").GetComponent<SPOTAdvanceDraw>();
-        Host.Click(advance.ToggleList_Today[0].gameObject);
-        Host.Click(advance.ToggleList_Today[1].gameObject);
-        Host.Click(Host.Find("SPOT3Advance/OK"));
+        LotteryTests.TwoAdvanceDraws("Canvas/Game/B_Advanced");
         Host.Click(Host.Find("Canvas/Game/B_Buy"));
         var t = Sold(sold);
         Assert.NotNull(t);
@@ -172,19 +168,7 @@ public class SkillGamesTests
     public void Spot3StakesOfTwoGamesAndSeriesGoOutAsARecordAGameAndTheThreeGamesDrawsShow(bool lobbyButton)
     {
         ScreensTests.ReopenDraws(); // PICKTHREE sells and draws these games too
-        if (lobbyButton)
-        {
-            // the older lobby's own game button of the menu (MenuScript.PickThreeSelect)
-            Session.Start();
-            Session.Login("outlet1", "1234");
-            Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
-            SceneManager.LoadScene("Login");
-            Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Pick3") != null));
-            Host.Click(Host.Find("Lobby/PanelList/Pick3"));
-            Assert.True(Host.Click(Host.Find("Lobby/GamesMain/" + "P33".PadRight(6))));
-            Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Spot3"));
-            Host.Frame();
-        }
+        if (lobbyButton) CasinoTests.OpenFromLobby("Pick3", "P33", "Spot3"); // the menu's own game button (MenuScript.PickThreeSelect)
         else OpenTab("Pick3", "Spot3"); // the older lobby's tab for P31 (MenuScript.strLevelPick3)
         var user = Session.Server.State.Login("outlet1", "1234");
         int sold = Session.Server.State.Tickets.Count;

@@ -74,15 +74,21 @@ public class WheelsTests
         Assert.True(Session.Until(() => Globals.boolInteractable && Globals.TotalBet == 0 && Host.Find(button).GetComponent<Button>().interactable, 8));
     }
 
-    /// <summary>Picks the first two advance draws on the advance draw screen: the current draw and the next (HHmmss).</summary>
-    static string[] TwoAdvanceDraws(string g)
+    /// <summary>Picks the first two advance draws on the advance draw screen (the current draw and the next) and plays the
+    /// table: the lock's one sale is for both (LockAndDraw); returns it and the current draw's result.</summary>
+    static (GameServer.Ticket sale, GameServer.DrawResult result) AdvanceRound(string g, string code, Button shut = null)
     {
         Click(g + "Main/Advance");
         Click("AdvanceCanvas/List/d0");
         Click("AdvanceCanvas/List/d0(Clone)");
         Click("AdvanceCanvas/OK");
         Assert.Equal(2, Globals.SelectedAdvanceDraw.Count);
-        return new[] { Globals.timeLastDraw.ToString("HHmmss"), Globals.timeLastDraw.AddMinutes(5).ToString("HHmmss") };
+        var draws = new[] { Globals.timeLastDraw.ToString("HHmmss"), Globals.timeLastDraw.AddMinutes(5).ToString("HHmmss") };
+        int tickets = Session.Server.State.Tickets.Count;
+        Click(g + "Main/objPlay");
+        var (sale, result) = LockAndDraw(code, tickets, shut);
+        Assert.Equal(draws, sale.Draws.Select(d => d.DrTime));
+        return (sale, result);
     }
 
     static string Printed => File.Exists(Path.Combine(Application.dataPath, "printed.txt")) ? File.ReadAllText(Path.Combine(Application.dataPath, "printed.txt")) : "";
@@ -141,11 +147,7 @@ public class WheelsTests
 
         // round 2: one bet for two advance draws
         Click(g + "Bets/6");
-        var draws = TwoAdvanceDraws(g);
-        tickets = Session.Server.State.Tickets.Count;
-        Click(g + "Main/objPlay");
-        (sale, result) = LockAndDraw("SJ1", tickets);
-        Assert.Equal(draws, sale.Draws.Select(d => d.DrTime));
+        (sale, result) = AdvanceRound(g, "SJ1");
         Assert.All(sale.Draws, d => Assert.Equal(new[] { ("6   ", 10) }, d.Bets.Select(b => (b.Pattern, b.Qty))));
         Assert.Equal(20, sale.Amount);
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/ResultText").GetComponent<Text>().text == result.Numbers[0].Trim(), 8));
@@ -277,11 +279,7 @@ public class WheelsTests
         Click(g + "DoubleLuckyPick/5");
         Assert.Equal(5, TrippleJPMainScript.doubleBet.Count(b => b == 10));
         Assert.Equal(50, Globals.TotalBet);
-        var draws = TwoAdvanceDraws(g);
-        tickets = Session.Server.State.Tickets.Count;
-        Click(g + "Main/objPlay");
-        (sale, result) = LockAndDraw("TJ1", tickets, TrippleJPMainScript.mainScript.Resultbtn);
-        Assert.Equal(draws, sale.Draws.Select(d => d.DrTime));
+        (sale, result) = AdvanceRound(g, "TJ1", TrippleJPMainScript.mainScript.Resultbtn);
         Assert.All(sale.Draws, d => Assert.Equal(5, d.Bets.Count));
         Assert.Equal(100, sale.Amount);
         n = int.Parse(result.Numbers[0]);
@@ -360,11 +358,7 @@ public class WheelsTests
         Click(g + "Ssingle/7");
         Click(g + "Zoom/+");
         Assert.Equal(10, Globals.TotalBet);
-        var draws = TwoAdvanceDraws(g);
-        tickets = Session.Server.State.Tickets.Count;
-        Click(g + "Main/objPlay");
-        (sale, result) = LockAndDraw("DJ1", tickets, DoubleMainSCript.objDoubleMainSCript.Resultbtn);
-        Assert.Equal(draws, sale.Draws.Select(d => d.DrTime));
+        (sale, result) = AdvanceRound(g, "DJ1", DoubleMainSCript.objDoubleMainSCript.Resultbtn);
         Assert.All(sale.Draws, d => Assert.Matches("^2[0-9]7 $", d.Bets.Single().Pattern));
         Assert.Equal(20, sale.Amount);
         Assert.True(Session.Until(() => Host.Describe(Host.Find(g + "ResultList")).Contains("\"" + result.Numbers[0].Substring(1, 2) + "\""), 8));
