@@ -300,12 +300,11 @@ public class ABMainScript : MonoBehaviour
             Globals.TotalBet += selectedChip;
             betButtons.transform.Find(item.cartObject).GetComponent<ABMouseEventScript>().currentBet += selectedChip;
             betButtons.transform.Find(item.cartObject).GetComponent<ABMouseEventScript>().InstantiateOnTable();
-
-            // One undo entry is pushed per spot in previousCartList, so a single 'L' pop later
-            // loops over every previous spot. betamt 2 tells Undone to halve the stakes rather
-            // than remove them.
-            undostack.Push(new Undo() { cartItem = new ABCart() { cartObject = null, betamt = 2 }, operation = 'L' });
         }
+
+        // One undo entry is pushed per double-up, and its single 'L' pop later loops over every
+        // previous spot. betamt 2 tells Undone to halve the stakes rather than remove them.
+        undostack.Push(new Undo() { cartItem = new ABCart() { cartObject = null, betamt = 2 }, operation = 'L' });
     }
 
     public IEnumerator ABanimationStart()
@@ -606,9 +605,10 @@ public class ABMainScript : MonoBehaviour
             StartCoroutine("Move");
 
         }
-        // CheckWin runs here for both layouts. On layouts other than m_id 2 it has already run
+        // CheckWin runs here only for layout m_id 2. On other layouts it has already run
         // above, and it clears m_looseObj before refilling it.
-        CheckWin(true);
+        if (FileReader.m_fileReader.m_id == 2)
+            CheckWin(true);
     }
 
     /// <summary>
@@ -1076,15 +1076,17 @@ public class ABMainScript : MonoBehaviour
                 MessageBox.Show("Your upper Limit reached in " + sst);
                 return;
             }
+            int firstAdded = cartList.Count;
             foreach (ABCart cartcheck in previousCartList)
             {
                 // Each previous bet is checked against the money left after the bets added so far
-                // in this loop. On failure TotalBet is reset, but carts already added in this loop
-                // stay in cartList.
+                // in this loop. On failure TotalBet is reset, and carts already added in this loop
+                // are removed from cartList.
                 if (cartcheck.betamt > Globals.UserMoney - Globals.TotalBet)
                 {
                     MessageBox.Show("Low Balance");
                     Globals.TotalBet = 0;
+                    cartList.RemoveRange(firstAdded, cartList.Count - firstAdded);
                     return;
                 }
                 ABCart cart = new ABCart();
@@ -1527,6 +1529,8 @@ public class ABMainScript : MonoBehaviour
         double horddentity = 0;
         for (int i = startHistoryindex; i < endHistoryindex; i++)
         {
+            if (i >= listHistory.Count)
+                break;
             GameObject panel = null;
             if (isrolling == 0)
             {
