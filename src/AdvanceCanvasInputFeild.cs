@@ -28,8 +28,9 @@ public class AdvanceCanvasInputFeild : MonoBehaviour
     }
     private void CheckLimit()
     {
-        // Empty text counts as 0; a value beyond int range makes int.Parse throw.
-        int value = inputfiled.text != "" ? int.Parse(inputfiled.text) : 0;
+        // Empty or non-numeric text counts as 0, as does a value beyond int range.
+        int value;
+        if (!int.TryParse(inputfiled.text, out value)) value = 0;
         // An upperLimit of 0 means no limit; larger values are clamped, e.g. 750 with limit 500
         // becomes "500".
         if (upperLimit != 0 && value > upperLimit)
@@ -161,7 +162,8 @@ public class AdvanceCanvasInputFeild : MonoBehaviour
         {
             if (moveDirection == MoveDirection.Right)
             {
-                nextSelection = inputfiled.FindSelectableOnRight().GetComponent<TMPro.TMP_InputField>();
+                Selectable rightSelection = inputfiled.FindSelectableOnRight();
+                nextSelection = rightSelection != null ? rightSelection.GetComponent<TMPro.TMP_InputField>() : null;
                 if (nextSelection != null)
                 {
                     UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(nextSelection.gameObject);
@@ -170,7 +172,8 @@ public class AdvanceCanvasInputFeild : MonoBehaviour
                 {
                     // With nothing to the right, steps down one field, then walks left as far as
                     // TMP input fields continue and selects the leftmost one found.
-                    nextSelection = inputfiled.FindSelectableOnDown().GetComponent<TMPro.TMP_InputField>();
+                    Selectable downSelection = inputfiled.FindSelectableOnDown();
+                    nextSelection = downSelection != null ? downSelection.GetComponent<TMPro.TMP_InputField>() : null;
                     for (byte i = 0; nextSelection != null; i++) // loop
                     {
                         Selectable leftSelection = nextSelection.FindSelectableOnLeft();
@@ -183,7 +186,8 @@ public class AdvanceCanvasInputFeild : MonoBehaviour
             }
             else if (moveDirection == MoveDirection.Down)
             {
-                nextSelection = inputfiled.FindSelectableOnDown().GetComponent<TMPro.TMP_InputField>();
+                Selectable downSelection = inputfiled.FindSelectableOnDown();
+                nextSelection = downSelection != null ? downSelection.GetComponent<TMPro.TMP_InputField>() : null;
                 if (nextSelection != null)
                 {
                     UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(nextSelection.gameObject);
