@@ -181,9 +181,8 @@ public class AdvanceDraw : MonoBehaviour
             // Non-numeric or empty text makes int.Parse throw. The catch swallows the error, which
             // leaves all toggles off.
             var value = int.Parse(m_NumberOfAdvanceDraw.text);
-            // If the typed count is larger than the number of toggles, the extra iterations show
-            // the maximum message and write the maximum back into the field. This happens once for
-            // each extra iteration.
+            // If the typed count is larger than the number of toggles, the first extra iteration
+            // shows the maximum message, writes the maximum back into the field and ends the loop.
             for (var i = 0; i < value; i++)
                 if (i < toggles.Length)
                 {
@@ -194,6 +193,7 @@ public class AdvanceDraw : MonoBehaviour
                     MessageBox.Show("Maximum Count Is" + toggles.Length);
 
                     m_NumberOfAdvanceDraw.text = toggles.Length.ToString();
+                    break;
                 }
         }
         catch (System.Exception e)
