@@ -101,14 +101,15 @@ public class AllSeries : MonoBehaviour
         if (T.isOn)
         {
             Debug.Log("On " + T.gameObject.name);
-            // ToggleOnCount is a byte: a decrement below zero wraps to 255, so the <= 0 check
-            // below then fails.
+            // ToggleOnCount is a byte, so decrements stop at zero to keep the <= 0 check
+            // below working.
             ToggleOnCount++;
         }
         else
         {
             Debug.Log("Off " + T.gameObject.name);
-            ToggleOnCount--;
+            if (ToggleOnCount > 0)
+                ToggleOnCount--;
             // Any series turned off also unchecks the multi toggle without triggering its handler.
             MultiAllIsporcessing = true;
             MultiToggle.isOn = false;
@@ -187,6 +188,8 @@ public class AllSeries : MonoBehaviour
 
                 }
             }
+            if (!AllSeriesToggle[0].isOn)
+                ToggleOnCount++;
             Isprocess = true;
             AllSeriesToggle[0].isOn = true;
             Isprocess = false;
