@@ -81,13 +81,14 @@ public class BaccaratHistoryDetailScript : MonoBehaviour, IPointerEnterHandler, 
 						// Sums the banker cards at indices 1, 3 and 5, stopping at -1 (no card).
 						// Code 20 reduces to 7 and counts as 8; reduced ranks above 10 count as 0.
 						// A banker total of 6 uses its own payout.
+						temp = 0;
 						for (int i = 1; i < 6; i = i + 2)
 						{
 							num2 = Globals.listHistory [cntr1].resultArray [i];
 							if(num2 == -1)
 								break;
 							
-							for (; num2 > 13; num2 = num2 - 13) { }
+							for (; num2 >= 13; num2 = num2 - 13) { }
 							num2 = num2+1;
 							if (num2 > 10) {
 								num2 = 0;
