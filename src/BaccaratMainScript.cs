@@ -574,7 +574,7 @@ public class BaccaratMainScript : MonoBehaviour
             for (int i = 0; i < Globals.BaccaratResultList[i1].ResultArray.Length; i++)
             {
                 diff = 0;
-                char[] charActualResult = Globals.BaccaratResultList[i1].ResultArray[i].ToCharArray();
+                char[] charActualResult = (Globals.BaccaratResultList[i1].ResultArray[i] ?? "    ").ToCharArray();
                 switch (charActualResult[2])
                 {
                     case 'T': diff += 0; break;
@@ -756,7 +756,7 @@ public class BaccaratMainScript : MonoBehaviour
 					if (isjodi (inputArray [0], inputArray [2]) == true) {
 						int l = Int32.Parse (Globals.objLastBet.series [i].Replace ("PlayerDouble", ""));
 						int z = (inputArray [0] < inputArray [2]) ? inputArray [0] : inputArray[2];
-						if((z + 1)%13 == l){
+						if((z % 13) + 1 == l){
 							wins = true;
 						}
 					}
@@ -765,7 +765,7 @@ public class BaccaratMainScript : MonoBehaviour
 					if (isjodi (inputArray [1], inputArray [3]) == true) {
 						int l = Int32.Parse (Globals.objLastBet.series [i].Replace ("BankerDouble", ""));
 						int z = (inputArray [1] < inputArray [3]) ? inputArray [1] : inputArray[3];
-						if((z + 1)%13 == l){
+						if((z % 13) + 1 == l){
 							wins = true;
 						}
 					}
@@ -830,7 +830,8 @@ public class BaccaratMainScript : MonoBehaviour
             autoInputfield.interactable = true;
             ResetSprites();
         }
-        AutoSpinControler.thisObj.loop = false;
+        if (AutoSpinControler.thisObj != null)
+            AutoSpinControler.thisObj.loop = false;
     }
 
 	public void ResetSprites()
@@ -1160,7 +1161,7 @@ public class BaccaratMainScript : MonoBehaviour
         if (Globals.objLastBet.series != null)
         {
             lastBetButton.interactable = false;
-            if (AutoSpinControler.thisObj.spin == 0)
+            if (AutoSpinControler.thisObj != null && AutoSpinControler.thisObj.spin == 0)
             {
                 Reset();
                 lastBetButton.gameObject.SetActive(false);
