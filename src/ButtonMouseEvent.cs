@@ -846,15 +846,15 @@ public class ButtonMouseEvent : MonoBehaviour,IPointerClickHandler, IPointerEnte
 	}
 
 	/// <summary>
-	/// Adds chip to this spot if the stake plus the selected chip plus PreviousBet stays within
-	/// upperLimit. StackInsert false marks a member share: it is neither recorded for undo nor
+	/// Adds chip to this spot if the stake plus chip (for a tier group, the selected chip) plus
+	/// PreviousBet stays within upperLimit. StackInsert false marks a member share: it is neither recorded for undo nor
 	/// counted in TotalBet.
 	/// </summary>
 	public void PlaceBet(float lowerLimit, float upperLimit, int chip, bool StackInsert = true)
 	{
-		// The check uses the global ChipSelected rather than chip, so for tier groups it measures
-		// the single chip while the group's stake grows by the multiplied amount.
-		if(CurrentBet + RouletteMainScript.ChipSelected+PreviousBet <= upperLimit)
+		// The check uses chip, the amount the stake actually grows by; a tier group checks the single
+		// chip, as each member it spreads to checks its own share.
+		if(CurrentBet + (gameObject.tag == "TiersGroup" ? RouletteMainScript.ChipSelected : chip)+PreviousBet <= upperLimit)
 		{
 			RouletteMainScript.recordedChipValue = chip;
 			RouletteMainScript.recordedBetButton = this;
