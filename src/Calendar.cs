@@ -351,7 +351,9 @@ public class Calendar : MonoBehaviour
             TotalDayInMonth = DateTime.DaysInMonth(_CurrentDateTime.Year, _CurrentDateTime.Month);
             FirstDayMonth = (int)(new DateTime(_CurrentDateTime.Year, _CurrentDateTime.Month, 1).DayOfWeek);
 
+            m_tostopFlowNew = false;
             DateSelect(_CurrentDateTime);
+            m_tostopFlowNew = true;
         }
     }
 
@@ -366,7 +368,9 @@ public class Calendar : MonoBehaviour
         TotalDayInMonth = DateTime.DaysInMonth(_CurrentDateTime.Year, _CurrentDateTime.Month);
         FirstDayMonth = (int)(new DateTime(_CurrentDateTime.Year, _CurrentDateTime.Month, 1).DayOfWeek);
 
+        m_tostopFlowNew = false;
         DateSelect(_CurrentDateTime);
+        m_tostopFlowNew = true;
         m_Month.text = _CurrentDateTime.ToString("MMM");
         m_MonthScrollView.SetActive(false);
 
