@@ -155,9 +155,9 @@ public class CameraScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ActivateObject puts the wheel back on the Default layer. Its steps are double the size of
-	/// those in DeActiveObject: rect1 moves by +8, rect2 by -8 and the panel by +4000. A deactivate
-	/// followed by an activate therefore ends 4 viewport widths and 2000 units past where it began.
+	/// ActivateObject puts the wheel back on the Default layer. Its steps are the same size as
+	/// those in DeActiveObject, reversed: rect1 moves by +4, rect2 by -4 and the panel by +2000. A deactivate
+	/// followed by an activate therefore ends where it began.
 	/// </summary>
 	public void ActivateObject()
 	{
@@ -171,12 +171,12 @@ public class CameraScript : MonoBehaviour
 		}
 		for (int j = 0; j <= 3; j++)
 		{
-			this.rect1.x = this.rect1.x + 2f;
+			this.rect1.x = this.rect1.x + 1f;
 			this.m_canvasArray[0].GetComponent<Camera>().rect = this.rect1;
-			this.rect2.x = this.rect2.x - 2f;
+			this.rect2.x = this.rect2.x - 1f;
 			this.m_canvasArray[1].GetComponent<Camera>().rect = this.rect2;
 			Vector3 position = this.m_canvasArray[2].GetComponent<RectTransform>().transform.position;
-			position.x += 1000f;
+			position.x += 500f;
 			this.m_canvasArray[2].GetComponent<RectTransform>().transform.position = position;
 			this.m_canvasArray[3].SetActive(true);
 		}
