@@ -64,6 +64,9 @@ public class CasinoVersionCheck : MonoBehaviour
             catch (InvalidOperationException)
             {
             }
+            catch (Win32Exception)
+            {
+            }
         }
         StartCoroutine(filedownload());
         StartCoroutine(Progress());
@@ -162,7 +165,12 @@ public class CasinoVersionCheck : MonoBehaviour
                 m_cancel = true;
                 return;
             }
-            if (percentage == 100)
+            if (e.Error != null)
+            {
+                print(e.Error.Message);
+                m_cancel = true;
+            }
+            else
             {
                 m_complete = true;
             }
@@ -221,6 +229,7 @@ public class CasinoVersionCheck : MonoBehaviour
             }
             if (m_callOnce == 1)
             {
+                m_callOnce++;
                 StartCoroutine(FileToExtract());
             }
 
