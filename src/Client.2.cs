@@ -1047,7 +1047,7 @@ public partial class Client : MonoBehaviour
                     else if (lttype.Contains('F'))
                     {
                         TempSkillCommission = Globals.Skill_4D_per;
-                        tcnt *= (int)(Globals.FOUR_DIGIT_MRPRATE / 100f);
+                        tcnt = (int)(tcnt * (Globals.FOUR_DIGIT_MRPRATE / 100f));
                     }
                     {
                         htk_ip.Append("Total Selected Spots :  " + temptotaldigit + "--");
