@@ -162,6 +162,7 @@ public partial class Client : UnityEngine.MonoBehaviour
             }
 
             // Blocks the calling thread until the printer program exits.
+            myProcess.StandardOutput.ReadToEnd();
             myProcess.WaitForExit();
             Globals.RAWDATA += "process end...... \n";
 
