@@ -86,6 +86,7 @@ public class CustomKeyboard : MonoBehaviour
         }
 
         if (amount.Equals("0")) { Clear(); return; }
+        if (CurrentInputField == null) { return; }
         CurrentInputField.transform.GetComponent<TMP_InputField>().text = amount.ToString();
         // A lone "0" is cleared from both the field and the builder, so amounts cannot start with
         // zero.
