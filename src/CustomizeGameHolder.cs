@@ -426,8 +426,8 @@ public class CustomizeGameHolder : MonoBehaviour {
 
 	/// <summary>
 	/// Rebuilds one type's dictionary from the rows. The old entries are dropped first, so removed
-	/// rows disappear. TotalOfAll sums every valid row's stake, including duplicates that
-	/// overwrite.
+	/// rows disappear. TotalOfAll sums the stakes kept in the dictionary, so a stake that is
+	/// overwritten is not counted.
 	/// </summary>
 	private void StoreValueToDic(int Tabindex)
 	{
@@ -493,14 +493,14 @@ public class CustomizeGameHolder : MonoBehaviour {
 						    break;
 					case 1 :
                                if (BOXDIC.ContainsKey(No))
-                                    BOXDIC[No] = Amt;
+                                { Total -= BOXDIC[No]; BOXDIC[No] = Amt; }
                                 else
                                     BOXDIC.Add(No, Amt);
 						    Debug.Log("index is 1 and dic is BOX");
 						    break;
 					case 2 :
                                 if (FPDIC.ContainsKey(No))
-                                    FPDIC[No] = Amt;
+                                { Total -= FPDIC[No]; FPDIC[No] = Amt; }
                                 else
                                     FPDIC.Add(No, Amt);
 						    
@@ -508,14 +508,14 @@ public class CustomizeGameHolder : MonoBehaviour {
 						    break;
 					case 3 :
                                 if (BPDIC.ContainsKey(No))
-                                    BPDIC[No] = Amt;
+                                { Total -= BPDIC[No]; BPDIC[No] = Amt; }
                                 else
                                     BPDIC.Add(No, Amt);
 						     Debug.Log("index is 3 and dic is BP");
 						    break;
 					case 4 :
                                 if (SPDIC.ContainsKey(No))
-                                    SPDIC[No] = Amt;
+                                { Total -= SPDIC[No]; SPDIC[No] = Amt; }
                                 else
                                     SPDIC.Add(No, Amt);
 						     Debug.Log("index is 4 and dic is SP");
