@@ -42,13 +42,17 @@ public class CustomizeInputFieldCanvas : MonoBehaviour
     }
     private void OnGUI()
     {
-        // OnGUI can run several times per frame, so one key press may change the index more than
-        // once. The index has no bounds.
-        if(Input.GetKeyDown(KeyCode.Tab) || Input.GetKeyDown(KeyCode.RightArrow))
+        // OnGUI can run several times per frame, so keys are read only on the single repaint pass.
+        // The index has no bounds.
+        if (Event.current.type != EventType.Repaint)
+        {
+            return;
+        }
+        if(Input.GetKeyDown(KeyCode.Tab) && !Input.GetKey(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightArrow))
         {
             CurrentActiveIPIndex += 1;
         }
-        if (Input.GetKeyDown(KeyCode.Tab) && Input.GetKeyDown(KeyCode.LeftShift) ||  Input.GetKeyDown(KeyCode.LeftArrow))
+        if (Input.GetKeyDown(KeyCode.Tab) && Input.GetKey(KeyCode.LeftShift) ||  Input.GetKeyDown(KeyCode.LeftArrow))
         {
             CurrentActiveIPIndex -= 1;
         }
