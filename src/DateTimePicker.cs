@@ -246,9 +246,9 @@ public class DateTimePicker : MonoBehaviour
 	public void SelectYear(Toggle tog)
 	{
 		m_yearListObj.SetActive(false);
-		m_monthCount = 0;
+		m_monthCount = m_SelectedMonth.Month;
 		 // The year label must parse as an integer.
-		 m_year = new DateTime(int.Parse (tog.transform.GetChild(0).GetComponent<Text>().text),tempMOnth,1);
+		 m_year = new DateTime(int.Parse (tog.transform.GetChild(0).GetComponent<Text>().text),m_SelectedMonth.Month,1);
 		m_yearText.text = m_year.Year.ToString();
 
 		CurrentMonthAndYear(TempSelectedMonthTogg);
@@ -292,11 +292,10 @@ public class DateTimePicker : MonoBehaviour
 		}
 		m_mCount += 1;
 		
-        // m_mCount is shared with MonthsMoveBack. Only the first arrow press starts from the
-        // device clock month; later presses start from m_SelectedMonth.
+        // m_mCount is shared with MonthsMoveBack. Every arrow press starts from m_SelectedMonth.
         if (m_mCount == 1)
         {
-			monthstr = System.DateTime.Now.ToString("MM");
+			monthstr = m_SelectedMonth.ToString("MM");
         }
         else
         {
@@ -328,7 +327,7 @@ public class DateTimePicker : MonoBehaviour
 
         if (m_mCount == 1)
         {
-			monthstr = System.DateTime.Now.ToString("MM");
+			monthstr = m_SelectedMonth.ToString("MM");
         }
         else
         {
@@ -357,7 +356,7 @@ public class DateTimePicker : MonoBehaviour
 		int x = 0;
 		int c=0;
 
-		// Zero means a month toggle or year pick; nonzero means an arrow button.
+		// Zero means a month toggle; nonzero means an arrow button or year pick.
 		if (m_monthCount == 0)
 		{
 			if (monthtoggle != null)
