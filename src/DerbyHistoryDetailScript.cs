@@ -133,12 +133,12 @@ public class DerbyHistoryDetailScript : MonoBehaviour,IPointerEnterHandler,IPoin
                                 startnum = (startnum == "10" ? "Z" : startnum) + (stopnum == "10" ? "Z" : stopnum) + (defaultnum == "10" ? "Z" : defaultnum);
 
 								// Type 2 matches in any order: the first result character is
-								// dropped, and the pick wins when each of its three shown
-								// characters appears among the rest.
+								// dropped, and the pick wins when each of its three stored
+								// digits appears among the rest.
 								string ps = result.Remove(0,1);
-								string numChk = startnum.ToString();
-								// The shown label can hold "Z", which becomes a non-digit value
-								// here and so never counts as found.
+								string numChk = firstdigit.ToString() + seconddigit.ToString() + thirddigit.ToString();
+								// The stored digits are compared as they are, matching the
+								// raw result digits.
 								int[] numChkArr = numChk.Select( c => c - '0').ToArray();
 
 								for (int i = 0; i < numChkArr.Length; i++) {
