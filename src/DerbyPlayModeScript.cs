@@ -956,8 +956,11 @@ public class DerbyPlayModeScript : MonoBehaviour
 
     public void ClearBoxCombinationsInputFields()
     {
-        // Only the first combination field is blanked.
-        boxCombinationInputFields[0].GetComponent<InputField>().text = "";
+        // Every combination field is blanked.
+        for (int i = 0; i < boxCombinationInputFields.Length; i++)
+        {
+            boxCombinationInputFields[i].GetComponent<InputField>().text = "";
+        }
     }
 
     /// <summary>
