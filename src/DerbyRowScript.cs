@@ -47,13 +47,13 @@ public class DerbyRowScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Entries are matched by horse numbers only, so every entry whose bets equal this row's is
-    /// removed, whatever its play option.
+    /// Removes this row's own cart entry, the one with its horse numbers and play option (AddRow
+    /// merges entries that share both).
     /// </summary>
     public void RemoveRow()
     {
-        for (int i = 0; i < DerbyMainScript.cartList.Count; i++)
-            if (DerbyMainScript.cartList[i].myBets.SequenceEqual(bets))
+        for (int i = DerbyMainScript.cartList.Count - 1; i >= 0; i--)
+            if (DerbyMainScript.cartList[i].myBets.SequenceEqual(bets) && DerbyMainScript.cartList[i].myplayOption == playOption)
             {
                 DerbyMainScript.TotalQuantity = DerbyMainScript.TotalQuantity - DerbyMainScript.cartList[i].myQuantity;
                 // rows and cartList share indexes, so both must lose the same position together.
