@@ -211,7 +211,7 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
     public void ClearBet()
     {
         OnToggleClickScript.togleClick = false;
-        if (AutoSpinControler.thisObj.loop) return;
+        if (!Globals.boolInteractable || AutoSpinControler.thisObj.loop) return;
 
         // The undo entry stores the negated bet before it is zeroed; clearing an empty cell still
         // records a zero entry.
@@ -242,20 +242,20 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
             TripleMainScript.boolSubmitVal = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
             // int.Parse throws on non-numeric or out-of-range text.
             int a = int.Parse(myInput.text);
-            if (a != 0 && TripleMainScript.Balance - Globals.TotalBet >= a && TripleMainScript.boolSubmitVal)
+            if (a > 0 && TripleMainScript.Balance - Globals.TotalBet >= a && TripleMainScript.boolSubmitVal)
             {
                 // An empty cell takes a count slot with no cap check, and the max-limit check runs
-                // only for cells that already hold a bet.
-                if (TripleMainScript.doubleBet[currentButton] == 0)
-                {
-                    Globals.betCount++;
-                }
-                else if (TripleMainScript.doubleBet[currentButton] + a > Globals.m_trippleDoubleMaxLimit)
+                // for every cell.
+                if (TripleMainScript.doubleBet[currentButton] + a > Globals.m_trippleDoubleMaxLimit)
                 {
                     myInput.text = "";
                     myInput.gameObject.SetActive(false);
                     MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.m_trippleDoubleMaxLimit);
                     return;
+                }
+                if (TripleMainScript.doubleBet[currentButton] == 0)
+                {
+                    Globals.betCount++;
                 }
                 TripleMainScript.boolSubmitVal = false;
                 TripleMainScript.TotalBet += a;
