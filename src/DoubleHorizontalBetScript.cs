@@ -127,7 +127,7 @@ public class DoubleHorizontalBetScript : MonoBehaviour,IPointerDownHandler
     int CheckBetLimit()
     {
         int localIndex = index;
-        // Only the first cell of the line is examined: both branches return on the first pass.
+        // Every cell of the line is examined; any cell below the minimum raises the stake to it.
         while (localIndex < 100)
         {
             if (TripleMainScript.doubleBet[localIndex] + TripleMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
@@ -137,10 +137,10 @@ public class DoubleHorizontalBetScript : MonoBehaviour,IPointerDownHandler
             }
             else
             {
-                return TripleMainScript.chipSelected;
+                localIndex += 10;
             }
         }
-        return 0;
+        return TripleMainScript.chipSelected;
     }
 
 }
