@@ -145,7 +145,7 @@ public class DoubleJPBetbuttonScript : MonoBehaviour, IPointerDownHandler
                                     if (Globals.doublebetCount == Globals.doublebetCountLimit)
                                     {
                                         MessageBox.Show(Globals.Server_Error = "Bet Limit reached");
-                                        return;
+                                        break;
                                     }
                                     Globals.doublebetCount++;
                                 }
@@ -401,10 +401,10 @@ public class DoubleJPBetbuttonScript : MonoBehaviour, IPointerDownHandler
     /// </summary>
     public void G(string num, string betval)
     {
-        currentButton = int.Parse(num);
+        int currentButton = int.Parse(num);
         GameObject temp= butttonParent.transform.Find(num).gameObject;
 
-        ButtonImageTransform = temp.transform.Find("BetInsterImage");
+        Transform ButtonImageTransform = temp.transform.Find("BetInsterImage");
         ButtonImageTransform.gameObject.SetActive(DoubleMainSCript.DoubleNumber[currentButton] == 0 ? false : true);
 
         temp.transform.Find("BetInsterImage").Find("BetValue").GetComponent<Text>().text = DoubleMainSCript.DoubleNumber[currentButton].ToString();
