@@ -22,7 +22,7 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
         index = int.Parse(gameObject.name);
     }
     /// <summary>
-    /// Only the first cell of the column is tested, because the loop returns on its first pass; 0
+    /// Every cell of the column is tested; 0
     /// is returned only if index is 100 or more.
     /// </summary>
     private int CheckBetLimit()
@@ -35,9 +35,8 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
                 MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit.ToString());
                 return (int)Globals.m_doubleDoubleMinLimit;
             }
-            return DoubleMainSCript.chipSelected;
         }
-        return 0;
+        return index < 100 ? DoubleMainSCript.chipSelected : 0;
     }
 
     public void OnPointerDown(PointerEventData eventData)
@@ -118,8 +117,8 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
         {
             int betinc = CheckBetLimit();
             bCount = 0;
-            // Counts every cell with a stake, and all of them are taken off doublebetCount even
-            // when the removal leaves a cell above zero.
+            // Counts every cell with a stake; only cells the removal empties are taken off
+            // doublebetCount.
             for (int i = index; i < 100; i = i + 10)
             {
                 if (DoubleMainSCript.DoubleNumber[i] > 0)
@@ -129,19 +128,24 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
             }
             if (bCount != 0)
             {
-                Globals.doublebetCount = Globals.doublebetCount - bCount;
+                bCount = 0;
                 DoubleChanceSound.objDoubleChanceSound.BetClick();
                 for (int i = index; i < 100; i = i + 10)
                 {
                     // Cells holding less than betinc are skipped, so no stake goes negative.
                     if (DoubleMainSCript.DoubleNumber[i] - betinc >= 0)
                     {
+                        if (DoubleMainSCript.DoubleNumber[i] > 0 && DoubleMainSCript.DoubleNumber[i] == betinc)
+                        {
+                            bCount++;
+                        }
                         DoublecurrentButtons.Add(i);
                         DoublecurrentBets.Add(-betinc);
                         DoubleMainSCript.TotalBet -= betinc;
                         DoubleMainSCript.DoubleNumber[i] = DoubleMainSCript.DoubleNumber[i] - betinc;
                     }
                 }
+                Globals.doublebetCount = Globals.doublebetCount - bCount;
                 DoubleMainSCript.AddToDoubleUndo(DoublecurrentButtons.Select(x => "DoubleIn").ToArray(),
                    DoublecurrentButtons.ToArray(),
                    DoublecurrentBets.ToArray());
