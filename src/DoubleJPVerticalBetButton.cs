@@ -21,7 +21,7 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
         index = int.Parse(gameObject.name);
     }
     /// <summary>
-    /// Only cell index*10 is tested, because the loop returns on its first pass.
+    /// Every cell of the row is tested; if any would stay below the min, the min is used.
     /// </summary>
     private int CheckBetLimit()
     {
@@ -32,9 +32,8 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
                 MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit.ToString());
                 return (int)Globals.m_doubleDoubleMinLimit;
             }
-            return DoubleMainSCript.chipSelected;
         }
-        return 0;
+        return DoubleMainSCript.chipSelected;
     }
 
     public void OnPointerDown(PointerEventData eventData)
@@ -111,7 +110,7 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
         {
             int betinc = CheckBetLimit();
             bCount = 0;
-            // Counts all cells with a stake; that full count is taken off doublebetCount.
+            // Counts all cells with a stake; only cells the removal empties are taken off doublebetCount.
             for (int i = index * 10; i < (index * 10) + 10; i++)
             {
                 if (DoubleMainSCript.DoubleNumber[i] > 0)
@@ -121,7 +120,7 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
             }
             if (bCount != 0)
             {
-                Globals.doublebetCount = Globals.doublebetCount - bCount;
+                bCount = 0;
                 for (int i = index * 10; i < (index * 10) + 10; i++)
                 {
                     // Cells below betinc are skipped so no stake goes negative.
@@ -131,8 +130,13 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
                         DoublecurrentBets.Add(-betinc);
                         DoubleMainSCript.TotalBet -= betinc;
                         DoubleMainSCript.DoubleNumber[i] = DoubleMainSCript.DoubleNumber[i] - betinc;
+                        if (DoubleMainSCript.DoubleNumber[i] == 0 && betinc > 0)
+                        {
+                            bCount++;
+                        }
                     }
                 }
+                Globals.doublebetCount = Globals.doublebetCount - bCount;
                 DoubleMainSCript.AddToDoubleUndo(DoublecurrentButtons.Select(x => "DoubleIn").ToArray(),
                    DoublecurrentButtons.ToArray(),
                    DoublecurrentBets.ToArray());
