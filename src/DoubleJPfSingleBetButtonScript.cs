@@ -131,11 +131,11 @@ public class DoubleJPFsingleBetbuttonScript : MonoBehaviour, IPointerDownHandler
             }
             // Stake left after removing one chip; it decides whether removal is allowed.
             int minlmt = DoubleMainSCript.FsingleNumber[currentButton] - DoubleMainSCript.chipSelected;
-            if (minlmt >= Globals.m_doubleDoubleMinLimit)
+            if (minlmt >= Globals.m_doubleFSingleMinLimit)
             {
                 MinusBet();
             }
-            else if (minlmt <= Globals.m_doubleDoubleMaxLimit)
+            else if (minlmt <= Globals.m_doubleFSingleMaxLimit)
             {
                 Globals.Server_Error = "Minimum Play Point is " + Globals.m_doubleFSingleMinLimit.ToString();
                 MessageBox.Show(Globals.Server_Error);
