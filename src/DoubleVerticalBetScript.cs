@@ -42,7 +42,7 @@ public class DoubleVerticalBetScript : MonoBehaviour,IPointerDownHandler
                         {
                             bCount++;
                         }
-                        else if (TripleMainScript.doubleBet[i] + TripleMainScript.chipSelected >= Globals.m_trippleDoubleMaxLimit)
+                        else if (TripleMainScript.doubleBet[i] + chipValue >= Globals.m_trippleDoubleMaxLimit)
                         {
                             MessageBox.Show("Upper Limit riched At " + i);
                             return;
@@ -123,8 +123,8 @@ public class DoubleVerticalBetScript : MonoBehaviour,IPointerDownHandler
     int CheckBetLimit()
     {
         int localIndex = index * 10;
-        // Only the first cell of the column decides the stake, as both branches return
-        // immediately.
+        // Any cell of the column that would stay below the minimum raises the stake to the
+        // minimum.
         while (localIndex < (index * 10) + 10)
         {
             if (TripleMainScript.doubleBet[localIndex] + TripleMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
@@ -134,10 +134,10 @@ public class DoubleVerticalBetScript : MonoBehaviour,IPointerDownHandler
             }
             else
             {
-                return TripleMainScript.chipSelected;
+                localIndex++;
             }
         }
-        return 0;
+        return TripleMainScript.chipSelected;
     }
 
 }
