@@ -33,7 +33,8 @@ namespace Drarolia.DutchDerby {
 
         void CheckLimit()
         {
-            var v = inputfiled.text != "" ? int.Parse(inputfiled.text) : 0;
+            int v;
+            if (!int.TryParse(inputfiled.text, out v)) v = 0;
             // Zero means no limit. Clamping rewrites the text, firing onValueChanged again; the
             // second pass is within limit and stops.
             if (upperLimit != 0)
@@ -177,13 +178,15 @@ namespace Drarolia.DutchDerby {
             {
                 if (moveDirection == MoveDirection.Right)
                 {
-                    var ins = this.inputfiled.FindSelectableOnRight().GetComponent<TMP_InputField>();
+                    var right = this.inputfiled.FindSelectableOnRight();
+                    var ins = right != null ? right.GetComponent<TMP_InputField>() : null;
                     current_s = ins;
                     if (ins == null)
                     {
                         // At the row's right edge, go down one and walk left to the leftmost cell,
                         // wrapping to the next row's start.
-                        current_s = inputfiled.FindSelectableOnDown().GetComponent<TMP_InputField>();
+                        var below = inputfiled.FindSelectableOnDown();
+                        current_s = below != null ? below.GetComponent<TMP_InputField>() : null;
 
 
                         while (current_s != null)
@@ -217,7 +220,8 @@ namespace Drarolia.DutchDerby {
                 else if (moveDirection == MoveDirection.Down)
                 {
 
-                    var ins = this.inputfiled.FindSelectableOnDown().GetComponent<TMP_InputField>();
+                    var down = this.inputfiled.FindSelectableOnDown();
+                    var ins = down != null ? down.GetComponent<TMP_InputField>() : null;
                     current_s = ins;
                     if (ins != null)
                     {
