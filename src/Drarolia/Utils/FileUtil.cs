@@ -86,7 +86,10 @@ namespace Drarolia.Utils
                 using (BinaryReader reader =
                 new BinaryReader(File.Open(filePath, FileMode.Open)))
                 {
-                    strValues = reader.ReadString();
+                    foreach (byte b in reader.ReadBytes((int)reader.BaseStream.Length))
+                    {
+                        strValues += (char)b;
+                    }
                 }
                 UnityEngine.Debug.Log(strValues + "-----------------@@@@@@@@@@@@@@@@@@@@---------------------");
             }
