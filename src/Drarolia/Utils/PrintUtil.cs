@@ -22,6 +22,7 @@ namespace Drarolia.Utils
                 Process proc = new Process();
                 proc.StartInfo = procStartInfo;
                 proc.Start();
+                proc.StandardOutput.ReadToEnd();
                 // Blocks the calling thread until the command exits; exceptions are only logged,
                 // never rethrown.
                 proc.WaitForExit();
