@@ -411,6 +411,7 @@ public class FB_GameManager : MonoBehaviour
         if (IsBoxTableOn)
         {
             BOXTOTAL = 0;
+            Total = 0;
             ResetToggleHeightLightArray();
             for (ushort i = 0; i < BOX_TABLE.GetLength(0); i++)
             {
@@ -441,6 +442,7 @@ public class FB_GameManager : MonoBehaviour
         if (IsFPOn)
         {
             FTOTAL = 0;
+            Total = 0;
             byte dataPresnntIndex = 0;
             for (ushort i = 0; i < FPTABLE.Length; i++)
             {
@@ -457,6 +459,7 @@ public class FB_GameManager : MonoBehaviour
         if (IsBPOn)
         {
             BTOTAL = 0;
+            Total = 0;
             byte dataPresnntIndex = 0;
             for (ushort i = 0; i < BPTABLE.Length; i++)
             {
@@ -473,6 +476,7 @@ public class FB_GameManager : MonoBehaviour
         if (IsSPOn)
         {
             STOTAL = 0;
+            Total = 0;
             byte dataPresnntIndex = 0;
             for (ushort i = 0; i < SPTABLE.Length; i++)
             {
@@ -652,12 +656,13 @@ public class FB_GameManager : MonoBehaviour
     }
     /// <summary>
     /// Each customize row gives a cell index (first field) and a stake (second field). A row counts
-    /// only when both fields hold text. Dictionary.Add throws if a key is already present, and the
-    /// dictionary is not cleared in this method.
+    /// only when both fields hold text. The dictionary is rebuilt on each call, and a later row with
+    /// the same cell index replaces the earlier one.
     /// </summary>
     public void Cutomized_OK()
     {
         int one = 0, two = 0;
+        objDictionery.Clear();
         for (int i = 0; i < objlist.Count; i++)
         {
             if (objlist[i].transform.GetChild(0).GetComponent<TMP_InputField>().text != "")
@@ -666,7 +671,7 @@ public class FB_GameManager : MonoBehaviour
                 if (objlist[i].transform.GetChild(1).GetComponent<TMP_InputField>().text != "")
                 {
                     two = int.Parse(objlist[i].transform.GetChild(1).GetComponent<TMP_InputField>().text);
-                    objDictionery.Add(one, two);
+                    objDictionery[one] = two;
                 }
             }
         }
@@ -736,7 +741,7 @@ public class FB_GameManager : MonoBehaviour
         // The countdown and recent results run only for draw types containing "F".
         if (drtype.Contains("F"))
         {
-            StartCoroutine(Countdown());
+            countdownRoutine = StartCoroutine(Countdown());
             Show3DigitReult();
         }
 
@@ -814,6 +819,7 @@ public class FB_GameManager : MonoBehaviour
     }
 
     int counter = 1000;
+    Coroutine countdownRoutine;
     bool boolclipUnder15 = true;
     bool boolclipUnder5 = true;
     public static double Balance
@@ -836,11 +842,11 @@ public class FB_GameManager : MonoBehaviour
             TimeToDraw.text = Globals.GetRemainingTime();
             // Remaining time in seconds, without hours. For example, 2 min 30 s gives 150.
             counter = Globals.timeRemaining.Minutes * 60 + Globals.timeRemaining.Seconds;
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
             {
                 StartCoroutine("PlayClipUnder15");
             }
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
             {
                 Globals.boolInteractable = false;
                 if (m_ResultCanvas.enabled == true)
@@ -866,7 +872,7 @@ public class FB_GameManager : MonoBehaviour
                 boolclipUnder5 = false;
                 StartCoroutine("PlayClipUnder5");
             }
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 0)
             {
                 // Re-enables the final 5-second block for the following draw.
                 boolclipUnder5 = true;
@@ -987,10 +993,12 @@ public class FB_GameManager : MonoBehaviour
                 string ___x = draw_time.Substring(0, 4).Insert(2, ":");
                 resultArray[i].transform.GetChild(1).GetComponent<TMP_Text>().text = DateTimeExtentions.ConvertFromToTime(___x, "HH:mm", "h:mm tt");
             }
-            // Loads the next draw time and starts a Countdown coroutine every time results are
-            // shown.
+            // Loads the next draw time and restarts the single Countdown coroutine every time
+            // results are shown.
             Globals.GetLastDraw();
-            StartCoroutine(Countdown());
+            if (countdownRoutine != null)
+                StopCoroutine(countdownRoutine);
+            countdownRoutine = StartCoroutine(Countdown());
             Globals.RestartBroadcastReseiver(false);
             drawoverindicate = true;
         }
