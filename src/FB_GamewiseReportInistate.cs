@@ -193,9 +193,8 @@ public class FB_GamewiseReportInistate : MonoBehaviour
                 obj1.transform.GetChild(1).GetChild(0).GetComponent<TMP_Text>().text = Sales.ToString();
                 obj1.transform.GetChild(2).GetChild(0).GetComponent<TMP_Text>().text = Claims.ToString();
                 obj1.transform.GetChild(3).GetChild(0).GetComponent<TMP_Text>().text = Gmargin.ToString();
-                // Cut to the first four characters, so 12345 shows as 1234 and -12.5 as -12.; this
-                // is plain truncation, not rounding.
-                obj1.transform.GetChild(4).GetChild(0).GetComponent<TMP_Text>().text = Purches.ToString().Length > 4 ? Purches.ToString().Substring(0, 4) : Purches.ToString();
+                // The margin is rounded to two decimals and shown in full, so 12345 shows as 12345 and -12.5 as -12.5.
+                obj1.transform.GetChild(4).GetChild(0).GetComponent<TMP_Text>().text = Globals.get2Decimal(Purches).ToString();
 
                 total += Sales;
                 totalClaimed += Claims;
@@ -209,8 +208,8 @@ public class FB_GamewiseReportInistate : MonoBehaviour
                 TotalPlayed.text = ((total).ToString());
                 TotalDiffeence.text = (totalDifference).ToString();
                 TotalWin.text = ((totalClaimed).ToString());
-                // The total margin gets the same four-character truncation as the row values.
-                TotalMargintext.text = TMargin.ToString().Length > 4 ? TMargin.ToString().Substring(0, 4) : TMargin.ToString();
+                // The total margin is rounded and shown in full, like the row values.
+                TotalMargintext.text = Globals.get2Decimal(TMargin).ToString();
             }
         }
     }
