@@ -46,6 +46,11 @@ public class FB_GenerateResultList : MonoBehaviour
         // Get_Results is expected to fill this list, so it is cleared first to drop the previous
         // day.
         Globals.DrawResultListDayWise.Clear();
+        foreach (Transform child in Content.transform)
+        {
+            if (child.gameObject != PRefab)
+                Destroy(child.gameObject);
+        }
         KRDB.objKrdb.Get_Results(oDate.Date, false);
 
         if (Globals.DrawResultListDayWise.Count <= 0)
