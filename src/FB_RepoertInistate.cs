@@ -126,6 +126,9 @@ public class FB_RepoertInistate : MonoBehaviour
             KRDB.saleReport = KRDB.objKrdb.LoadSaleReport(Globals.machine, d1, d2);
 
             double total = 0, totalClaimed = 0, totalDifference = 0;
+            TotalDiffeence.text = ((totalDifference)).ToString();
+            TotalPlayed.text = ((total)).ToString();
+            TotalWin.text = ((totalClaimed)).ToString();
 
             if (KRDB.saleReport.Length != 0)
             {
