@@ -135,7 +135,7 @@ public class FB_SwtichGameToggle : MonoBehaviour
 
             BoolOn(T);
 
-            if ((CustomizeGameHolder.customizeGameHolder.canvas == this.enabled))
+            if (CustomizeGameHolder.customizeGameHolder.canvas.enabled)
             {
                 CustomizeGameHolder.StoreData.Invoke(SwtichSeriesOnIndex);
                 return;
