@@ -34,8 +34,8 @@ public class FB_TableElementValidation : MonoBehaviour
     /// </summary>
     private void CheckLimit()
     {
-        // int.Parse throws on text longer than int can hold, such as ten nines.
-        int _currentValue = inputfiled.text != "" ? int.Parse(inputfiled.text) : 0;
+        // int.TryParse gives 0 for text that is not a number or is longer than int can hold, such as ten nines.
+        int.TryParse(inputfiled.text, out int _currentValue);
         // An upperLimit of 0 means no limit.
         if (upperLimit != 0 && _currentValue > upperLimit)
         {
