@@ -29,7 +29,9 @@ public class FDTableElementValidation : MonoBehaviour
     {
 
         // upperLimit 0 means no limit; with limit 500, typing 734 is replaced by 500.
-        int temp = inputfiled.text != "" ? int.Parse(inputfiled.text) : 0;
+        int temp;
+        if (!int.TryParse(inputfiled.text, out temp))
+            temp = 0;
         if (upperLimit != 0)
         {
             if (temp > upperLimit)
@@ -171,9 +173,10 @@ public class FDTableElementValidation : MonoBehaviour
         {
             if (moveDirection == MoveDirection.Right)
             {
-                // GetComponent is called on the result of FindSelectableOnRight, so an edge field
-                // without a right neighbour reaches this call with null.
-                moveTo = inputfiled.FindSelectableOnRight().GetComponent<TMPro.TMP_InputField>();
+                // GetComponent is called only when FindSelectableOnRight finds a neighbour, so an
+                // edge field without a right neighbour gets null here.
+                Selectable right = inputfiled.FindSelectableOnRight();
+                moveTo = right != null ? right.GetComponent<TMPro.TMP_InputField>() : null;
                 if (moveTo != null)
                 {
                     EventSystem.current.SetSelectedGameObject(moveTo.gameObject);
@@ -182,7 +185,8 @@ public class FDTableElementValidation : MonoBehaviour
                 {
                     // At a row end, goes down one row, then walks left until no input field
                     // remains, landing on the row's first field.
-                    moveTo = inputfiled.FindSelectableOnDown().GetComponent<TMPro.TMP_InputField>();
+                    Selectable below = inputfiled.FindSelectableOnDown();
+                    moveTo = below != null ? below.GetComponent<TMPro.TMP_InputField>() : null;
                     byte i = 0;
                     while (moveTo != null)
                     {
@@ -202,7 +206,8 @@ public class FDTableElementValidation : MonoBehaviour
             }
             else if (moveDirection == MoveDirection.Down)
             {
-                moveTo = inputfiled.FindSelectableOnDown().GetComponent<TMPro.TMP_InputField>();
+                Selectable down = inputfiled.FindSelectableOnDown();
+                moveTo = down != null ? down.GetComponent<TMPro.TMP_InputField>() : null;
                 if (moveTo != null)
                 {
                     EventSystem.current.SetSelectedGameObject(moveTo.gameObject);
