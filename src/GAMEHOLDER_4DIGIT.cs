@@ -60,6 +60,7 @@ public class GAMEHOLDER_4DIGIT : MonoBehaviour
     public static byte Rate = 0;
 
     private string drtype = "";
+    private Coroutine countdownRoutine = null;
 
     public static double GLOBAL_TOTAL = 0;
     public static double GLOBAL_AMOUNT = 0;
@@ -168,7 +169,7 @@ public class GAMEHOLDER_4DIGIT : MonoBehaviour
 
         if (drtype.Contains("F")) 
         {
-            base.StartCoroutine(Countdown());
+            countdownRoutine = base.StartCoroutine(Countdown());
             Show4DigitReult(true);
         }
 
@@ -197,6 +198,7 @@ public class GAMEHOLDER_4DIGIT : MonoBehaviour
 
         ClearAmtAndQtyTxt();
         SingleToggleIndex = 0;
+        PrivousSingleToggleIndex = 0;
         PriviousSeriesStartIndex = SeriesStartIndex;
         ObjPageup.ResetToggle();
         // When PageUp is already applying toggles, the remaining refresh is skipped to avoid
@@ -665,9 +667,9 @@ public class GAMEHOLDER_4DIGIT : MonoBehaviour
         start = UInt16.Parse(name[0].Trim().Substring(1));
         end = UInt16.Parse(name[1].Trim().Substring(1));
         UInt16 i = 0;
-        for (i = start; i < end; i++)
+        for (i = start; i <= end; i++)
         {
-            TABLE[i].gameObject.transform.GetChild(1).GetComponent<InputField>().text = (Table_Array[start, i] > 0) ? Table_Array[start, i].ToString() : "";
+            TABLE[i - start].gameObject.transform.GetChild(1).GetComponent<InputField>().text = (Table_Array[SeriesStartIndex, i] > 0) ? Table_Array[SeriesStartIndex, i].ToString() : "";
         }
         AmountChanges();
     }
@@ -726,7 +728,11 @@ public class GAMEHOLDER_4DIGIT : MonoBehaviour
 
             Globals.GetLastDraw();
 
-            StartCoroutine(Countdown());
+            if (countdownRoutine != null)
+            {
+                StopCoroutine(countdownRoutine);
+            }
+            countdownRoutine = StartCoroutine(Countdown());
             Globals.RestartBroadcastReseiver(false);
         }
     }
