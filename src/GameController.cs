@@ -521,7 +521,7 @@ public class GameController : MonoBehaviour
             // Once the timer reaches 0:00 the last draw is refetched and the whole bet slip is
             // cleared. Because this check runs every frame, the reset repeats for as long as the
             // remaining time stays at zero.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 0)
             {
                 Globals.GetLastDraw();
                 
@@ -866,6 +866,7 @@ public class GameController : MonoBehaviour
              HORIZONTAL[i].interactable = !Ison;
         }
 
+        if (B_LuckyPicPanel != null)
         B_LuckyPicPanel.interactable= !Ison;
     }
    /// <summary>
