@@ -318,9 +318,9 @@ public class GameSwtichOnTab : MonoBehaviour
             {
                 menuname = Globals.MenuItems[i].menu_name;
                 int h = 0;
-                // Cleared for each new game, while FOURDIGITLIST is only added to here, so its
-                // entries build up over repeated opens.
+                // Both code lists are cleared for each new game before they are filled again.
                 Globals.PIC3LIST.Clear();
+                Globals.FOURDIGITLIST.Clear();
                 // Get_Games fills Globals.GameList, which the loop below and LevelValuesInitFunc
                 // read.
                 krdb.Get_Games(Globals.MenuItems[i]);
@@ -414,6 +414,8 @@ public class GameSwtichOnTab : MonoBehaviour
                         continue;
                     }
                 }
+                else
+                    continue;
 
                 if (Convert.ToChar(Globals.MenuItems[i].menuitems[Globals.CurrentGameNumber].lt_type).ToString().Contains("T") && lt.Contains("T"))
                 {
