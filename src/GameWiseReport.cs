@@ -227,10 +227,9 @@ public class GameWiseReport : MonoBehaviour
                     Purchase = childorder.purches - childorder.claim;
                     game_opj_FIrst.transform.GetChild(0).GetComponent<Text>().text = new string(childorder.lt_name); ;
                     game_opj_FIrst.transform.GetChild(1).GetComponent<Text>().text = sale.ToString("0.00");
-                    // When the default text is longer than four characters, the two-decimal text
-                    // is cut to its first four characters. For example, 12.345 becomes "12.34" and
-                    // then "12.3", and 123.5 becomes "123.50" and then "123.".
-                    game_opj_FIrst.transform.GetChild(2).GetComponent<Text>().text = MargintotalData.ToString().Length > 4 ? MargintotalData.ToString("0.00").Substring(0, 4) : MargintotalData.ToString("0.00");
+                    // The margin is shown with two decimals. For example, 12.345 becomes "12.35"
+                    // and 123.5 becomes "123.50".
+                    game_opj_FIrst.transform.GetChild(2).GetComponent<Text>().text = MargintotalData.ToString("0.00");
                     game_opj_FIrst.transform.GetChild(3).GetComponent<Text>().text = Claim.ToString("0.00");
                     game_opj_FIrst.transform.GetChild(4).GetComponent<Text>().text = Purchase.ToString("0.00");
                     Playedpoints = Playedpoints + sale;
@@ -244,7 +243,7 @@ public class GameWiseReport : MonoBehaviour
                     TotalPlayed.text = Playedpoints.ToString("0.00");
                     TotalDiffeence.text = totaldefference.ToString("0.00");
                     TotalWin.text = winningpoints.ToString("0.00");
-                    TotalMargintext.text = totalwining.ToString().Length > 4 ? totalwining.ToString("0.00").Substring(0, 4) : totalwining.ToString("0.00"); ;
+                    TotalMargintext.text = totalwining.ToString("0.00");
                 }
             }
         }
