@@ -204,6 +204,7 @@ public class GAME_LOTTERY_HANDLER : MonoBehaviour
                 lottoggleIsprocessing = true;
                 _t.isOn = true;
                 lottoggleIsprocessing = false;
+                ChangeToggleImage(_ls, 0);
             }
             for (int i = 0; i < LotteryToggles.Length; i++)
             {
