@@ -34,12 +34,13 @@ public class HistoryTalmetec : MonoBehaviour
 	{
 		kj_history = this;
 		// Only the first character of lt_type selects the loader. 'N' sets the KJ loader, which
-		// only OpenHistory uses; the paging methods call loadHistoryFunction.
+		// OpenHistory prefers; the paging methods call loadHistoryFunction, as in History.
 		switch(Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_type)[0])
 		{
 		
 		case 'N':
 			loadHistoryKJFunction = new LoadHistoryKJ(ABMainScript.mainScriptObj.LoadHistoryKJ);
+			loadHistoryFunction = new LoadHistory(ABMainScript.mainScriptObj.LoadHistory);
 			break;
 
 		case 'T':
@@ -102,7 +103,10 @@ public class HistoryTalmetec : MonoBehaviour
 						endHistoryindex=Globals.listHistory.Count;
 
 						// Desktop opening loads the entire list at once, not a single page.
-						loadHistoryKJFunction(objHistory,startHistoryindex,endHistoryindex);
+						if(loadHistoryKJFunction != null)
+							loadHistoryKJFunction(objHistory,startHistoryindex,endHistoryindex);
+						else
+							loadHistoryFunction(objHistory,startHistoryindex,endHistoryindex);
 					}
 				}
 			}
