@@ -139,9 +139,9 @@ public class JOCKER_INPUTFIELD : MonoBehaviour,IInputValidate,IInputEndEdit,IInp
             {
                 UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ip.FindSelectableOnLeft().GetComponent<TMP_InputField>().gameObject);
             }
-            // Shift+Tab also matches this plain Tab test, so in one frame both the left and the
-            // right move run and the right one is applied last.
-            if (Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.Tab) || Input.GetKeyDown(KeyCode.KeypadEnter))
+            // Shift+Tab also matches this plain Tab test, so the right move is only tried when the
+            // left move did not run.
+            else if (Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.Tab) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ip.FindSelectableOnRight().GetComponent<TMP_InputField>().gameObject);
             }
