@@ -76,7 +76,7 @@ public class JOKER_CUSTOME_VIP : MonoBehaviour,IInputValidate
             {
                 UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ip.FindSelectableOnLeft().GetComponent<TMP_InputField>().gameObject);
             }
-            if (Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.Tab) || Input.GetKeyDown(KeyCode.KeypadEnter))
+            else if (Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.Tab) || Input.GetKeyDown(KeyCode.KeypadEnter))
             {
                 UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ip.FindSelectableOnRight().GetComponent<TMP_InputField>().gameObject);
             }
