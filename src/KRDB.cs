@@ -944,7 +944,7 @@ public class KRDB : MonoBehaviour
         for (i = 0; i < gameTimings.nclevel.Length; i++)
         {
             gameLevelByte[i % nclevel_length] = gameTimings.nclevel[i];
-            if (i != 0 && i % nclevel_length == 0)
+            if (i % nclevel_length == nclevel_length - 1)
             {
                 string word = Encoding.ASCII.GetString(gameLevelByte, 0, gameLevelByte.Length - 1).Trim();
                 
