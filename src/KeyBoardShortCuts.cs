@@ -458,7 +458,7 @@ public class KeyBoardShortCuts : MonoBehaviour
                         while (selectableFound != null && selectableFound.gameObject.tag != "brcode")
                         {
                             selectableFound = selectableFound.FindSelectableOnRight().GetComponent<TMP_InputField>();
-                            if (selectableFound != null)
+                            if (selectableFound != null && selectableFound.gameObject.tag != "brcode")
                             {
                                 preSelectable = selectableFound;
                             }
@@ -467,6 +467,7 @@ public class KeyBoardShortCuts : MonoBehaviour
                         {
                             EventSystem.current.SetSelectedGameObject(preSelectable.gameObject);
                         }
+                        selectableFound = preSelectable;
                     }
                     break;
 
@@ -521,8 +522,10 @@ public class KeyBoardShortCuts : MonoBehaviour
         }
 
 
-        // Outside the try block: when there is no target, or an edge cell lacks a neighbour in one
+        // In its own try block: when there is no target, or an edge cell lacks a neighbour in one
         // of the four directions, this log line throws.
+        try
+        {
         Debug.Log("Name  =  " + selectableFound.gameObject.name + ", UP =  " +
         selectableFound.GetComponent<Selectable>().FindSelectableOnUp().gameObject.name +
           ",  Left  = " +
@@ -531,6 +534,10 @@ public class KeyBoardShortCuts : MonoBehaviour
         selectableFound.GetComponent<Selectable>().FindSelectableOnRight().gameObject.name +
           ",  Down  = " +
         selectableFound.GetComponent<Selectable>().FindSelectableOnDown().gameObject.name);
+        }
+        catch (System.NullReferenceException)
+        {
+        }
 
     }
     //Hide Lucky Pick canvas
