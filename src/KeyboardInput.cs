@@ -217,9 +217,19 @@ public class KeyboardInput : MonoBehaviour
         OnEscapeEvent = ev;
     }
 
+    private static TMP_InputField FieldOf(Selectable neighbour)
+    {
+        return neighbour != null ? neighbour.GetComponent<TMP_InputField>() : null;
+    }
+
+    private static string NameOf(Selectable neighbour)
+    {
+        return neighbour != null ? neighbour.gameObject.name : "none";
+    }
+
     /// <summary>
-    /// Moves focus to a TMP_InputField next to navigateFrom. Any null met on the way (no neighbour,
-    /// no TMP_InputField on it, nothing selected) is caught below and the move is dropped.
+    /// Moves focus to a TMP_InputField next to navigateFrom. Any null met on the way (nothing
+    /// selected, no neighbour above or below) is caught below and the move is dropped.
     /// </summary>
     private void Navigate(GameObject navigateFrom, Direction direction)
     {
@@ -289,13 +299,13 @@ public class KeyboardInput : MonoBehaviour
                     break;
                 case Direction.Left:
                     Hcount++;
-                    selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnLeft().GetComponent<TMP_InputField>();
+                    selectableFound = FieldOf(navigateFrom.GetComponent<Selectable>().FindSelectableOnLeft());
 
                     // In odd or even mode a disabled neighbour is skipped by recursing from it;
                     // the recursive call overwrites selectableFound.
                     if (GameManager4D.objgameManager4D.odd || GameManager4D.objgameManager4D.even)
                     {
-                        if (!selectableFound.interactable)
+                        if (selectableFound != null && !selectableFound.interactable)
                         {
                             Navigate(selectableFound.gameObject, Direction.Left);
                         }
@@ -312,11 +322,12 @@ public class KeyboardInput : MonoBehaviour
                     // last field it passed.
                     if (selectableFound == null)
                     {
-                        selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnUp().GetComponent<TMP_InputField>();
+                        preSelectable = null;
+                        selectableFound = FieldOf(navigateFrom.GetComponent<Selectable>().FindSelectableOnUp());
                         while (selectableFound != null && selectableFound.gameObject.tag != "brcode")
                         {
-                            selectableFound = selectableFound.FindSelectableOnRight().GetComponent<TMP_InputField>();
-                            if (selectableFound != null)
+                            selectableFound = FieldOf(selectableFound.FindSelectableOnRight());
+                            if (selectableFound != null && selectableFound.gameObject.tag != "brcode")
                             {
                                 preSelectable = selectableFound;
                             }
@@ -325,16 +336,17 @@ public class KeyboardInput : MonoBehaviour
                         {
                             EventSystem.current.SetSelectedGameObject(preSelectable.gameObject);
                         }
+                        selectableFound = preSelectable;
                     }
                     break;
 
                 case Direction.Right:
                     Hcount--;
-                    selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnRight().GetComponent<TMP_InputField>();
+                    selectableFound = FieldOf(navigateFrom.GetComponent<Selectable>().FindSelectableOnRight());
 
                     if (GameManager4D.objgameManager4D.odd || GameManager4D.objgameManager4D.even)
                     {
-                        if (!selectableFound.interactable)
+                        if (selectableFound != null && !selectableFound.interactable)
                         {
                             Navigate(selectableFound.gameObject, Direction.Right);
                         }
@@ -343,11 +355,12 @@ public class KeyboardInput : MonoBehaviour
                     // neighbour, this goes one row down and walks left toward the barcode field.
                     if (selectableFound == null)
                     {
-                        selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnDown().GetComponent<TMP_InputField>();
+                        preSelectable = null;
+                        selectableFound = FieldOf(navigateFrom.GetComponent<Selectable>().FindSelectableOnDown());
                         while (selectableFound != null && selectableFound.gameObject.tag != "brcode")
                         {
-                            selectableFound = selectableFound.FindSelectableOnLeft().GetComponent<TMP_InputField>();
-                            if (selectableFound != null)
+                            selectableFound = FieldOf(selectableFound.FindSelectableOnLeft());
+                            if (selectableFound != null && selectableFound.gameObject.tag != "brcode")
                             {
                                 preSelectable = selectableFound;
                             }
@@ -356,12 +369,13 @@ public class KeyboardInput : MonoBehaviour
                         {
                             EventSystem.current.SetSelectedGameObject(preSelectable.gameObject);
                         }
+                        selectableFound = preSelectable;
                     }
                     break;
             }
             // An earlier SetSelectedGameObject in this call is overridden when the found field is
             // interactable.
-            if (navigateFrom != null && selectableFound.interactable)
+            if (navigateFrom != null && selectableFound != null && selectableFound.interactable)
             {
 
                 EventSystem.current.SetSelectedGameObject(selectableFound.gameObject);
@@ -372,9 +386,10 @@ public class KeyboardInput : MonoBehaviour
         catch (NullReferenceException) { 
         }
 
-        // Runs outside the try, so a field with a missing neighbour on any side throws here even
-        // after a good move.
-        Debug.Log("Name  =  " + selectableFound.gameObject.name + ", UP =  " + selectableFound.GetComponent<Selectable>().FindSelectableOnUp().gameObject.name + ",  Left  = " + selectableFound.GetComponent<Selectable>().FindSelectableOnLeft().gameObject.name + ",  Right = " +
-            selectableFound.GetComponent<Selectable>().FindSelectableOnRight().gameObject.name + ",  Down  = " + selectableFound.GetComponent<Selectable>().FindSelectableOnDown().gameObject.name);
+        // Runs outside the try; logs only when a field was found, and a missing neighbour is
+        // logged as none.
+        if (selectableFound != null)
+            Debug.Log("Name  =  " + selectableFound.gameObject.name + ", UP =  " + NameOf(selectableFound.GetComponent<Selectable>().FindSelectableOnUp()) + ",  Left  = " + NameOf(selectableFound.GetComponent<Selectable>().FindSelectableOnLeft()) + ",  Right = " +
+                NameOf(selectableFound.GetComponent<Selectable>().FindSelectableOnRight()) + ",  Down  = " + NameOf(selectableFound.GetComponent<Selectable>().FindSelectableOnDown()));
     }
 }
