@@ -49,8 +49,8 @@ using DG.Tweening;
         private IEnumerator ExecuteCoroutinesSequentially()
         {
             yield return StartCoroutine(CheckGameVersion());
-            // The Windows URL is passed on every platform.
-            yield return StartCoroutine(LoadTheScene(WindowsBundleurl));
+            // The Android URL is passed on Android, the Windows URL elsewhere.
+            yield return StartCoroutine(LoadTheScene(Application.platform == RuntimePlatform.Android ? AndroidBundleurl : WindowsBundleurl));
         }
 
         /// <summary>
