@@ -193,12 +193,12 @@ public class LotteryButtonNevigation : MonoBehaviour
             switch (direction)
             {
                 case Direction.Up:
-                    // Vertical moves stay on cells tagged TABLE; any other neighbour is dropped
-                    // and the fallback below runs.
+                    // Vertical moves from a cell tagged TABLE stay on such cells; any other
+                    // neighbour is dropped and the fallback below runs.
                     selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnUp().GetComponent<TMP_InputField>();
                     if (selectableFound != null)
                     {
-                        if (selectableFound.gameObject.tag != "TABLE")
+                        if (selectableFound.gameObject.tag != "TABLE" && navigateFrom.tag == "TABLE")
                         {  
                             selectableFound = null;
                         }
@@ -206,23 +206,22 @@ public class LotteryButtonNevigation : MonoBehaviour
                    }
                     if (selectableFound == null)
                     {
-                        selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnUp().GetComponent<TMP_InputField>();
-                        // Walks upward through TABLE cells, remembering the last non-null one, so
+                        preSelectable = null;
+                        selectableFound = navigateFrom.GetComponent<TMP_InputField>();
+                        // Walks downward through TABLE cells, remembering the last one, so
                         // focus lands on the far edge of the column.
                         while ( selectableFound !=null && selectableFound.gameObject.tag == "TABLE")
                         {
-                            selectableFound = selectableFound.FindSelectableOnUp().GetComponent<TMP_InputField>();
-                             if (selectableFound != null)
-                            {
-                                preSelectable = selectableFound;
-                             }
+                            preSelectable = selectableFound;
+                            selectableFound = selectableFound.FindSelectableOnDown().GetComponent<TMP_InputField>();
                         }
-                        // preSelectable keeps its value between calls, so with no new find it
-                        // reselects the previous target.
+                        // preSelectable is cleared before the walk, so with no find nothing is
+                        // reselected.
                         if (preSelectable != null)
                         {
                             EventSystem.current.SetSelectedGameObject(preSelectable.gameObject);
                         }
+                        selectableFound = preSelectable;
                     }
                 
                     break;
@@ -230,7 +229,7 @@ public class LotteryButtonNevigation : MonoBehaviour
                     selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnDown().GetComponent<TMP_InputField>();
                     if (selectableFound != null)
                     {
-                        if (selectableFound.gameObject.tag != "TABLE")
+                        if (selectableFound.gameObject.tag != "TABLE" && navigateFrom.tag == "TABLE")
                         {  
                             selectableFound = null;
                         }
@@ -238,19 +237,18 @@ public class LotteryButtonNevigation : MonoBehaviour
                    }
                     if (selectableFound == null)
                     {
-                        selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnDown().GetComponent<TMP_InputField>();
+                        preSelectable = null;
+                        selectableFound = navigateFrom.GetComponent<TMP_InputField>();
                         while ( selectableFound !=null && selectableFound.gameObject.tag == "TABLE")
                         {
-                            selectableFound = selectableFound.FindSelectableOnDown().GetComponent<TMP_InputField>();
-                             if (selectableFound != null)
-                            {
-                                preSelectable = selectableFound;
-                             }
+                            preSelectable = selectableFound;
+                            selectableFound = selectableFound.FindSelectableOnUp().GetComponent<TMP_InputField>();
                         }
                         if (preSelectable != null)
                         {
                             EventSystem.current.SetSelectedGameObject(preSelectable.gameObject);
                         }
+                        selectableFound = preSelectable;
                     }
                     break;
 
@@ -282,18 +280,17 @@ public class LotteryButtonNevigation : MonoBehaviour
                             // Wraps to the row above and steps right until a brcode cell, landing
                             // on the last cell before it.
                             selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnUp().GetComponent<TMP_InputField>();
+                            preSelectable = null;
                             while (selectableFound != null && selectableFound.gameObject.tag != "brcode")
                             {
+                                preSelectable = selectableFound;
                                 selectableFound = selectableFound.FindSelectableOnRight().GetComponent<TMP_InputField>();
-                                if (selectableFound != null)
-                                {
-                                    preSelectable = selectableFound;
-                                }
                             }
                             if (preSelectable != null)
                             {
                                 EventSystem.current.SetSelectedGameObject(preSelectable.gameObject);
                             }
+                            selectableFound = preSelectable;
                         }
                         break;
                     }
@@ -317,18 +314,17 @@ public class LotteryButtonNevigation : MonoBehaviour
                             // Wraps to the row below and steps left until a brcode cell, landing
                             // on the first cell after it.
                             selectableFound = navigateFrom.GetComponent<Selectable>().FindSelectableOnDown().GetComponent<TMP_InputField>();
+                            preSelectable = null;
                             while (selectableFound != null && selectableFound.gameObject.tag != "brcode")
                             {
+                                preSelectable = selectableFound;
                                 selectableFound = selectableFound.FindSelectableOnLeft().GetComponent<TMP_InputField>();
-                                if (selectableFound != null)
-                                {
-                                    preSelectable = selectableFound;
-                                }
                             }
                             if (preSelectable != null)
                             {
                                 EventSystem.current.SetSelectedGameObject(preSelectable.gameObject);
                             }
+                            selectableFound = preSelectable;
                         }
                         break;
                     }
