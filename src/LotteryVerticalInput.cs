@@ -23,7 +23,7 @@ public class LotteryVerticalInput : MonoBehaviour
     {
         // An empty field counts as zero; text that is not a number makes int.Parse throw.
         int email = string.IsNullOrEmpty(_InputField.text) ? 0 : int.Parse(_InputField.text);
-        value = (ushort)email;
+        value = (ushort)Mathf.Max(0, email);
         TableLottery.ACTION_INSERT_VERTICAL_BET(ChildIndex, value);
     }
 }
