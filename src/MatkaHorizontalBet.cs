@@ -79,7 +79,7 @@ public class MatkaHorizontalBet : MonoBehaviour, IPointerDownHandler
                     // touched at all.
                     for (int j = buttonID + GetStartIndex(MatkaMainScript.playScheme); j < buttonID + GetStartIndex(MatkaMainScript.playScheme) + (GetRowLenth(MatkaMainScript.playScheme) * columnLength); j += columnLength)
                     {
-                        if (MatkaMainScript.mainScript.betButtons[j].Bet + MatkaMainScript.ChipSelected > MatkaMainScript.mainScript.betButtons[j].MTK_MaxValue)
+                        if (MatkaMainScript.mainScript.betButtons[j].Bet + chipValue > MatkaMainScript.mainScript.betButtons[j].MTK_MaxValue)
                         {
                             MessageBox.Show("Upper limit is : " + MatkaMainScript.mainScript.betButtons[j].MTK_MaxValue + " in " + MatkaMainScript.mainScript.betButtons[j].gameObject.tag);
                             return;
