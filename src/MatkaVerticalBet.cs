@@ -31,15 +31,15 @@ public class MatkaVerticalBet : MonoBehaviour, IPointerDownHandler {
                     // The amount added to every cell is the chip value, or the first cell's
                     // minimum when the chip alone would fall below it.
                     int tempx = CheckBetLimit();
-                    // Only one cell's amount is checked against the balance, while the loop below
+                    // The amount for all ten cells is checked against the balance, since the loop below
                     // adds it to all ten cells.
-                    if(Globals.UserMoney >= MatkaMainScript.TotalBet + tempx)
+                    if(Globals.UserMoney >= MatkaMainScript.TotalBet + tempx * columnLength)
                     {
                         // All cells are checked first so a column that would breach a maximum gets
                         // no bet at all.
                         for (int i = buttonID * columnLength; i < (buttonID*columnLength) + columnLength; i++)
                         {
-                            if(MatkaMainScript.mainScript.betButtons[i].Bet + MatkaMainScript.ChipSelected > MatkaMainScript.mainScript.betButtons[i].MTK_MaxValue)
+                            if(MatkaMainScript.mainScript.betButtons[i].Bet + tempx > MatkaMainScript.mainScript.betButtons[i].MTK_MaxValue)
                             {
                                 MessageBox.Show("Upper limit is : " + MatkaMainScript.mainScript.betButtons[i].MTK_MaxValue + "in " 
                                     + MatkaMainScript.mainScript.betButtons[i].gameObject.tag);
