@@ -145,8 +145,10 @@ public class MenuScript : MonoBehaviour
                 var obj = Instantiate(objPanelElement);
                 obj.transform.SetParent(GameObject.Find("PanelList").transform,false);
                 obj.GetComponentInChildren<Text>().text = Globals.MenuItems[i].menu_name;
+                if (Globals.MenuItems[i].menuitems.Count == 0)
+                    continue;
                 // Only the first item of each menu decides which tab gets registered. Its lt_code
-                // must be non-empty, since menuitems[0] is read unconditionally.
+                // must be non-empty, since menuitems[0] is read whenever the menu has items.
                 print(Encoding.UTF8.GetString(Globals.MenuItems[i].menuitems[0].lt_code) + "Manuname");
                 string strltcode = Encoding.UTF8.GetString(Globals.MenuItems[i].menuitems[0].lt_code).Trim();
                 string strmenuname = Globals.MenuItems[i].menu_name.Trim();
@@ -391,13 +393,19 @@ public class MenuScript : MonoBehaviour
                     }
                     else if (t1.Contains("F") && t2.Contains("M"))
                     {
-                        objMatkaTimer.SetActive(true);
-                        objMatkaTimer.name = Encoding.UTF8.GetString(Globals.GameList[num].lt_code);
+                        if (objMatkaTimer != null)
+                        {
+                            objMatkaTimer.SetActive(true);
+                            objMatkaTimer.name = Encoding.UTF8.GetString(Globals.GameList[num].lt_code);
+                        }
                     }
                     else if (t1.Contains("O") && t2.Contains("M"))
                     {
-                        objMatkaSpin.SetActive(true);
-                        objMatkaSpin.name = Encoding.UTF8.GetString(Globals.GameList[num].lt_code);
+                        if (objMatkaSpin != null)
+                        {
+                            objMatkaSpin.SetActive(true);
+                            objMatkaSpin.name = Encoding.UTF8.GetString(Globals.GameList[num].lt_code);
+                        }
                     }
                     else if(t1.Contains("F") && t2.Contains("O"))
                     {
@@ -478,6 +486,7 @@ public class MenuScript : MonoBehaviour
     /// </summary>
     public void RouletteTableSelected(Button btn)
     {
+        Globals.isAmericanRoullete = false;
         if (raycastimg != null)
             raycastimg.SetActive(true);
         LevelValuesInitFunc(btn.name);
