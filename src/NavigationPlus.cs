@@ -24,7 +24,7 @@ public class NavigationPlus : MonoBehaviour
         // GetKeyDown and moves once per press.
         if (Input.GetKey(KeyCode.UpArrow) || ((Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)) && Input.GetKeyDown(KeyCode.Tab)))
             NavigateToUp(eventSystem.currentSelectedGameObject);
-        else if (Input.GetKey(KeyCode.DownArrow) || (Input.GetKey(KeyCode.Tab) && (!Input.GetKey(KeyCode.LeftShift) && !Input.GetKey(KeyCode.RightShift))))
+        else if (Input.GetKey(KeyCode.DownArrow) || (Input.GetKeyDown(KeyCode.Tab) && (!Input.GetKey(KeyCode.LeftShift) && !Input.GetKey(KeyCode.RightShift))))
             NavigateToDown(eventSystem.currentSelectedGameObject);
     }
 
