@@ -209,6 +209,7 @@ public class OpeingCloseingCanvas : MonoBehaviour
     void BalanceoPop(uint SNum, char lttype, char[] result)
     {
         print(SNum.ToString() + " ---" + lttype.ToString());
+        ChildElementDestroy();
         // An empty bet list leaves the detail panel closed.
         Globals.GetlsbDetails = KRDB.objKrdb.lastbetDetailsData(SNum);
         if (Globals.GetlsbDetails.Length == 0)
@@ -517,8 +518,8 @@ public class OpeingCloseingCanvas : MonoBehaviour
             }
             else
             {
-                // For patterns over six numbers the values are parsed and sorted, but the label
-                // still gets the last value of result.
+                // For patterns over six numbers the values are parsed, sorted and joined into the
+                // label.
                 int[] ints = new int[tupple];
                 number = 0;
                 for (int k = 0; k < ints.Length; k++)
@@ -528,7 +529,7 @@ public class OpeingCloseingCanvas : MonoBehaviour
                     count++;
                 }
                 Array.Sort(ints);
-                nstr.Append(result);
+                nstr.Append(string.Join("-", ints));
             }
 
             GameObject list = Instantiate(_childPrefab);
@@ -654,7 +655,7 @@ public class OpeingCloseingCanvas : MonoBehaviour
                     break;
                 case "2":
                     list.transform.GetChild(0).GetChild(0).GetComponent<TMP_Text>().text = "BOX     -  " + Globals.GetlsbDetails[i].slno.Remove(0, 1);
-                    if (result == Globals.GetlsbDetails[i].slno.Remove(0, 1).Replace("\0", ""))
+                    if (string.Concat(result.OrderBy(c => c)) == string.Concat(Globals.GetlsbDetails[i].slno.Remove(0, 1).Replace("\0", "").OrderBy(c => c)))
                         NumbersPresent = true;
                     break;
                 case "3":
@@ -733,9 +734,8 @@ public class OpeingCloseingCanvas : MonoBehaviour
     }
 
     /// <summary>
-    /// Splits the result into four-character groups. The loop bound is the character code of r[0],
-    /// not a length, and a trailing group is only added once the next group starts, so the last one
-    /// is never returned.
+    /// Splits the result into four-character groups, stopping at the end of the array or at a NUL
+    /// character.
     /// </summary>
     List<string> ResultSorting(char[] r)
     {
@@ -744,7 +744,7 @@ public class OpeingCloseingCanvas : MonoBehaviour
 
         if (!char.IsWhiteSpace(r[0]))
         {
-            for (int i = 0; i < r[0]; i++)
+            for (int i = 0; i < r.Length; i++)
             {
                 if (i % 4 == 0)
                 {
@@ -758,6 +758,9 @@ public class OpeingCloseingCanvas : MonoBehaviour
                     break;
 
             }
+            s = s.Replace("\0", "");
+            if (s.Length != 0)
+                Nums.Add(s);
         }
 
         return Nums;
