@@ -437,6 +437,8 @@ public class ReportSheet : MonoBehaviour
         Todate.text = CurentDate.ToString("dd-MMM-yyyy");
         Globals.Fromdate = CurentDate;
         Globals.Todate = CurentDate;
+        R_fromDate.Date = CurentDate;
+        R_toDate.Date = CurentDate;
         TotalMargin.text = "";
         TotalPlayed.text = "";
         TotalWin.text = "";
