@@ -684,6 +684,14 @@ public class RouletteMainScript : MonoBehaviour
                     {
                         Destroy(CoinInstancesContainer.GetComponent<Transform>().GetChild(j).gameObject);
                     }
+                    if ("ARoulette" != SceneManager.GetActiveScene().name)
+                    {
+                        m_TierImage.transform.GetComponent<Button>().enabled = true;
+                        m_TierImage.transform.GetComponent<Image>().raycastTarget = true;
+                    }
+                    Globals.boolInteractable = true;
+                    Reset();
+                    return;
                 }
                 Globals.timerBetPlaced = true;
             }
