@@ -125,6 +125,7 @@ public class RouletteZoomScript : MonoBehaviour
         rightCamera.SetActive(true);
         MiddleCamera.SetActive(true);
         CanvasTable.SetActive(true);
+        CanvasTableImageMask.SetActive(false);
         TierImage.SetActive(true);
         UiImageMask.transform.GetComponent<Image>().color = Tempcolor;
         History.transform.GetComponent<Image>().color = new Color(255, 255, 255, 255);
