@@ -225,10 +225,11 @@ public class SPOTMotorManager : MonoBehaviour
             FPList = NumberSpliteList(_temp);
         }
 
-        // _temp is not cleared between blocks, so when several pair types are on, later lists also
-        // contain the numbers built for earlier ones.
+        // _temp is cleared at the start of each later block, so every list holds only the numbers
+        // built for its own type.
         if (Spot3GameManger._objspot3GameManger.IsBP)
         {
+            _temp.Clear();
             for (int i = 0; i < tempist.Count; i++)
             {
                 for (int j = 0; j < 10; j++)
@@ -240,6 +241,7 @@ public class SPOTMotorManager : MonoBehaviour
         }
         if (Spot3GameManger._objspot3GameManger.IsSP)
         {
+            _temp.Clear();
             for (int i = 0; i < tempist.Count; i++)
             {
                 // The two characters become the outer digits, and the loop fills the middle one,
@@ -255,6 +257,7 @@ public class SPOTMotorManager : MonoBehaviour
         }
         if (Spot3GameManger._objspot3GameManger.IsAP)
         {
+            _temp.Clear();
             for (int i = 0; i < tempist.Count; i++)
             {
                 for (int j = 0; j < 10; j++)
@@ -431,40 +434,40 @@ public class SPOTMotorManager : MonoBehaviour
     private void ElementRemove(string v, string Name)
     {
         print(v);
-        if (Spot3GameManger._objspot3GameManger.ISSTRIGHT && Name == "STR")
+        if (Name == "STR")
         {
             // Every copy of the number is dropped, not just one, which matches a row that stands
             // for all its duplicates.
             STRList = STRList.Where<string>((num) => num != v).ToList();
 
         }
-        if (Spot3GameManger._objspot3GameManger.IsBOX && Name == "BOX")
+        if (Name == "BOX")
         {
             BOXList = BOXList.Where<string>((num) => num != v).ToList();
 
         }
-        if (Spot3GameManger._objspot3GameManger.IsFP && Name == "FP")
+        if (Name == "FP")
         {
             FPList = FPList.Where<string>((num) => num != v).ToList();
 
         }
-        if (Spot3GameManger._objspot3GameManger.IsBP && Name == "BP")
+        if (Name == "BP")
         {
             BPList = BPList.Where<string>((num) => num != v).ToList();
 
         }
-        if (Spot3GameManger._objspot3GameManger.IsSP && Name == "SP")
+        if (Name == "SP")
         {
             SPList = SPList.Where<string>((num) => num != v).ToList();
 
         }
-        if (Spot3GameManger._objspot3GameManger.IsAP && Name == "AP")
+        if (Name == "AP")
         {
             APList = APList.Where<string>((num) => num != v).ToList();
 
         }
-        // This runs after the list filter, so the row is destroyed even when the matching bet flag
-        // is off and the list itself was left unchanged.
+        // This runs after the list filter, so the row and its list entries are removed together,
+        // whatever the current bet flags are.
         Destroy(GameObject.Find(v + Name).transform.gameObject);
         Calculation();
     }
