@@ -205,6 +205,10 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 			STMainScript.AddToTripleUndo(new string[1] { base.tag }, new int[1] { currentButton }, new int[1] { -STMainScript.chipSelected });
 			STMainScript.singleBet[currentButton] -= STMainScript.chipSelected;
 			STMainScript.TotalBet -= STMainScript.chipSelected;
+			if (STMainScript.singleBet[currentButton] == 0)
+			{
+				Globals.betCount--;
+			}
 		}
 	}
 
@@ -288,21 +292,28 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 			STMainScript.boolSubmitVal = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
 			// int.Parse throws on non-numeric text.
 			int num = int.Parse(myInput.text);
-			if (num != 0 && (long)STMainScript.Balance - Globals.TotalBet >= num && STMainScript.boolSubmitVal)
+			if (num > 0 && (long)STMainScript.Balance - Globals.TotalBet >= num && STMainScript.boolSubmitVal)
 			{
-				// For a spot that starts empty, the upper-limit check is skipped, and betCount is
-				// not checked against betCountLimit.
-				if (STMainScript.singleBet[currentButton] == 0)
-				{
-					Globals.betCount++;
-				}
-				else if ((long)(STMainScript.singleBet[currentButton] + num) > Globals.SingleUpperLimitValue)
+				// For a spot that starts empty, betCount is also checked against betCountLimit.
+				if ((long)(STMainScript.singleBet[currentButton] + num) > Globals.SingleUpperLimitValue)
 				{
 					myInput.text = "";
 					myInput.gameObject.SetActive(value: false);
 					Globals.Server_Error = "You Reached to " + Globals.SingleUpperLimitValue;
 					MessageBox.Show(Globals.Server_Error);
 					return;
+				}
+				if (STMainScript.singleBet[currentButton] == 0)
+				{
+					if (Globals.betCount == Globals.betCountLimit)
+					{
+						myInput.text = "";
+						myInput.gameObject.SetActive(value: false);
+						Globals.Server_Error = "Bet Limit reached";
+						MessageBox.Show(Globals.Server_Error);
+						return;
+					}
+					Globals.betCount++;
 				}
 				STMainScript.boolSubmitVal = false;
 				STMainScript.TotalBet += num;
