@@ -57,10 +57,9 @@ public class STHistoryDetailScript : MonoBehaviour
 				gameObject2.transform.SetParent(gameObject.transform.GetChild(0).transform.GetChild(2).transform.GetChild(0).transform, worldPositionStays: false);
 				string text = "";
 				text = Globals.listHistory[i].series[j];
-				// A bet wins when its first character matches the first character of the result,
-				// and its payout is the stake times SinglePay. Both strings must be non-empty or
-				// the indexing throws.
-				if (text[0] == winresulst[0])
+				// A bet wins when its number, without the slot's padding, equals the result, and its
+				// payout is the stake times SinglePay.
+				if (text.Trim() == winresulst.Trim())
 				{
 					numberExists = true;
 					num = Globals.SinglePay;
