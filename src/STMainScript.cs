@@ -613,8 +613,8 @@ public class STMainScript : MonoBehaviour
 
     public static string drtype = "";
     /// <summary>
-    /// Checks each single bet against the configured limits. A breach zeroes TotalBet, so the
-    /// submit below is skipped and a message is shown.
+    /// Checks each single bet against the configured limits. A breach shows a message and leaves
+    /// Play without submitting or locking the table.
     /// </summary>
     public void Play()
     {
@@ -625,13 +625,13 @@ public class STMainScript : MonoBehaviour
             {
                 if (singleBet[i] < Globals.SingleLowerLimitValue)
                 {
-                    TotalBet = 0;
                     MessageBox.Show("Minimum BetLimit " + Globals.SingleLowerLimitValue);
+                    return;
                 }
                 else if (singleBet[i] > Globals.SingleUpperLimitValue)
                 {
-                    TotalBet = 0;
                     MessageBox.Show("Maximum BetLimit " + Globals.SingleUpperLimitValue);
+                    return;
                 }
             }
         }
@@ -1033,7 +1033,7 @@ public class STMainScript : MonoBehaviour
     public void ShoWin()
 	{
         totalWinText.text = Globals.ConvertToDisplayMoney(Globals.TotalWin);
-        if (Globals.valSTSpin != 0 || Globals.valSTTimer != 0)
+        if (GetWinningNumber() >= 0)
         {
             winno = -1;
             if (drtype.Contains("F"))
