@@ -252,7 +252,7 @@ public class SingleJPBetButtons : MonoBehaviour,IPointerDownHandler,IPointerExit
        
     }
 	/// <summary>
-	/// A typed amount is applied only when Enter submitted it, it is non-zero, and the balance
+	/// A typed amount is applied only when Enter submitted it, it is positive, and the balance
 	/// covers it. The input field is always hidden afterwards.
 	/// </summary>
 	public void GetInput(InputField myInput)
@@ -262,20 +262,26 @@ public class SingleJPBetButtons : MonoBehaviour,IPointerDownHandler,IPointerExit
             SingleJPMainScript.boolSubmitVal = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
 			// int.Parse throws on text that is not a number.
 			int temp = int.Parse(myInput.text);
-			if (temp != 0 && (SingleJPMainScript.Balance - Globals.TotalBet >= temp) && SingleJPMainScript.boolSubmitVal)
+			if (temp > 0 && (SingleJPMainScript.Balance - Globals.TotalBet >= temp) && SingleJPMainScript.boolSubmitVal)
 			{
-                    // The upper limit is checked only for numbers that already had a bet; a first
-                    // bet on a number skips that check.
-                    if (SingleJPMainScript.singleBet[currentButton] == 0)
+                    // The upper limit is checked first, for a number's first bet as well.
+                    if (SingleJPMainScript.singleBet[currentButton] + temp > Globals.SingleUpperLimitValue)
                     {
-                         Globals.betCount++;
-                    }
-                    else if(SingleJPMainScript.singleBet[currentButton] + temp > Globals.SingleUpperLimitValue)
-                    {                       
                         myInput.text = "";
                         myInput.gameObject.SetActive(false);
                         MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.SingleUpperLimitValue.ToString());
                         return;
+                    }
+                    if (SingleJPMainScript.singleBet[currentButton] == 0)
+                    {
+                         if (Globals.betCount == Globals.betCountLimit)
+                         {
+                             myInput.text = "";
+                             myInput.gameObject.SetActive(false);
+                             MessageBox.Show(Globals.Server_Error = "Bet Limit reached");
+                             return;
+                         }
+                         Globals.betCount++;
                     }
                     SingleJPMainScript.boolSubmitVal = false;;
 				SingleJPMainScript.TotalBet += temp;
