@@ -951,18 +951,18 @@ public class SingleJPMainScript : MonoBehaviour
         {
             if (singleBet[k] != 0)
             {
-                // An out-of-range stake only zeroes TotalBet and shows a message. The loop goes
-                // on, and the zeroed total is what stops the submit below.
+                // An out-of-range stake shows a message and returns before anything is locked or
+                // submitted, so the stakes stay editable.
                 if (singleBet[k] < Globals.SingleLowerLimitValue)
                 {
 
-                    TotalBet = 0;
                     MessageBox.Show("Minimum BetLimit " + Globals.SingleLowerLimitValue);
+                    return;
                 }
                 else if (singleBet[k] > Globals.SingleUpperLimitValue)
                 {
-                    TotalBet = 0;
                     MessageBox.Show("Minimum BetLimit " + Globals.SingleUpperLimitValue);
+                    return;
                 }
             }
         }
