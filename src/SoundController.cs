@@ -59,9 +59,9 @@ public class SoundController : MonoBehaviour
                  {
                      SettingsOnClickHandler(settings);
                  });
-            // Runs after everything above, so the toggle always ends up off, and its handler
-            // writes false back to the stored music state.
-            m_audioToggle.isOn = false;
+            // Runs after everything above, so the toggle always ends up matching the stored
+            // music state.
+            m_audioToggle.isOn = Globals.m_backgroundMusicState;
         }
     }
 
