@@ -297,7 +297,7 @@ public class Spot3GameManger : GameController
                 // Place bets only span 100 slots each, so every page shows the same 100 stakes
                 // whatever _index is.
                 TableInputFeild[i].transform.GetChild(0).GetChild(1).GetComponent<TMP_Text>().text = (srNo + i).ToString("00*");
-                TableInputFeild[i].GetComponent<TMP_InputField>().text = WriteDataArray[2000 + _index * 100 + i] == 0 ? "" : WriteDataArray[2000 + _index * 100 + i].ToString();
+                TableInputFeild[i].GetComponent<TMP_InputField>().text = WriteDataArray[2000 + i] == 0 ? "" : WriteDataArray[2000 + i].ToString();
                 TableInputFeild[i].image.sprite = TableInputFeild[i].text == "" ? BetOffImage : BetOnImage;
                 Globals._inputFieldIsProcess = false;
             }
@@ -308,7 +308,7 @@ public class Spot3GameManger : GameController
             {
                 Globals._inputFieldIsProcess = true;
                 TableInputFeild[i].transform.GetChild(0).GetChild(1).GetComponent<TMP_Text>().text = (srNo + i).ToString("*00");
-                TableInputFeild[i].GetComponent<TMP_InputField>().text = WriteDataArray[2100 + _index * 100 + i] == 0 ? "" : WriteDataArray[2100 + _index * 100 + i].ToString();
+                TableInputFeild[i].GetComponent<TMP_InputField>().text = WriteDataArray[2100 + i] == 0 ? "" : WriteDataArray[2100 + i].ToString();
                 TableInputFeild[i].image.sprite = TableInputFeild[i].text == "" ? BetOffImage : BetOnImage;
                 Globals._inputFieldIsProcess = false;
             }
@@ -319,7 +319,7 @@ public class Spot3GameManger : GameController
             {
                 Globals._inputFieldIsProcess = true;
                 TableInputFeild[i].transform.GetChild(0).GetChild(1).GetComponent<TMP_Text>().text = (srNo + i).ToString("0*0");
-                TableInputFeild[i].GetComponent<TMP_InputField>().text = WriteDataArray[2200 + _index * 100 + i] == 0 ? "" : WriteDataArray[2200 + _index * 100 + i].ToString();
+                TableInputFeild[i].GetComponent<TMP_InputField>().text = WriteDataArray[2200 + i] == 0 ? "" : WriteDataArray[2200 + i].ToString();
                 TableInputFeild[i].image.sprite = TableInputFeild[i].text == "" ? BetOffImage : BetOnImage;
                 Globals._inputFieldIsProcess = false;
             }
@@ -331,7 +331,7 @@ public class Spot3GameManger : GameController
                 Globals._inputFieldIsProcess = true;
                
                 TableInputFeild[i].transform.GetChild(0).GetChild(1).GetComponent<TMP_Text>().text = (srNo + i).ToString("00");
-                TableInputFeild[i].GetComponent<TMP_InputField>().text = WriteDataArray[2300 + _index * 100 + i] == 0 ? "" : WriteDataArray[2300 + _index * 100 + i].ToString();
+                TableInputFeild[i].GetComponent<TMP_InputField>().text = WriteDataArray[2300 + i] == 0 ? "" : WriteDataArray[2300 + i].ToString();
                 TableInputFeild[i].image.sprite = TableInputFeild[i].text == "" ? BetOffImage : BetOnImage;
                 Globals._inputFieldIsProcess = false;
             }
@@ -701,13 +701,13 @@ public class Spot3GameManger : GameController
     #endregion
     public override void Show3DigitReult()
     {
-        // Returns early when there is no result list yet; the first entry is read before anything
-        // else.
-        if (Globals.KRDB_SPOT3_GetResult[0].Pic3DrawResultList == null)
+        // Returns early when there are no results or no result list yet; the length is checked
+        // before the first entry is read.
+        if (Globals.KRDB_SPOT3_GetResult.Length == 0)
         {
             return;
         }
-        if (Globals.KRDB_SPOT3_GetResult.Length < 0)
+        if (Globals.KRDB_SPOT3_GetResult[0].Pic3DrawResultList == null)
         {
             return;
         }
