@@ -87,12 +87,14 @@ public class SpotPannaSelectToggle : MonoBehaviour
         }
         else
         {
-            // No flag here, so each number toggle that goes off runs NumberButtonToggle and lowers
-            // NumberCount after it was zeroed.
+            // Each number toggle goes off under the flag, so NumberButtonToggle skips counting and
+            // NumberCount stays at 0.
             for (int i = 0; i < T_NumberBetButton.Length; i++)
             {
+                ISProecess = true;
                 NumberCount = 0;
                 T_NumberBetButton[i].isOn = false;
+                ISProecess = false;
             }
         }
     }
