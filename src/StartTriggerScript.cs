@@ -68,8 +68,8 @@ public class StartTriggerScript : MonoBehaviour
                 if (RouletteMainScript.drtype[0] != 'O')
                 {
                     CameraScript.cameraScriptObj.arrStartPositions[StartTriggerScript.outtrig].GetComponent<BoxCollider>().enabled = false;
-                    CameraScript.cameraScriptObj.arrStartPositions[((StartTriggerScript.outtrig + 1) == 8) ? 0 : (StartTriggerScript.outtrig)].GetComponent<BoxCollider>().enabled = false;
-                    CameraScript.cameraScriptObj.arrStartPositions[((StartTriggerScript.outtrig - 1) == -1) ? 7 : (StartTriggerScript.outtrig)].GetComponent<BoxCollider>().enabled = false;
+                    CameraScript.cameraScriptObj.arrStartPositions[((StartTriggerScript.outtrig + 1) == 8) ? 0 : (StartTriggerScript.outtrig + 1)].GetComponent<BoxCollider>().enabled = false;
+                    CameraScript.cameraScriptObj.arrStartPositions[((StartTriggerScript.outtrig - 1) == -1) ? 7 : (StartTriggerScript.outtrig - 1)].GetComponent<BoxCollider>().enabled = false;
                 }
                 objBallAnimaion.GetComponent<Animator>().SetBool("AnimateBall", true);
                 // Deactivates itself so the animation starts only once per round.
