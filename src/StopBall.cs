@@ -187,13 +187,17 @@ public class StopBall : MonoBehaviour
                             {
                                 containerPosY++;
                             }
-                            if (containerPosY == Globals.m_looseObj.Count)
-                            {
-                                Globals.m_looseObj.Clear();
-                                if (Globals.m_winObj.Count == 0)
+                        }
+                        else
+                        {
+                            containerPosY++;
+                        }
+                        if (containerPosY == Globals.m_looseObj.Count)
+                        {
+                            Globals.m_looseObj.Clear();
+                            if (Globals.m_winObj.Count == 0)
                                 {                                    
-                                    StartCoroutine("stopMove");
-                                }
+                                StartCoroutine("stopMove");
                             }
                         }
                     }
