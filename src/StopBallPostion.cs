@@ -246,15 +246,19 @@ public class StopBallPostion : MonoBehaviour
                             {
                                 temp++;
                             }
-                            // This test runs inside the loop, so the list is cleared only when the
-                            // count reaches the full list length.
-                            if (temp == Globals.m_looseObj.Count)
+                        }
+                        else
+                        {
+                            temp++;
+                        }
+                        // This test runs inside the loop, so the list is cleared only when the
+                        // count reaches the full list length.
+                        if (temp == Globals.m_looseObj.Count)
+                        {
+                            Globals.m_looseObj.Clear();
+                            if (Globals.m_winObj.Count == 0)
                             {
-                                Globals.m_looseObj.Clear();
-                                if (Globals.m_winObj.Count == 0)
-                                {
-                                    StartCoroutine("stopMove");
-                                }
+                                StartCoroutine("stopMove");
                             }
                         }
                     }
@@ -274,10 +278,9 @@ public class StopBallPostion : MonoBehaviour
 
 
 
-                            // Grouped as (distance <= 2 && !isMobile) || isAmericanRoullete. In
-                            // the American variant every chip counts as arrived on each pass.
+                            // Grouped as distance <= 2 && (!isMobile || isAmericanRoullete).
                             // Other mobile chips need an exact position match.
-                            if (Vector3.Distance(Globals.m_winObj[w].WinObj.transform.position, down) <= 2 && !Globals.isMobile || Globals.isAmericanRoullete)
+                            if (Vector3.Distance(Globals.m_winObj[w].WinObj.transform.position, down) <= 2 && (!Globals.isMobile || Globals.isAmericanRoullete))
                             {
                                 winObj++;
                             }
