@@ -345,6 +345,7 @@ public class TopLeftCamera : MonoBehaviour
                 {
                     RouletteMainScript.m_roulMainScript.ZoomOutTabelARoulette();
                 }
+                if (infoWindow != null)
                 infoWindow.SetActive(false);
                 if (Globals.isMobile && !Globals.isAmericanRoullete)
                 {
@@ -523,7 +524,7 @@ public class TopLeftCamera : MonoBehaviour
                 // Adds the new result to the hot/cold counts built in Start.
                 numbersCount[FinalResult] = numbersCount[FinalResult] + 1;
 
-                if (FinalResult != 0)
+                if (FinalResult != 0 && FinalResult != 37)
                 {
                     // Dozens: 1-12, 13-24, 25-36.
                     if (FinalResult <= 12)
