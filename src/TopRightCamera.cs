@@ -28,6 +28,8 @@ public class TopRightCamera : MonoBehaviour
     int[] ThirdRow = new int[12] { 3, 6, 9, 12, 15, 18, 21, 24, 27, 30, 33, 36 };
 
     GameObject objListParent;
+    // Results left out of the first fill, which only draws the latest 25.
+    int skippedResults;
     public GameObject objPrefabElement;
     public static bool boolShowList= false;
     /// <summary>
@@ -74,7 +76,7 @@ public class TopRightCamera : MonoBehaviour
                 isNonFirstDrawEvent = true;
                 // Results not yet shown, counted from zero. With 10 results and 9 rows plus child
                 // 0 (10 children), count is 0 and the loop adds exactly one row.
-                count = Globals.DrawResultList.Count - objListParent.transform.childCount;
+                count = Globals.DrawResultList.Count - skippedResults - objListParent.transform.childCount;
                 print("Globals.DrawResultList.Count=" + Globals.DrawResultList.Count);
                 print("objListParent.transform.childCount=" + objListParent.transform.childCount);
                 print("count" + count);
@@ -95,12 +97,14 @@ public class TopRightCamera : MonoBehaviour
                 if (Globals.DrawResultList.Count < 25)
                 {
                     j = 0;
+                    skippedResults = 0;
                 }
                 else
                 {
                     // Only the latest 25 results are drawn at first. With 30 results, j runs
                     // 5..29, which gives 25 rows.
                     j = Globals.DrawResultList.Count - 25;
+                    skippedResults = j;
                 }
             }
 
