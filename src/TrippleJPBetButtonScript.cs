@@ -270,17 +270,24 @@ public class TrippleJPBetButtonScript : MonoBehaviour, IPointerDownHandler, IEve
 			if (TrippleJPMainScript.Balance - (float)Globals.TotalBet >= (float)num && TrippleJPMainScript.boolSubmitVal)
 			{
 				// A number that had no stake adds to betCount here with no count-limit check. The
-				// max-limit check here runs only for cells that already hold a stake.
-				if (TrippleJPMainScript.trippleBet[this.currentButton] == 0)
-				{
-					Globals.betCount++;
-				}
-				else if (TrippleJPMainScript.trippleBet[this.currentButton] + num > Globals.m_trippleMaxLimit)
+				// max-limit check runs for every cell, the min-limit check for a new number.
+				if (TrippleJPMainScript.trippleBet[this.currentButton] + num > Globals.m_trippleMaxLimit)
 				{
 					myInput.text = "";
 					myInput.gameObject.SetActive(false);
 					MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.m_trippleMaxLimit.ToString());
 					return;
+				}
+				if (TrippleJPMainScript.trippleBet[this.currentButton] == 0)
+				{
+					if ((float)num < (float)Globals.m_trippleMinLimit)
+					{
+						myInput.text = "";
+						myInput.gameObject.SetActive(false);
+						MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
+						return;
+					}
+					Globals.betCount++;
 				}
 				TrippleJPMainScript.boolSubmitVal = false;
 				TrippleJPMainScript.TotalBet += num;
