@@ -229,7 +229,7 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
             int SelectChip = int.Parse(myInput.text);
             // Zero and amounts above the free balance are dropped. This path does not apply the
             // minimum limit or betCountLimit.
-            if (SelectChip != 0 && TrippleJPMainScript.Balance - Globals.TotalBet >= SelectChip)
+            if (SelectChip > 0 && TrippleJPMainScript.Balance - Globals.TotalBet >= SelectChip)
             {
                 if (TrippleJPMainScript.boolSubmitVal)
                 {
