@@ -48,7 +48,7 @@ public class TrippleJPDoubleHorizontalBetScript : MonoBehaviour, IPointerDownHan
                     // Only empty slots raise the bet count; numbers already staked just grow.
                     if (TrippleJPMainScript.doubleBet[i] == 0)
                         bCount++;
-                    else if (TrippleJPMainScript.doubleBet[i] + TrippleJPMainScript.chipSelected >= Globals.m_trippleDoubleMaxLimit)
+                    else if (TrippleJPMainScript.doubleBet[i] + _betValue >= Globals.m_trippleDoubleMaxLimit)
                     {
                         MessageBox.Show("Upper Limit riched At " + i);
                         return;
