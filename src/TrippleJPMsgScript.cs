@@ -27,7 +27,7 @@ public class TrippleJPMsgScript : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Static so the Escape key and the one-second timer can close whichever box is current; it
+    /// Static so the Escape key can close whichever box is current; it
     /// does nothing when no box was registered.
     /// </summary>
     public static void CloseButtonClick() {
@@ -45,7 +45,7 @@ public class TrippleJPMsgScript : MonoBehaviour {
 		// not destroyed twice.
 		if(GameObject.Find("MsgBox(Clone)"))
 		{
-            CloseButtonClick();
+            Destroy(gameObject);
 		}
 	}
 }
