@@ -31,6 +31,11 @@ public class TrippleJPSingleBetButtonScript : MonoBehaviour, IPointerDownHandler
             clearButton = transform.Find("ButtonImage/ClearButton").GetComponent<Button>();
             inputField = transform.Find("InputFieldSingle").GetComponent<InputField>();
             clearButton.onClick.AddListener(() => {
+                if (!Globals.boolInteractable)
+                {
+                    MessageBox.Show("No More Bets Allowed");
+                    return;
+                }
                 ClearBet();
             });
 
