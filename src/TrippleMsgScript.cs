@@ -16,15 +16,23 @@ public class TrippleMsgScript : MonoBehaviour
         message.text = TripleMainScript.message;
         StartCoroutine("CloseMessageBox");
         msgBoxScript = this;
-        GetComponent<Button>().onClick.AddListener(() => CloseButtonClick());
+        GetComponent<Button>().onClick.AddListener(() => CloseSelf());
     }
 
     private void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            CloseButtonClick();
+            CloseSelf();
         }
+    }
+    private void CloseSelf()
+    {
+        if (msgBoxScript == this)
+        {
+            msgBoxScript = null;
+        }
+        Destroy(gameObject);
     }
     public static void CloseButtonClick()
     {
@@ -41,7 +49,7 @@ public class TrippleMsgScript : MonoBehaviour
         yield return new WaitForSeconds(1);
         if (GameObject.Find("MsgBox(Clone)") != null)
         {
-            CloseButtonClick();
+            CloseSelf();
         }
     }
 }
