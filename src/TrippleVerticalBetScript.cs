@@ -41,9 +41,8 @@ public class TrippleVerticalBetScript : MonoBehaviour, IPointerDownHandler
             {
 
                 int chip = CheckBetLimit();
-                // The check uses chip*10 because the same chip lands on all ten cells of the
-                // group.
-                if(TripleMainScript.Balance - Globals.TotalBet >= chip*10)
+                // The check uses the total that all ten cells of the group will take.
+                if(TripleMainScript.Balance - Globals.TotalBet >= chip)
                 {
                 bCount = 0;
                 // Cells run from index*10 + paneSelected over ten consecutive slots; e.g. index 3,
@@ -72,12 +71,13 @@ public class TrippleVerticalBetScript : MonoBehaviour, IPointerDownHandler
                     for (int i = index * 10 + TrippleBetButtonScript.paneSelected; i < TrippleBetButtonScript.paneSelected + index * 10 + 10; i++)
                     {
 
+                        int cellChip = CellChip(i);
                         currentButtons.Add(i);
-                        currentBets.Add(chip);
-                        // Each cell receives the chip from CheckBetLimit, which may be the raised
+                        currentBets.Add(cellChip);
+                        // Each cell receives the chip from CellChip, which may be the raised
                         // minimum rather than chipSelected.
-                        TripleMainScript.trippleBet[i] += chip;
-                        TripleMainScript.TotalBet = TripleMainScript.TotalBet + chip;
+                        TripleMainScript.trippleBet[i] += cellChip;
+                        TripleMainScript.TotalBet = TripleMainScript.TotalBet + cellChip;
 
                     }
                     // All ten cells go in as one undo entry so a single undo reverts the whole
@@ -147,25 +147,32 @@ public class TrippleVerticalBetScript : MonoBehaviour, IPointerDownHandler
 
     }
     /// <summary>
-    /// Only the first cell of the group is checked: if it plus the chip stays under the minimum,
-    /// the whole group is staked at the minimum instead.
+    /// Every cell of the group is checked: a cell whose stake plus the chip stays under the minimum
+    /// is staked at the minimum instead. Returns the total the group will take.
     /// </summary>
     private int CheckBetLimit()
     {
-        int i = index * 10 + TrippleBetButtonScript.paneSelected;
+        int total = 0;
+        bool raised = false;
+        for (int i = index * 10 + TrippleBetButtonScript.paneSelected; i < TrippleBetButtonScript.paneSelected + index * 10 + 10; i++)
         {
             if(TripleMainScript.trippleBet[i]+TripleMainScript.chipSelected< Globals.m_trippleMinLimit)
             {
-                MessageBox.Show("Lower Limit is "+ Globals.m_trippleMinLimit);
-                return (int)Globals.m_trippleMinLimit;
+                raised = true;
             }
-            else
-            {
-                return TripleMainScript.chipSelected;
-            }
-         
+            total += CellChip(i);
         }
+        if (raised)
+        {
+            MessageBox.Show("Lower Limit is "+ Globals.m_trippleMinLimit);
+        }
+        return total;
 
+    }
+
+    private int CellChip(int i)
+    {
+        return TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected < Globals.m_trippleMinLimit ? (int)Globals.m_trippleMinLimit : TripleMainScript.chipSelected;
     }
 
     static List<int> currentButtons = new List<int>();
