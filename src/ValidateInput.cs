@@ -215,7 +215,8 @@ public class ValidateInput : MonoBehaviour
             {
                 if (moveDirection == MoveDirection.Right)
                 {
-                    TMP_InputField nextInputField = inputfiled.FindSelectableOnRight().GetComponent<TMP_InputField>();
+                    Selectable right = inputfiled.FindSelectableOnRight();
+                    TMP_InputField nextInputField = right != null ? right.GetComponent<TMP_InputField>() : null;
                     curselectable = nextInputField;
                     if (nextInputField != null)
                     {
@@ -226,7 +227,8 @@ public class ValidateInput : MonoBehaviour
                         // When there is no field to the right, focus goes down one row and then
                         // walks left as far as it can, landing on the leftmost input field of the
                         // next row. If that row has no field to the left, focus stays where it is.
-                        curselectable = inputfiled.FindSelectableOnDown().GetComponent<TMP_InputField>();
+                        Selectable down = inputfiled.FindSelectableOnDown();
+                        curselectable = down != null ? down.GetComponent<TMP_InputField>() : null;
 
 
                         Selectable curselectableLeft = null;
@@ -251,7 +253,8 @@ public class ValidateInput : MonoBehaviour
                 }
                 else if (moveDirection == MoveDirection.Down)
                 {
-                    TMP_InputField nextInputField = inputfiled.FindSelectableOnDown().GetComponent<TMP_InputField>();
+                    Selectable down = inputfiled.FindSelectableOnDown();
+                    TMP_InputField nextInputField = down != null ? down.GetComponent<TMP_InputField>() : null;
                     curselectable = nextInputField;
                     if (nextInputField != null)
                     {
