@@ -206,7 +206,8 @@ public class ValidateInputPic3 : MonoBehaviour
             {
                 if (moveDirection == MoveDirection.Right)
                 {
-                    TMP_InputField nextInputField = inputfiled.FindSelectableOnRight().GetComponent<TMP_InputField>();
+                    Selectable right = inputfiled.FindSelectableOnRight();
+                    TMP_InputField nextInputField = right != null ? right.GetComponent<TMP_InputField>() : null;
                     curselectable = nextInputField;
                     if (nextInputField != null)
                     {
@@ -216,7 +217,8 @@ public class ValidateInputPic3 : MonoBehaviour
                     {
                         // With nothing to the right, focus moves down one row and then walks left
                         // to that row's first input field.
-                        curselectable = inputfiled.FindSelectableOnDown().GetComponent<TMP_InputField>();
+                        Selectable down = inputfiled.FindSelectableOnDown();
+                        curselectable = down != null ? down.GetComponent<TMP_InputField>() : null;
 
 
                         Selectable curselectableLeft = null;
@@ -241,7 +243,8 @@ public class ValidateInputPic3 : MonoBehaviour
                 }
                 else if (moveDirection == MoveDirection.Down)
                 {
-                    TMP_InputField nextInputField = inputfiled.FindSelectableOnDown().GetComponent<TMP_InputField>();
+                    Selectable down = inputfiled.FindSelectableOnDown();
+                    TMP_InputField nextInputField = down != null ? down.GetComponent<TMP_InputField>() : null;
                     curselectable = nextInputField;
                     if (nextInputField != null)
                     {
