@@ -10,6 +10,9 @@ public class WinImageAnimScript : MonoBehaviour
     bool controlupdateopposite = false;
     bool controlupdate1 = false;
     bool controlupdate2 = false;
+    bool oppStarted = false;
+    bool blinking1Started = false;
+    bool blinking2Started = false;
 
     public Animator m_WinImageAnim;
     public GameObject m_winimageObj, m_starimages;
@@ -21,6 +24,9 @@ public class WinImageAnimScript : MonoBehaviour
         // State 2 is the same value WinImageWait sets at the end, putting the banner animator
         // there whenever enabled.
         m_WinImageAnim.SetInteger("WinImage", 2);
+        oppStarted = false;
+        blinking1Started = false;
+        blinking2Started = false;
         
     }
 
@@ -144,12 +150,16 @@ public class WinImageAnimScript : MonoBehaviour
     }
     IEnumerator StarBlinking1()
     {
-        // At the second star this sweep starts StarBlinking2, so two sweeps run one star apart.
+        // On its first sweep, at the second star this starts StarBlinking2, so two sweeps run one star apart.
         for (int i = 0; i <= 29; i++)
         {
             if (i == 1) 
             {
-                controlupdate2 = true;
+                if (!blinking2Started)
+                {
+                    blinking2Started = true;
+                    controlupdate2 = true;
+                }
             }
             m_starimages.transform.GetChild(i).GetComponent<Image>().sprite = m_starWhite;
             m_starimages.transform.GetChild(i).GetComponent<RectTransform>().localScale = new Vector3(1.5f, 1.5f, 1.5f);
@@ -161,12 +171,16 @@ public class WinImageAnimScript : MonoBehaviour
     }
     IEnumerator StarBlinkingopp()
     {
-        // At the second star this sweep starts StarBlinking1, adding another trailing sweep.
+        // On its first sweep, at the second star this starts StarBlinking1, adding another trailing sweep.
         for (int i = 0; i <= 29; i++)
         {
             if (i == 1)
             {
-                controlupdate1 = true;
+                if (!blinking1Started)
+                {
+                    blinking1Started = true;
+                    controlupdate1 = true;
+                }
             }
             m_starimages.transform.GetChild(i).GetComponent<Image>().sprite = m_starWhite;
             m_starimages.transform.GetChild(i).GetComponent<RectTransform>().localScale = new Vector3(1.5f, 1.5f, 1.5f);
@@ -180,12 +194,16 @@ public class WinImageAnimScript : MonoBehaviour
     IEnumerator StarBlinking()
     {
         // Each star turns white and grows by 1.5 for 0.051 s before turning back, about 1.5 s per
-        // sweep of 30 stars. At the second star StarBlinkingopp is started.
+        // sweep of 30 stars. On the first sweep, at the second star StarBlinkingopp is started.
         for(int i = 0; i <= 29;i++)
         {
             if(i == 1)
             {
-                controlupdateopposite = true;
+                if (!oppStarted)
+                {
+                    oppStarted = true;
+                    controlupdateopposite = true;
+                }
             }
             m_starimages.transform.GetChild(i).GetComponent<Image>().sprite = m_starWhite;
             m_starimages.transform.GetChild(i).GetComponent<RectTransform>().localScale = new Vector3(1.5f, 1.5f, 1.5f);
