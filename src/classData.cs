@@ -17,6 +17,10 @@ public class classData : MonoBehaviour
 	{
 		// Keypad 1 buys, 2 redoes, 3 undoes; keys are read in OnGUI, which can run several times
 		// per frame.
+		if (Event.current.type != EventType.Repaint)
+		{
+			return;
+		}
 		if (Input.GetKeyDown(KeyCode.Keypad1))
 		{
 			temp.buy();
