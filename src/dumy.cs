@@ -12,8 +12,9 @@ public class dumy : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        textRectTransform1.GetComponent<TMP_Text>().text = Globals._msgInfo;
         data();
+        textRectTransform1.GetComponent<TMP_Text>().text = Globals._msgInfo;
+        AdjustTextBoxSize();
         // The width measured for the text is set again with a fixed height of 28.
         textRectTransform1.sizeDelta = new Vector2(textWidth, 28);
     }
