@@ -145,7 +145,7 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
     private int CheckBetLimit()
     {
         
-        if ((TrippleJPMainScript.singleBet[currentButton] + TripleMainScript.chipSelected) < Globals.m_trippleSingleMinLimit)
+        if ((TripleMainScript.singleBet[currentButton] + TripleMainScript.chipSelected) < Globals.m_trippleSingleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_trippleSingleMinLimit.ToString());
             return (int)Globals.m_trippleSingleMinLimit;
@@ -257,20 +257,17 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
             int val = (int.Parse(myInput.text));
             if (val != 0 && (TripleMainScript.Balance - Globals.TotalBet) >= val && TripleMainScript.boolSubmitVal)
             {
+                // The upper limit is checked before a new digit is counted toward betCount.
+                if (TripleMainScript.singleBet[currentButton] + val > Globals.m_trippleSingleMaxLimit)
+                {
+                    myInput.text = "";
+                    myInput.gameObject.SetActive(false);
+                    MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.m_trippleSingleMaxLimit.ToString());
+                    return;
+                }
                 if (TripleMainScript.singleBet[currentButton] == 0)
                 {
                     Globals.betCount++;
-                }
-                else
-                {
-                    // The upper limit is checked only when the digit already holds a stake.
-                    if (TripleMainScript.singleBet[currentButton] + val > Globals.m_trippleSingleMaxLimit)
-                    {
-                        myInput.text = "";
-                        myInput.gameObject.SetActive(false);
-                        MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.m_trippleSingleMaxLimit.ToString());
-                        return;
-                    }
                 }
 
                 TripleMainScript.boolSubmitVal = false;
