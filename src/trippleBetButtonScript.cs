@@ -235,23 +235,26 @@ public class TrippleBetButtonScript : MonoBehaviour, IPointerDownHandler
         if (myInput.text != "")
         {
             TripleMainScript.boolSubmitVal = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-            int val = (int.Parse(myInput.text));
-            // Zero is not rejected here; a zero entry on an empty number still raises betCount.
+            int val;
+            // Non-numeric, zero and negative entries are discarded.
+            if (!int.TryParse(myInput.text, out val) || val <= 0)
+            {
+                myInput.text = "";
+                myInput.gameObject.SetActive(false);
+                return;
+            }
             if ((TripleMainScript.Balance - Globals.TotalBet) >= val && TripleMainScript.boolSubmitVal)
             {
+                if (TripleMainScript.trippleBet[currentButton] + val > Globals.m_trippleMaxLimit)
+                {
+                    myInput.text = "";
+                    myInput.gameObject.SetActive(false);
+                    MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.m_trippleMaxLimit.ToString());
+                    return;
+                }
                 if (TripleMainScript.trippleBet[currentButton] == 0)
                 {
                     Globals.betCount++;
-                }
-                else
-                {
-                    if (TripleMainScript.trippleBet[currentButton] + val > Globals.m_trippleMaxLimit)
-                    {
-                        myInput.text = "";
-                        myInput.gameObject.SetActive(false);
-                        MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.m_trippleMaxLimit.ToString());
-                        return;
-                    }
                 }
                 TripleMainScript.boolSubmitVal = false;
                 TripleMainScript.TotalBet += val;
