@@ -45,6 +45,7 @@ public class TrippleBetLuckyPickScript : MonoBehaviour, IPointerDownHandler
         {
             if (!TripleMainScript.mainScript.m_removeToggle.isOn)
             {
+                int betAmount = CheckBetLimit();
                 currentTrippleBet = 0;
                 bCount = 0;
                 // Sums the current triple stakes and count, since they are refunded before the new
@@ -60,8 +61,8 @@ public class TrippleBetLuckyPickScript : MonoBehaviour, IPointerDownHandler
 
                 GetComponent<AudioSource>().PlayOneShot(TripleMainScript.mainScript.m_clip);
                 // Balance test counts the stakes about to be removed as free: N picks cost
-                // chipSelected * N.
-                if ((TripleMainScript.Balance - Globals.TotalBet + currentTrippleBet) >= (TripleMainScript.chipSelected * index))
+                // betAmount * N.
+                if ((TripleMainScript.Balance - Globals.TotalBet + currentTrippleBet) >= (betAmount * index))
                 {
                     // Bet count after replacing: existing count minus removed triple bets plus N
                     // new ones.
@@ -90,9 +91,9 @@ public class TrippleBetLuckyPickScript : MonoBehaviour, IPointerDownHandler
                         for (int i = 0; i < index; i++)
                         {
                             Globals.betCount++;
-                            TripleMainScript.trippleBet[randomBets[i]] = TripleMainScript.chipSelected;
-                            TripleMainScript.TotalBet += TripleMainScript.chipSelected;
-                            prevBets.Add(TripleMainScript.chipSelected);
+                            TripleMainScript.trippleBet[randomBets[i]] = betAmount;
+                            TripleMainScript.TotalBet += betAmount;
+                            prevBets.Add(betAmount);
                         }
 
                         // Button indices are appended in the same order as the positive amounts
