@@ -34,8 +34,8 @@ public class TrippleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
         if (eventData.button == PointerEventData.InputButton.Left && !TripleMainScript.mainScript.m_removeToggle.isOn)
         {
             int val = CheckBetLimit();
-            // The whole column costs ten stakes, so the balance must cover val * 10.
-            if ((TripleMainScript.Balance - Globals.TotalBet) >= (val * 10))
+            // val is the total the ten numbers of the column will take.
+            if ((TripleMainScript.Balance - Globals.TotalBet) >= val)
             {
                 bCount = 0;
                 // Example: page 300, column 4 covers 304, 314 ... 394; empty ones count as new
@@ -66,10 +66,11 @@ public class TrippleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
                     bCount = 0;
                     for (int i = TrippleBetButtonScript.paneSelected + index; i < TrippleBetButtonScript.paneSelected + 100; i = i + 10)
                     {
+                        int cellChip = CellChip(i);
                         currentButtons.Add(i);
-                        currentBets.Add(val);
-                        TripleMainScript.trippleBet[i] = TripleMainScript.trippleBet[i] + val;
-                        TripleMainScript.TotalBet = TripleMainScript.TotalBet + val;
+                        currentBets.Add(cellChip);
+                        TripleMainScript.trippleBet[i] = TripleMainScript.trippleBet[i] + cellChip;
+                        TripleMainScript.TotalBet = TripleMainScript.TotalBet + cellChip;
                     }
 
                     TripleMainScript.AddToTripleUndo(Enumerable.Repeat("TrippleBetButton", currentButtons.Count).ToArray(), currentButtons.ToArray(), currentBets.ToArray());
@@ -129,21 +130,23 @@ public class TrippleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
 
 
     /// <summary>
-    /// Only the first cell is checked, so the column's stake follows that number's minimum-limit
-    /// test.
+    /// Every cell of the column is checked: a number whose stake plus the chip stays under the
+    /// minimum is staked at the minimum instead. Returns the total the column will take.
     /// </summary>
     private int CheckBetLimit()
     {
+        int total = 0;
         for (int i = TrippleBetButtonScript.paneSelected + index; i < TrippleBetButtonScript.paneSelected + 100; i = i + 10)
         {
-            if ((TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected) < Globals.m_trippleMinLimit)
-            {
-                MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
-                return (int)Globals.m_trippleMinLimit;
-            }
-            else
-                return TripleMainScript.chipSelected;
+            total += CellChip(i);
         }
-        return 0;
+        if (total > TripleMainScript.chipSelected * 10)
+            MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
+        return total;
+    }
+
+    private int CellChip(int i)
+    {
+        return (TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected) < Globals.m_trippleMinLimit ? (int)Globals.m_trippleMinLimit : TripleMainScript.chipSelected;
     }
 }
