@@ -364,8 +364,8 @@ public class Triple_GameManger : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Total is shared across the sections and is never reset between them, so each later section
-	/// total includes the earlier ones; for example straight 50 and box 30 give BOXTOTAL 80.
+	/// Each section total holds only its own table's stakes, and Total gathers them all; for
+	/// example straight 50 and box 30 give BOXTOTAL 30 and Total 80.
 	/// </summary>
 	public void CALCULATION()
 	{
@@ -414,7 +414,7 @@ public class Triple_GameManger : MonoBehaviour
 					if (BOX_TABLE[i, j] != 0)
 					{
 						HeightLightToggleIndex[i] = 1;
-						Total = Total + BOX_TABLE[i, j];
+						BOXTOTAL = BOXTOTAL + BOX_TABLE[i, j];
 					}
 				}
 			}
@@ -427,7 +427,7 @@ public class Triple_GameManger : MonoBehaviour
 				}
 			}
 
-			BOXTOTAL = Total;
+			Total = Total + (int)BOXTOTAL;
 			HeightLightToggles(bd, (byte)1);
 		}
 
@@ -440,10 +440,10 @@ public class Triple_GameManger : MonoBehaviour
 				if (FPTABLE[i] != 0)
 				{
 					bd = 1;
-					Total = Total + FPTABLE[i];
+					FTOTAL = FTOTAL + FPTABLE[i];
 				}
 			}
-			FTOTAL = Total;
+			Total = Total + (int)FTOTAL;
 
 			HeightLightSwtichToggle(bd, (byte)2);
 		}
@@ -456,10 +456,10 @@ public class Triple_GameManger : MonoBehaviour
 				if (BPTABLE[i] != 0)
 				{
 					bd = 1;
-					Total = Total + BPTABLE[i];
+					BTOTAL = BTOTAL + BPTABLE[i];
 				}
 			}
-			BTOTAL = Total;
+			Total = Total + (int)BTOTAL;
 			HeightLightSwtichToggle(bd, (byte)3);
 		}
 		if (IsSPOn)
@@ -471,15 +471,15 @@ public class Triple_GameManger : MonoBehaviour
 				if (SPTABLE[i] != 0)
 				{
 					bd = 1;
-					Total = Total + SPTABLE[i];
+					STOTAL = STOTAL + SPTABLE[i];
 				}
 			}
-			STOTAL = Total;
+			Total = Total + (int)STOTAL;
 			HeightLightSwtichToggle(bd, (byte)4);
 		}
 
-        // Only the straight total is shown here, whichever tables are on.
-        Total_Txt.text = STRTOTAL.ToString();
+        // The combined stake of all tables is shown here, as summed in Play.
+        Total_Txt.text = (STRTOTAL + BOXTOTAL + BTOTAL + STOTAL + FTOTAL).ToString();
 	}
 
 	public void ResetToggleHeightLightArray()
@@ -626,6 +626,9 @@ public class Triple_GameManger : MonoBehaviour
 
 	void Start()
 	{
+        // dr_type flags drive behaviour: "F" starts the countdown and the result strip, while "T"
+        // or "O" show the closed-table message when betting is refused.
+        drtype = System.Text.Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].dr_type);
         if (Globals.NumberOfLevels == 1)
         {
             PlayLevel1();
@@ -634,9 +637,6 @@ public class Triple_GameManger : MonoBehaviour
         ID.text = "ID : " + Globals.UserName;
         LastTran.text = LastSaleAmt.text = " - ";
         Globals.ecount = 0;
-        // dr_type flags drive behaviour: "F" starts the countdown and the result strip, while "T"
-        // or "O" show the closed-table message when betting is refused.
-        drtype = System.Text.Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].dr_type);
         Globals.TMP_balanceText = TMPbalanceText;
         Globals.UserMoney = Globals.UserMoney;
         Globals.GetLastDrawForTime();
