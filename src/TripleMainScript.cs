@@ -1018,7 +1018,8 @@ public static bool boolTripleUIInteractable = true;
             m_removeToggle.interactable = false;
             m_removeToggle.isOn = false;
         }
-        AutoSpinControler.thisObj.loop = false;
+        if (AutoSpinControler.thisObj != null)
+            AutoSpinControler.thisObj.loop = false;
     }
     #endregion
 
