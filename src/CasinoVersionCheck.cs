@@ -261,6 +261,9 @@ public IEnumerator FileToExtract()
             catch (InvalidOperationException)
             {
             }
+            catch (Win32Exception)
+            {
+            }
         }
             string zipFileToExtractPath = "";
         zipFileToExtractPath = Directory.GetParent(Directory.GetCurrentDirectory()).ToString();
