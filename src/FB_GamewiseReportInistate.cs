@@ -259,6 +259,7 @@ public class FB_GamewiseReportInistate : MonoBehaviour
             proc.StartInfo = procStartInfo;
             proc.Start();
             // Blocks the Unity main thread until the printer program exits.
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
             Debug.Log("Enter");
 

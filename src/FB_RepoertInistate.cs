@@ -274,6 +274,7 @@ public class FB_RepoertInistate : MonoBehaviour
             proc.Start();
             RAWDATA += "\nGO TO  Start";
             // Blocks the main thread until the printer program finishes.
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
             RAWDATA += "\nGO TO  WaitForExit";
             Debug.Log("Enter");

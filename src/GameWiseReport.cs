@@ -298,6 +298,7 @@ public class GameWiseReport : MonoBehaviour
             System.Diagnostics.Process proc = new System.Diagnostics.Process();
             proc.StartInfo = procStartInfo;
             proc.Start();
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
             Debug.Log("Enter");
         }

@@ -344,6 +344,7 @@ public class ReportSheet : MonoBehaviour
             ReportSheet.RAWDATA = ReportSheet.RAWDATA + "\nGO TO  procStartInfo";
             proc.Start();
             ReportSheet.RAWDATA = ReportSheet.RAWDATA + "\nGO TO  Start";
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
             ReportSheet.RAWDATA = ReportSheet.RAWDATA + "\nGO TO  WaitForExit";
             Debug.Log("Enter");
