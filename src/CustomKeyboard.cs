@@ -118,6 +118,7 @@ public class CustomKeyboard : MonoBehaviour
 
     public void DeleteSlectedBet()
     {
+        if (CurrentInputField == null) { return; }
         if (CurrentInputField.transform.GetComponent<TMP_InputField>().text != "")
         {
 
