@@ -97,8 +97,10 @@ public class GameSwtichOnTab : MonoBehaviour
             return;
         for (int i = 0; i < Globals.MenuItems.Count; i++)
         {
-            // Only the first entry of each menu's item list supplies the code, so an empty
-            // menuitems list throws here.
+            // Only the first entry of each menu's item list supplies the code; an empty menu
+            // gets no tab.
+            if (Globals.MenuItems[i].menuitems.Count == 0)
+                continue;
             string LTcode = System.Text.Encoding.UTF8.GetString(Globals.MenuItems[i].menuitems[0].lt_code).Trim();            
             string menuName = Globals.MenuItems[i].menu_name.Trim();
             print(menuName + "    lt   " + LTcode);
