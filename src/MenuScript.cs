@@ -294,6 +294,7 @@ public class MenuScript : MonoBehaviour
                 // Get_Games must refresh Globals.GameList before the loop reads it. menuitems[num]
                 // is indexed in step with GameList, so both lists must have the same order and at
                 // least the same length.
+                Globals.FOURDIGITLIST.Clear();
                 GameObject.Find("Connectivity").GetComponent<KRDB>().Get_Games(Globals.MenuItems[i]);
                 for (; num < Globals.GameList.Length; num++)
                 {
@@ -460,9 +461,8 @@ public class MenuScript : MonoBehaviour
                     else if (t1.Contains("F") && t2.Contains("F"))
                     {
                         // Each 'F'/'F' game adds its lt_code, parsed as an integer, to
-                        // FOURDIGITLIST. int.Parse throws on a code that is not purely numeric.
-                        // The list is never cleared in this class, so it keeps growing across menu
-                        // clicks.
+                        // FOURDIGITLIST, which each menu click clears first. int.Parse throws on a
+                        // code that is not purely numeric.
                         string strDigit = Encoding.UTF8.GetString(Globals.GameList[num].lt_code);
                         print(strDigit);
                         Globals.FOURDIGITLIST.Add(int.Parse(strDigit));
