@@ -343,6 +343,8 @@ public class GameWiseReport : MonoBehaviour
         Globals.IsScnePresent = false;
         Globals.Fromdate = CurentDate;
         Globals.Todate = CurentDate;
+        R_fromDate.Date = CurentDate;
+        R_toDate.Date = CurentDate;
         TotalDiffeence.text = "";
         TotalPlayed.text = "";
         TotalWin.text = "";
