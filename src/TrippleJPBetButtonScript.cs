@@ -267,7 +267,7 @@ public class TrippleJPBetButtonScript : MonoBehaviour, IPointerDownHandler, IEve
 			TrippleJPMainScript.boolSubmitVal = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
 			// int.Parse throws on non-numeric text.
 			int num = int.Parse(myInput.text);
-			if (TrippleJPMainScript.Balance - (float)Globals.TotalBet >= (float)num && TrippleJPMainScript.boolSubmitVal)
+			if (num > 0 && TrippleJPMainScript.Balance - (float)Globals.TotalBet >= (float)num && TrippleJPMainScript.boolSubmitVal)
 			{
 				// A number that had no stake adds to betCount here with no count-limit check. The
 				// max-limit check runs for every cell, the min-limit check for a new number.

@@ -255,7 +255,7 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
             TripleMainScript.boolSubmitVal = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
             // int.Parse throws on non-numeric or oversized text.
             int val = (int.Parse(myInput.text));
-            if (val != 0 && (TripleMainScript.Balance - Globals.TotalBet) >= val && TripleMainScript.boolSubmitVal)
+            if (val > 0 && (TripleMainScript.Balance - Globals.TotalBet) >= val && TripleMainScript.boolSubmitVal)
             {
                 // The upper limit is checked before a new digit is counted toward betCount.
                 if (TripleMainScript.singleBet[currentButton] + val > Globals.m_trippleSingleMaxLimit)
