@@ -33,7 +33,7 @@ public class INPUTFILED_HANDLER : MonoBehaviour
         ShortKey = ushort.Parse(gameObject.transform.GetChild(1).GetComponent<TMP_Text>().text.Substring(1, 3));
         FullKey = ushort.Parse(gameObject.transform.GetChild(1).GetComponent<TMP_Text>().text);
         int val = (String.IsNullOrEmpty(_InputField.text)) ? 0 : int.Parse(_InputField.text);
-        value = (ushort)val;
+        value = (ushort)Mathf.Max(0, val);
         ChildOnvluechange();
     }
     public virtual void ChildOnvluechange()
