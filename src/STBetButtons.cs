@@ -259,7 +259,7 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 
 	public void ClearBet()
 	{
-		if (!AutoSpinControler.thisObj.loop)
+		if (Globals.boolInteractable && !AutoSpinControler.thisObj.loop)
 		{
 			// The undo entry is added even when the spot is empty, as a zero change.
 			STMainScript.AddToTripleUndo(new string[1] { base.tag }, new int[1] { currentButton }, new int[1] { -STMainScript.singleBet[currentButton] });

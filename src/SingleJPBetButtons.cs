@@ -229,7 +229,7 @@ public class SingleJPBetButtons : MonoBehaviour,IPointerDownHandler,IPointerExit
 	}
 	 public void ClearBet()
     {
-		 if (AutoSpinControler.thisObj.loop)
+		 if (!Globals.boolInteractable || AutoSpinControler.thisObj.loop)
 			return;
           // Undo records the whole current stake as negative, before it is zeroed.
           SingleJPMainScript.AddToTripleUndo(new string[] { tag }, new int[]{currentButton}, new int[]{-SingleJPMainScript.singleBet[currentButton]});

@@ -223,7 +223,7 @@ public class TrippleJPBetButtonScript : MonoBehaviour, IPointerDownHandler, IEve
 	public void ClearBet()
 	{
 		TrippleJPOnToggleClickScript.togleClick = false;
-		if (AutoSpinControler.thisObj.loop)
+		if (!Globals.boolInteractable || AutoSpinControler.thisObj.loop)
 		{
 			return;
 		}

@@ -198,7 +198,7 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
     public void ClearBet()
     {
         TrippleJPOnToggleClickScript.togleClick = false;
-        if (AutoSpinControler.thisObj.loop)
+        if (!Globals.boolInteractable || AutoSpinControler.thisObj.loop)
             return;
         // The undo entry holds the negative amount, recorded before the bet is cleared, so an undo
         // restores it.

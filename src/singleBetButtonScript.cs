@@ -217,7 +217,7 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
     public void ClearBet()
     {
         OnToggleClickScript.togleClick = false;
-        if (AutoSpinControler.thisObj.loop)
+        if (!Globals.boolInteractable || AutoSpinControler.thisObj.loop)
         {
             return;
         }

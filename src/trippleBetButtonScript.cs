@@ -201,7 +201,7 @@ public class TrippleBetButtonScript : MonoBehaviour, IPointerDownHandler
     public void ClearBet()
     {
         OnToggleClickScript.togleClick = false;
-        if (AutoSpinControler.thisObj.loop)
+        if (!Globals.boolInteractable || AutoSpinControler.thisObj.loop)
         {
             return;
         }
