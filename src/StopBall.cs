@@ -225,13 +225,17 @@ public class StopBall : MonoBehaviour
                                     finishCount1++;
                                 }
                             }
-                            // stopMove starts once all winning chips have arrived, and the list is
-                            // cleared so the while loop ends.
-                            if (finishCount1 == Globals.m_winObj.Count)
-                            {
-                                StartCoroutine("stopMove");
-                                Globals.m_winObj.Clear();
-                            }
+                        }
+                        else
+                        {
+                            finishCount1++;
+                        }
+                        // stopMove starts once all winning chips have arrived, and the list is
+                        // cleared so the while loop ends.
+                        if (finishCount1 == Globals.m_winObj.Count)
+                        {
+                            StartCoroutine("stopMove");
+                            Globals.m_winObj.Clear();
                         }
                     }
                 }

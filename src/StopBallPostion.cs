@@ -288,12 +288,16 @@ public class StopBallPostion : MonoBehaviour
                             {
                                 winObj++;
                             }
-                            if (winObj == Globals.m_winObj.Count)
-                            {
-                                StartCoroutine("stopMove");
-                                // Clearing the list ends the while loop above.
-                                Globals.m_winObj.Clear();
-                            }
+                        }
+                        else
+                        {
+                            winObj++;
+                        }
+                        if (winObj == Globals.m_winObj.Count)
+                        {
+                            StartCoroutine("stopMove");
+                            // Clearing the list ends the while loop above.
+                            Globals.m_winObj.Clear();
                         }
                     }
                 }
