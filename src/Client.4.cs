@@ -742,8 +742,8 @@ public partial class Client : MonoBehaviour
                                         RouletteMainScript.m_roulMainScript.m_RouletteGameobjZoom.SetInteger("RouletteZoom", 1);
                                     }
                                     CameraScript.cameraScriptObj.arrStartPositions[StartTriggerScript.outtrig].GetComponent<BoxCollider>().enabled = true;
-                                    CameraScript.cameraScriptObj.arrStartPositions[StartTriggerScript.outtrig + 1 == 8 ? 0 : StartTriggerScript.outtrig].GetComponent<BoxCollider>().enabled = true;
-                                    CameraScript.cameraScriptObj.arrStartPositions[StartTriggerScript.outtrig - 1 == -1 ? 7 : StartTriggerScript.outtrig].GetComponent<BoxCollider>().enabled = true;
+                                    CameraScript.cameraScriptObj.arrStartPositions[StartTriggerScript.outtrig + 1 == 8 ? 0 : StartTriggerScript.outtrig + 1].GetComponent<BoxCollider>().enabled = true;
+                                    CameraScript.cameraScriptObj.arrStartPositions[StartTriggerScript.outtrig - 1 == -1 ? 7 : StartTriggerScript.outtrig - 1].GetComponent<BoxCollider>().enabled = true;
                                     // Pocket order around the wheel. The angle is the number's
                                     // position in this list times 9 degrees. For example, 0 is at
                                     // position 2, giving 18 degrees.
