@@ -1563,9 +1563,9 @@ public class RouletteMainScript : MonoBehaviour
     #region "Table Zoom Section"
     public void ZoomTableImage()
     {
-        // Zooming is refused when the Seconds part of the remaining time is 5 or less in "F" draw
-        // types, and while the first image mask is shown.
-        if (Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
+        // Zooming is refused in the last 5 seconds before an "F" draw, and while the first image
+        // mask is shown.
+        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
         {
             return;
         }
@@ -1592,7 +1592,7 @@ public class RouletteMainScript : MonoBehaviour
     }
     public void ZoomInTabelARoulette()
     {
-        if (Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
+        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
         {
             return;
         }
@@ -1816,7 +1816,7 @@ public class RouletteMainScript : MonoBehaviour
     #region " Eroupiean Table Zoom Section"
     public void EuropieanZoomTableImage()
     {
-        if (Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
+        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
         {
             return;
         }
