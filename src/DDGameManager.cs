@@ -581,7 +581,7 @@ public class DDGameManager : MonoBehaviour
             TimeToDraw.text = Globals.timeRemaining.Hours.ToString("00") + ":" + Globals.timeRemaining.Minutes.ToString("00") + ":" + Globals.timeRemaining.Seconds.ToString("00");
             // Hours are not checked, so this fires only when the remaining time falls to zero
             // minutes and seconds; it repeats each frame while that holds.
-            if (Globals.timeRemaining.Minutes == 00 && Globals.timeRemaining.Seconds <= 00 && drawoverindicate)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 00 && Globals.timeRemaining.Seconds <= 00 && drawoverindicate)
             {
                 Globals.GetLastDraw();
                 OnClickedDDClear();

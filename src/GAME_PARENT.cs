@@ -320,7 +320,7 @@ public abstract class GAME_PARENT : MonoBehaviour
 
             // The board is cleared at draw time only when a subclass has set drawoverindicate;
             // with it false, the countdown only updates the text.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 0 && drawoverindicate)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 0 && drawoverindicate)
             {
                 Globals.GetLastDraw();
                 OnClickedClear();

@@ -491,7 +491,7 @@ public class GameController : MonoBehaviour
             // In the last five seconds before the draw (seconds 5 down to 1 with zero minutes)
             // betting is switched off and every report, info and advance-draw window is closed, so
             // no open window holds stale draw data across the rollover.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0)
             {
                 Globals.boolInteractable = false;
                 // FOR REPORT 

@@ -386,14 +386,14 @@ public class LOTTERY_GAMEHANDLER : MonoBehaviour
             TimeToDraw.text = minutes.ToString("00") + ":" + Globals.timeRemaining.Seconds.ToString("00");
             // This check looks only at the Minutes part, so with an hour or more left it also
             // fires in the last five seconds of a minute.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0&& m_AdvanceCanvas.enabled)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0&& m_AdvanceCanvas.enabled)
             {
                 m_AdvanceCanvas.transform.GetComponent<SPOTAdvanceDraw>().OnClikedCancel();
             }
             // The grid is cleared and the last draw fetched only when drawoverindicate is set.
             // Because this loop runs every frame, it keeps repeating for as long as both
             // conditions hold.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds<=0 && drawoverindicate == true)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds<=0 && drawoverindicate == true)
             {
                
                

@@ -720,7 +720,7 @@ public class Triple_GameManger : MonoBehaviour
 
             counter = (Globals.timeRemaining.Minutes * 60) + Globals.timeRemaining.Seconds;
 
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
             {
                 StartCoroutine("PlayClipUnder15");
             }
@@ -728,7 +728,7 @@ public class Triple_GameManger : MonoBehaviour
 
             // Closes every popup and blocks interaction once in the final five seconds.
             // boolclipUnder5 keeps this to once per draw, and it is re-armed at zero.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
             {
 
                 if (AdvanceDraw.Advobj.M_AdvanceDrawCanvas.enabled)
@@ -766,7 +766,7 @@ public class Triple_GameManger : MonoBehaviour
                 StartCoroutine("PlayClipUnder5");
             }
 
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
             {
                 boolclipUnder5 = true;
                 // This coroutine is started by reference, not by name, so StopCoroutine with a
