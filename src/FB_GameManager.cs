@@ -711,6 +711,7 @@ public class FB_GameManager : MonoBehaviour
     string drtype = "";
     private void Start()
     {
+        drtype = Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].dr_type);
         // Level 1 is entered automatically only when the game has a single level.
         if (Globals.NumberOfLevels == 1)
         {
@@ -726,7 +727,6 @@ public class FB_GameManager : MonoBehaviour
         LastTran.text = LastSaleAmt.text = " - ";
 
         Globals.ecount = 0;
-        drtype = Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].dr_type);
         Globals.TMP_totalBettext = Total_Txt;
         Globals.balanceText = balanceText;
         Globals.UserMoney = Globals.UserMoney;
