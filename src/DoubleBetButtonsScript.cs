@@ -141,9 +141,8 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
 
     public void OnDeselect(BaseEventData data)
     {
-        // Warns on leaving a cell whose nonzero bet is below the minimum; reads
-        // TrippleJPMainScript's array, not TripleMainScript's.
-        if (TrippleJPMainScript.doubleBet[currentButton] != 0 && TrippleJPMainScript.doubleBet[currentButton] < Globals.m_trippleDoubleMinLimit)
+        // Warns on leaving a cell whose nonzero bet is below the minimum.
+        if (TripleMainScript.doubleBet[currentButton] != 0 && TripleMainScript.doubleBet[currentButton] < Globals.m_trippleDoubleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
         }
