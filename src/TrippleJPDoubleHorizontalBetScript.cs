@@ -128,7 +128,7 @@ public class TrippleJPDoubleHorizontalBetScript : MonoBehaviour, IPointerDownHan
         }
     }
     /// <summary>
-    /// Only the first number in the row decides; the loop always returns on its first pass.
+    /// Every number is examined; any number below the minimum raises the stake to it.
     /// </summary>
     int CheckBetLimit()
     {
@@ -139,11 +139,7 @@ public class TrippleJPDoubleHorizontalBetScript : MonoBehaviour, IPointerDownHan
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
                 return (int)Globals.m_trippleDoubleMinLimit;
             }
-            else
-            {
-                return TrippleJPMainScript.chipSelected;
-            }
         }
-        return 0;
+        return TrippleJPMainScript.chipSelected;
     }
 }

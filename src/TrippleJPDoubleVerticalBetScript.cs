@@ -123,7 +123,7 @@ public class TrippleJPDoubleVerticalBetScript : MonoBehaviour, IPointerDownHandl
         }
     }
     /// <summary>
-    /// Only the first number of the column is checked; the loop returns at once.
+    /// Every number is examined; any number below the minimum raises the stake to it.
     /// </summary>
     int CheckBetLimit()
     {
@@ -134,11 +134,7 @@ public class TrippleJPDoubleVerticalBetScript : MonoBehaviour, IPointerDownHandl
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
                 return (int)Globals.m_trippleDoubleMinLimit;
             }
-            else
-            {
-                return TrippleJPMainScript.chipSelected;
-            }
         }
-        return 0;
+        return TrippleJPMainScript.chipSelected;
     }
 }

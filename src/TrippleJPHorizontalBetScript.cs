@@ -122,7 +122,7 @@ public class TrippleJPHorizontalBetScript : MonoBehaviour, IPointerDownHandler, 
 	}
 
 	/// <summary>
-	/// Only the row's first cell decides, because the loop returns on its first pass.
+	/// Every cell is examined; any cell below the minimum raises the stake to it.
 	/// </summary>
 	private int CheckBetLimit()
 	{
@@ -133,9 +133,8 @@ public class TrippleJPHorizontalBetScript : MonoBehaviour, IPointerDownHandler, 
 				MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
 				return (int)Globals.m_trippleMinLimit;
 			}
-			return (int)TrippleJPMainScript.chipSelected;
 		}
-		return 0;
+		return (int)TrippleJPMainScript.chipSelected;
 	}
 
 	private int bCount;

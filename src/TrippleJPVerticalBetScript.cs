@@ -125,8 +125,7 @@ public class TrippleJPVerticalBetScript : MonoBehaviour, IPointerDownHandler, IE
 	}
 
 	/// <summary>
-	/// The loop returns on its first pass, so only the column's first cell is checked against the
-	/// minimum.
+	/// Every cell is examined; any cell below the minimum raises the stake to it.
 	/// </summary>
 	private int CheckBetLimit()
 	{
@@ -137,9 +136,8 @@ public class TrippleJPVerticalBetScript : MonoBehaviour, IPointerDownHandler, IE
 				MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
 				return (int)Globals.m_trippleMinLimit;
 			}
-			return (int)TrippleJPMainScript.chipSelected;
 		}
-		return 0;
+		return (int)TrippleJPMainScript.chipSelected;
 	}
 
 	private int bCount;
