@@ -44,7 +44,7 @@ public class DoubleHorizontalBetScript : MonoBehaviour,IPointerDownHandler
                     {
                         bCount++;
                     }
-                    else if (TripleMainScript.doubleBet[i] + TripleMainScript.chipSelected >= Globals.m_trippleDoubleMaxLimit)
+                    else if (TripleMainScript.doubleBet[i] + chipValue >= Globals.m_trippleDoubleMaxLimit)
                     {
                         MessageBox.Show("Upper Limit riched At " + i);
                         return;

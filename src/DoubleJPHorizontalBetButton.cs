@@ -65,7 +65,7 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
                         {
                             bCount++;
                         }
-                        else if (DoubleMainSCript.DoubleNumber[i] + DoubleMainSCript.chipSelected > Globals.m_doubleDoubleMaxLimit)
+                        else if (DoubleMainSCript.DoubleNumber[i] + betinc > Globals.m_doubleDoubleMaxLimit)
                         {
                             MessageBox.Show("Upper Limit riched At " + i.ToString());
                             return;

@@ -89,7 +89,7 @@ public class MatkaBetButtonScript : MonoBehaviour, IPointerDownHandler
                     int chipAdd = CheckBetLimit();
                     if (Globals.UserMoney >= (MatkaMainScript.TotalBet + chipAdd))
                     {
-                        if (Bet + MatkaMainScript.ChipSelected > MTK_MaxValue)
+                        if (Bet + chipAdd > MTK_MaxValue)
                         {
                             MessageBox.Show("Upper limit is : " + MTK_MaxValue + " in " + gameObject.tag);
                             return;

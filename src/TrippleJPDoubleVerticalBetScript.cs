@@ -45,7 +45,7 @@ public class TrippleJPDoubleVerticalBetScript : MonoBehaviour, IPointerDownHandl
                         // Only previously empty numbers add to the bet count.
                         if (TrippleJPMainScript.doubleBet[i] == 0)
                             bCount++;
-                        else if (TrippleJPMainScript.doubleBet[i] + TrippleJPMainScript.chipSelected >= Globals.m_trippleDoubleMaxLimit)
+                        else if (TrippleJPMainScript.doubleBet[i] + _betValue >= Globals.m_trippleDoubleMaxLimit)
                         {
                             MessageBox.Show("Upper Limit riched At " + i);
                             return;

@@ -50,7 +50,7 @@ public class TrippleJPHorizontalBetScript : MonoBehaviour, IPointerDownHandler, 
 					{
 						this.bCount++;
 					}
-					else if (TrippleJPMainScript.trippleBet[i] + TrippleJPMainScript.chipSelected >= Globals.m_trippleMaxLimit)
+					else if (TrippleJPMainScript.trippleBet[i] + num >= Globals.m_trippleMaxLimit)
 					{
 						MessageBox.Show("Upper Limit riched At " + i.ToString());
 						return;

@@ -47,7 +47,7 @@ public class TrippleJPVerticalBetScript : MonoBehaviour, IPointerDownHandler, IE
 						{
 							this.bCount++;
 						}
-						else if (TrippleJPMainScript.trippleBet[i] + TrippleJPMainScript.chipSelected >= Globals.m_trippleMaxLimit)
+						else if (TrippleJPMainScript.trippleBet[i] + num >= Globals.m_trippleMaxLimit)
 						{
 							MessageBox.Show("Upper Limit riched At " + i.ToString());
 							return;
