@@ -156,10 +156,10 @@ namespace GameServer
                         var g = st.Game(Code(2, 5));
                         var s = g?.Series ?? new List<(string, string)>();
                         var lv = Enumerable.Repeat((byte)' ', 40).ToArray(); var ts = Enumerable.Repeat((byte)' ', 370).ToArray();
-                        // KRDB.Get_Series takes series j when bytes 4j+4, 4j+1, 4j+2 are not all blank (at most 9 series)
-                        for (int j = 0; j < s.Count && j < 9; j++)
+                        // KRDB.Get_Series takes series j when bytes 4j, 4j+1, 4j+2 are not all blank
+                        for (int j = 0; j < s.Count && j < 10; j++)
                         {
-                            Encoding.ASCII.GetBytes(s[j].Item1.PadRight(3, '_').Substring(0, 3)).CopyTo(lv, 4 * j);
+                            Encoding.ASCII.GetBytes(s[j].Item1.PadRight(3).Substring(0, 3)).CopyTo(lv, 4 * j);
                             Encoding.ASCII.GetBytes(s[j].Item2.Length > 36 ? s[j].Item2.Substring(0, 36) : s[j].Item2).CopyTo(ts, 37 * j);
                         }
                         w.Bytes(lv); w.Bytes(ts);
