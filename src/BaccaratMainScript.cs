@@ -883,7 +883,7 @@ public class BaccaratMainScript : MonoBehaviour
             if (Globals.TotalBet>0)
                 Client.clientObj.Submit_Data(this.gameObject);
             else
-                Reset(); // no sale goes out: reopen the table as a refused sale's reset does (Client.2.cs)
+                Reset(); // no sale goes out: reopen the table as a refused sale's reset does (Client.SaleReply.cs)
             ResetSprites();
 		}
         Globals.timerBetPlaced = true;

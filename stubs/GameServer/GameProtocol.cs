@@ -1,4 +1,4 @@
-// A plain stand-in for the game server: it speaks the protocol documented at the top of src/Client.5.cs and answers
+// A plain stand-in for the game server: it speaks the protocol documented at the top of src/Client.Transport.cs and answers
 // from State. It is not the real server. Frames are the record server's (Frames.cs).
 // Every reply's data starts with {i32 srv_trno, i16 send_count}.
 using System;

@@ -109,7 +109,7 @@ namespace GameServer
     public class State
     {
         // error codes returned instead of a srv_trno / status (all negative); the values are the client's status codes
-        // (src/Client.5.cs: TRAN_FAILED -1, NO_BALANCE -2, CANNOT_CANCEL -3, INVALID_DRAWTIME -4, PWT_CLAIMED -6,
+        // (src/Client.Transport.cs: TRAN_FAILED -1, NO_BALANCE -2, CANNOT_CANCEL -3, INVALID_DRAWTIME -4, PWT_CLAIMED -6,
         // INVALID_TICKET -7, RESULT_PENDING -8, NO_TICKET -10, INVALID_LOGIN -11, INVALID_GAME -12, TICKET_CANCELLED -14)
         public const int ERR_NOBET = -1, ERR_NOTWON = -1, ERR_BALANCE = -2, ERR_CANTCANCEL = -3, ERR_DRAWTIME = -4, ERR_CLAIMED = -6,
             ERR_INVALIDTICKET = -7, ERR_NOTDRAWN = -8, ERR_NOTICKET = -10, ERR_PASSWORD = -11, ERR_GAME = -12, ERR_CANCELLED = -14;
