@@ -201,7 +201,7 @@ public partial class Client : UnityEngine.MonoBehaviour
         // The serial goes out as 4 raw bytes under command 177.
         byte[] arr = new byte[4];
         arr = BitConverter.GetBytes(srvNo);
-        WriteData(arr, (ushort)4, (ushort)177);
+        WriteData(arr, (ushort)4, SER_CLAIM);
     }
     #endregion
 
@@ -217,7 +217,7 @@ public partial class Client : UnityEngine.MonoBehaviour
         p = p + 2;
         Array.Copy(BitConverter.GetBytes(Sr_no), 0, arr, p, 4);
         p = p + 4;
-        WriteData(arr, (ushort)p, (ushort)14);
+        WriteData(arr, (ushort)p, SER_REPRINT);
     }
 
     public void LastResult()
@@ -300,7 +300,7 @@ public partial class Client : UnityEngine.MonoBehaviour
     public void CancelTranRequest()
     {
         byte[] arr = new byte[BUFFSIZE1];
-        WriteData(arr, (ushort)0, (ushort)167);
+        WriteData(arr, (ushort)0, SER_CANCEL);
     }
 
     public void canCelTicketHandler()
@@ -347,7 +347,7 @@ public partial class Client : UnityEngine.MonoBehaviour
         // other code goes through get_sale_error.
         if (camt == 0)
         {
-            if (sale_conf_status == -3)
+            if (sale_conf_status == CANNOT_CANCEL)
             {
                 Globals.Server_Error = "Ticket Cannot Cancel .... !! ";
             }
@@ -362,7 +362,7 @@ public partial class Client : UnityEngine.MonoBehaviour
         Globals.tran_bal = Globals.tran_bal - Globals.get2Decimal(camt);
         if (Globals.boolInteractable) { Globals.UserMoney = Globals.get2Decimal(Globals.MaxDebitBalance - Globals.get2Decimal(Globals.tran_bal)); }
         // With some refund and a -3 status, only part of the ticket was cancelled.
-        if (sale_conf_status == -3)
+        if (sale_conf_status == CANNOT_CANCEL)
         {
             MessageBox.Show("Partially Ticket Succesfully Cancel.");
         }
@@ -385,7 +385,7 @@ public partial class Client : UnityEngine.MonoBehaviour
     public void Msg_Req()
     {
         // Command 186 with no payload.
-        WriteData(null, (ushort)0, (ushort)186);
+        WriteData(null, (ushort)0, SER_MESSAGE);
     }
     #endregion
 }

@@ -2013,7 +2013,7 @@ public partial class Client : MonoBehaviour
         }
         print("Size of Buffer is " + cc);
         // The length is cast to ushort, so cc must stay below 65536.
-        WriteData(DataToWrite, (ushort)cc, (ushort)128);
+        WriteData(DataToWrite, (ushort)cc, SER_SALE);
         return true;
     }
 
