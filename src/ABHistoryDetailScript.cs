@@ -76,17 +76,17 @@ public class ABHistoryDetailScript : MonoBehaviour , IPointerEnterHandler , IPoi
 			}
 			historypopup.transform.GetChild (0).transform.GetChild (0).GetChild (1).GetComponent<Text > ().text = TransactionID.ToString ();
 		}
-		for (int ljw = 0; ljw < Globals.listHistory.Count; ljw++) {
+		for (int historyIndex = 0; historyIndex < Globals.listHistory.Count; historyIndex++) {
 			// temptrans stops a second history entry with the same trans_id from adding its bets
 			// twice.
-			if (Convert.ToInt32 (Globals.listHistory [ljw].trans_id) == TransactionID && temptrans != TransactionID) {
+			if (Convert.ToInt32 (Globals.listHistory [historyIndex].trans_id) == TransactionID && temptrans != TransactionID) {
 				temptrans = TransactionID;
-				for (int w = 0; w < Globals.listHistory [ljw].nooftupple; w++) {
+				for (int w = 0; w < Globals.listHistory [historyIndex].nooftupple; w++) {
 					float pay = 0;
-					string comp = Globals.listHistory [ljw].series [w];
+					string comp = Globals.listHistory [historyIndex].series [w];
 					char[] cArr = comp.ToCharArray ();
 					char six = ' ';
-					char[] resultcomp = Globals.listHistory [ljw].result.ToCharArray ();
+					char[] resultcomp = Globals.listHistory [historyIndex].result.ToCharArray ();
 					// result[1] is the suit; D and H count as red, any other suit as black.
 					char color = (resultcomp [1] == 'D' || resultcomp [1] == 'H' ? 'R' : 'B');
 					// result[2] is the rank; T, J, Q, K, 8 and 9 are the high group, 7 is in
@@ -106,7 +106,7 @@ public class ABHistoryDetailScript : MonoBehaviour , IPointerEnterHandler , IPoi
 						// Andar pays the first-card rate when the result side is A and
 						// resultArray[0] and resultArray[2] differ by a multiple of 13, so they
 						// share a rank; for example 15 and 2 differ by 13.
-						if (resultcomp [0] == 'A' && ((Globals.listHistory [ljw].resultArray [0] - Globals.listHistory [ljw].resultArray [2]) % 13) == 0) {
+						if (resultcomp [0] == 'A' && ((Globals.listHistory [historyIndex].resultArray [0] - Globals.listHistory [historyIndex].resultArray [2]) % 13) == 0) {
 							pay = Globals.AB_ABPay1stCard;
 						}
 						break;
@@ -114,7 +114,7 @@ public class ABHistoryDetailScript : MonoBehaviour , IPointerEnterHandler , IPoi
 						comp = "Bahar";
 						pay = Globals.AB_ABPay;
 						// Same rule for Bahar, compared against resultArray[1].
-						if (resultcomp [0] == 'B' && ((Globals.listHistory [ljw].resultArray [0] - Globals.listHistory [ljw].resultArray [1]) % 13) == 0) {
+						if (resultcomp [0] == 'B' && ((Globals.listHistory [historyIndex].resultArray [0] - Globals.listHistory [historyIndex].resultArray [1]) % 13) == 0) {
 							pay = Globals.AB_ABPay1stCard;
 						}
 						break;
@@ -233,7 +233,7 @@ public class ABHistoryDetailScript : MonoBehaviour , IPointerEnterHandler , IPoi
 							gamehistoryelement.transform.SetParent (historypopup.transform.GetChild (0).transform.GetChild (2).transform.GetChild (0).transform, false);
 							gamehistoryelement.transform.GetChild (0).GetComponentInChildren<Text > ().text = comp;
 							// Shown as "stake : stake * pay".
-							gamehistoryelement.transform.GetChild (1).GetComponentInChildren<Text > ().text = Globals.listHistory [ljw].nbet [w].ToString () + " : " + (Globals.listHistory [ljw].nbet [w] * pay).ToString ();
+							gamehistoryelement.transform.GetChild (1).GetComponentInChildren<Text > ().text = Globals.listHistory [historyIndex].nbet [w].ToString () + " : " + (Globals.listHistory [historyIndex].nbet [w] * pay).ToString ();
 							gamehistoryelement.GetComponent<Image > ().color = Color.red;
 						}
 					} else {
@@ -246,7 +246,7 @@ public class ABHistoryDetailScript : MonoBehaviour , IPointerEnterHandler , IPoi
 							pay = 0;
 						}
 
-						gamehistoryelement.transform.GetChild (1).GetComponentInChildren<Text > ().text = Globals.listHistory [ljw].nbet [w].ToString () + " : " + (Globals.listHistory [ljw].nbet [w] * pay).ToString ();
+						gamehistoryelement.transform.GetChild (1).GetComponentInChildren<Text > ().text = Globals.listHistory [historyIndex].nbet [w].ToString () + " : " + (Globals.listHistory [historyIndex].nbet [w] * pay).ToString ();
 					}
 					// The flag is reset for every bet because it is a field shared by all bets.
 					numberExists = false;

@@ -301,10 +301,10 @@ public class BaccaratButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IDe
 	public void LooseInstance()
 	{
 		if (instance != null) {
-			Globals.LooseObjs ojj;
-			ojj.m_sped = m_looseSpeed;
-			ojj.LooseObj = instance;
-			Globals.m_looseObj.Add (ojj);
+			Globals.LooseObjs looseObj;
+			looseObj.m_sped = m_looseSpeed;
+			looseObj.LooseObj = instance;
+			Globals.m_looseObj.Add (looseObj);
 		}
 	}
 	/// <summary>
@@ -313,10 +313,10 @@ public class BaccaratButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IDe
 	public void WinInstance()
 	{
 		if (instance != null) {
-			Globals.WinObjs ojj;
-			ojj.m_sped = m_winspeed;
-			ojj.WinObj = instance;
-			Globals.m_winObj.Add (ojj);
+			Globals.WinObjs winObj;
+			winObj.m_sped = m_winspeed;
+			winObj.WinObj = instance;
+			Globals.m_winObj.Add (winObj);
 		}
 	}
 

@@ -551,16 +551,16 @@ public class BaccaratMainScript : MonoBehaviour
         int initial = 1;
         int Pcnt, Bcnt, Pres, Bres, diff;
         initial = Globals.BaccaratResultList.Count - (objResultPanel.transform.childCount - 1);
-        bool bbb = false;
+        bool panelHasRows = false;
         if (objResultPanel.transform.childCount == 1)
         {
             initial = Globals.BaccaratResultList.Count;
         }
         else
         {
-            bbb = true;
+            panelHasRows = true;
         }
-        for (int i1 = bbb ? ((Globals.BaccaratResultList.Count - initial) > 0 ? Globals.BaccaratResultList.Count - initial : 0) : 0; i1 < Globals.BaccaratResultList.Count; i1++)
+        for (int i1 = panelHasRows ? ((Globals.BaccaratResultList.Count - initial) > 0 ? Globals.BaccaratResultList.Count - initial : 0) : 0; i1 < Globals.BaccaratResultList.Count; i1++)
         {
             Pcnt = 0;
             Bcnt = 0;

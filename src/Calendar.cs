@@ -282,9 +282,9 @@ public class Calendar : MonoBehaviour
             if (_Toggle.isOn)
             {
                 // An empty label falls back to today's day number.
-                string gg = (DateText.text == "" ? DateTime.Now.Day.ToString() : DateText.text) + "-" + (_CurrentDateTime.ToString("MMM") == "" ? DateTime.Now.ToString("MMM") : _CurrentDateTime.ToString("MMM")) +
+                string dateText = (DateText.text == "" ? DateTime.Now.Day.ToString() : DateText.text) + "-" + (_CurrentDateTime.ToString("MMM") == "" ? DateTime.Now.ToString("MMM") : _CurrentDateTime.ToString("MMM")) +
                                         "-" + (_CurrentDateTime.ToString("yyyy") == "" ? DateTime.Now.ToString("yyyy") : _CurrentDateTime.ToString("yyyy"));
-                _CurrentDateTime = DateTime.Parse(gg);
+                _CurrentDateTime = DateTime.Parse(dateText);
 
                 if (DateTime.Compare(_CurrentDateTime, DateTime.Now) <= 0)
                 {

@@ -32,16 +32,16 @@ public partial class Client : MonoBehaviour
         if (ResultData.srv_trno > 0)
         {
             temptrno = 0;
-            sale_result_header abc = new sale_result_header();
+            sale_result_header hdr = new sale_result_header();
             sale_result_header1 hrd = new sale_result_header1();
             sale_result_detail2 detllst2 = new sale_result_detail2();
 
             if (Globals.ecount == 0)
             {
                 Globals.Server_Error = "";
-                abc = ByteArrayToStructure<sale_result_header>(GameResultBuffer);
-                temptrno += Marshal.SizeOf(abc);
-                for (int j = 0; j < abc.ndetl; j++)
+                hdr = ByteArrayToStructure<sale_result_header>(GameResultBuffer);
+                temptrno += Marshal.SizeOf(hdr);
+                for (int j = 0; j < hdr.ndetl; j++)
                 {
                     hrd = ByteArrayToStructure<sale_result_header1>(GameResultBuffer.Skip(temptrno).ToArray());
                     temptrno += Marshal.SizeOf(hrd);
@@ -118,17 +118,17 @@ public partial class Client : MonoBehaviour
                 int touple2 = 0;
                 int touple3 = 0;
                 Globals.history_struct tmphist = new Globals.history_struct();
-                abc = ByteArrayToStructure<sale_result_header>(GameResultBuffer);
+                hdr = ByteArrayToStructure<sale_result_header>(GameResultBuffer);
 
 
 
-                temptrno += Marshal.SizeOf(abc);
+                temptrno += Marshal.SizeOf(hdr);
                 string ball = "";
                 string number = "";
                 string tran_id = "";
                 int spot_sec = 10;
 
-                for (int noticket = 0; noticket < abc.ndetl; noticket++)
+                for (int noticket = 0; noticket < hdr.ndetl; noticket++)
                 {
 
                     spot_sec = 10;
@@ -213,10 +213,10 @@ public partial class Client : MonoBehaviour
                         htk_ip.Append("SKILL DOT " + tempip_time1 + " --");
                     }
 
-                    Globals.b_date tempp = ByteArrayToStructure<Globals.b_date>((abc.date));
-                    DateTime tmeee = new DateTime((Int32)(tempp.year), (Int32)tempp.month, (Int32)(tempp.day));
+                    Globals.b_date dateParts = ByteArrayToStructure<Globals.b_date>((hdr.date));
+                    DateTime gameDate = new DateTime((Int32)(dateParts.year), (Int32)dateParts.month, (Int32)(dateParts.day));
 
-                    htk_ip.Append("Game Date: " + tmeee.ToString("dd/MM/yyyy") + "--");
+                    htk_ip.Append("Game Date: " + gameDate.ToString("dd/MM/yyyy") + "--");
                     htk_ip.Append("Game Time: " + tempip_time1 + "--");
 
                     htk_ip.Append("Confirm Time: " + Globals.BetPlacedTime + "--");
@@ -225,26 +225,26 @@ public partial class Client : MonoBehaviour
                     htk_ip.Append("Agent Code: " + Globals.UserName + "--");
 
                     tic.Add(Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_name));
-                    int pmm = -1;
+                    int historyIndex = -1;
                     if (recived_dr_type == 'F')
                     {
-                        pmm = Globals.listHistory.Count - 1;
-                        for (; pmm >= 0; pmm--)
+                        historyIndex = Globals.listHistory.Count - 1;
+                        for (; historyIndex >= 0; historyIndex--)
                         {
                             if (lttype.Contains('X'))
                             {
-                                pmm = -1;
+                                historyIndex = -1;
                                 break;
                             }
-                            else if (Globals.listHistory[pmm].play_draw == Globals.timeLastDraw.ToString("hh:mm:ss"))
+                            else if (Globals.listHistory[historyIndex].play_draw == Globals.timeLastDraw.ToString("hh:mm:ss"))
                             {
-                                tmphist = Globals.listHistory[pmm];
-                                prvIndex = pmm;
+                                tmphist = Globals.listHistory[historyIndex];
+                                prvIndex = historyIndex;
                                 break;
                             }
                         }
                     }
-                    if (pmm == -1)
+                    if (historyIndex == -1)
                     {
                         tmphist.bal_cr_dr = "0";
                         tmphist.rolling_com = "0";
@@ -588,31 +588,31 @@ public partial class Client : MonoBehaviour
 
                             number = string.Format("{0, 4}", detllst.qty.ToString());
                             tcnt += detllst.qty;
-                            string tmhsh_ht = Encoding.ASCII.GetString(detllst.slno);
+                            string slnoText = Encoding.ASCII.GetString(detllst.slno);
                             if (temptouple == 1)
                             {
 
-                                ball = tmhsh_ht[1].ToString() + tmhsh_ht[2].ToString() + tmhsh_ht[3].ToString();
+                                ball = slnoText[1].ToString() + slnoText[2].ToString() + slnoText[3].ToString();
                             }
                             else if (temptouple == 2)
                             {
-                                ball = tmhsh_ht[1].ToString() + tmhsh_ht[2].ToString() + tmhsh_ht[3].ToString();
+                                ball = slnoText[1].ToString() + slnoText[2].ToString() + slnoText[3].ToString();
                             }
                             else if (temptouple == 4)
                             {
-                                ball = tmhsh_ht[2].ToString() + tmhsh_ht[3].ToString();
+                                ball = slnoText[2].ToString() + slnoText[3].ToString();
                             }
                             else if (temptouple == 3)
                             {
-                                ball = tmhsh_ht[1].ToString() + tmhsh_ht[2].ToString();
+                                ball = slnoText[1].ToString() + slnoText[2].ToString();
                             }
                             else if (temptouple == 5)
                             {
-                                ball = tmhsh_ht[1].ToString() + tmhsh_ht[3].ToString();
+                                ball = slnoText[1].ToString() + slnoText[3].ToString();
                             }
                             else if (temptouple == 6)
                             {
-                                ball = tmhsh_ht[1].ToString() + tmhsh_ht[2].ToString();
+                                ball = slnoText[1].ToString() + slnoText[2].ToString();
                             }
 
 
@@ -963,7 +963,7 @@ public partial class Client : MonoBehaviour
                         tmphist.play_draw = "  :  :  ";
                     }
                     tmphist.trans_id = detllst.srv_trno.ToString();
-                    Globals.b_date tempac = ByteArrayToStructure<Globals.b_date>((abc.date));
+                    Globals.b_date tempac = ByteArrayToStructure<Globals.b_date>((hdr.date));
                     tmphist.date = tempac.day.ToString() + "/" + tempac.month.ToString() + "/" + tempac.year.ToString();
                     if (prvIndex == -1)
                     {
@@ -1092,7 +1092,7 @@ public partial class Client : MonoBehaviour
                 }
                 if (ResultData.send_count == 1)
                 {
-                    Globals.tran_bal = Globals.get2Decimal(abc.tranamt);
+                    Globals.tran_bal = Globals.get2Decimal(hdr.tranamt);
                     Globals.UserMoney = Globals.get2Decimal(Globals.MaxDebitBalance - Globals.tran_bal);
                     MonoBehaviour.print("Globals.UserMoney     " + Globals.UserMoney + "    Globals.tran_bal " + Globals.tran_bal + "Globals.MaxDebitBalance "+ Globals.MaxDebitBalance);
                 }

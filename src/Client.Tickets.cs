@@ -150,9 +150,9 @@ public partial class Client : UnityEngine.MonoBehaviour
             System.Diagnostics.Process myProcess = new System.Diagnostics.Process();
 
             myProcess.StartInfo = myProcessStartInfo;
-            bool Str1 = myProcess.Start();
+            bool started = myProcess.Start();
 
-            if (Str1)
+            if (started)
             {
                 Globals.RAWDATA += "process start......\n";
             }
@@ -179,9 +179,9 @@ public partial class Client : UnityEngine.MonoBehaviour
 
     public void drarolia(string da)
     {
-        logpathpppp = Application.dataPath + "/LOGING.txt";
+        logPath = Application.dataPath + "/LOGING.txt";
 
-        w = new System.IO.StreamWriter(logpathpppp, false);
+        w = new System.IO.StreamWriter(logPath, false);
         w.WriteLine(da);
         w.Close();
     }

@@ -98,7 +98,7 @@ public partial class Client : MonoBehaviour
     private byte[] ResultBuffer = new byte[0];
     private byte[] GameResultBuffer = new byte[0];
 
-    private string logpathpppp;
+    private string logPath;
     private StreamWriter w;
 
     private TcpClient clientSocket;

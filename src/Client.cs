@@ -41,27 +41,27 @@ public partial class Client : MonoBehaviour
         byte[] dr_time = new byte[6];
 
         sh.oletid = Globals.machine;
-        DateTime ddd;
+        DateTime drawDate;
 
         // Advance draws picked for the next day are dated from server time plus one day. Otherwise
         // the date of the last draw is used.
         if (Globals.NextDaySelectedAdvanceDraw.Count <= 0)
         {
-            ddd = Globals.timeLastDraw;
+            drawDate = Globals.timeLastDraw;
         }
         else
         {
-            ddd = Globals.GetServerTime();
-            ddd = ddd.AddDays(1);
+            drawDate = Globals.GetServerTime();
+            drawDate = drawDate.AddDays(1);
         }
-        print(ddd.ToString()+" ---------------");
+        print(drawDate.ToString()+" ---------------");
         Globals.b_date xdate = new Globals.b_date();
 
 
 
-        xdate.day = System.Convert.ToByte(ddd.Date.Day);
-        xdate.month = System.Convert.ToByte(ddd.Date.Month);
-        xdate.year = (short)(ddd.Date.Year);
+        xdate.day = System.Convert.ToByte(drawDate.Date.Day);
+        xdate.month = System.Convert.ToByte(drawDate.Date.Month);
+        xdate.year = (short)(drawDate.Date.Year);
         sh.date = StructureToByteArray(xdate);
         sh.isavail = 0;
         sh.istimer = 0;

@@ -1003,13 +1003,13 @@ public class DoubleMainSCript : MonoBehaviour
             Debug.Log(winno + "AAAAAAAAAAARRRRRRRRRRRRRRGGGGGGGGGGGGGGGGGGGGGGGGGGGGGGGGGGGG");
 
             int WInnerNumber = winno / 10;
-            int tsss = winno % 10;
+            int secondDigit = winno % 10;
             DoubleJPFsingleBetbuttonScript.m_DoubleJPFsingleBetbuttonScript[WInnerNumber].ButtonImageTransform.gameObject.SetActive(false);
             DoubleJPFsingleBetbuttonScript.m_DoubleJPFsingleBetbuttonScript[WInnerNumber].m_win.transform.GetChild(1).GetComponent<Text>().text = WInnerNumber.ToString();
 
 
-            DoubleJPSsingleBetbuttonScript.m_DoubleJPSsingleBetbuttonScript[tsss].ButtonImageTransform.gameObject.SetActive(false);
-            DoubleJPSsingleBetbuttonScript.m_DoubleJPSsingleBetbuttonScript[tsss].m_win.transform.GetChild(1).GetComponent<Text>().text = tsss.ToString();
+            DoubleJPSsingleBetbuttonScript.m_DoubleJPSsingleBetbuttonScript[secondDigit].ButtonImageTransform.gameObject.SetActive(false);
+            DoubleJPSsingleBetbuttonScript.m_DoubleJPSsingleBetbuttonScript[secondDigit].m_win.transform.GetChild(1).GetComponent<Text>().text = secondDigit.ToString();
 
             m_DoubleJPBetbuttonScript[winno].ButtonImageTransform.gameObject.SetActive(false);
 
@@ -1021,7 +1021,7 @@ public class DoubleMainSCript : MonoBehaviour
             {
                 m_DoubleJPBetbuttonScript[winno].m_win.gameObject.SetActive(true);
                 DoubleJPFsingleBetbuttonScript.m_DoubleJPFsingleBetbuttonScript[WInnerNumber].m_win.gameObject.SetActive(true);
-                DoubleJPSsingleBetbuttonScript.m_DoubleJPSsingleBetbuttonScript[tsss].m_win.gameObject.SetActive(true);
+                DoubleJPSsingleBetbuttonScript.m_DoubleJPSsingleBetbuttonScript[secondDigit].m_win.gameObject.SetActive(true);
             }
 
 

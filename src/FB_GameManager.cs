@@ -990,8 +990,8 @@ public class FB_GameManager : MonoBehaviour
 
                 resultArray[i].transform.GetChild(0).GetComponent<TMP_Text>().text = slno;
 
-                string ___x = draw_time.Substring(0, 4).Insert(2, ":");
-                resultArray[i].transform.GetChild(1).GetComponent<TMP_Text>().text = DateTimeExtentions.ConvertFromToTime(___x, "HH:mm", "h:mm tt");
+                string hhmm = draw_time.Substring(0, 4).Insert(2, ":");
+                resultArray[i].transform.GetChild(1).GetComponent<TMP_Text>().text = DateTimeExtentions.ConvertFromToTime(hhmm, "HH:mm", "h:mm tt");
             }
             // Loads the next draw time and restarts the single Countdown coroutine every time
             // results are shown.
@@ -1016,8 +1016,8 @@ public class FB_GameManager : MonoBehaviour
         Result.SetActive(true);
         Result.transform.SetSiblingIndex(0);
         Result.transform.GetChild(0).GetComponent<TMP_Text>().text = Encoding.ASCII.GetString(Globals.DrawResultList[i].slno).Substring(1, 3);
-        string ___x = Encoding.ASCII.GetString(Globals.DrawResultList[i].draw_time).Substring(0, 4).Insert(2, ":");
-        Result.transform.GetChild(1).GetComponent<TMP_Text>().text = DateTimeExtentions.ConvertFromToTime(___x, "HH:mm", "h:mm tt");
+        string hhmm = Encoding.ASCII.GetString(Globals.DrawResultList[i].draw_time).Substring(0, 4).Insert(2, ":");
+        Result.transform.GetChild(1).GetComponent<TMP_Text>().text = DateTimeExtentions.ConvertFromToTime(hhmm, "HH:mm", "h:mm tt");
 
     }
     GameObject Result;

@@ -37,7 +37,7 @@ public class FB_RepoertInistate : MonoBehaviour
 
     private List<string> contents = new List<string>();
     public static string RAWDATA = "";
-    public static string logpathpppp = "";
+    public static string logPath = "";
     private StringBuilder printstringdata;
 
     public StreamWriter w;
@@ -215,7 +215,7 @@ public class FB_RepoertInistate : MonoBehaviour
         RAWDATA = RAWDATA + "\nall path  " + newFilename;
         Printdata = "GWINP~1~" + Path + PrintWIP_File;
         RAWDATA = RAWDATA + "\nprint data " + Printdata;
-        var aa = Application.dataPath + "/Printer.exe";
+        var printerPath = Application.dataPath + "/Printer.exe";
 
         Debug.Log(Path + PrintWIP_File);
 
@@ -232,7 +232,7 @@ public class FB_RepoertInistate : MonoBehaviour
 
         // A missing printer program is only reported; the file is still written and Process.Start
         // then fails into the catch below.
-        if (!File.Exists(aa))
+        if (!File.Exists(printerPath))
         {
             MessageBox.Show("Printer Exe Not Found .. ");
             RAWDATA += "\nPrinter exe Not Found.";
@@ -259,7 +259,7 @@ public class FB_RepoertInistate : MonoBehaviour
         Debug.Log(Printdata);
         try
         {
-            ProcessStartInfo procStartInfo = new ProcessStartInfo(aa, Printdata);
+            ProcessStartInfo procStartInfo = new ProcessStartInfo(printerPath, Printdata);
             RAWDATA += "\nGO TO  procStartInfo";
             procStartInfo.RedirectStandardOutput = true;
             RAWDATA += "\nGO TO  RedirectStandardOutput";
@@ -292,16 +292,16 @@ public class FB_RepoertInistate : MonoBehaviour
 
     public void LogWriter(string da)
     {
-        logpathpppp = Application.dataPath + "/REPROT_LOG.txt";
+        logPath = Application.dataPath + "/REPROT_LOG.txt";
         // The log is replaced each time, so it only holds the last print attempt.
-        if (File.Exists(logpathpppp))
+        if (File.Exists(logPath))
         {
-            File.Delete(logpathpppp);
-            logpathpppp = Application.dataPath + "/REPROT_LOG.txt";
+            File.Delete(logPath);
+            logPath = Application.dataPath + "/REPROT_LOG.txt";
         }
 
 
-        w = new StreamWriter(logpathpppp, false);
+        w = new StreamWriter(logPath, false);
         w.WriteLine(da);
         w.Close();
     }
@@ -321,15 +321,15 @@ public class FB_RepoertInistate : MonoBehaviour
         // File.Copy throws if the temp name is already taken.
         File.Copy(Application.persistentDataPath.Replace("/", "\\") + "\\Ticket", localpath + PrintWIP_File);
         var printData = "/RAW " + localpath + PrintWIP_File;
-        var aa = Clientpath.Replace("/", "\\");
+        var clientPath = Clientpath.Replace("/", "\\");
 
-        Debug.Log(aa);
+        Debug.Log(clientPath);
 
         Debug.Log(printData);
 
 
         // The program path and its arguments are joined into one command string.
-        var fileName = aa + printData;
+        var fileName = clientPath + printData;
         Debug.Log(fileName);
         PrintUtil.ExecuteCommandSync(fileName);
     }

@@ -120,7 +120,7 @@ public class KRDB : MonoBehaviour
     }
     public bool ConnectToKRDB()
     {
-        CnC();
+        ConnectAndReadWelcome();
 
         if (Globals.Welcome_String_Server == Globals.Welcome_String_Local)
         {
@@ -232,7 +232,7 @@ public class KRDB : MonoBehaviour
         return false;
     }
 
-    private void CnC()
+    private void ConnectAndReadWelcome()
     {
         try
         {

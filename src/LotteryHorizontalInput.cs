@@ -23,9 +23,9 @@ public class LotteryHorizontalInput : MonoBehaviour
     public void onvaluechange()
     {
         // An empty field counts as zero bet; text that is not a number makes int.Parse throw.
-        int email = string.IsNullOrEmpty(_InputField.text) ? 0 : int.Parse(_InputField.text);
+        int bet = string.IsNullOrEmpty(_InputField.text) ? 0 : int.Parse(_InputField.text);
         // The ushort cast wraps values above 65535, e.g. 65536 becomes 0.
-        value = (ushort)Mathf.Max(0, email);
+        value = (ushort)Mathf.Max(0, bet);
         TableLottery.ACTION_INSERT_HORIZONTAL_BET(ChildIndex, value);
     }
 }

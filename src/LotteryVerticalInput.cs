@@ -22,8 +22,8 @@ public class LotteryVerticalInput : MonoBehaviour
     public void onvaluechange()
     {
         // An empty field counts as zero; text that is not a number makes int.Parse throw.
-        int email = string.IsNullOrEmpty(_InputField.text) ? 0 : int.Parse(_InputField.text);
-        value = (ushort)Mathf.Max(0, email);
+        int bet = string.IsNullOrEmpty(_InputField.text) ? 0 : int.Parse(_InputField.text);
+        value = (ushort)Mathf.Max(0, bet);
         TableLottery.ACTION_INSERT_VERTICAL_BET(ChildIndex, value);
     }
 }

@@ -554,7 +554,7 @@ public class OpeingCloseingCanvas : MonoBehaviour
         string result = "";
 
         // Result characters 1 and 2 give the open and close digits used for matching.
-        string bpsp = "" + r[1] + r[2];
+        string resultDigits = "" + r[1] + r[2];
         for (int i = 0; i < Globals.GetlsbDetails.Length; i++)
         {
             _TranNumbers.text = Globals.GetlsbDetails[i].srv_trno.ToString();
@@ -567,7 +567,7 @@ public class OpeingCloseingCanvas : MonoBehaviour
                     list.transform.GetChild(0).GetChild(0).GetComponent<TMP_Text>().text = Globals.GetlsbDetails[i].slno.Remove(0, 1);
                     // Bet kind 1 compares the first two characters after the kind digit with both
                     // result digits.
-                    if (bpsp == Globals.GetlsbDetails[i].slno.Remove(0, 1).Remove(2, 2))
+                    if (resultDigits == Globals.GetlsbDetails[i].slno.Remove(0, 1).Remove(2, 2))
                         NumbersPresent = true;
                     break;
                 case "2":

@@ -67,7 +67,7 @@ public class ReportSheet : MonoBehaviour
     public static string RAWDATA = "";
     // For Loged Files
     public System.IO.StreamWriter w;
-    public static string logpathpppp = "";
+    public static string logPath = "";
     // For Loged Files
 
     public Canvas DatePickerCanvas;
@@ -368,15 +368,15 @@ public class ReportSheet : MonoBehaviour
     public void LogWriter(string da)
     {
         // interpact loged file
-        logpathpppp = Application.dataPath + "/REPROT_LOG.txt";
+        logPath = Application.dataPath + "/REPROT_LOG.txt";
         // The log is deleted and recreated, so it only ever holds the most recent trace.
-        if (System.IO.File.Exists(logpathpppp))
+        if (System.IO.File.Exists(logPath))
         {
-            System.IO.File.Delete(logpathpppp);
-            logpathpppp = Application.dataPath + "/REPROT_LOG.txt";
+            System.IO.File.Delete(logPath);
+            logPath = Application.dataPath + "/REPROT_LOG.txt";
         }
 
-        w = new System.IO.StreamWriter(logpathpppp, false);
+        w = new System.IO.StreamWriter(logPath, false);
 
         w.WriteLine(da);
 

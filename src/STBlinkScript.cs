@@ -13,7 +13,7 @@ public class STBlinkScript : MonoBehaviour
 
 	private int counter;
 
-	private float foo;
+	private float fade;
 
 	private Color textureColor;
 
@@ -45,8 +45,8 @@ public class STBlinkScript : MonoBehaviour
 	{
 		if (counter <= blinkSpeed - 50)
 		{
-			foo = (float)counter / 100f;
-			textureColor.a = 1f - foo;
+			fade = (float)counter / 100f;
+			textureColor.a = 1f - fade;
 			blinkingGUITexture[index].color = textureColor;
 		}
 		else

@@ -7,7 +7,7 @@ public class SingleJPBlinkScript : MonoBehaviour
     private GameObject mainGameObject;
     private SingleJPMainScript mainScriptObject;
     private int counter = 0;
-    private float foo;
+    private float fade;
 
     public Image[] blinkingGUITexture = new Image[10];
     private Color textureColor;
@@ -41,8 +41,8 @@ public class SingleJPBlinkScript : MonoBehaviour
         // per frame.
         if (counter <= blinkSpeed - 50)
         {
-            foo = (float)(counter / 100f);
-            textureColor.a = (1f - foo);
+            fade = (float)(counter / 100f);
+            textureColor.a = (1f - fade);
             blinkingGUITexture[index].color = textureColor;
         }
         else

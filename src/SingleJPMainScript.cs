@@ -1726,21 +1726,21 @@ public class SingleJPMainScript : MonoBehaviour
 
         for (int i = startHistoryindex; i < endHistoryindex; i++)
         {
-            GameObject gcW = null;
+            GameObject historyRow = null;
             if (Globals.isrolling == 0)
             {
-                gcW = Instantiate(tempHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform.Find("HistoryElement").gameObject);
+                historyRow = Instantiate(tempHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform.Find("HistoryElement").gameObject);
             }
             else
             {
-                gcW = Instantiate(tempHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform.Find("HistoryElementRC").gameObject);
+                historyRow = Instantiate(tempHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform.Find("HistoryElementRC").gameObject);
             }
-            gcW.transform.SetParent(tempHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform, false);
-            gcW.transform.SetSiblingIndex(0);
-            gcW.SetActive(true);
+            historyRow.transform.SetParent(tempHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform, false);
+            historyRow.transform.SetSiblingIndex(0);
+            historyRow.SetActive(true);
 
             if (i == 0)
-                gcW.transform.Find("OpeningBalance").GetComponentInChildren<Text>().text = Globals.listHistory[i].open_bal;
+                historyRow.transform.Find("OpeningBalance").GetComponentInChildren<Text>().text = Globals.listHistory[i].open_bal;
             else
             {
                 if (i <= Globals.listHistory.Count - 1)
@@ -1750,20 +1750,20 @@ public class SingleJPMainScript : MonoBehaviour
 
                     if (timeNow == timeBefore)
                     {
-                        gcW.transform.Find("OpeningBalance").GetComponentInChildren<Text>().text = "";
+                        historyRow.transform.Find("OpeningBalance").GetComponentInChildren<Text>().text = "";
                     }
                     else
                     {
-                        gcW.transform.Find("OpeningBalance").GetComponentInChildren<Text>().text = Globals.listHistory[i].open_bal;
+                        historyRow.transform.Find("OpeningBalance").GetComponentInChildren<Text>().text = Globals.listHistory[i].open_bal;
                     }
                 }
                 else
                 {
-                    gcW.transform.Find("OpeningBalance").GetComponentInChildren<Text>().text = "";
+                    historyRow.transform.Find("OpeningBalance").GetComponentInChildren<Text>().text = "";
                 }
             }
             if (i == Globals.listHistory.Count - 1)
-                gcW.transform.Find("ClosingBalance").GetComponentInChildren<Text>().text = Globals.listHistory[i].close_bal;
+                historyRow.transform.Find("ClosingBalance").GetComponentInChildren<Text>().text = Globals.listHistory[i].close_bal;
             else
             {
                 if (i >= 0)
@@ -1775,34 +1775,34 @@ public class SingleJPMainScript : MonoBehaviour
 
                     if (timeNow == timeAfter)
                     {
-                        gcW.transform.Find("ClosingBalance").GetComponentInChildren<Text>().text = "";
+                        historyRow.transform.Find("ClosingBalance").GetComponentInChildren<Text>().text = "";
                     }
                     else
                     {
-                        gcW.transform.Find("ClosingBalance").GetComponentInChildren<Text>().text = Globals.listHistory[i].close_bal;
+                        historyRow.transform.Find("ClosingBalance").GetComponentInChildren<Text>().text = Globals.listHistory[i].close_bal;
                     }
                 }
                 else
                 {
-                    gcW.transform.Find("ClosingBalance").GetComponentInChildren<Text>().text = "";
+                    historyRow.transform.Find("ClosingBalance").GetComponentInChildren<Text>().text = "";
                 }
             }
 
-            gcW.transform.Find("PlayDraw").GetComponentInChildren<Text>().text = Globals.listHistory[i].play_draw;
-            gcW.transform.Find("TransactionID").GetComponentInChildren<Text>().text = Globals.listHistory[i].trans_id;
-            gcW.transform.Find("Date").GetComponentInChildren<Text>().text = Globals.listHistory[i].date;
+            historyRow.transform.Find("PlayDraw").GetComponentInChildren<Text>().text = Globals.listHistory[i].play_draw;
+            historyRow.transform.Find("TransactionID").GetComponentInChildren<Text>().text = Globals.listHistory[i].trans_id;
+            historyRow.transform.Find("Date").GetComponentInChildren<Text>().text = Globals.listHistory[i].date;
             double m_bet = float.Parse(Globals.listHistory[i].total_bet) * Globals.SingleMrp;
             grandbet += m_bet;
-            gcW.transform.Find("TotalBet").GetComponentInChildren<Text>().text = "" + m_bet;
-            gcW.transform.Find("TotalWin").GetComponentInChildren<Text>().text = Globals.listHistory[i].total_win;
-            gcW.transform.Find("BalanceChange").GetComponentInChildren<Text>().text = Globals.listHistory[i].bal_cr_dr;
-            if (gcW.transform.Find("Rolling") != null)
+            historyRow.transform.Find("TotalBet").GetComponentInChildren<Text>().text = "" + m_bet;
+            historyRow.transform.Find("TotalWin").GetComponentInChildren<Text>().text = Globals.listHistory[i].total_win;
+            historyRow.transform.Find("BalanceChange").GetComponentInChildren<Text>().text = Globals.listHistory[i].bal_cr_dr;
+            if (historyRow.transform.Find("Rolling") != null)
             {
-                gcW.transform.Find("Rolling").GetComponentInChildren<Text>().text = Globals.listHistory[i].rolling_com;
+                historyRow.transform.Find("Rolling").GetComponentInChildren<Text>().text = Globals.listHistory[i].rolling_com;
             }
             if (Globals.listHistory[i].trantype == 128)
             {
-                gcW.transform.Find("Result").Find("Result Panel").Find("Text").GetComponent<Text>().text = Globals.listHistory[i].result;
+                historyRow.transform.Find("Result").Find("Result Panel").Find("Text").GetComponent<Text>().text = Globals.listHistory[i].result;
                 try
                 {
                     grandwin += Convert.ToInt32(Globals.listHistory[i].total_win);
@@ -1812,8 +1812,8 @@ public class SingleJPMainScript : MonoBehaviour
                     grandwin += 0;
                 }
             }
-            gcW.transform.Find("TotalBet").GetComponent<SingleJPHistoryDetailScript>().TransactionID = Convert.ToInt32(Globals.listHistory[i].trans_id);
-            gcW.transform.Find("TotalWin").GetComponent<SingleJPHistoryDetailScript>().TransactionID = Convert.ToInt32(Globals.listHistory[i].trans_id);
+            historyRow.transform.Find("TotalBet").GetComponent<SingleJPHistoryDetailScript>().TransactionID = Convert.ToInt32(Globals.listHistory[i].trans_id);
+            historyRow.transform.Find("TotalWin").GetComponent<SingleJPHistoryDetailScript>().TransactionID = Convert.ToInt32(Globals.listHistory[i].trans_id);
 
         }
         tempHistory.SetActive(true);

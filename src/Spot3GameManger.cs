@@ -585,11 +585,11 @@ public class Spot3GameManger : GameController
             }
             else if (ActiveGameSeries == i)
             {
-                SpotGameSwtichToggle._objgameSwchtoggle.BetoffColorrrrs(i, true);
+                SpotGameSwtichToggle._objgameSwchtoggle.BetOffColor(i, true);
             }
             else
             {
-                SpotGameSwtichToggle._objgameSwchtoggle.BetoffColorrrrs(i, false);
+                SpotGameSwtichToggle._objgameSwchtoggle.BetOffColor(i, false);
             }
         }
     }

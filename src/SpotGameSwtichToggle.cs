@@ -138,7 +138,7 @@ public class SpotGameSwtichToggle : MonoBehaviour
     {
         GameSwtichToggle[_intex].transform.GetComponent<Image>().sprite = GameOnBetImage;
     }
-    public void BetoffColorrrrs(int i,bool b)
+    public void BetOffColor(int i,bool b)
     {
         if (b)
         {

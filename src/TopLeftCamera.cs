@@ -416,10 +416,10 @@ public class TopLeftCamera : MonoBehaviour
             {
                 if (RouletteMainScript.m_roulMainScript.BetButtons != null)
                 {
-                    LineRendering[] lreders = RouletteMainScript.m_roulMainScript.BetButtons.GetComponentsInChildren<LineRendering>();
-                    for (int i = 0; i < lreders.Length; i++)
+                    LineRendering[] lineRenderers = RouletteMainScript.m_roulMainScript.BetButtons.GetComponentsInChildren<LineRendering>();
+                    for (int i = 0; i < lineRenderers.Length; i++)
                     {
-                        LineRendering tempObj = lreders[i];
+                        LineRendering tempObj = lineRenderers[i];
                         tempObj.isSelecting = false;
                         tempObj.GetComponent<LineRendering>().enabled = false;
                     }
