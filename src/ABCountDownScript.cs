@@ -144,8 +144,7 @@ public class ABCountDownScript : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(clipUnder15);
             }
-            int num = countUner15;
-            countUner15 = num + 1;
+            countUner15++;
             yield return new WaitForSeconds(1f);
         }
     }
@@ -163,8 +162,7 @@ public class ABCountDownScript : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(clipUnder5);
             }
-            int num = countUner5;
-            countUner5 = num + 1;
+            countUner5++;
             yield return new WaitForSeconds(1f);
         }
     }

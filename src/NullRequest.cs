@@ -58,8 +58,7 @@ public class NullRequest : MonoBehaviour
 			{
 				KRDB.objKrdb.Send_Null_Request();
 				krdbTimeOut = 0;
-				int num = i;
-				i = num + 1;
+				i++;
 			}
 		}
 	}
