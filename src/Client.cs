@@ -438,7 +438,7 @@ public partial class Client : MonoBehaviour
                         }
                     } // end for
                 } // end roulette
-                else if (lttype.Contains(((char)'C').ToString())) // 3 crystal 
+                else if (lttype.Contains('C'.ToString())) // 3 crystal 
                 {
                     for (m = 0; m < obj.GetComponent<TripleMainScript>().singleBetButtons.Length; m++)
                     {
@@ -530,7 +530,7 @@ public partial class Client : MonoBehaviour
                         }
                     }
                 }// 3 crys code ending
-                else if (lttype.Contains(((char)'P').ToString())) // almanack 
+                else if (lttype.Contains('P'.ToString())) // almanack 
                 {
 
                     for (m = 0; m < obj.GetComponent<TrippleJPMainScript>().singleBetButtons.Length; m++)
@@ -614,7 +614,7 @@ public partial class Client : MonoBehaviour
                         }
                     }
                 }// almana ending
-                else if (lttype.Contains(((char)'E').ToString()))// double
+                else if (lttype.Contains('E'.ToString()))// double
                 {
                     for (m = 0; m < DoubleMainSCript.DoubleBetbutton.Length; m++)
                     {
@@ -1989,7 +1989,7 @@ public partial class Client : MonoBehaviour
         // For 'F' lottery types sh.ndetl is counted while the loop runs, so the header is written
         // again over offset 0 with the final count. Other types keep the header written before the
         // loop.
-        if (lttype.Contains((char)'F'))
+        if (lttype.Contains('F'))
         {
             ushort value = 0;
             tmp = StructureToByteArray(sh);
@@ -2001,7 +2001,7 @@ public partial class Client : MonoBehaviour
         }
         // Same header rewrite for '4' lottery types, whose series records are also counted during
         // the loop. A type containing both 'F' and '4' writes the same bytes twice.
-        if (lttype.Contains((char)'4'))
+        if (lttype.Contains('4'))
         {
             ushort value = 0;
             tmp = StructureToByteArray(sh);

@@ -134,7 +134,7 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
         if (TripleMainScript.doubleBet[currentButton] + TripleMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
-            return (int)Globals.m_trippleDoubleMinLimit;
+            return Globals.m_trippleDoubleMinLimit;
         }
         return TripleMainScript.chipSelected;
     }

@@ -125,7 +125,7 @@ public class DoubleBetLuckyPickScript : MonoBehaviour,IPointerDownHandler
             if (TripleMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
-                return (int)Globals.m_trippleDoubleMinLimit;
+                return Globals.m_trippleDoubleMinLimit;
             }
             else
             {

@@ -133,7 +133,7 @@ public class DoubleHorizontalBetScript : MonoBehaviour,IPointerDownHandler
             if (TripleMainScript.doubleBet[localIndex] + TripleMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
-                return (int)Globals.m_trippleDoubleMinLimit;
+                return Globals.m_trippleDoubleMinLimit;
             }
             else
             {

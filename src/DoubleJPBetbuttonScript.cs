@@ -237,7 +237,7 @@ public class DoubleJPBetbuttonScript : MonoBehaviour, IPointerDownHandler
         if (flag == true)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit);
-            return (int)Globals.m_doubleDoubleMinLimit;
+            return Globals.m_doubleDoubleMinLimit;
         }
         else
         {
@@ -368,7 +368,7 @@ public class DoubleJPBetbuttonScript : MonoBehaviour, IPointerDownHandler
         if (DoubleMainSCript.DoubleNumber[currentButton] + DoubleMainSCript.chipSelected < Globals.m_doubleDoubleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit);
-            return (int)Globals.m_doubleDoubleMinLimit;
+            return Globals.m_doubleDoubleMinLimit;
         }
         else
         {

@@ -33,7 +33,7 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
             if (DoubleMainSCript.DoubleNumber[i] + DoubleMainSCript.chipSelected < Globals.m_doubleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit.ToString());
-                return (int)Globals.m_doubleDoubleMinLimit;
+                return Globals.m_doubleDoubleMinLimit;
             }
         }
         return index < 100 ? DoubleMainSCript.chipSelected : 0;

@@ -170,7 +170,7 @@ public class DoubleJPSsingleBetbuttonScript : MonoBehaviour, IPointerDownHandler
         if (DoubleMainSCript.SsingleNumber[currentButton] + DoubleMainSCript.chipSelected < Globals.m_doubleSSingleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_doubleSSingleMinLimit.ToString());
-            return (int)Globals.m_doubleSSingleMinLimit;
+            return Globals.m_doubleSSingleMinLimit;
         }
         return DoubleMainSCript.chipSelected;
     }

@@ -30,7 +30,7 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
             if (DoubleMainSCript.DoubleNumber[i] + DoubleMainSCript.chipSelected < Globals.m_doubleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit.ToString());
-                return (int)Globals.m_doubleDoubleMinLimit;
+                return Globals.m_doubleDoubleMinLimit;
             }
         }
         return DoubleMainSCript.chipSelected;

@@ -175,7 +175,7 @@ public class DoubleJPFsingleBetbuttonScript : MonoBehaviour, IPointerDownHandler
         if (DoubleMainSCript.FsingleNumber[currentButton] + DoubleMainSCript.chipSelected < Globals.m_doubleFSingleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_doubleFSingleMinLimit.ToString());
-            return (int)Globals.m_doubleFSingleMinLimit;
+            return Globals.m_doubleFSingleMinLimit;
         }
         return DoubleMainSCript.chipSelected;
     }

@@ -130,7 +130,7 @@ public class DoubleVerticalBetScript : MonoBehaviour,IPointerDownHandler
             if (TripleMainScript.doubleBet[localIndex] + TripleMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
-                return (int)Globals.m_trippleDoubleMinLimit;
+                return Globals.m_trippleDoubleMinLimit;
             }
             else
             {

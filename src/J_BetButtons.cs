@@ -30,8 +30,8 @@ public class J_BetButtons : BET_CONTROLLER, IPointerClickHandler
     {
         // The Joker limits are cast to int, so any fraction is dropped; this must run before
         // InsertBet checks a chip.
-        LowerLimit = (int)Globals.JokerMinLimit;
-        UpperLimit = (int)Globals.JokerMaxLimit;
+        LowerLimit = Globals.JokerMinLimit;
+        UpperLimit = Globals.JokerMaxLimit;
     }
     public int SelfBetAmount
     {

@@ -1655,7 +1655,7 @@ public class KRDB : MonoBehaviour
 
         datesale_report[] saleReport = new datesale_report[nresult];
 
-        initbyte = BitConverter.GetBytes((UInt16)KRDB_GET_DATE_SALE_REPORT);
+        initbyte = BitConverter.GetBytes(KRDB_GET_DATE_SALE_REPORT);
         Array.Copy(initbyte, (Array)request, initbyte.Length);
         j += initbyte.Length;
 
@@ -1756,7 +1756,7 @@ public class KRDB : MonoBehaviour
 
         Globals.b_date _date;
 
-        initbyte = BitConverter.GetBytes((UInt16)GET_LOTTWISE_REPORT);
+        initbyte = BitConverter.GetBytes(GET_LOTTWISE_REPORT);
         Array.Copy(initbyte, (Array)request, initbyte.Length);
         j += initbyte.Length;
 
@@ -1842,7 +1842,7 @@ public class KRDB : MonoBehaviour
         srvtran_details[] tran;
         DateTime curTime = Globals.ServerDateTime;
         
-        initbyte = BitConverter.GetBytes((UInt16)GET_LAST_SALE);
+        initbyte = BitConverter.GetBytes(GET_LAST_SALE);
         Array.Copy(initbyte, (Array)request, initbyte.Length);
         j += initbyte.Length;
 
@@ -1903,7 +1903,7 @@ public class KRDB : MonoBehaviour
         var LIMITTYPE = Globals.GameList[Globals.CurrentGameNumber].lt_type[0];
         Globals.b_date date;
 
-        initbyte = BitConverter.GetBytes((UInt16)GET_OPENCLOSE);
+        initbyte = BitConverter.GetBytes(GET_OPENCLOSE);
         Array.Copy(initbyte, (Array)request, initbyte.Length);
         j += initbyte.Length;
 

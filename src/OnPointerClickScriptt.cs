@@ -63,7 +63,7 @@ public class OnPointerClickScriptt : MonoBehaviour, IPointerClickHandler
             if (DoubleMainSCript.DoubleNumber[b] + DoubleMainSCript.chipSelected < Globals.m_doubleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit.ToString());
-                c = (int)Globals.m_doubleDoubleMinLimit;
+                c = Globals.m_doubleDoubleMinLimit;
             }
             else
             {

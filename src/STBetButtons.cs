@@ -79,7 +79,7 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 		{
 			// Betting is blocked while auto spin is looping or bets are not interactable, before
 			// any remove-mode or chip check.
-			if (!Globals.boolInteractable || (bool)AutoSpinControler.thisObj.loop)
+			if (!Globals.boolInteractable || AutoSpinControler.thisObj.loop)
 			{
 				MessageBox.Show("No More Bets Allowed");
 				return;
@@ -156,7 +156,7 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 		}
 		else if (eventData.button == PointerEventData.InputButton.Right)
 		{
-			if (!Globals.boolInteractable || (bool)AutoSpinControler.thisObj.loop)
+			if (!Globals.boolInteractable || AutoSpinControler.thisObj.loop)
 			{
 				MessageBox.Show("No More Bets Allowed");
 				return;
@@ -191,7 +191,7 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 		if ((long)(STMainScript.singleBet[currentButton] + STMainScript.chipSelected) < Globals.SingleLowerLimitValue)
 		{
 			MessageBox.Show("Lower Limit is " + Globals.SingleLowerLimitValue);
-			return (int)Globals.SingleLowerLimitValue;
+			return Globals.SingleLowerLimitValue;
 		}
 		return (int)STMainScript.chipSelected;
 	}

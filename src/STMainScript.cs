@@ -1411,8 +1411,7 @@ public class STMainScript : MonoBehaviour
         Globals.DrawResultList.Clear();
         Globals.listHistory.Clear();
         Globals.valSTSpin = Globals.valSTTimer = 0;
-        float f = 0f;
-        TotalBet = (Globals.TotalWin = f);
+        TotalBet = Globals.TotalWin = 0f;
         Globals.CurrentGameNumber = -1;
         Globals.betCount = 0;
         boolShowTripleResultList = false;

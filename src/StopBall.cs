@@ -53,15 +53,15 @@ public class StopBall : MonoBehaviour
 	{
         if (RouletteMainScript.drtype.Contains("F"))
         {            
-            valBallStop = (int)Globals.valStopRTimer;
+            valBallStop = Globals.valStopRTimer;
         }
         else if (RouletteMainScript.drtype.Contains("T"))
         {           
-            valBallStop = (int)Globals.valStopRTable;
+            valBallStop = Globals.valStopRTable;
         }
         else if (RouletteMainScript.drtype.Contains("O"))
         {         
-            valBallStop = (int)Globals.valStopRSpin;
+            valBallStop = Globals.valStopRSpin;
         }
 		// Only the pocket whose child is named "Number<drawn>" stops the ball. Other pockets let
 		// it pass.
@@ -277,17 +277,17 @@ public class StopBall : MonoBehaviour
         {
             // The result is copied to FinalResult before the stop value is reset to -1, so the
             // next round can't reuse it.
-            TopLeftCamera.FinalResult = (int)Globals.valStopRTimer;            
+            TopLeftCamera.FinalResult = Globals.valStopRTimer;            
             Globals.valStopRTimer = -1;
         }
         else if (RouletteMainScript.drtype.Contains("T"))
         {
-            TopLeftCamera.FinalResult = (int)Globals.valStopRTable;           
+            TopLeftCamera.FinalResult = Globals.valStopRTable;           
             Globals.valStopRTable = -1;
         }
         else if (RouletteMainScript.drtype.Contains("O"))
         {
-            TopLeftCamera.FinalResult = (int)Globals.valStopRSpin;           
+            TopLeftCamera.FinalResult = Globals.valStopRSpin;           
             Globals.valStopRSpin = -1;
         }
         #endregion

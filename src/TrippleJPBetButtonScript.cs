@@ -140,7 +140,7 @@ public class TrippleJPBetButtonScript : MonoBehaviour, IPointerDownHandler, IEve
 		if ((float)TrippleJPMainScript.trippleBet[this.currentButton] + TrippleJPMainScript.chipSelected < (float)Globals.m_trippleMinLimit)
 		{
 			MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
-			return (int)Globals.m_trippleMinLimit;
+			return Globals.m_trippleMinLimit;
 		}
 		return (int)TrippleJPMainScript.chipSelected;
 	}

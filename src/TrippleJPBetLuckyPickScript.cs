@@ -123,7 +123,7 @@ public class TrippleJPBetLuckyPickScript : MonoBehaviour, IPointerDownHandler, I
 			if ((float)TrippleJPMainScript.chipSelected < (float)Globals.m_trippleMinLimit)
 			{
 				MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
-				return (int)Globals.m_trippleMinLimit;
+				return Globals.m_trippleMinLimit;
 			}
 			return (int)TrippleJPMainScript.chipSelected;
 		}

@@ -142,7 +142,7 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
         if (TrippleJPMainScript.doubleBet[currentButton] + TrippleJPMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
-            return (int)Globals.m_trippleDoubleMinLimit;
+            return Globals.m_trippleDoubleMinLimit;
         }
         else
         {

@@ -137,7 +137,7 @@ public class TrippleJPDoubleBetLuckyPickScript: MonoBehaviour, IPointerDownHandl
             if (TrippleJPMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
-                return (int)Globals.m_trippleDoubleMinLimit;
+                return Globals.m_trippleDoubleMinLimit;
             }
             else
             {

@@ -137,7 +137,7 @@ public class TrippleJPDoubleHorizontalBetScript : MonoBehaviour, IPointerDownHan
             if (TrippleJPMainScript.doubleBet[i] + TrippleJPMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
-                return (int)Globals.m_trippleDoubleMinLimit;
+                return Globals.m_trippleDoubleMinLimit;
             }
         }
         return TrippleJPMainScript.chipSelected;

@@ -132,7 +132,7 @@ public class TrippleJPDoubleVerticalBetScript : MonoBehaviour, IPointerDownHandl
             if (TrippleJPMainScript.doubleBet[i] + TrippleJPMainScript.chipSelected < Globals.m_trippleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
-                return (int)Globals.m_trippleDoubleMinLimit;
+                return Globals.m_trippleDoubleMinLimit;
             }
         }
         return TrippleJPMainScript.chipSelected;

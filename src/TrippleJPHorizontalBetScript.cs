@@ -131,7 +131,7 @@ public class TrippleJPHorizontalBetScript : MonoBehaviour, IPointerDownHandler, 
 			if ((float)TrippleJPMainScript.trippleBet[i] + TrippleJPMainScript.chipSelected < (float)Globals.m_trippleMinLimit)
 			{
 				MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
-				return (int)Globals.m_trippleMinLimit;
+				return Globals.m_trippleMinLimit;
 			}
 		}
 		return (int)TrippleJPMainScript.chipSelected;

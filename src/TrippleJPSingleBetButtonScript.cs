@@ -142,7 +142,7 @@ public class TrippleJPSingleBetButtonScript : MonoBehaviour, IPointerDownHandler
         if (TrippleJPMainScript.singleBet[currentButton] + TrippleJPMainScript.chipSelected < Globals.m_trippleSingleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_trippleSingleMinLimit );
-            return (int)Globals.m_trippleSingleMinLimit;
+            return Globals.m_trippleSingleMinLimit;
         }
         else
         {

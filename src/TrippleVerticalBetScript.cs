@@ -172,7 +172,7 @@ public class TrippleVerticalBetScript : MonoBehaviour, IPointerDownHandler
 
     private int CellChip(int i)
     {
-        return TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected < Globals.m_trippleMinLimit ? (int)Globals.m_trippleMinLimit : TripleMainScript.chipSelected;
+        return TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected < Globals.m_trippleMinLimit ? Globals.m_trippleMinLimit : TripleMainScript.chipSelected;
     }
 
     static List<int> currentButtons = new List<int>();

@@ -148,7 +148,7 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
         if ((TripleMainScript.singleBet[currentButton] + TripleMainScript.chipSelected) < Globals.m_trippleSingleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_trippleSingleMinLimit.ToString());
-            return (int)Globals.m_trippleSingleMinLimit;
+            return Globals.m_trippleSingleMinLimit;
         }
         else
             return TripleMainScript.chipSelected;

@@ -126,7 +126,7 @@ public class TrippleBetButtonScript : MonoBehaviour, IPointerDownHandler
         if ((TripleMainScript.trippleBet[currentButton] + TripleMainScript.chipSelected) < Globals.m_trippleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
-            return (int)Globals.m_trippleMinLimit;
+            return Globals.m_trippleMinLimit;
         }
         else
             return TripleMainScript.chipSelected;

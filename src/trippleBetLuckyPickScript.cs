@@ -137,7 +137,7 @@ public class TrippleBetLuckyPickScript : MonoBehaviour, IPointerDownHandler
             if (TripleMainScript.chipSelected < Globals.m_trippleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit.ToString());
-                return (int)Globals.m_trippleMinLimit;
+                return Globals.m_trippleMinLimit;
             }
             else
                 return TripleMainScript.chipSelected;

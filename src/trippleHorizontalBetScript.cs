@@ -147,6 +147,6 @@ public class TrippleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
 
     private int CellChip(int i)
     {
-        return (TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected) < Globals.m_trippleMinLimit ? (int)Globals.m_trippleMinLimit : TripleMainScript.chipSelected;
+        return (TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected) < Globals.m_trippleMinLimit ? Globals.m_trippleMinLimit : TripleMainScript.chipSelected;
     }
 }
