@@ -63,8 +63,7 @@ public class STBlinkScript : MonoBehaviour
 
 	private void SetAlfaToZero()
 	{
-		Image[] array = blinkingGUITexture;
-		foreach (Image image in array)
+		foreach (Image image in blinkingGUITexture)
 		{
 			Color color = image.color;
 			color.a = 0f;

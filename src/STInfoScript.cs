@@ -47,8 +47,7 @@ public class STInfoScript : MonoBehaviour
 		if (toggleHistory.isOn)
 		{
 			History.m_history.OpenHistory();
-			Button[] navigateButtons = m_navigateButtons;
-			foreach (Button button in navigateButtons)
+			foreach (Button button in m_navigateButtons)
 			{
 				button.gameObject.SetActive(value: true);
 			}
@@ -56,8 +55,7 @@ public class STInfoScript : MonoBehaviour
 		}
 		else if (togglePayout.isOn)
 		{
-			Button[] navigateButtons = m_navigateButtons;
-			foreach (Button button2 in navigateButtons)
+			foreach (Button button2 in m_navigateButtons)
 			{
 				button2.gameObject.SetActive(value: false);
 			}
@@ -65,8 +63,7 @@ public class STInfoScript : MonoBehaviour
 		}
 		else if (toggleGameRules.isOn)
 		{
-			Button[] navigateButtons = m_navigateButtons;
-			foreach (Button button3 in navigateButtons)
+			foreach (Button button3 in m_navigateButtons)
 			{
 				button3.gameObject.SetActive(value: false);
 			}

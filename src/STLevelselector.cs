@@ -138,10 +138,9 @@ public class STLevelselector : MonoBehaviour
 		if (Globals.isDataAvailabel)
 		{
 			base.gameObject.SetActive(value: false);
-			GameObject[] array = m_canvas;
-			foreach (GameObject gameObject in array)
+			foreach (GameObject canvas in m_canvas)
 			{
-				gameObject.SetActive(value: true);
+				canvas.SetActive(value: true);
 			}
 		}
 	}
