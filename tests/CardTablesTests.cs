@@ -241,6 +241,13 @@ public class CardTablesTests
         Host.Click(main.m_doubleUp.gameObject);
         Assert.Equal(60, Globals.TotalBet);
         Assert.Equal(20, Host.Find("Canvas/BetButtons/Heart").GetComponent<ABMouseEventScript>().currentBet);
+        // each undo takes back one step: the double (the spots back to 10), then the last bet; both laid again
+        Host.Click(main.undoButton.gameObject);
+        Assert.Equal((30f, 10), (Globals.TotalBet, Host.Find("Canvas/BetButtons/Heart").GetComponent<ABMouseEventScript>().currentBet));
+        Host.Click(main.undoButton.gameObject);
+        Assert.Equal(0, Globals.TotalBet);
+        Host.Click(main.lastBetButton.gameObject);
+        Host.Click(main.m_doubleUp.gameObject);
         var (sale2, r2) = Round(main.objPlay, "NO1", 60, () => Row(state.Tickets.Last()).result != "-1" && Globals.boolInteractable && Globals.TotalBet == 0);
         Assert.Equal((r2.Numbers[0], state.Winning(sale2)), (Row(sale2).result, double.Parse(Row(sale2).total_win)));
     }

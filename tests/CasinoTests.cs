@@ -299,6 +299,11 @@ public class CasinoTests
         Click("Derby/FirstUI/AddToCart");
         Host.Frame();
         Assert.Equal("Jerseys_7", Host.Find("Derby/Cart/Table/Viewport/Content/DerbyRow(Clone)/J1").GetComponent<Image>().sprite.name);
+        // of two rows of horse 3 (first and second position), the second's remove button takes off its own bet only
+        Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/AddToCart"); Host.Frame();
+        Click("Derby/FirstUI/Second/H3"); Click("Derby/FirstUI/AddToCart"); Host.Frame();
+        Assert.True(Host.Click(DerbyMainScript.rows[2].removeButton.gameObject));
+        Assert.Equal(new[] { "Sequence", "First Position" }, DerbyMainScript.cartList.Select(c => c.myplayOption));
         Click("Derby/m_topButtons/Lobby");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Login"));
     }
