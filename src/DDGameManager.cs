@@ -130,7 +130,11 @@ public class DDGameManager : MonoBehaviour
         }
 
         Globals.GetLastDraw();
-        StartCoroutine(Countdown());
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
         Globals.RestartBroadcastReseiver(false);
         // Set after the first result display so the countdown only clears bets at zero once
         // results are loaded.
@@ -485,11 +489,15 @@ public class DDGameManager : MonoBehaviour
         Globals.GlobalPer = Globals.Skill_S_per;
         TOTALPLAY = 0;
 
-        // Countdown is started here and again inside ShowDDReult when results exist, so two loops
-        // can run.
+        // Countdown is started here and again inside ShowDDReult when results exist, which stops
+        // the earlier loop first.
         if (drtype.Contains("F"))
         {
-            StartCoroutine(Countdown());
+            if (countdownRoutine != null)
+            {
+                StopCoroutine(countdownRoutine);
+            }
+            countdownRoutine = StartCoroutine(Countdown());
             ShowDDReult(true);
         }
 
@@ -573,6 +581,7 @@ public class DDGameManager : MonoBehaviour
     /// Timer Method
     /// </summary>
     /// <returns></returns>
+    Coroutine countdownRoutine;
     public IEnumerator Countdown()
     {
         while (true)

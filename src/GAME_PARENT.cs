@@ -247,7 +247,7 @@ public abstract class GAME_PARENT : MonoBehaviour
 
         if (drtype.Contains("F"))
         {
-            StartCoroutine(Countdown());
+            countdownRoutine = StartCoroutine(Countdown());
             Globals.SHOW_RESULT?.Invoke(true);
         }     
         if (Globals.NumberOfLevels == 1)
@@ -311,6 +311,7 @@ public abstract class GAME_PARENT : MonoBehaviour
     /// Coroutine that will act as the countdown timer and call the necessary methods on each interval
     /// </summary>
     /// <returns></returns>
+    protected Coroutine countdownRoutine;
     public IEnumerator Countdown()
     {
         while (true)

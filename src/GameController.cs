@@ -224,7 +224,7 @@ public class GameController : MonoBehaviour
         if (drtype.Contains("F"))
         {
 
-            StartCoroutine(Countdown());
+            countdownRoutine = StartCoroutine(Countdown());
             Globals. ACTION_SHOW_RESULT();
         }
         GetLastTranWithSale();
@@ -481,6 +481,7 @@ public class GameController : MonoBehaviour
     /// Runs every frame for as long as the controller is alive and is started only for draw types
     /// containing "F". The minutes shown fold hours in, so 1 h 5 m 9 s displays as 65:09.
     /// </summary>
+    protected Coroutine countdownRoutine;
     public IEnumerator Countdown()
     {
         while (true)

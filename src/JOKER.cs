@@ -217,7 +217,11 @@ public class JOKER : GAME_PARENT
             resultArray[i].transform.GetChild(1).GetComponent<TMP_Text>().text = _time.ConvertFromToTime("HH:mm", "h:mm tt");
         }
         Globals.GetLastDraw();
-        StartCoroutine(Countdown());
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
         Globals.RestartBroadcastReseiver(false);
         drawoverindicate = true;
     }

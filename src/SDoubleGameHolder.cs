@@ -122,7 +122,11 @@ public class SDoubleGameHolder : GameController
         }
         
         Globals.GetLastDraw();
-        StartCoroutine(Countdown());
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
         Globals.RestartBroadcastReseiver(false);
 
     }

@@ -184,7 +184,11 @@ public class SJokerGameHolder : GameController
             print(Character + "---- result--  " + Number + "    " + Time + " ---" + Encoding.ASCII.GetString(Globals.DrawResultList[Globals.DrawResultList.Count - 1 - i].slno));
         }
         Globals.GetLastDraw();
-        StartCoroutine(Countdown());
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
         Globals.RestartBroadcastReseiver(false);
     }
 

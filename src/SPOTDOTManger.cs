@@ -135,7 +135,11 @@ public class SPOTDOTManger : GameController
         }
                     
         Globals.GetLastDraw();
-        StartCoroutine(Countdown());
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
         Globals.RestartBroadcastReseiver(false);
         RuntimeImageChange();
 

@@ -750,7 +750,11 @@ public class Spot3GameManger : GameController
         }
 
         Globals.GetLastDraw();
-        StartCoroutine(Countdown());
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
         Globals.RestartBroadcastReseiver(false);
 
     }

@@ -643,7 +643,11 @@ public class Triple_GameManger : MonoBehaviour
         Globals.GetLastDraw();
         if (drtype.Contains("F"))
         {
-            StartCoroutine(Countdown());
+            if (countdownRoutine != null)
+            {
+                StopCoroutine(countdownRoutine);
+            }
+            countdownRoutine = StartCoroutine(Countdown());
             Show3DigitReult();
         }
         print("GAME INDEX : " + Globals.m_gameIndex);
@@ -711,6 +715,7 @@ public class Triple_GameManger : MonoBehaviour
     /// Runs every frame until the remaining time reaches 0:00. The minutes and seconds checks
     /// ignore Hours, so they also fire at the same minute and second marks an hour out.
     /// </summary>
+    Coroutine countdownRoutine;
     public IEnumerator Countdown()
     {
         for (;;)
@@ -863,8 +868,12 @@ public class Triple_GameManger : MonoBehaviour
         }
 
         Globals.GetLastDraw();
-        // A new countdown is started for the next draw after each result.
-        StartCoroutine(Countdown());
+        // The countdown is restarted for the next draw after each result.
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
         Globals.RestartBroadcastReseiver(false);
 
         drawoverindicate = true;

@@ -416,7 +416,11 @@ public class UpDownGameHolder : GAME_PARENT
         }
 
         Globals.GetLastDraw();
-        StartCoroutine(Countdown());
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
         Globals.RestartBroadcastReseiver(false);
         Globals.boolInteractable = true;
 
