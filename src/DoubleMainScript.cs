@@ -979,15 +979,14 @@ public class DoubleMainSCript : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after a draw result arrives. A winning value of 0 is treated as "no result" and nothing
-    /// is highlighted, which also means a draw result of 00 is never marked. The value is reduced
-    /// mod 100 to get the two-digit number; its tens digit indexes the first-digit buttons and its
+    /// Runs after a draw result arrives; a draw result of 00 is marked like any other. The value is
+    /// reduced mod 100 to get the two-digit number; its tens digit indexes the first-digit buttons and its
     /// units digit indexes the second-digit buttons.
     /// </summary>
     public void ShoWin()
     {
         totalWinText.text = Globals.ConvertToDisplayMoney(Globals.TotalWin);
-        if (Globals.valDoubleJP != 0)
+        if (GetWinningNumber() >= 0)
         {
             winno = -1;
             if (drtype.Contains("F"))

@@ -477,7 +477,7 @@ public static bool boolTripleUIInteractable = true;
                     temp1.transform.GetChild(1).GetComponentInChildren<Text>().text = winners[1].ToString() + winners[2].ToString();
                     temp1.transform.GetChild(2).GetComponentInChildren<Text>().text = winners[2].ToString();
 
-                    if (Globals.valTripleSpin != 0 || Globals.valTripleTimer != 0) {
+                    if (GetWinningNumber() >= 0) {
                         winno = -1;
                         if (drtype.Contains("F")) {
                             winno = Globals.valTripleTimer;
@@ -1323,7 +1323,7 @@ public static bool boolTripleUIInteractable = true;
     #region Win_Result
     public void ShoWin() {
         if (!Globals.isMobile) totalWinText.text = Globals.ConvertToDisplayMoney(Globals.TotalWin);
-        if (Globals.valTripleSpin != 0 || Globals.valTripleTimer != 0) {
+        if (GetWinningNumber() >= 0) {
             winno = -1;
             if (drtype.Contains("F")) {
                 winno = Globals.valTripleTimer;
