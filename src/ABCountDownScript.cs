@@ -45,7 +45,7 @@ public class ABCountDownScript : MonoBehaviour
             }
             // With m_id 2 the warning starts at 10 seconds and plays once with the last-chance
             // banner; otherwise it starts at 15 seconds and repeats every second.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 10 && Globals.timeRemaining.Seconds>5 && boolclipUnder15 && FileReader.m_fileReader.m_id == 2)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 10 && Globals.timeRemaining.Seconds>5 && boolclipUnder15 && FileReader.m_fileReader.m_id == 2)
             {
                  boolclipUnder15 = false;
                  GetComponent<AudioSource>().PlayOneShot(clipUnder15);
@@ -53,14 +53,14 @@ public class ABCountDownScript : MonoBehaviour
                  
                 
             }
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15 && FileReader.m_fileReader.m_id != 2)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15 && FileReader.m_fileReader.m_id != 2)
             {
                 boolclipUnder15 = false;
                 StartCoroutine("PlayClipUnder15");
             }
             // Runs once per round, because boolclipUnder5 stays false until the timer reaches
             // 0:00.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds>0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds>0 && boolclipUnder5)
             {
                 // Detail panels are closed so no open view remains once betting is locked.
                 if (GameObject.Find("HistoryDetail(Clone)") != null)
@@ -113,17 +113,17 @@ public class ABCountDownScript : MonoBehaviour
                 StartCoroutine("PlayClipUnder5");
             }
             // At 0:00 the final beeps stop and the 5-second lock is re-armed.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
             {
                 StopCoroutine("PlayClipUnder5");
                 boolclipUnder5 = true;
             }
             // Red from 5 seconds left, yellow from 15, white otherwise.
-            if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0)
+            if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
             {
                 countDownText.color = Color.red;
             }
-            else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0)
+            else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
             {
                 countDownText.color = Color.yellow;
             }

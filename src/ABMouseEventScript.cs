@@ -233,7 +233,7 @@ public class ABMouseEventScript : MonoBehaviour, IPointerClickHandler , IPointer
 	{
 
 		string dr_type=System.Text.Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].dr_type);
-		if(dr_type.Contains ("F")&&Globals.timeRemaining.Seconds<5&&Globals.timeRemaining.Minutes==0)
+		if(dr_type.Contains ("F")&&Globals.timeRemaining.Seconds<5&&Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes==0)
 		{
 			
 			MessageBox.Show("No more Btes are Allowed");

@@ -197,7 +197,7 @@ public class BaccaratButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IDe
 	public void PlaceBets(float lowerlimit, float upperlimit, int chip){
 		if (BaccaratMainScript.drtype.Contains ("F")) {
 			// For draw types containing "F", bets close once 5 seconds or fewer remain.
-			if(Globals.timeRemaining.Minutes > 0 || (Globals.timeRemaining.Seconds > 5 && Globals.timeRemaining.Minutes >= 0)){
+			if(Globals.timeRemaining.Hours > 0 || Globals.timeRemaining.Minutes > 0 || (Globals.timeRemaining.Seconds > 5 && Globals.timeRemaining.Minutes >= 0)){
 				PlacingBets (lowerlimit, upperlimit, chip);
 			}
 			else{

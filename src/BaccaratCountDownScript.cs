@@ -30,12 +30,12 @@ public class BaccaratCountDownScript : MonoBehaviour {
         counter = (Globals.timeRemaining.Minutes * 60) + Globals.timeRemaining.Seconds;
         // The flags start each warning only once per round. They are re-armed at 5 seconds and at
         // zero.
-        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
+        if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
         {
             boolclipUnder15 = false;
             StartCoroutine("PlayClipUnder15");
         }
-        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+        if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
         {
             // Any open history popups are closed when betting shuts.
             if (GameObject.Find("HistoryDetail(Clone)") != null)
@@ -58,7 +58,7 @@ public class BaccaratCountDownScript : MonoBehaviour {
         }
 
         // At zero the countdown ticks stop and the warnings re-arm for the next round.
-        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+        if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
         {
 
             StopCoroutine("PlayClipUnder5");
@@ -66,9 +66,9 @@ public class BaccaratCountDownScript : MonoBehaviour {
             countUner5 = 0;
         }
 
-        if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0)
+        if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
             countDownText.color = Color.red;
-		else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0)
+		else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
             countDownText.color = Color.yellow;
         else
             countDownText.color = Color.white;

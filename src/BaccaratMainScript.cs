@@ -1598,12 +1598,12 @@ public class BaccaratMainScript : MonoBehaviour
             yield return new WaitForEndOfFrame();
             countDownText.text = Globals.GetRemainingTime();
             counter = Globals.timeRemaining.Minutes * 60 + Globals.timeRemaining.Seconds;
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
             {
                 boolclipUnder15 = false;
                 StartCoroutine("PlayClipUnder15");
             }
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
             {
                 if (GameObject.Find("HistoryDetail(Clone)") != null)
                 {
@@ -1633,15 +1633,15 @@ public class BaccaratMainScript : MonoBehaviour
 
                 StartCoroutine("PlayClipUnder5");
             }
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
             {
                 boolclipUnder5 = true;
             }
-            if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0)
+            if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
             {
                 countDownText.color = Color.red;
             }
-            else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0)
+            else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
             {
                 countDownText.color = Color.yellow;
             }

@@ -22,7 +22,7 @@ public class BetButtonScript : MonoBehaviour, IPointerClickHandler
         if (Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].dr_type).Contains("F"))
         {
             // For F-type draws, betting stops once 5 seconds or less are left.
-            if ((Globals.timeRemaining.Seconds > 5 && Globals.timeRemaining.Minutes == 0) || Globals.timeRemaining.Minutes > 0)
+            if ((Globals.timeRemaining.Seconds > 5 && Globals.timeRemaining.Minutes == 0) || Globals.timeRemaining.Minutes > 0 || Globals.timeRemaining.Hours > 0)
             {
                 PlacingBets(eventData);
             }

@@ -22,12 +22,12 @@ public class DerbyCountDownScript : MonoBehaviour
 			countDownText.text = Globals.GetRemainingTime();
 			// The flags make each warning start once per round; they are set back once the next
 			// stage begins.
-			if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
+			if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
 			{
 				boolclipUnder15 = false;
 				StartCoroutine("PlayClipUnder15");
 			}
-			if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+			if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
 			{
 				// Entering the last five seconds stops the 15 second beeps, locks interaction,
 				// closes history and the scheme window, and sends any pending bet.
@@ -49,17 +49,17 @@ public class DerbyCountDownScript : MonoBehaviour
 			}
 			// The loop ends at zero, so the caller has to start Countdown again for the next
 			// round.
-			if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+			if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
 			{
 				StopCoroutine("PlayClipUnder5");
 				boolclipUnder5 = true;
 				break;
 			}
-			if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0)
+			if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
 			{
 				countDownText.color = Color.red;
 			}
-			else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0)
+			else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
 			{
 				countDownText.color = Color.yellow;
 			}

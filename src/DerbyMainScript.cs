@@ -264,7 +264,7 @@ public class DerbyMainScript : MonoBehaviour {
         // In the final five seconds before the draw, input locks once: an overlay blocks clicks,
         // the hotkeys stop, and all picks are cleared and disabled. UInteracable keeps this from
         // repeating on every frame.
-        if (Globals.timeRemaining.Seconds < 5 && Globals.timeRemaining.Minutes==0 )
+        if (Globals.timeRemaining.Seconds < 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes==0 )
         {
             if (UInteracable)
             {

@@ -1108,7 +1108,7 @@ public class DoubleMainSCript : MonoBehaviour
 
 
 
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
             {
                 StartCoroutine("PlayClipUnder15");
 
@@ -1117,7 +1117,7 @@ public class DoubleMainSCript : MonoBehaviour
             // This closes every overlay, dialog and report canvas before the draw so no bet or
             // report action can start in the last seconds. The same 5-second cutoff also blocks
             // OpenAdvanceDrawCanvas.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
             {
                 if(AdvanceDraw.Advobj.M_AdvanceDrawCanvas.enabled)
                 {
@@ -1170,7 +1170,7 @@ public class DoubleMainSCript : MonoBehaviour
                 boolclipUnder5 = false;
                 StartCoroutine("PlayClipUnder5");
             }
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
             {
                 boolclipUnder5 = true;
                 StopCoroutine("Countdown");
@@ -1178,7 +1178,7 @@ public class DoubleMainSCript : MonoBehaviour
             }
             // The timer turns red at 5 s or less, yellow at 15 s or less, and green otherwise,
             // always within the last minute.
-            objCountdownTimer.transform.GetChild(0).GetComponent<Text>().color = (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0) ? Color.red : ((Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0) ? Color.yellow : Color.green);
+            objCountdownTimer.transform.GetChild(0).GetComponent<Text>().color = (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0) ? Color.red : ((Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0) ? Color.yellow : Color.green);
             yield return new WaitForEndOfFrame();
         }
     }

@@ -43,7 +43,7 @@ public class KenoCountDownScript : MonoBehaviour
                     countDownText.text = countdownValue;
                     // The flags make each warning fire only once per countdown window, since this
                     // check repeats every frame.
-                    if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
+                    if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
                     {
                         boolclipUnder15 = false;
                         StartCoroutine("PlayClipUnder15");
@@ -51,7 +51,7 @@ public class KenoCountDownScript : MonoBehaviour
                     // At five seconds or less the 15-second beeps are cut short and reset, open
                     // windows are closed, betting is locked, and any pending bet is submitted
                     // once.
-                    if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+                    if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
                     {
                         StopCoroutine("PlayClipUnder15");
                         boolclipUnder15 = true;
@@ -83,7 +83,7 @@ public class KenoCountDownScript : MonoBehaviour
                     }
                     // At zero the five-second loop is stopped and reset so the next draw can warn
                     // again.
-                    if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+                    if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
                     {
                         StopCoroutine("PlayClipUnder5");
                         boolclipUnder5 = true;
@@ -92,12 +92,12 @@ public class KenoCountDownScript : MonoBehaviour
 
                     // Red at five seconds or less, yellow up to fifteen, otherwise green, and only
                     // within the last minute.
-                    if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0)
+                    if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
                     {
                         countDownText.color = Color.red;
                     }
 
-                    else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0)
+                    else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
                     {
                         countDownText.color = Color.yellow;
                     }

@@ -43,14 +43,14 @@ public class MatkaCoundownScript : MonoBehaviour
                 countDownText.text = Globals.GetRemainingTime();
                 // Window is 6..15 seconds left; the flag makes the warning start once per draw
                 // instead of every frame.
-                if (Globals.timeRemaining.Minutes == 0 && (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5) && clipUnder15Bool == true)
+                if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5) && clipUnder15Bool == true)
                 {
                     clipUnder15Bool = false;
                     StartCoroutine("PlayClipUnder15");
                 }
                 // Window is 1..5 seconds left; the flag makes this lockdown run once per draw, and
                 // it is reset at zero for the next draw.
-                if (Globals.timeRemaining.Minutes == 0 && (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0) && clipUnder5Bool == true)
+                if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0) && clipUnder5Bool == true)
                 {
                     if (MatkaHistoryDetailScript.historyDetail != null)
                     {
@@ -117,7 +117,7 @@ public class MatkaCoundownScript : MonoBehaviour
                 }
                 // Zero seconds left: betting stays locked and the 5-second flag is re-armed for
                 // the next draw.
-                if (Globals.timeRemaining.Minutes == 0 && (Globals.timeRemaining.Seconds == 0))
+                if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && (Globals.timeRemaining.Seconds == 0))
                 {
                     Globals.boolInteractable = false;
                     StopCoroutine("PlayClipUnder5");
@@ -125,11 +125,11 @@ public class MatkaCoundownScript : MonoBehaviour
                 }
                 // Colour bands: 0..5 seconds red, 6..15 yellow, otherwise white, and only within
                 // the last minute.
-                if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0)
+                if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
                 {
                     countDownText.color = Color.red;
                 }
-                else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0)
+                else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
                 {
                     countDownText.color = Color.yellow;
                 }

@@ -1565,7 +1565,7 @@ public class RouletteMainScript : MonoBehaviour
     {
         // Zooming is refused in the last 5 seconds before an "F" draw, and while the first image
         // mask is shown.
-        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
+        if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
         {
             return;
         }
@@ -1592,7 +1592,7 @@ public class RouletteMainScript : MonoBehaviour
     }
     public void ZoomInTabelARoulette()
     {
-        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
+        if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
         {
             return;
         }
@@ -1816,7 +1816,7 @@ public class RouletteMainScript : MonoBehaviour
     #region " Eroupiean Table Zoom Section"
     public void EuropieanZoomTableImage()
     {
-        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
+        if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && drtype.Contains("F"))
         {
             return;
         }

@@ -1438,14 +1438,14 @@ public class STMainScript : MonoBehaviour
             }
             // boolclipUnder15 makes the warning start only once per round. It is reset when the
             // lock step runs.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15 == true)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15 == true)
             {
                 boolclipUnder15 = false;
                 StartCoroutine("PlayClipUnder15");
             }
             // boolclipUnder5 makes the lock step run once per round. It is re-armed when the timer
             // reaches zero.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5 == true)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5 == true)
             {
                 Globals.boolInteractable = false;
                 UIInteractable = false;
@@ -1475,7 +1475,7 @@ public class STMainScript : MonoBehaviour
                 boolclipUnder5 = false;
                 StartCoroutine("PlayClipUnder5");
             }
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
             {
 
                 boolclipUnder5 = true;
@@ -1485,7 +1485,7 @@ public class STMainScript : MonoBehaviour
             }
             // The timer text is green above 15 seconds, yellow from 15 down to 6, and red at 5 or
             // less.
-            countDownText.color = (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0) ? Color.red : (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0) ? Color.yellow : Color.green;
+            countDownText.color = (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0) ? Color.red : (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0) ? Color.yellow : Color.green;
             yield return new WaitForEndOfFrame();
         }
     }

@@ -1886,7 +1886,7 @@ public class SingleJPMainScript : MonoBehaviour
             }
 
 
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5)
             {
                 if (boolclipUnder15)
                 {
@@ -1896,7 +1896,7 @@ public class SingleJPMainScript : MonoBehaviour
             }
 
             // Runs once per round, held back by boolclipUnder5 until the count reaches zero.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0)
             {
                 if (boolclipUnder5)
                 {
@@ -1971,16 +1971,16 @@ public class SingleJPMainScript : MonoBehaviour
                 }
             }
             // At zero the flag is re-armed for the next round. OffWin restarts this coroutine.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
             {
                 boolclipUnder5 = true;
                 StopCoroutine("Countdown");
 
                 yield break;
             }
-            if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0)
+            if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
                 countDownText.color = countdownColors[0];
-            else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0)
+            else if (Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
                 countDownText.color = countdownColors[1];
             else
                 countDownText.color = countdownColors[2];

@@ -46,7 +46,7 @@ public class TDCountDownScript : MonoBehaviour {
 				
 				// The bools make each window fire once per round: 15..6 seconds starts the
 				// under-15 cue, 5..1 seconds closes betting.
-				if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds >5 && boolclipUnder15) {
+				if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds >5 && boolclipUnder15) {
 				
 					boolclipUnder15 = false;
 
@@ -55,7 +55,7 @@ public class TDCountDownScript : MonoBehaviour {
 				}
 
 				
-				if(Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0&& boolclipUnder5)
+				if(Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0&& boolclipUnder5)
 				{
 					// Open history and info windows are closed first so no panel stays usable
 					// after betting closes.
@@ -124,7 +124,7 @@ public class TDCountDownScript : MonoBehaviour {
 				
 				// At 0:00 the under-5 flag is re-armed, which lets the closing block run again
 				// next round.
-				if(Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+				if(Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
 				{
 					StopCoroutine("PlayClipUnder5");
 					
@@ -133,11 +133,11 @@ public class TDCountDownScript : MonoBehaviour {
 				
 				// Red at 5 seconds or less, yellow at 15 or less, white otherwise, all within the
 				// last minute.
-				if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0)
+				if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
 				{
 					countDownText.color=Color.red;
 				}
-				else if(Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0)
+				else if(Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
 				{
 					countDownText.color=Color.yellow;
 			

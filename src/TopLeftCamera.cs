@@ -323,7 +323,7 @@ public class TopLeftCamera : MonoBehaviour
             objRemainingTime.GetComponent<Text>().text = Globals.GetRemainingTime();
             // Re-arms both sound sequences at exactly 15 s, ahead of the 10 s and 5 s triggers of
             // the next round.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 15)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 15)
             {
                 boolclipUnder15 = true;
                 boolclipUnder5 = true;
@@ -331,7 +331,7 @@ public class TopLeftCamera : MonoBehaviour
             }
             // The 10..6 s window fires the warning sequence once; the flag stops it restarting on
             // later frames in the same window.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 10 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 10 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)
             {
                 boolclipUnder15 = false;
                 StartCoroutine("PlayClipUnder10");
@@ -339,7 +339,7 @@ public class TopLeftCamera : MonoBehaviour
             // Betting closes in the 5..1 s window: zoom out, close info and history popups,
             // disable bet controls, then submit the stake. The flag makes this happen once per
             // round.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
             {
                 if (Globals.IsZoomArRoulette && "ARoulette" == SceneManager.GetActiveScene().name)
                 {
@@ -406,13 +406,13 @@ public class TopLeftCamera : MonoBehaviour
 				StartCoroutine("PlayClipUnder5");
             }
             // Re-arms the close-of-betting block for the next round at the zero second.
-            if (Globals.timeRemaining.Minutes == 0 &&  Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 &&  Globals.timeRemaining.Seconds == 0)
             {
                 boolclipUnder5 = true;
             }
             // Unlike the one-shot block above, this runs every frame at 5 s or below so controls
             // that another script re-enables stay locked until the round ends.
-            if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0 && Globals.RouletteStarted)
+            if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.RouletteStarted)
             {
                 if (RouletteMainScript.m_roulMainScript.BetButtons != null)
                 {
@@ -459,7 +459,7 @@ public class TopLeftCamera : MonoBehaviour
                     RouletteMainScript.m_roulMainScript.deleteBetToggle.interactable = false;
                 }
             }
-            else if (Globals.timeRemaining.Seconds <= 10 && Globals.timeRemaining.Minutes == 0)
+            else if (Globals.timeRemaining.Seconds <= 10 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
             {
                 if (Globals.isMobile && !Globals.isAmericanRoullete)
                 {

@@ -1795,13 +1795,13 @@ public static bool boolTripleUIInteractable = true;
                 UIInteractable = true;
                 history.interactable = true;
             }
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15) {
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15) {
                 boolclipUnder15 = false;
                 StartCoroutine("PlayClipUnder15");
             }
             // From 5 to 1 seconds: input is locked, open history windows are closed and any bets
             // are submitted automatically. boolclipUnder5 makes this happen only once per round.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5) {
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5) {
                 Globals.boolInteractable = false;
                 UIInteractable = false;
                 m_exitButton.interactable = false;
@@ -1827,15 +1827,15 @@ public static bool boolTripleUIInteractable = true;
             }
             // At 0:00 the once-per-round flag is reset and the routine ends. OffWin starts it
             // again after the result.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0) {
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0) {
                 boolclipUnder5 = true;
                 StopCoroutine("Countdown");
                 yield break;
             }
             // The countdown is red from 5 seconds down, yellow from 15 seconds down, and green
             // otherwise.
-            countDownText.color = Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0 ? Color.red :
-                Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0 ?
+            countDownText.color = Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 ? Color.red :
+                Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 ?
                     Color.yellow : Color.green;
             yield return new WaitForEndOfFrame();
         }

@@ -1980,7 +1980,7 @@ public class TrippleJPMainScript : MonoBehaviour {
 
             // boolclipUnder15 makes the fifteen-second warning start once per draw. The
             // five-second block sets it back to true.
-            if ((Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15) && (Globals.timeRemaining.Seconds > 5)
+            if ((Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15) && (Globals.timeRemaining.Seconds > 5)
                     && boolclipUnder15)
             {
                 boolclipUnder15 = false;
@@ -1989,7 +1989,7 @@ public class TrippleJPMainScript : MonoBehaviour {
 
             // boolclipUnder5 makes the lockdown run once. It is set back to true only when the
             // timer reaches zero.
-            if ((Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5) && (Globals.timeRemaining.Seconds > 0)
+            if ((Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5) && (Globals.timeRemaining.Seconds > 0)
                     && boolclipUnder5) {
                 if (AdvanceDraw.Advobj.M_AdvanceDrawCanvas.enabled) {
 
@@ -2044,7 +2044,7 @@ public class TrippleJPMainScript : MonoBehaviour {
                 StartCoroutine("PlayClipUnder5");
             }
 
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0) {
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0) {
                 boolclipUnder5 = true;
                 StopCoroutine("Countdown");
                 yield break;
@@ -2052,8 +2052,8 @@ public class TrippleJPMainScript : MonoBehaviour {
 
             // The timer turns red at five seconds or less, yellow at fifteen or less, and is green
             // otherwise.
-            countDownText.color = (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Minutes == 0 ? Color.red :
-                                   Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Minutes == 0 ? Color.yellow : Color.green);
+            countDownText.color = (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 ? Color.red :
+                                   Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 ? Color.yellow : Color.green);
 
             yield return new WaitForEndOfFrame();
         }
