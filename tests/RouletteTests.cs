@@ -233,6 +233,10 @@ public class RouletteTests
         Click("CanvasTableUI/TierImage");
         Assert.True(RouletteMainScript.m_roulMainScript.TierZoomBoolVal);
         Assert.All(lines, l => Assert.False(l.enabled));
+        // a tier bet of a 50 chip sells 50 on each of its five numbers, each within the single maximum of 100
+        Chip("50");
+        Click("CanvasTableUI/TiersButtons/4-21-2-25-17");
+        Assert.Equal(250, Globals.TotalBet);
         Click("CanvasTableUI/m_zoomoutbutt");
         Assert.False(RouletteMainScript.m_roulMainScript.TierZoomBoolVal);
         Assert.All(lines, l => Assert.True(l.enabled));

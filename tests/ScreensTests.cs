@@ -278,6 +278,13 @@ public class ShortcutKeysTests
         // F3 and F4 first hide the object the code finds by the name "LuckPickCanvas", which this scene doesn't name so
         Key(KeyCode.F12);
         Assert.Equal(gm.BarcodeInputFiled.gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
+        // an arrow key with nothing selected doesn't lose the function key of its frame
+        Host.Click(Host.Find("ResultCanvas/closebtn"));
+        Host.Click(Host.Find("Canvas/Results/r0/No")); // a click off the buttons and fields clears the selection
+        Assert.False(gm.m_ResultCanvas.enabled);
+        Host.Press(KeyCode.LeftArrow);
+        Assert.Empty(Session.Exceptions(() => Key(KeyCode.F5)));
+        Assert.True(gm.m_ResultCanvas.enabled);
     }
 }
 

@@ -205,6 +205,12 @@ public class SkillGamesTests
         Host.Click(Host.Find("Canvas/Game/INFOPANEL/Result/Show"));
         var row = SPOTResultCretaed._objResultCreted.Prent.GetChild(0);
         Assert.All(Enumerable.Range(0, 3), g => Assert.EndsWith(No(g).Insert(1, " "), row.GetChild(g).GetChild(0).GetComponent<TMP_Text>().text));
+
+        // a first place stake shows on every series page (a place kind has only the 100 cells)
+        Host.Click(Host.Find("Canvas/Games/2"));
+        Cell(5, "7");
+        Assert.Empty(Session.Exceptions(() => Host.Click(Host.Find("Canvas/Series/Single/s4/4"))));
+        Assert.Equal("7", Host.Find("Canvas/Table/5").GetComponent<TMP_InputField>().text);
     }
 
     [Fact]
