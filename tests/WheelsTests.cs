@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -25,8 +26,8 @@ public class WheelsTests
     }
 
     /// <summary>Logs in, returns to the lobby scene as a game's exit does, clicks the menu's panel entry and its
-    /// button (named by lt_code) and picks level 1.</summary>
-    static void Lobby(string menu, string button)
+    /// button (named by lt_code) and picks the level (1 unless given).</summary>
+    static void Lobby(string menu, string button, int level = 1)
     {
         Session.Start();
         Session.Login("outlet1", "1234");
@@ -37,7 +38,7 @@ public class WheelsTests
         Assert.True(Host.Click(Host.Find("Lobby/GamesMain/" + button.PadRight(6))));
         Assert.True(Session.Until(() => Host.Find("LevelSelector/Play1") != null));
         Host.Frame();
-        Host.Click(Host.Find("LevelSelector/Play1"));
+        Host.Click(Host.Find("LevelSelector/Play" + level));
         Host.Frame();
     }
 
@@ -411,6 +412,33 @@ public class WheelsTests
         Assert.Matches("^2[1-9][0-9]5$", sale.Draws[0].Bets.Single().Pattern);
         n = int.Parse(result.Numbers[0]);
         Assert.True(Session.Until(() => Host.Find(g + "Wheel/Result/R2").GetComponent<Text>().text == (n % 10).ToString(), 8));
+    }
+
+    [Fact]
+    public void TripleLevel2StakesEveryNumberBetweenItsLimits()
+    {
+        // level 2: 5..500; chip 1 is below the minimum, so a number's first stake is 5, later ones add the chip
+        Lobby("Triple", "CF1", 2);
+        const string g = "CanvasGame/";
+        Click(g + "Chips/Toggle00");
+        Click(g + "Single/8");
+        Click(g + "Single/8");
+        Assert.Equal(6, TripleMainScript.singleBet[8]);
+        // a line raises only its numbers under the minimum: 3 holds 5, so the column gives it 1 and the others 5
+        Click(g + "Triple/3");
+        Click(g + "TripleLines/Horizontal/Buton3");
+        Assert.Equal(new[] { 6, 5, 5, 5, 5, 5, 5, 5, 5, 5 }, Enumerable.Range(0, 10).Select(i => TripleMainScript.trippleBet[i * 10 + 3]));
+        Click(g + "Triple/40"); // the row 40..49 likewise: 40 and 43 hold 5
+        Click(g + "TripleLines/Vertical/Buton4");
+        Assert.Equal(new[] { 6, 5, 5, 6, 5, 5, 5, 5, 5, 5 }, TripleMainScript.trippleBet.Skip(40).Take(10));
+        // 900 typed (a right click opens the number's field) on the empty 34 is over the maximum
+        Host.Find(g + "Triple/34").GetComponent<TrippleBetButtonScript>().OnPointerDown(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Right });
+        foreach (var k in new[] { KeyCode.Alpha9, KeyCode.Alpha0, KeyCode.Alpha0, KeyCode.Return }) { Host.Press(k); Host.Frame(); }
+        Assert.Equal(0, TripleMainScript.trippleBet[34]);
+        Assert.Equal("You Reached to 500", Session.Message());
+        // a lucky pick takes the place of the triples, each at the minimum
+        Click(g + "LuckyPick/Buton5");
+        Assert.Equal(new[] { 5, 5, 5, 5, 5 }, TripleMainScript.trippleBet.Where(b => b != 0));
     }
 
     [Fact]
