@@ -15,7 +15,7 @@ public class LotteryTests
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
         Host.Frame(); Host.Frame(); // the first game's Start, which its exit on the tab switch needs
-        GameSwtichOnTab.OnOffTabs(true);
+        GameSwtichOnTab.OnOffTabs(true); // as a game's start shows the tab bar again
         Assert.True(Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 H")));
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "HEATSKILL4D" && TableLottery.instance != null));
         Host.Frame(); Host.Frame();
@@ -94,6 +94,13 @@ public class LotteryTests
         Assert.Equal(Enumerable.Range(20, 10), Enumerable.Range(0, 100).Where(i => Stakes()[i] == 3));
         Host.Click(Host.Find("Game/ClearBtn"));
         Assert.Equal(0, Stakes().Sum());
+        // a negative amount stakes nothing (pasted: typing stops at the lone '-', which int.Parse refuses)
+        foreach (var field in new[] { "Game/Cols/1", "Game/Rows/2", "Game/Table/55" })
+        {
+            Host.Find(field).GetComponent<TMP_InputField>().text = "-5";
+            Assert.Equal(0, Stakes().Sum());
+        }
+        Host.Click(Host.Find("Game/ClearBtn"));
 
         table.FamilyToggle.isOn = true;
         Host.Type(Host.Find("Game/Table/12"), "1");
@@ -121,7 +128,7 @@ public class LotteryTests
         Session.Login("outlet1", "1234");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
         Host.Frame(); Host.Frame(); // the first game's Start, which its exit on the tab switch needs
-        GameSwtichOnTab.OnOffTabs(true);
+        GameSwtichOnTab.OnOffTabs(true); // as a game's start shows the tab bar again
         Assert.True(Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 4D")));
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "FOUR_DIGIT_S3" && TableLottery.instance != null));
         Host.Frame();
@@ -132,6 +139,23 @@ public class LotteryTests
     }
 
     static string Text(string path) => Host.Find(path).GetComponent<TMP_Text>().text;
+
+    [Fact]
+    public void TheLobbysFourDigitMenuClickedTwiceKeepsOneCopyOfItsCodesAndTheTabOpens()
+    {
+        Session.Start();
+        Session.Login("outlet1", "1234");
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "DOUBLEJP"));
+        Assert.True(Host.Click(Host.Find("CanvasGame/Main/Exitbutton"))); // back to the lobby
+        Assert.True(Session.Until(() => Host.Find("Lobby/PanelList/Skill11 4D") != null));
+        Assert.True(Host.Click(Host.Find("Lobby/PanelList/Skill11 4D")));
+        Assert.True(Host.Click(Host.Find("Lobby/PanelList/Skill11 4D")));
+        Assert.Equal(10, Globals.FOURDIGITLIST.Count); // one copy of the menu's 4D codes, which the lobby's 4D button reads
+        GameSwtichOnTab.OnOffTabs(true); // as a game's start shows the tab bar again
+        Assert.Empty(Session.Exceptions(() => Host.Click(Host.Find("CanvasServer(Clone)/TabBar/HorizontalLine/Skill11 4D"))));
+        Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "FOUR_DIGIT_S3" && TableLottery.instance != null));
+        Assert.Equal(10, Globals.FOURDIGITLIST.Count);
+    }
 
     [Fact]
     public void FourDigitStakesOfTwoSeriesGoOutAsOneSaleAndTheDrawAndHistoryShow()
@@ -233,5 +257,15 @@ public class LotteryTests
         Host.Click(Host.Find("Game/Series/1"));
         var r = Session.Server.State.DrawNow("1019");
         Assert.True(Session.Until(() => gm.Result.Any(x => x.activeSelf && x.transform.GetChild(1).GetComponent<TMP_Text>().text == r.Numbers[0]), 5));
+
+        // all series (the multi toggle turns on all ten): the grid's stake goes to each, so the cost, though not the
+        // quantity, is over the balance
+        Host.Click(GameObject.Find("MsgBox(Clone)")); // closes the refusal above
+        Host.Frame();
+        Host.Click(Host.Find("Game/AllSeries"));
+        Host.Click(Host.Find("Game/AllSeries/MultiToggle"));
+        Host.Type(Host.Find("Game/Table/5"), ((int)Globals.UserMoney / 15).ToString());
+        Host.Click(Host.Find("Game/Buy"));
+        Assert.Equal("Low Balance", Session.Message());
     }
 }
