@@ -167,7 +167,7 @@ public class CardTablesTests
         Assert.Equal(new[] { ("0648", 10), ("1513", 10), ("1953", 10) }, sale.Draws[0].Bets.Select(b => (b.Pattern, b.Qty)));
         Assert.Equal(("0225", 170.0), (r.Numbers[0], state.Winning(sale)));
         var row = Globals.listHistory.Single(h => h.trans_id == sale.SrvTrno.ToString());
-        Assert.Equal("225", row.result); // this branch of the broadcast leaves the row's win at 0 (Client.4.cs)
+        Assert.Equal("225", row.result); // this branch of the broadcast leaves the row's win at 0 (Client.ResultBroadcast.cs)
         Host.Click(main.historyButton.gameObject);
         var list = Host.Find("HistoryWindow/Back/Panel/PanelHistoryList").transform;
         var shown = Enumerable.Range(0, list.childCount).Select(i => list.GetChild(i))

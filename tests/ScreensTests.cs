@@ -98,7 +98,7 @@ public class ScreensTests
         Buy();
         Host.Click(Host.Find("ReportCanvas/FromCalenderbtn"));
         Assert.True(Host.Find("DatePickerCanvas").GetComponent<Canvas>().enabled);
-        // back, back, forward: the month before this one (the first arrow counts from the machine's month)
+        // back, back, forward: the month before this one (each arrow counts from the month shown, at first this one)
         foreach (var a in new[] { "m_backMOnthBUtt", "m_backMOnthBUtt", "m_frontMonthBUtt" }) Host.Click(Host.Find("DatePickerCanvas/" + a));
         var prev = DateTime.Now.AddMonths(-1);
         Assert.Equal(prev.ToString("MMMM"), Host.Find("DatePickerCanvas/m_monthText").GetComponent<Text>().text);
