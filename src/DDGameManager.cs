@@ -577,19 +577,19 @@ public class DDGameManager : MonoBehaviour
     }
     #endregion
     #endregion
+    Coroutine countdownRoutine;
     /// <summary>
     /// Timer Method
     /// </summary>
     /// <returns></returns>
-    Coroutine countdownRoutine;
     public IEnumerator Countdown()
     {
         while (true)
         {
             Globals.GetRemainingTime();
             TimeToDraw.text = Globals.timeRemaining.Hours.ToString("00") + ":" + Globals.timeRemaining.Minutes.ToString("00") + ":" + Globals.timeRemaining.Seconds.ToString("00");
-            // Hours are not checked, so this fires only when the remaining time falls to zero
-            // minutes and seconds; it repeats each frame while that holds.
+            // This fires when the remaining time falls to zero; it repeats each frame while that
+            // holds.
             if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 00 && Globals.timeRemaining.Seconds <= 00 && drawoverindicate)
             {
                 Globals.GetLastDraw();

@@ -307,11 +307,20 @@ public abstract class GAME_PARENT : MonoBehaviour
             return (Globals.UserMoney);
         }       
     }
+    protected Coroutine countdownRoutine;
+    /// <summary>Stops the running countdown, if any, and starts it again.</summary>
+    protected void RestartCountdown()
+    {
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
+    }
     /// <summary>
     /// Coroutine that will act as the countdown timer and call the necessary methods on each interval
     /// </summary>
     /// <returns></returns>
-    protected Coroutine countdownRoutine;
     public IEnumerator Countdown()
     {
         while (true)

@@ -477,11 +477,20 @@ public class GameController : MonoBehaviour
     }
 
     #region "COUNT DOWN TIMER "
+    protected Coroutine countdownRoutine;
+    /// <summary>Stops the running countdown, if any, and starts it again.</summary>
+    protected void RestartCountdown()
+    {
+        if (countdownRoutine != null)
+        {
+            StopCoroutine(countdownRoutine);
+        }
+        countdownRoutine = StartCoroutine(Countdown());
+    }
     /// <summary>
     /// Runs every frame for as long as the controller is alive and is started only for draw types
     /// containing "F". The minutes shown fold hours in, so 1 h 5 m 9 s displays as 65:09.
     /// </summary>
-    protected Coroutine countdownRoutine;
     public IEnumerator Countdown()
     {
         while (true)

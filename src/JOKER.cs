@@ -217,11 +217,7 @@ public class JOKER : GAME_PARENT
             resultArray[i].transform.GetChild(1).GetComponent<TMP_Text>().text = _time.ConvertFromToTime("HH:mm", "h:mm tt");
         }
         Globals.GetLastDraw();
-        if (countdownRoutine != null)
-        {
-            StopCoroutine(countdownRoutine);
-        }
-        countdownRoutine = StartCoroutine(Countdown());
+        RestartCountdown();
         Globals.RestartBroadcastReseiver(false);
         drawoverindicate = true;
     }

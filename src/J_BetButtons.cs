@@ -28,8 +28,7 @@ public class J_BetButtons : BET_CONTROLLER, IPointerClickHandler
     }
     public void GetLimit()
     {
-        // The Joker limits are cast to int, so any fraction is dropped; this must run before
-        // InsertBet checks a chip.
+        // This must run before InsertBet checks a chip.
         LowerLimit = Globals.JokerMinLimit;
         UpperLimit = Globals.JokerMaxLimit;
     }

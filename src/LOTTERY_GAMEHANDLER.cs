@@ -384,8 +384,7 @@ public class LOTTERY_GAMEHANDLER : MonoBehaviour
             hours = Globals.timeRemaining.Hours * 60;
             minutes = Globals.timeRemaining.Minutes + hours;
             TimeToDraw.text = minutes.ToString("00") + ":" + Globals.timeRemaining.Seconds.ToString("00");
-            // This check looks only at the Minutes part, so with an hour or more left it also
-            // fires in the last five seconds of a minute.
+            // This check fires in the last five seconds before the draw.
             if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0&& m_AdvanceCanvas.enabled)
             {
                 m_AdvanceCanvas.transform.GetComponent<SPOTAdvanceDraw>().OnClikedCancel();

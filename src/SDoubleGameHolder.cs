@@ -122,11 +122,7 @@ public class SDoubleGameHolder : GameController
         }
         
         Globals.GetLastDraw();
-        if (countdownRoutine != null)
-        {
-            StopCoroutine(countdownRoutine);
-        }
-        countdownRoutine = StartCoroutine(Countdown());
+        RestartCountdown();
         Globals.RestartBroadcastReseiver(false);
 
     }

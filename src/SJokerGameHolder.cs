@@ -184,11 +184,7 @@ public class SJokerGameHolder : GameController
             print(Character + "---- result--  " + Number + "    " + Time + " ---" + Encoding.ASCII.GetString(Globals.DrawResultList[Globals.DrawResultList.Count - 1 - i].slno));
         }
         Globals.GetLastDraw();
-        if (countdownRoutine != null)
-        {
-            StopCoroutine(countdownRoutine);
-        }
-        countdownRoutine = StartCoroutine(Countdown());
+        RestartCountdown();
         Globals.RestartBroadcastReseiver(false);
     }
 

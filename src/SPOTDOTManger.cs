@@ -135,11 +135,7 @@ public class SPOTDOTManger : GameController
         }
                     
         Globals.GetLastDraw();
-        if (countdownRoutine != null)
-        {
-            StopCoroutine(countdownRoutine);
-        }
-        countdownRoutine = StartCoroutine(Countdown());
+        RestartCountdown();
         Globals.RestartBroadcastReseiver(false);
         RuntimeImageChange();
 

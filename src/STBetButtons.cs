@@ -294,7 +294,7 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 			int num = int.Parse(myInput.text);
 			if (num > 0 && (long)STMainScript.Balance - Globals.TotalBet >= num && STMainScript.boolSubmitVal)
 			{
-				// For a spot that starts empty, betCount is also checked against betCountLimit.
+				// The upper limit applies to a spot that starts empty as well.
 				if ((long)(STMainScript.singleBet[currentButton] + num) > Globals.SingleUpperLimitValue)
 				{
 					myInput.text = "";

@@ -750,11 +750,7 @@ public class Spot3GameManger : GameController
         }
 
         Globals.GetLastDraw();
-        if (countdownRoutine != null)
-        {
-            StopCoroutine(countdownRoutine);
-        }
-        countdownRoutine = StartCoroutine(Countdown());
+        RestartCountdown();
         Globals.RestartBroadcastReseiver(false);
 
     }

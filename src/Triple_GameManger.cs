@@ -711,11 +711,10 @@ public class Triple_GameManger : MonoBehaviour
     }
     int counter = 1000;
 
-    /// <summary>
-    /// Runs every frame until the remaining time reaches 0:00. The minutes and seconds checks
-    /// ignore Hours, so they also fire at the same minute and second marks an hour out.
-    /// </summary>
     Coroutine countdownRoutine;
+    /// <summary>
+    /// Runs every frame until the remaining time reaches 0:00.
+    /// </summary>
     public IEnumerator Countdown()
     {
         for (;;)

@@ -416,11 +416,7 @@ public class UpDownGameHolder : GAME_PARENT
         }
 
         Globals.GetLastDraw();
-        if (countdownRoutine != null)
-        {
-            StopCoroutine(countdownRoutine);
-        }
-        countdownRoutine = StartCoroutine(Countdown());
+        RestartCountdown();
         Globals.RestartBroadcastReseiver(false);
         Globals.boolInteractable = true;
 
