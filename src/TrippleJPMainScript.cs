@@ -507,7 +507,7 @@ public class TrippleJPMainScript : MonoBehaviour {
 					graph.transform.GetChild(2).GetComponentInChildren<Text>().text = winners[2].ToString();
                     graph.transform.GetChild(3).GetComponentInChildren<Text>().text = num.ToString()+"x";
 
-                    if (Globals.valTrippleJP != 0)
+                    if (GetWinningNumber() >= 0)
                     {
                         
                         winno = -1;
@@ -1444,7 +1444,7 @@ public class TrippleJPMainScript : MonoBehaviour {
         }
 
 
-        if (Globals.valTrippleJP != 0)
+        if (GetWinningNumber() >= 0)
         {
             winno = -1;
 
