@@ -33,7 +33,7 @@ public class UpdaterTests
             var check = Host.Add<CasinoVersionCheck>(go);
             check.m_msgBox.SetActive(false); // no update offered: filedownload would not start even past the keystore
             Host.Frame();
-            Scenes.Set(check, "percentage", 100.0);
+            // no percentage set: the server sent no content length, so the download ends short of 100
             typeof(CasinoVersionCheck).GetMethod("client_DownloadFileCompleted", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(check, new object[] { null, new AsyncCompletedEventArgs(null, false, null) });
             Host.Frame();
@@ -46,5 +46,20 @@ public class UpdaterTests
             Directory.SetCurrentDirectory(before);
             Directory.Delete(top, true);
         }
+    }
+
+    [Fact]
+    public void DownloadErrorTakesTheCancelPath()
+    {
+        Host.Reset();
+        var check = Host.Add<CasinoVersionCheck>(Host.NewObject("Updater"));
+        check.m_msgBox.SetActive(false);
+        Host.Frame();
+        Scenes.Set(check, "percentage", 100.0); // all bytes counted, yet the download ends with an error
+        typeof(CasinoVersionCheck).GetMethod("client_DownloadFileCompleted", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(check, new object[] { null, new AsyncCompletedEventArgs(new IOException("connection reset"), false, null) });
+        Host.Frame();
+
+        Assert.Equal("Download Canceled Retry", check.m_downloadMsgText.text);
     }
 }
