@@ -188,11 +188,14 @@ public class ScreensTests
     [Fact]
     public void OpeningClosingListsTicketAndBets()
     {
+        Transform Row(GameServer.Ticket x) => Host.Find("BalanceCanvas/List").transform.Cast<Transform>().Skip(1)
+            .First(r => r.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text == x.SrvTrno.ToString());
+        string KindBets() => string.Join("|", Host.Find("BalanceCanvas/Detail/List").transform.Cast<Transform>().Skip(1)
+            .Select(x => string.Join("|", x.Cast<Transform>().Take(2).Select(c => c.GetChild(0).GetComponent<TMPro.TMP_Text>().text.Trim()))));
         var t = Buy(2, 5);
         Host.Click(Host.Find("BalanceOpen"));
         Assert.True(Host.Find("BalanceCanvas").GetComponent<Canvas>().enabled, Session.Message());
-        var row = Host.Find("BalanceCanvas/List").transform.Cast<Transform>().Skip(1)
-            .First(x => x.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text == t.SrvTrno.ToString());
+        var row = Row(t);
         Assert.Equal("-" + t.Amount, row.GetChild(5).GetChild(0).GetComponent<TMPro.TMP_Text>().text); // in/out: no win yet
         Host.Click(row.GetChild(0).gameObject);
         var bets = Host.Find("BalanceCanvas/Detail/List").transform.Cast<Transform>().Skip(1)
@@ -201,12 +204,19 @@ public class ScreensTests
 
         t = BuyPickThree(); // each bet with its kind, numbered from 1 as the sale reply has it
         Host.Click(Host.Find("BalanceOpen"));
-        row = Host.Find("BalanceCanvas/List").transform.Cast<Transform>().Skip(1)
-            .First(x => x.GetChild(0).GetChild(0).GetComponent<TMPro.TMP_Text>().text == t.SrvTrno.ToString());
-        Host.Click(row.GetChild(0).gameObject);
-        bets = Host.Find("BalanceCanvas/Detail/List").transform.Cast<Transform>().Skip(1)
-            .Select(x => string.Join("|", x.Cast<Transform>().Take(2).Select(c => c.GetChild(0).GetComponent<TMPro.TMP_Text>().text.Trim()))).ToList();
-        Assert.Equal("STRIGHT-005|2|STRIGHT-017|3", string.Join("|", bets));
+        Host.Click(Row(t).GetChild(0).gameObject);
+        Assert.Equal("STRIGHT-005|2|STRIGHT-017|3", KindBets());
+
+        // the next ticket's row shows its own bets only: the rows of the one shown before go
+        Host.Click(Host.Find("BalanceCanvas/Close"));
+        int before = Session.Server.State.Tickets.Count;
+        Host.Type(Host.Find("Canvas/Table/9"), "1");
+        Host.Click(Host.Find("Canvas/Game/Buy"));
+        Assert.True(Session.Until(() => Session.Server.State.Tickets.Count > before, 5), Session.Message());
+        Host.Click(Host.Find("BalanceOpen"));
+        Host.Click(Row(Session.Server.State.Tickets.Last()).GetChild(0).gameObject);
+        Host.Frame();
+        Assert.Equal("STRIGHT-009|1", KindBets());
     }
 
     [Fact]
