@@ -136,6 +136,22 @@ public class CardTablesTests
     }
 
     [Fact]
+    public void TimerBaccaratTakesBetsWithOverAMinuteLeftAndFewSeconds()
+    {
+        // the server clock (taken at login) 70 s before a 5-minute draw; the spot is clicked at 1:01..1:04 left
+        WheelsTests.BeforeDraw(70);
+        try
+        {
+            Open("Baccarat Timer", "TF1");
+            Host.Click(Chip("Layout/ChipRow/chipContainer", "10"));
+            Assert.True(Session.Until(() => Globals.timeRemaining.Minutes == 1 && Globals.timeRemaining.Seconds is > 0 and < 5, 15));
+            Host.Click(Host.Find("Layout/BetButtons/Player"));
+            Assert.Equal(10, Globals.TotalBet);
+        }
+        finally { WheelsTests.RealClock(); }
+    }
+
+    [Fact]
     public void ThreeDiceBetsGoOutAsOneSaleAndTheDrawPaysThem()
     {
         Open("Three Dice", "IO1");

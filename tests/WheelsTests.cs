@@ -44,14 +44,14 @@ public class WheelsTests
 
     /// <summary>Moves the server's clock (which the terminal takes at login) to that many seconds before a draw; RealClock
     /// moves it back once the test's draws are made, before the shifted clock reaches the draw time of every other game.</summary>
-    static void BeforeDraw(int seconds)
+    internal static void BeforeDraw(int seconds)
     {
         var now = System.DateTime.Now;
         var shift = now.Date.AddMinutes(System.Math.Floor(now.TimeOfDay.TotalMinutes / 5) * 5 + 5).AddSeconds(-seconds) - now;
         Session.Server.State.Clock = () => System.DateTime.Now + shift;
     }
 
-    static void RealClock() => Session.Server.State.Clock = () => System.DateTime.Now;
+    internal static void RealClock() => Session.Server.State.Clock = () => System.DateTime.Now;
 
     /// <summary>Moves the terminal's clock (taken from the server's at login) to 6 s before its draw, as the user's wait
     /// would, and waits for the countdown's lock (and the sale the lock makes, if any): one new ticket since tickets, and
