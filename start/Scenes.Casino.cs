@@ -405,7 +405,13 @@ public static partial class Scenes
         mode.boxVerticalInputFields = Line(m + "/GridBox/Vertical", 12);
         // box combinations: 30 pairs of fields named by number: runners ("12Z"), then the quantity
         mode.controlGridBoxCombinations = Go(m + "/GridBoxCombinations");
-        for (int i = 0; i < 60; i++) Field(m + "/GridBoxCombinations/" + i, "BoxCombinationsInputField", i % 2 == 0 ? DerbyInputTypes.PositiveIntegersWithZCharacter : DerbyInputTypes.PositiveIntegers);
+        // a row per pair, navigation explicit: the runners' field leads right to its quantity, which stays locked until they
+        // are typed (DerbyValidateInput)
+        var combos = new InputField[60];
+        for (int i = 0; i < 60; i++) combos[i] = Field(m + "/GridBoxCombinations/" + i, "BoxCombinationsInputField", i % 2 == 0 ? DerbyInputTypes.PositiveIntegersWithZCharacter : DerbyInputTypes.PositiveIntegers);
+        for (int i = 0; i < 60; i++)
+            combos[i].navigation = new Navigation { mode = Navigation.Mode.Explicit, selectOnLeft = i % 2 == 1 ? combos[i - 1] : null, selectOnRight = i % 2 == 0 ? combos[i + 1] : null,
+                selectOnUp = i >= 2 ? combos[i - 2] : null, selectOnDown = i < 58 ? combos[i + 2] : null };
         // lucky pick buttons, named by how many picks they make
         mode.luckyPick = Go(m + "/LuckyPick");
         mode.luckyPickButtons = new Button[9];

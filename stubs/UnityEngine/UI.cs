@@ -296,10 +296,23 @@ namespace UnityEngine.UI
                 if (all.Contains(order[j])) return order[j];
             return null;
         }
-        public virtual Selectable FindSelectableOnLeft() => FindSelectable(transform.rotation * Vector3.left);
-        public virtual Selectable FindSelectableOnRight() => FindSelectable(transform.rotation * Vector3.right);
-        public virtual Selectable FindSelectableOnUp() => FindSelectable(transform.rotation * Vector3.up);
-        public virtual Selectable FindSelectableOnDown() => FindSelectable(transform.rotation * Vector3.down);
+        /// <summary>Explicit navigation names each neighbour, locked or not; otherwise it is found by place.</summary>
+        public Navigation navigation { get; set; }
+        bool Explicit => navigation.mode == Navigation.Mode.Explicit;
+        public virtual Selectable FindSelectableOnLeft() => Explicit ? navigation.selectOnLeft : FindSelectable(transform.rotation * Vector3.left);
+        public virtual Selectable FindSelectableOnRight() => Explicit ? navigation.selectOnRight : FindSelectable(transform.rotation * Vector3.right);
+        public virtual Selectable FindSelectableOnUp() => Explicit ? navigation.selectOnUp : FindSelectable(transform.rotation * Vector3.up);
+        public virtual Selectable FindSelectableOnDown() => Explicit ? navigation.selectOnDown : FindSelectable(transform.rotation * Vector3.down);
+    }
+
+    public struct Navigation
+    {
+        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public Mode mode { get; set; }
+        public Selectable selectOnUp { get; set; }
+        public Selectable selectOnDown { get; set; }
+        public Selectable selectOnLeft { get; set; }
+        public Selectable selectOnRight { get; set; }
     }
 
     public class Button : Selectable, IPointerClickHandler, ISubmitHandler
