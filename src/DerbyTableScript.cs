@@ -36,10 +36,9 @@ public class DerbyTableScript : MonoBehaviour
                 if (cart.myBets.SequenceEqual(DerbyMainScript.cartList[i].myBets) && cart.myplayOption == DerbyMainScript.cartList[i].myplayOption)
                 {
                     DerbyMyCart current = DerbyMainScript.cartList[i];
-                    // The quantity field is parsed again for the total, so both additions use the
-                    // same typed value; non-numeric text throws here.
+                    // The total follows in UpdateRow, by the row's difference; non-numeric text
+                    // throws here.
                     current.myQuantity += int.Parse(DerbyMainScript.mainScript.quantityInputField.text);
-                    DerbyMainScript.TotalQuantity = DerbyMainScript.TotalQuantity + int.Parse(DerbyMainScript.mainScript.quantityInputField.text);
                     // The cart entry is copied out, changed and written back, so the list holds
                     // the new quantity.
                     DerbyMainScript.cartList[i] = current;
