@@ -407,14 +407,14 @@ public class DerbyMainScript : MonoBehaviour {
         if (secondToggles[toggleIndex].isOn)
         {
 
-            if (mainBet.Count < 2)
+            // A third place adds 5 to playOption; with none picked yet second place goes last.
+            if (playOption < 5)
             {
                 mainBet.Add(toggleIndex == 9 ? 0 : toggleIndex + 1);
             }
             else
             {
-                // Second place goes before the last entry when mainBet already holds two values.
-                // This keeps it ahead of a third-place pick that was added earlier.
+                // Second place goes before the last entry, the third-place pick made earlier.
                 mainBet.Insert(mainBet.Count - 1, toggleIndex == 9 ? 0 : toggleIndex + 1);
             }
 
