@@ -1449,7 +1449,7 @@ public partial class Client : MonoBehaviour
                     else if (DerbyMainScript.CurrentScheme == BettingScheme.BoxCombinations)
                     {
                         // Box-combination inputs come in pairs: a label at m, then its quantity at
-                        // m+1. The extra m++ moves to the next pair.
+                        // m+1. The extra m++ moves to the next pair, filled or not.
                         for (m = 0; m < DerbyPlayModeScript.boxCombinationInputs.GetLength(0) - 1; m++)
                         {
                             if (DerbyPlayModeScript.boxCombinationInputs[m + 1] != "" && DerbyPlayModeScript.boxCombinationInputs[m + 1] != null)
@@ -1466,8 +1466,8 @@ public partial class Client : MonoBehaviour
                                     DataToWrite[cc] = tmp[tp];
                                     cc++;
                                 }
-                                m++;
                             }
+                            m++;
                         }
                     }
                     else

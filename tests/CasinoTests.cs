@@ -304,6 +304,13 @@ public class CasinoTests
         Click("Derby/FirstUI/Second/H3"); Click("Derby/FirstUI/AddToCart"); Host.Frame();
         Assert.True(Host.Click(DerbyMainScript.rows[2].removeButton.gameObject));
         Assert.Equal(new[] { "Sequence", "First Position" }, DerbyMainScript.cartList.Select(c => c.myplayOption));
+        // the same horse and place again raises its row, and the total, by the quantity once; a third place ticked before
+        // the second keeps the runners in place order
+        Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/AddToCart"); Host.Frame();
+        Assert.Equal((2, 3), (DerbyMainScript.cartList[1].myQuantity, DerbyMainScript.TotalQuantity));
+        Click("Derby/FirstUI/Third/H1"); Click("Derby/FirstUI/Second/H7"); Click("Derby/FirstUI/AddToCart"); Host.Frame();
+        Assert.Equal("Back Pair", DerbyMainScript.cartList[2].myplayOption);
+        Assert.Equal(new[] { 7, 1 }, DerbyMainScript.cartList[2].myBets);
         Click("Derby/m_topButtons/Lobby");
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Login"));
     }
@@ -364,6 +371,15 @@ public class CasinoTests
         Assert.Equal(("202", 2), (bets[0].Numbers[0].Substring(0, 3), bets[0].Qty)); // "2" front pair, runner - 1, a filler
         Assert.Equal(Enumerable.Range(0, 9).Select(i => "29" + i), bets.Skip(1).Select(b => b.Numbers[0].Substring(0, 3)));
         Assert.All(bets.Skip(1), b => Assert.Equal(1, b.Qty));
+
+        // box combinations: a pair left empty before a filled one sells the filled pair alone
+        Click("Derby/PlayModeGroup/BoxButton");
+        Click("Derby/PlayModeGroup/Box/BoxCombinations");
+        Host.Type(Host.Find("Derby/PlayModeGroup/GridBoxCombinations/2"), "345");
+        Host.Type(Host.Find("Derby/PlayModeGroup/GridBoxCombinations/3"), "2");
+        Assert.Equal(2, DerbyMainScript.TotalQuantity);
+        var box = Assert.Single(Assert.Single(Buy(DerbyMainScript.mainScript.Play).Draws).Bets);
+        Assert.Equal(("1234", 2), (box.Numbers[0], box.Qty));
     }
 
     [Fact]
