@@ -1192,7 +1192,7 @@ public class MatkaMainScript : MonoBehaviour {
                 // Reverses a last-bet or double action. Qty holds the factor that was pushed: 1
                 // for last bet, 2 for double. Each button keeps Bet - Bet/Qty. For a double, a bet
                 // of 20 keeps 20 - 20/2 = 10, so 10 is removed. For a plain last bet the result is
-                // 0, so the button and TotalBet are reset to zero.
+                // 0, so the button's whole stake comes off TotalBet and the button is reset to zero.
                 case Operation.LastBet:
                     foreach (MTKCart item in previousBet)
                     {
@@ -1206,8 +1206,8 @@ public class MatkaMainScript : MonoBehaviour {
                         }
                         else
                         { 
+                            TotalBet -= item.Button.Bet;
                             item.Button.Bet = 0;
-                            TotalBet = 0;
                         } 
                     }
 

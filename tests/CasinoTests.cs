@@ -174,6 +174,17 @@ public class CasinoTests
         // round 2: the last bet repeats the whole table, sold to the next draw
         Click("MatkaGame/lastBetButton");
         Assert.Equal(65, MatkaMainScript.TotalBet);
+        // a cell's stake taken off, the rest doubled: undoing the double leaves the rest, the second undo the cell
+        Host.Find("MatkaGame/deleteToggle").GetComponent<Toggle>().isOn = true;
+        Click("MatkaGame/Cells/Cell3");
+        Host.Find("MatkaGame/deleteToggle").GetComponent<Toggle>().isOn = false;
+        float rest = MatkaMainScript.TotalBet;
+        Click("MatkaGame/doubleUpButton");
+        Assert.Equal(2 * rest, MatkaMainScript.TotalBet);
+        Click("MatkaGame/undoButton");
+        Assert.Equal(rest, MatkaMainScript.TotalBet);
+        Click("MatkaGame/undoButton");
+        Assert.Equal(65, MatkaMainScript.TotalBet);
         var t2 = Buy(() => Click("MatkaGame/spinButton"));
         Assert.Equal(11, Assert.Single(t2.Draws).Bets.Count);
         Assert.NotNull(Session.Server.State.DrawNow("M"));
