@@ -727,7 +727,8 @@ public class MatkaMainScript : MonoBehaviour {
         // 1-3 and 4-6 both show hundreds, tens and ones, so 128 shows 1, 2, 8 twice.
         if (lastres && Globals.DrawResultList.Count > 0)
         {
-            int result = int.Parse(Encoding.ASCII.GetString(Globals.DrawResultList[Globals.DrawResultList.Count - 1].slno));
+            // The number is characters 1-3 of slno, as in the rows above.
+            int result = int.Parse(Encoding.ASCII.GetString(Globals.DrawResultList[Globals.DrawResultList.Count - 1].slno).Substring(1, 3));
             int one = result % 10;
             int ten = result / 10 % 10;
             int hun = result / 100;
