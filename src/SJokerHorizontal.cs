@@ -68,9 +68,9 @@ public class SJokerHorizontal : MonoBehaviour, IPointerClickHandler
     }
     void HorizontalAddONBet() 
     {
-        // The balance is checked for one chip only, though CUSTOM_CALL then adds that chip to
-        // every matching cell, and each cell repeats the check for itself.
-        if (!CheckBalenceLimit(SJokerGameHolder._objSjoker.ChipSelect))
+        // The balance must cover the chip on each of the strip's four cells, as CUSTOM_CALL adds
+        // it to every matching cell; each cell repeats the check for itself.
+        if (!CheckBalenceLimit(SJokerGameHolder._objSjoker.ChipSelect * 4))
         {
             MessageBox.Show("LOW BALENCE");
             return;

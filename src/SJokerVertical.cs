@@ -64,7 +64,8 @@ public class SJokerVertical : MonoBehaviour, IPointerClickHandler
     }
     public void VerticalAddOnBet()
     {
-        if (!CheckBalenceLimit(SJokerGameHolder._objSjoker.ChipSelect))
+        // The chip goes on each of the strip's four cells.
+        if (!CheckBalenceLimit(SJokerGameHolder._objSjoker.ChipSelect * 4))
         {
             MessageBox.Show("LOW BALENCE");
             return;
