@@ -254,11 +254,15 @@ public class AdvanceDraw : MonoBehaviour
                 TotalAmount += TrippleJPMainScript.doubleBet[i];
             for (i = 0; i < TrippleJPMainScript.trippleBet.Length; i++)
                 TotalAmount += TrippleJPMainScript.trippleBet[i];
+
+            Globals.TotalBet = TotalAmount;
         }
         else if (scene.name == "Matka")
         {
             for (i = 0; i < MatkaMainScript.buttons.Length; i++)
                 TotalAmount += MatkaMainScript.mainScript.betButtons[i].Bet;
+
+            Globals.TotalBet = TotalAmount;
         }
         else if (scene.name == "FOUR_DIGIT" || scene.name == "HEATSKILL4D")
         {
