@@ -570,9 +570,8 @@ public class CustomizeGameHolder : MonoBehaviour {
 	}
  
 	/// <summary>
-	/// Same as Calculation, but stores into the given index while still skipping the current tab
-	/// when summing the others. A different index therefore leaves the current tab's stored total
-	/// out of the overall.
+	/// Same as Calculation, but for the given index: its total is stored there and the others are
+	/// added to it.
 	/// </summary>
 	public void IsAllBetCaluclations(int index)
  	{
@@ -589,7 +588,7 @@ public class CustomizeGameHolder : MonoBehaviour {
 		TotalOfAll[index] = total;
 		for(int i = 0; i < TotalOfAll.Length; i++)
 		{
-			if(gameToggle.SwtichSeriesOnIndex != i )
+			if(index != i )
 			{
 				total+=TotalOfAll[i];
 			}
