@@ -261,10 +261,10 @@ public class DerbyMainScript : MonoBehaviour {
         DateTime Date = Globals.GetServerTime(); ;
         timertext.text = Date.ToString();
 
-        // In the final five seconds before the draw, input locks once: an overlay blocks clicks,
+        // In the final five seconds before a timer draw, input locks once: an overlay blocks clicks,
         // the hotkeys stop, and all picks are cleared and disabled. UInteracable keeps this from
         // repeating on every frame.
-        if (Globals.timeRemaining.Seconds < 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes==0 )
+        if (drtype.Contains("F") && Globals.timeRemaining.Seconds < 5 && Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes==0 )
         {
             if (UInteracable)
             {

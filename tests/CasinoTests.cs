@@ -394,6 +394,15 @@ public class CasinoTests
     }
 
     [Fact]
+    public void DerbySpinTakesPicksAndItsPlayButtonSells()
+    {
+        OpenFromLobby("Derby Spin", "DO1", "Derby", true);
+        Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/AddToCart"); Host.Frame();
+        var b = Assert.Single(Assert.Single(Buy(() => Click("Derby/objPlay")).Draws).Bets);
+        Assert.Equal(("DO1", 1), (LastTicket().Draws[0].LtCode.Trim(), b.Qty));
+    }
+
+    [Fact]
     public void DerbyKindsPayByPlaceAndTheRaceHasThreeRunners()
     {
         var g = Session.Server.State.Game("DF1");
