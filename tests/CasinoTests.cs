@@ -400,6 +400,9 @@ public class CasinoTests
         Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/AddToCart"); Host.Frame();
         var b = Assert.Single(Assert.Single(Buy(() => Click("Derby/objPlay")).Draws).Bets);
         Assert.Equal(("DO1", 1), (LastTicket().Draws[0].LtCode.Trim(), b.Qty));
+        // its draw is made before the next test seeds the server's Rng
+        var d = LastTicket().Draws[0];
+        Assert.True(Session.Until(() => Session.Server.State.FindResult("DO1", d.Date, d.DrTime) != null, 5));
     }
 
     [Fact]
