@@ -399,9 +399,9 @@ public class CasinoTests
         OpenFromLobby("Derby Spin", "DO1", "Derby", true);
         Click("Derby/FirstUI/First/H3"); Click("Derby/FirstUI/AddToCart"); Host.Frame();
         var b = Assert.Single(Assert.Single(Buy(() => Click("Derby/objPlay")).Draws).Bets);
-        Assert.Equal(("DO1", 1), (LastTicket().Draws[0].LtCode.Trim(), b.Qty));
-        // its draw is made before the next test seeds the server's Rng
         var d = LastTicket().Draws[0];
+        Assert.Equal(("DO1", 1), (d.LtCode.Trim(), b.Qty));
+        // its draw is made before the next test seeds the server's Rng
         Assert.True(Session.Until(() => Session.Server.State.FindResult("DO1", d.Date, d.DrTime) != null, 5));
     }
 
