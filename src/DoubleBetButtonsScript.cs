@@ -254,6 +254,13 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
                 }
                 if (TripleMainScript.doubleBet[currentButton] == 0)
                 {
+                    if (a < Globals.m_trippleDoubleMinLimit)
+                    {
+                        myInput.text = "";
+                        myInput.gameObject.SetActive(false);
+                        MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
+                        return;
+                    }
                     Globals.betCount++;
                 }
                 TripleMainScript.boolSubmitVal = false;

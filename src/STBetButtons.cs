@@ -305,6 +305,13 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 				}
 				if (STMainScript.singleBet[currentButton] == 0)
 				{
+					if (num < Globals.SingleLowerLimitValue)
+					{
+						myInput.text = "";
+						myInput.gameObject.SetActive(value: false);
+						MessageBox.Show("Lower Limit is " + Globals.SingleLowerLimitValue);
+						return;
+					}
 					if (Globals.betCount == Globals.betCountLimit)
 					{
 						myInput.text = "";

@@ -274,6 +274,13 @@ public class SingleJPBetButtons : MonoBehaviour,IPointerDownHandler,IPointerExit
                     }
                     if (SingleJPMainScript.singleBet[currentButton] == 0)
                     {
+                         if (temp < Globals.SingleLowerLimitValue)
+                         {
+                             myInput.text = "";
+                             myInput.gameObject.SetActive(false);
+                             MessageBox.Show("Lower Limit is " + Globals.SingleLowerLimitValue);
+                             return;
+                         }
                          if (Globals.betCount == Globals.betCountLimit)
                          {
                              myInput.text = "";

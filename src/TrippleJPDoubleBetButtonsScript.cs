@@ -227,8 +227,8 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
             TrippleJPMainScript.boolSubmitVal = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
             // int.Parse throws on non-numeric or overflowing text.
             int SelectChip = int.Parse(myInput.text);
-            // Zero and amounts above the free balance are dropped. This path does not apply the
-            // minimum limit or betCountLimit.
+            // Zero and amounts above the free balance are dropped. This path does not apply
+            // betCountLimit.
             if (SelectChip > 0 && TrippleJPMainScript.Balance - Globals.TotalBet >= SelectChip)
             {
                 if (TrippleJPMainScript.boolSubmitVal)
@@ -242,6 +242,13 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
                     }
                     if (TrippleJPMainScript.doubleBet[currentButton] == 0)
                     {
+                        if (SelectChip < Globals.m_trippleDoubleMinLimit)
+                        {
+                            myInput.text = "";
+                            myInput.gameObject.SetActive(false);
+                            MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
+                            return;
+                        }
                         Globals.betCount++;
                     }
                     TrippleJPMainScript.boolSubmitVal = false;

@@ -236,8 +236,6 @@ public class TrippleJPSingleBetButtonScript : MonoBehaviour, IPointerDownHandler
             TrippleJPMainScript.boolSubmitVal = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
             // int.Parse throws on non-numeric text, leaving the field open with its text.
             int _betValue = int.Parse(myInput.text);
-            // No minimum-stake check is made on typed amounts, only positivity, balance and the
-            // maximum.
             if (_betValue > 0 && TrippleJPMainScript.Balance - Globals.TotalBet >= _betValue && TrippleJPMainScript.boolSubmitVal)
             {
                 if (TrippleJPMainScript.singleBet[currentButton] + _betValue > Globals.m_trippleSingleMaxLimit)
@@ -248,7 +246,16 @@ public class TrippleJPSingleBetButtonScript : MonoBehaviour, IPointerDownHandler
                     return;
                 }
                 if (TrippleJPMainScript.singleBet[currentButton] == 0)
+                {
+                    if (_betValue < Globals.m_trippleSingleMinLimit)
+                    {
+                        myInput.text = "";
+                        myInput.gameObject.SetActive(false);
+                        MessageBox.Show("Lower Limit is " + Globals.m_trippleSingleMinLimit);
+                        return;
+                    }
                     Globals.betCount++;
+                }
                 TrippleJPMainScript.boolSubmitVal = false;
                 TrippleJPMainScript.TotalBet += _betValue;
                 TrippleJPMainScript.singleBet[currentButton] += _betValue;

@@ -267,6 +267,13 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
                 }
                 if (TripleMainScript.singleBet[currentButton] == 0)
                 {
+                    if (val < Globals.m_trippleSingleMinLimit)
+                    {
+                        myInput.text = "";
+                        myInput.gameObject.SetActive(false);
+                        MessageBox.Show("Lower Limit is " + Globals.m_trippleSingleMinLimit);
+                        return;
+                    }
                     Globals.betCount++;
                 }
 

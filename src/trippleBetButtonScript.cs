@@ -254,6 +254,13 @@ public class TrippleBetButtonScript : MonoBehaviour, IPointerDownHandler
                 }
                 if (TripleMainScript.trippleBet[currentButton] == 0)
                 {
+                    if (val < Globals.m_trippleMinLimit)
+                    {
+                        myInput.text = "";
+                        myInput.gameObject.SetActive(false);
+                        MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit);
+                        return;
+                    }
                     Globals.betCount++;
                 }
                 TripleMainScript.boolSubmitVal = false;

@@ -10,8 +10,8 @@ using Xunit;
 /// <summary>The digit wheels: SingleJP (O), Single Target (B), Triple (C), TrippleJP (P), DoubleJP (E).</summary>
 public class WheelsTests
 {
-    /// <summary>Logs in, opens the menu's tab (MenuScript adds tabs for SJ1/DJ1/TJ1) and picks level 1.</summary>
-    static void Tab(string menu, string scene)
+    /// <summary>Logs in, opens the menu's tab (MenuScript adds tabs for SJ1/DJ1/TJ1) and picks the level (1 unless given).</summary>
+    static void Tab(string menu, string scene, int level = 1)
     {
         Session.Start();
         Session.Login("outlet1", "1234");
@@ -21,7 +21,7 @@ public class WheelsTests
         Assert.True(Host.Click(tab));
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == scene));
         Host.Frame();
-        Host.Click(Host.Find("LevelSelector/Play1"));
+        Host.Click(Host.Find("LevelSelector/Play" + level));
         Host.Frame();
     }
 
@@ -288,6 +288,20 @@ public class WheelsTests
     }
 
     [Fact]
+    public void TrippleJPLevel2TakesATypedSingleFromItsMinimum()
+    {
+        // 4 typed (a right click opens the digit's field) on the empty 3 is under the minimum, 5 on 4 is not
+        Tab("Triple JP", "TripleJackpot", 2);
+        foreach (var (digit, typed) in new[] { (3, KeyCode.Alpha4), (4, KeyCode.Alpha5) })
+        {
+            Host.Find("CanvasGame/Single/" + digit).GetComponent<TrippleJPSingleBetButtonScript>().OnPointerDown(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Right });
+            foreach (var k in new[] { typed, KeyCode.Return }) { Host.Press(k); Host.Frame(); }
+        }
+        Assert.Equal("Lower Limit is 5", Session.Message());
+        Assert.Equal((0, 5), (TrippleJPMainScript.singleBet[3], TrippleJPMainScript.singleBet[4]));
+    }
+
+    [Fact]
     public void DoubleJPSellsDoubleAndBothSinglesAndTheDrawShowsIt()
     {
         BeforeDraw(60);
@@ -436,6 +450,11 @@ public class WheelsTests
         foreach (var k in new[] { KeyCode.Alpha9, KeyCode.Alpha0, KeyCode.Alpha0, KeyCode.Return }) { Host.Press(k); Host.Frame(); }
         Assert.Equal(0, TripleMainScript.trippleBet[34]);
         Assert.Equal("You Reached to 500", Session.Message());
+        // 3 typed on the empty 35 is under the minimum
+        Host.Find(g + "Triple/35").GetComponent<TrippleBetButtonScript>().OnPointerDown(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Right });
+        foreach (var k in new[] { KeyCode.Alpha3, KeyCode.Return }) { Host.Press(k); Host.Frame(); }
+        Assert.Equal(0, TripleMainScript.trippleBet[35]);
+        Assert.Equal("Lower Limit is 5", Session.Message());
         // a lucky pick takes the place of the triples, each at the minimum
         Click(g + "LuckyPick/Buton5");
         Assert.Equal(new[] { 5, 5, 5, 5, 5 }, TripleMainScript.trippleBet.Where(b => b != 0));
