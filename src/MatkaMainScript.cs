@@ -368,8 +368,8 @@ public class MatkaMainScript : MonoBehaviour {
         tween = null;
         int ans = 0;
         // Index of the three-digit winner in the buttons array. For example, result 128 gives
-        // index 10.
-        int index = Array.IndexOf(buttons, result.ToString());
+        // index 10, and 0 the triple "000".
+        int index = Array.IndexOf(buttons, result.ToString("000"));
         while (result > 0)
         {
             ans = ans + (result % 10);
@@ -848,8 +848,8 @@ public class MatkaMainScript : MonoBehaviour {
                         int max = FindMaxIndex(betButtons, 0, 9);
                         FindMinIndex(betButtons, 0, 9);
                         // The upper limit is checked against the biggest current stake in the
-                        // range plus the chip.
-                        if (max + ChipSelected <= Globals.MTK_Akda_MaxValue)
+                        // range plus the amount added.
+                        if (max + minLimitChecked <= Globals.MTK_Akda_MaxValue)
                         {
                             for (int a = 0; a <= 9; a++)
                             {
@@ -879,7 +879,7 @@ public class MatkaMainScript : MonoBehaviour {
                     {
                         int max = FindMaxIndex(betButtons, 10, 129);
                         FindMinIndex(betButtons, 10, 129);
-                        if (max + ChipSelected <= Globals.MTK_SP_MaxValue)
+                        if (max + minLimitCheckedSP <= Globals.MTK_SP_MaxValue)
                         {
                             for (int a = 10; a <= 129; a++)
                             {
@@ -907,7 +907,7 @@ public class MatkaMainScript : MonoBehaviour {
                     {
                         int maxDP = FindMaxIndex(betButtons, 130, 219);
                         FindMinIndex(betButtons, 0, 9);
-                        if (maxDP + ChipSelected <= Globals.MTK_DP_MaxValue)
+                        if (maxDP + minLimitCheckedDP <= Globals.MTK_DP_MaxValue)
                         {
                             for (int a = 130; a <= 219; a++)
                             {
@@ -935,7 +935,7 @@ public class MatkaMainScript : MonoBehaviour {
                     {
                         int max = FindMaxIndex(betButtons, 220, 229);
                         FindMinIndex(betButtons, 0, 9);
-                        if (max + ChipSelected <= Globals.MTK_Triple_MaxValue)
+                        if (max + minLimitCheckedTripple <= Globals.MTK_Triple_MaxValue)
                         {
                             for (int a = 220; a <= 229; a++)
                             {

@@ -120,7 +120,8 @@ public class CasinoTests
         try { BeforeDraw("M", 15); MatkaRounds(); } finally { RealClock(); }
     }
 
-    static void MatkaRounds()
+    /// <summary>Logs in, opens the Matka tab and picks the level.</summary>
+    static void MatkaTab(int level)
     {
         Session.Start();
         Session.Login("outlet1", "1234");
@@ -131,10 +132,14 @@ public class CasinoTests
         Assert.True(Host.Click(tab));
         Assert.True(Session.Until(() => SceneManager.GetActiveScene().name == "Matka"));
         Host.Frame();
-        Click("LevelSelector/Play1");
+        Click("LevelSelector/Play" + level);
         Host.Frame(); Host.Frame();
-        var chips = Host.Find("MatkaGame/Chips/chipContainer").transform;
-        Assert.True(Host.Click(chips.Cast<Transform>().First(c => c.name == "5(Clone)").gameObject));
+    }
+
+    static void MatkaRounds()
+    {
+        MatkaTab(1);
+        Click("MatkaGame/Chips/chipContainer/5(Clone)");
         Host.Find("MatkaGame/deleteToggle").GetComponent<Toggle>().isOn = true;
         Click("MatkaGame/Cells/Cell3");
         Assert.Equal("Nothing to delete", Session.Message());
@@ -189,6 +194,53 @@ public class CasinoTests
         Assert.Equal(11, Assert.Single(t2.Draws).Bets.Count);
         Assert.NotNull(Session.Server.State.DrawNow("M"));
         Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t2.SrvTrno.ToString()) && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
+    }
+
+    [Fact]
+    public void MatkaLevel2BetAllStaysUnderTheMaximumAndATripleZeroWinsTheTriple()
+    {
+        var user = Session.Server.State.Login("outlet1", "1234");
+        user.TempCh = 'N'; // a terminal that prints no tickets plays the coins of each bet
+        try { BeforeDraw("M", 15); MatkaTripleZero(); } finally { user.TempCh = 'R'; RealClock(); }
+    }
+
+    static void MatkaTripleZero()
+    {
+        MatkaTab(2); // 5..500
+        foreach (var (chip, clicks) in new[] { (100, 4), (75, 1), (20, 1), (1, 1) })
+        {
+            Click("MatkaGame/Chips/chipContainer/" + chip + "(Clone)");
+            for (int i = 0; i < clicks; i++) Click("MatkaGame/Cells/Cell0");
+        }
+        // chip 1 is under the minimum, so bet-all stakes 5 a digit: 496 + 5 is over the maximum
+        Click("MatkaGame/BetAll/Akda");
+        Assert.Equal("Upper limit is : 500", Session.Message());
+        Assert.Equal(496, MatkaMainScript.mainScript.betButtons[0].Bet);
+
+        // a draw of 000, at the lock: the table's stake on the triple "000" (not sold) plays the coins of a win
+        Click("MatkaGame/Cells/Cell229");
+        Assert.True(Session.Until(() => !Globals.boolInteractable, 20));
+        DrawTripleZero();
+        Assert.True(Session.Until(() => MatkaMainScript.checkWin, 15));
+
+        // a ticket on "000" sold for the next draw, drawn 000 at once: its history lists the triple as won
+        Assert.True(Session.Until(() => Globals.boolInteractable && MatkaMainScript.mainScript.betButtons[229].Bet == 0, 15));
+        Click("MatkaGame/Cells/Cell229");
+        var t = Buy(() => Click("MatkaGame/spinButton"));
+        DrawTripleZero();
+        Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t.SrvTrno.ToString() && x.result == "0") && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
+        Click("MatkaGame/historyButton");
+        Host.Frame();
+        Assert.True(Host.Click(Host.Find("MatkaGame/HistoryCanvas").GetComponentsInChildren<MatkaHistoryDetailScript>().First(x => x.TransactionID == t.SrvTrno && x.m_totalWinOpen).gameObject));
+        var detail = GameObject.Find("MatkaHistoryDetail(Clone)").transform;
+        Assert.Equal(new[] { "000" }, detail.Find("Back/List/Content").Cast<Transform>().Select(x => x.GetChild(0).GetComponent<Text>().text));
+    }
+
+    static void DrawTripleZero()
+    {
+        var rng = Session.Server.State.Rng;
+        Session.Server.State.Rng = new System.Random(Enumerable.Range(0, 100000).First(x => GameServer.MatkaGame.Result(new System.Random(x)) == "0000"));
+        try { Assert.NotNull(Session.Server.State.DrawNow("M")); } finally { Session.Server.State.Rng = rng; }
     }
 
     [Fact]
