@@ -1787,7 +1787,7 @@ public partial class Client : MonoBehaviour
                     // Multiplier shown is prize_no + 1. A prize_no of 2 displays as "(3x)". Throws
                     // if prize_no is not numeric.
                     int totaltime = int.Parse(Encoding.ASCII.GetString(dr_results_detl.prize_no)) + 1;
-                    if (lttype.Contains('I') || lttype.Contains('P') || lttype.Contains('C'))
+                    if (lttype.Contains('I') || lttype.Contains('P') || lttype.Contains('C') || lttype.Contains('M'))
                     {
                         // These games take characters 1 to 3 of slno as the result, and the E game
                         // takes characters 1 to 2. Other games drop all spaces.
@@ -1825,10 +1825,11 @@ public partial class Client : MonoBehaviour
                     {
                         obj.result = resultcode.Trim();
                     }
-                    else if (lttype.Contains('D') || lttype.Contains('C'))
+                    else if (lttype.Contains('D') || lttype.Contains('C') || lttype.Contains('M'))
                     {
                         // The derby history reads the three placings from characters 1..3, the triple's
-                        // bet detail the three digits from characters 0..2 (so "078" keeps its 0).
+                        // and Matka's bet details the three digits from characters 0..2 (so "078" and
+                        // Matka's "000" keep their 0s).
                         obj.result = resultcode;
                     }
                     else

@@ -51,8 +51,7 @@ public class MatkaHistoryDetailScript : MonoBehaviour
         }
         for (int j = 0; j < Globals.listHistory.Count; j++)
         {
-            // A triple zero result is kept as "0"; its panna is "000".
-            string result = Globals.listHistory[j].result == "0" ? "000" : Globals.listHistory[j].result;
+            string result = Globals.listHistory[j].result.ToString();
             // Only entries whose trans_id parses to TransactionID are listed; a non-numeric
             // trans_id throws here.
             if (System.Convert.ToInt32(Globals.listHistory[j].trans_id) == TransactionID)

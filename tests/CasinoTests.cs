@@ -228,7 +228,7 @@ public class CasinoTests
         Click("MatkaGame/Cells/Cell229");
         var t = Buy(() => Click("MatkaGame/spinButton"));
         DrawTripleZero();
-        Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t.SrvTrno.ToString() && x.result == "0") && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
+        Assert.True(Session.Until(() => Globals.listHistory.Any(x => x.trans_id.Trim() == t.SrvTrno.ToString() && x.result == "000") && MatkaMainScript.mainScript.lastBetButton.interactable, 10));
         Click("MatkaGame/historyButton");
         Host.Frame();
         Assert.True(Host.Click(Host.Find("MatkaGame/HistoryCanvas").GetComponentsInChildren<MatkaHistoryDetailScript>().First(x => x.TransactionID == t.SrvTrno && x.m_totalWinOpen).gameObject));
